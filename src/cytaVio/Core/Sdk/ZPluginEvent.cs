@@ -1,0 +1,10 @@
+namespace cytaVio.Core.Sdk
+{
+    public enum ZPluginEvent
+    {
+        /// <summary>
+        /// Sent as an int event id, and the native side must expect this same value.
+        /// </summary>
+        QueueXROverlayFrame = 10000
+    }
+}
