@@ -1,0 +1,11 @@
+namespace UnityEngine { internal class __Placeholder {} }
+namespace UnityEngine.UI { internal class __P {} }
+namespace UnityEngine.EventSystems { internal class __P {} }
+namespace UnityEngine.SceneManagement { internal class __P {} }
+namespace UnityEngine.Networking { internal class __P {} }
+namespace UnityEngine.Events { internal class __P {} }
+namespace UnityEngine.Rendering { internal class __P {} }
+namespace UnityEngine.AI { internal class __P {} }
+namespace UnityEngine.XR { internal class __P {} }
+namespace UnityEngine.Assertions { internal class __P {} }
+namespace UnityEngine.Assertions.Must { internal class __P {} }
