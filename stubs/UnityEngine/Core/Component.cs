@@ -1,0 +1,144 @@
+// Stand-in for UnityEngine.Component, Behaviour, MonoBehaviour and ScriptableObject.
+using System;
+using System.Collections;
+using System.Linq;
+
+namespace UnityEngine
+{
+	public class Component : Object
+	{
+		internal GameObject m_GameObject = PlayerLoop.s_Constructing;
+		public GameObject gameObject => m_GameObject;
+		public Transform transform => m_GameObject?.transform;
+		public override string name { get => m_GameObject != null ? m_GameObject.name : base.name; set { if (m_GameObject != null) m_GameObject.name = value; else base.name = value; } }
+		public string tag { get => m_GameObject.tag; set => m_GameObject.tag = value; }
+		public bool CompareTag(string tag) => m_GameObject.CompareTag(tag);
+
+		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
+		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
+		public Component GetComponent(string type) => m_GameObject.GetComponent(type);
+		public bool TryGetComponent<T>(out T component) => m_GameObject.TryGetComponent(out component);
+		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
+		public Component[] GetComponents(Type type) => m_GameObject.GetComponents(type);
+		public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
+		public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
+		public Component GetComponentInChildren(Type t) => m_GameObject.GetComponentInChildren(t);
+		public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
+		public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
+		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => m_GameObject.GetComponentsInChildren(t, includeInactive);
+		public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
+		public Component GetComponentInParent(Type t) => m_GameObject.GetComponentInParent(t);
+		public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_GameObject.GetComponentsInParent<T>(includeInactive);
+
+		public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
+		public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
+		public void SendMessage(string methodName, SendMessageOptions options) => m_GameObject.SendMessage(methodName, options);
+		public void SendMessage(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessage(methodName, value, options);
+		public void SendMessageUpwards(string methodName) => m_GameObject.SendMessageUpwards(methodName);
+		public void SendMessageUpwards(string methodName, object value) => m_GameObject.SendMessageUpwards(methodName, value);
+		public void SendMessageUpwards(string methodName, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, options);
+		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, value, options);
+		public void BroadcastMessage(string methodName) => m_GameObject.BroadcastMessage(methodName);
+		public void BroadcastMessage(string methodName, object parameter) => m_GameObject.BroadcastMessage(methodName, parameter);
+		public void BroadcastMessage(string methodName, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, options);
+		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, parameter, options);
+
+		internal override void DestroyNow()
+		{
+			if (m_Destroyed) return;
+			if (this is Transform) { m_GameObject.DestroyNow(); return; }
+			if (this is Behaviour b) b.Teardown(m_GameObject.activeInHierarchy);
+			m_Destroyed = true;
+			m_GameObject.m_Components.Remove(this);
+			PlayerLoop.UnregisterComponent(this);
+		}
+	}
+
+	public class Behaviour : Component
+	{
+		internal bool m_Enabled = true, m_Awoken, m_OnEnabled, m_Started;
+		public bool enabled
+		{
+			get => m_Enabled;
+			set
+			{
+				if (m_Enabled == value) return;
+				m_Enabled = value;
+				if (m_Destroyed || m_GameObject == null || !m_GameObject.activeInHierarchy) return;
+				if (value) Activate(); else if (m_OnEnabled) { m_OnEnabled = false; PlayerLoop.Call(this, "OnDisable"); }
+			}
+		}
+		public bool isActiveAndEnabled => m_Enabled && m_GameObject != null && m_GameObject.activeInHierarchy;
+
+		internal void Activate()
+		{
+			if (!m_Awoken)
+			{
+				m_Awoken = true;
+				PlayerLoop.Call(this, "Awake");
+				if (m_Destroyed || !m_GameObject.activeInHierarchy) return;
+			}
+			if (m_Enabled && !m_OnEnabled) { m_OnEnabled = true; PlayerLoop.Call(this, "OnEnable"); }
+		}
+		internal void Deactivate()
+		{
+			if (m_OnEnabled) { m_OnEnabled = false; PlayerLoop.Call(this, "OnDisable"); }
+			if (this is MonoBehaviour mb) mb.StopAllCoroutines();
+		}
+		internal void Teardown(bool wasActive)
+		{
+			Deactivate();
+			if (m_Awoken) PlayerLoop.Call(this, "OnDestroy");
+			if (this is MonoBehaviour mb) mb.CancelInvoke();
+		}
+	}
+
+	public class MonoBehaviour : Behaviour
+	{
+		public bool useGUILayout { get; set; } = true;
+		public static void print(object message) => Debug.Log(message);
+
+		public Coroutine StartCoroutine(IEnumerator routine)
+		{
+			if (routine == null) throw new NullReferenceException("routine is null");
+			if (m_GameObject == null || !m_GameObject.activeInHierarchy)
+			{
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
+				return null;
+			}
+			return PlayerLoop.StartCoroutine(this, routine, null);
+		}
+		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
+		public Coroutine StartCoroutine(string methodName, object value)
+		{
+			var m = PlayerLoop.FindMethod(GetType(), methodName, value != null);
+			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
+			var e = (IEnumerator)m.Invoke(this, value != null ? new[] { value } : null);
+			if (!m_GameObject.activeInHierarchy) return StartCoroutine(e);
+			return PlayerLoop.StartCoroutine(this, e, methodName);
+		}
+		public void StopCoroutine(Coroutine routine) => PlayerLoop.StopCoroutines(this, c => c == routine);
+		public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, c => c.m_Root == routine);
+		public void StopCoroutine(string methodName) => PlayerLoop.StopCoroutines(this, c => c.m_Method == methodName);
+		public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);
+
+		public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time, -1f);
+		public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
+		public void CancelInvoke() => PlayerLoop.CancelInvokes(this, null);
+		public void CancelInvoke(string methodName) => PlayerLoop.CancelInvokes(this, methodName);
+		public bool IsInvoking() => PlayerLoop.IsInvoking(this, null);
+		public bool IsInvoking(string methodName) => PlayerLoop.IsInvoking(this, methodName);
+	}
+
+	public class ScriptableObject : Object
+	{
+		public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
+		public static ScriptableObject CreateInstance(Type type)
+		{
+			var so = (ScriptableObject)Activator.CreateInstance(type, true);
+			PlayerLoop.Call(so, "Awake");
+			PlayerLoop.Call(so, "OnEnable");
+			return so;
+		}
+	}
+}

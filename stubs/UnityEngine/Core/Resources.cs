@@ -1,0 +1,58 @@
+// Stand-in for UnityEngine.Resources and TextAsset: data read from Resources/ beside the build output; missing art is a blank placeholder.
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		readonly byte[] m_Bytes;
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
+		public byte[] bytes => m_Bytes;
+		public string text => new UTF8Encoding(false).GetString(m_Bytes).TrimStart('\uFEFF');
+		public override string ToString() => text;
+	}
+
+	public static class Resources
+	{
+		static string FindFile(string path)
+		{
+			string full = Path.Combine(AppContext.BaseDirectory, "Resources", path.Replace('\\', '/'));
+			string dir = Path.GetDirectoryName(full), file = Path.GetFileName(full);
+			if (!Directory.Exists(dir)) return null;
+			return Directory.GetFiles(dir).Where(f => Path.GetFileNameWithoutExtension(f) == file && Path.GetExtension(f) != ".meta")
+				.OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault();
+		}
+
+		public static Object Load(string path) => Load(path, typeof(Object));
+		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			Type t = systemTypeInstance ?? typeof(Object);
+			string file = FindFile(path);
+			if (file != null && t.IsAssignableFrom(typeof(TextAsset)))
+				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+			if (t.IsAbstract || t == typeof(Object) || t == typeof(GameObject) || t == typeof(TextAsset)
+				|| typeof(Component).IsAssignableFrom(t) || typeof(ScriptableObject).IsAssignableFrom(t)) return null;
+			var o = Placeholder(t);
+			if (o != null) o.name = Path.GetFileName(path);
+			return o;
+		}
+
+		// A blank object of an art type (Texture2D, Sprite, Material, AudioClip, Font ...), built through its plainest constructor.
+		static Object Placeholder(Type t)
+		{
+			var ctor = t.GetConstructors(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+				.Where(c => c.GetParameters().All(p => p.ParameterType.IsPrimitive || !p.ParameterType.IsValueType))
+				.OrderBy(c => c.GetParameters().Length).FirstOrDefault();
+			if (ctor == null) return null;
+			var args = ctor.GetParameters().Select(p => p.ParameterType.IsPrimitive ? Convert.ChangeType(p.ParameterType == typeof(bool) ? (object)false : 1, p.ParameterType) : null).ToArray();
+			try { return (Object)ctor.Invoke(args); } catch (TargetInvocationException) { return null; }
+		}
+	}
+}
