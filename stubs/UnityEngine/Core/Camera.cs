@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Camera and Screen: conversions computed from the transform, fieldOfView/orthographicSize, aspect and screen size.
+// Stand-in for UnityEngine.Camera, Screen and Display: conversions computed from the transform, fieldOfView/orthographicSize, aspect and screen size.
 using System.Linq;
 
 namespace UnityEngine
@@ -17,6 +17,14 @@ namespace UnityEngine
 			Screen.width = width; Screen.height = height; fullScreen = fullscreen;
 		}
 		internal static void Reset() { width = 1600; height = 900; fullScreen = false; }
+	}
+
+	public class Display
+	{
+		public static Display[] displays { get; } = { new Display() };
+		public int renderingWidth => Screen.width;
+		public int renderingHeight => Screen.height;
+		public void Activate() { }
 	}
 
 	public class Camera : Behaviour

@@ -86,9 +86,10 @@ namespace UnityEngine
 				if (type == typeof(RectTransform) && !(m_Transform is RectTransform)) m_Transform.BecomeRect();
 				return m_Transform;
 			}
-			foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-				foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-					if (rt != null && GetComponent(rt) == null) AddComponentInternal(rt, lifecycle);
+			if (lifecycle)
+				foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
+					foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
+						if (rt != null && GetComponent(rt) == null) AddComponentInternal(rt, true);
 			Component c;
 			PlayerLoop.s_Constructing = this;
 			try { c = (Component)Activator.CreateInstance(type, true); }

@@ -90,8 +90,16 @@ namespace UnityEngine
 			GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
 			if (srcGo == null)
 			{
-				var copy = (Object)original.MemberwiseClone();
-				typeof(Object).GetField("m_Id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(copy, ++s_NextId);
+				Type ot = original.GetType();
+				var cc = ot.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, new[] { ot }, null);
+				Object copy;
+				if (cc != null) copy = (Object)cc.Invoke(new object[] { original });
+				else
+				{
+					try { copy = (Object)Activator.CreateInstance(ot, true); }
+					catch (MissingMethodException) { copy = (Object)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ot); }
+					CopyFields(original, copy, new Dictionary<object, object>(ReferenceEqualityComparer.Instance));
+				}
 				copy.name = original.name + "(Clone)";
 				return copy;
 			}
@@ -111,7 +119,7 @@ namespace UnityEngine
 			}
 			else { t.position = st.position; t.rotation = st.rotation; }
 			foreach (var kv in map)
-				if (kv.Key is Component sc && !(kv.Key is Transform)) CopyFields(sc, (Component)kv.Value, map);
+				if (kv.Key is Component sc && !(kv.Key is Transform)) CopyFields(sc, (Object)kv.Value, map);
 			root.ActivateTree();
 			return map.TryGetValue(original, out var r) ? (Object)r : root;
 		}
@@ -140,19 +148,15 @@ namespace UnityEngine
 		}
 
 		static readonly Assembly s_Engine = typeof(Object).Assembly;
-		static void CopyFields(Component src, Component dst, Dictionary<object, object> map)
+		// Scripts: the fields Unity serializes; engine types: every field whose type can be copied.
+		static void CopyFields(Object src, Object dst, Dictionary<object, object> map)
 		{
-			for (Type t = src.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component); t = t.BaseType)
+			for (Type t = src.GetType(); t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
 			{
 				bool engine = t.Assembly == s_Engine;
 				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (!engine && !IsSerialized(f)) continue;
-					if (engine && f.IsInitOnly) continue;
-					object v = f.GetValue(src);
-					if (!engine && !CanSerialize(f.FieldType)) continue;
-					f.SetValue(dst, engine ? MapRef(v, map) : CopyValue(v, map, 0));
-				}
+					if ((engine ? !f.IsInitOnly : IsSerialized(f)) && CanSerialize(f.FieldType))
+						f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
 			}
 		}
 		static bool IsSerialized(FieldInfo f) => !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
