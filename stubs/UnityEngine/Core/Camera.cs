@@ -10,13 +10,11 @@ namespace UnityEngine
 	{
 		public static int width { get; private set; } = 1600;
 		public static int height { get; private set; } = 900;
-		public static bool fullScreen { get; set; }
-		public static float dpi => 96f;
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
-			Screen.width = width; Screen.height = height; fullScreen = fullscreen;
+			Screen.width = width; Screen.height = height;
 		}
-		internal static void Reset() { width = 1600; height = 900; fullScreen = false; }
+		internal static void Reset() { width = 1600; height = 900; }
 	}
 
 	public class Display
@@ -50,9 +48,9 @@ namespace UnityEngine
 
 		float ScreenW => targetTexture != null ? targetTexture.width : Screen.width;
 		float ScreenH => targetTexture != null ? targetTexture.height : Screen.height;
-		public Rect pixelRect => new Rect(rect.x * ScreenW, rect.y * ScreenH, rect.width * ScreenW, rect.height * ScreenH);
-		public int pixelWidth => System.Math.Max(1, (int)pixelRect.width);
-		public int pixelHeight => System.Math.Max(1, (int)pixelRect.height);
+		internal Rect pixelRect => new Rect(rect.x * ScreenW, rect.y * ScreenH, rect.width * ScreenW, rect.height * ScreenH);
+		internal int pixelWidth => System.Math.Max(1, (int)pixelRect.width);
+		internal int pixelHeight => System.Math.Max(1, (int)pixelRect.height);
 
 		// half extents of the view at distance z (in camera space)
 		Vector2 Half(float z)

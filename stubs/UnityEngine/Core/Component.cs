@@ -17,18 +17,12 @@ namespace UnityEngine
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
 		public Component GetComponent(string type) => m_GameObject.GetComponent(type);
-		public bool TryGetComponent<T>(out T component) => m_GameObject.TryGetComponent(out component);
 		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
-		public Component[] GetComponents(Type type) => m_GameObject.GetComponents(type);
 		public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
 		public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
-		public Component GetComponentInChildren(Type t) => m_GameObject.GetComponentInChildren(t);
 		public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
 		public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
-		public Component[] GetComponentsInChildren(Type t, bool includeInactive = false) => m_GameObject.GetComponentsInChildren(t, includeInactive);
 		public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
-		public Component GetComponentInParent(Type t) => m_GameObject.GetComponentInParent(t);
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) => m_GameObject.GetComponentsInParent<T>(includeInactive);
 
 		public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
 		public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
@@ -38,10 +32,6 @@ namespace UnityEngine
 		public void SendMessageUpwards(string methodName, object value) => m_GameObject.SendMessageUpwards(methodName, value);
 		public void SendMessageUpwards(string methodName, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, options);
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, value, options);
-		public void BroadcastMessage(string methodName) => m_GameObject.BroadcastMessage(methodName);
-		public void BroadcastMessage(string methodName, object parameter) => m_GameObject.BroadcastMessage(methodName, parameter);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options) => m_GameObject.BroadcastMessage(methodName, parameter, options);
 
 		internal override void DestroyNow()
 		{
@@ -95,7 +85,6 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		public bool useGUILayout { get; set; } = true;
 		public static void print(object message) => Debug.Log(message);
 
 		public Coroutine StartCoroutine(IEnumerator routine)
@@ -118,27 +107,10 @@ namespace UnityEngine
 			return PlayerLoop.StartCoroutine(this, e, methodName);
 		}
 		public void StopCoroutine(Coroutine routine) => PlayerLoop.StopCoroutines(this, c => c == routine);
-		public void StopCoroutine(IEnumerator routine) => PlayerLoop.StopCoroutines(this, c => c.m_Root == routine);
-		public void StopCoroutine(string methodName) => PlayerLoop.StopCoroutines(this, c => c.m_Method == methodName);
 		public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);
 
 		public void Invoke(string methodName, float time) => PlayerLoop.AddInvoke(this, methodName, time, -1f);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) => PlayerLoop.AddInvoke(this, methodName, time, repeatRate);
-		public void CancelInvoke() => PlayerLoop.CancelInvokes(this, null);
-		public void CancelInvoke(string methodName) => PlayerLoop.CancelInvokes(this, methodName);
-		public bool IsInvoking() => PlayerLoop.IsInvoking(this, null);
-		public bool IsInvoking(string methodName) => PlayerLoop.IsInvoking(this, methodName);
-	}
-
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-		public static ScriptableObject CreateInstance(Type type)
-		{
-			var so = (ScriptableObject)Activator.CreateInstance(type, true);
-			PlayerLoop.Call(so, "Awake");
-			PlayerLoop.Call(so, "OnEnable");
-			return so;
-		}
+		internal void CancelInvoke() => PlayerLoop.CancelInvokes(this, null);
 	}
 }

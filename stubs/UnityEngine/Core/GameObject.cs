@@ -35,7 +35,6 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
 		public Scene scene => m_Scene;
-		public bool isStatic { get; set; }
 		public bool activeSelf => m_ActiveSelf;
 		public bool activeInHierarchy
 		{
@@ -46,7 +45,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		[Obsolete] public bool active { get => activeInHierarchy; set => SetActive(value); }
 		public bool CompareTag(string tag) => this.tag == tag;
 
 		public void SetActive(bool value)
@@ -112,9 +110,7 @@ namespace UnityEngine
 			foreach (var c in m_Components) if (!c.m_Destroyed && (c.GetType().Name == type || c.GetType().FullName == type)) return c;
 			return null;
 		}
-		public bool TryGetComponent<T>(out T component) { component = GetComponent<T>(); return component != null; }
 		public T[] GetComponents<T>() => m_Components.Where(c => !c.m_Destroyed && c is T).Cast<T>().ToArray();
-		public Component[] GetComponents(Type type) => m_Components.Where(c => !c.m_Destroyed && type.IsInstanceOfType(c)).ToArray();
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
 		public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
@@ -128,13 +124,6 @@ namespace UnityEngine
 			for (var t = m_Transform; t != null; t = t.m_Parent)
 				if (t.m_GameObject.activeInHierarchy) { var c = t.m_GameObject.GetComponent(type); if (c != null) return c; }
 			return null;
-		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			for (var t = m_Transform; t != null; t = t.m_Parent)
-				if (includeInactive || t.m_GameObject.activeInHierarchy) list.AddRange(t.m_GameObject.GetComponents<T>());
-			return list.ToArray();
 		}
 		IEnumerable<Component> Collect(Type type, bool includeInactive, bool firstOnly)
 		{
@@ -192,16 +181,6 @@ namespace UnityEngine
 			for (var t = m_Transform; t != null; t = t.m_Parent) any |= PlayerLoop.SendTo(t.m_GameObject, methodName, value);
 			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-		public void BroadcastMessage(string methodName) => BroadcastMessage(methodName, null, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, object parameter) => BroadcastMessage(methodName, parameter, SendMessageOptions.RequireReceiver);
-		public void BroadcastMessage(string methodName, SendMessageOptions options) => BroadcastMessage(methodName, null, options);
-		public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-		{
-			bool any = false;
-			foreach (var t in m_Transform.GetComponentsInChildren<Transform>()) any |= PlayerLoop.SendTo(t.m_GameObject, methodName, parameter);
-			if (!any && options == SendMessageOptions.RequireReceiver) Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-		}
-
 		internal override void DestroyNow()
 		{
 			if (m_Destroyed) return;

@@ -18,7 +18,6 @@ namespace UnityEngine
 	public enum TouchPhase { Began = 0, Moved = 1, Stationary = 2, Ended = 3, Canceled = 4 }
 	public struct Touch
 	{
-		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
@@ -65,8 +64,6 @@ namespace UnityEngine
 		public static bool GetMouseButton(int button) => GetKey(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonDown(int button) => GetKeyDown(KeyCode.Mouse0 + button);
 		public static bool GetMouseButtonUp(int button) => GetKeyUp(KeyCode.Mouse0 + button);
-		public static bool anyKey { get { foreach (var s in s_Keys.Values) if (s.held) return true; return false; } }
-		public static bool anyKeyDown { get { foreach (var s in s_Keys.Values) if (InWindow(s.down)) return true; return false; } }
 		public static Vector3 mousePosition => s_Mouse;
 		public static int touchCount => 0;
 		public static Touch GetTouch(int index) => throw new ArgumentException("Index out of bounds.");
@@ -83,16 +80,13 @@ namespace UnityEngine
 				default: return 0f;
 			}
 		}
-		public static float GetAxisRaw(string axisName) => GetAxis(axisName);
 
 	}
 
 	public enum CursorMode { Auto = 0, ForceSoftware = 1 }
-	public enum CursorLockMode { None = 0, Locked = 1, Confined = 2 }
 	public static class Cursor
 	{
 		public static bool visible { get; set; } = true;
-		public static CursorLockMode lockState { get; set; }
 		public static void SetCursor(Texture2D texture, Vector2 hotspot, CursorMode cursorMode) { }
 	}
 }

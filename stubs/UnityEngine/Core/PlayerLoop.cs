@@ -188,7 +188,6 @@ namespace UnityEngine
 		internal static void AddInvoke(MonoBehaviour mb, string method, float time, float repeat)
 			=> s_Invokes.Add(new InvokeEntry { owner = mb, method = method, due = Time.time + Math.Max(0f, time), repeat = repeat });
 		internal static void CancelInvokes(MonoBehaviour mb, string method) => s_Invokes.RemoveAll(e => e.owner == (object)mb && (method == null || e.method == method));
-		internal static bool IsInvoking(MonoBehaviour mb, string method) => s_Invokes.Any(e => e.owner == (object)mb && (method == null || e.method == method));
 		static void RunInvokes()
 		{
 			foreach (var e in s_Invokes.ToArray())

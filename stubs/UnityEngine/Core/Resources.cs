@@ -38,7 +38,7 @@ namespace UnityEngine
 			if (file != null && t.IsAssignableFrom(typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			if (t.IsAbstract || t == typeof(Object) || t == typeof(GameObject) || t == typeof(TextAsset)
-				|| typeof(Component).IsAssignableFrom(t) || typeof(ScriptableObject).IsAssignableFrom(t)) return null;
+				|| typeof(Component).IsAssignableFrom(t)) return null;
 			var o = Placeholder(t);
 			if (o != null) o.name = Path.GetFileName(path);
 			return o;

@@ -15,9 +15,7 @@ namespace UnityEngine.SceneManagement
 		SceneManager.Data D => SceneManager.Get(m_Handle);
 		public string name => D?.name;
 		public int buildIndex => D?.index ?? -1;
-		public bool isLoaded => D != null && D.loaded;
-		public int handle => m_Handle;
-		public bool IsValid() => D != null;
+		internal bool IsValid() => D != null;
 		public GameObject[] GetRootGameObjects()
 		{
 			int h = m_Handle;
@@ -55,7 +53,6 @@ namespace UnityEngine.SceneManagement
 			return h;
 		}
 
-		public static int sceneCount => s_Scenes.Count(kv => kv.Key > 0 && kv.Value.loaded);
 		public static Scene GetActiveScene() => new Scene(s_Active);
 		public static Scene GetSceneByName(string name)
 		{
@@ -92,7 +89,6 @@ namespace UnityEngine.SceneManagement
 			PlayerLoop.s_Operations.Add(op);
 			return op;
 		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) => sceneBuildIndex >= 0 && sceneBuildIndex < s_BuildNames.Count ? LoadSceneAsync(s_BuildNames[sceneBuildIndex]) : null;
 
 		static bool CanLoad(string name)
 		{
@@ -123,7 +119,6 @@ namespace UnityEngine.SceneManagement
 			if (index < 0) { s_BuildNames.Add(name); index = s_BuildNames.Count - 1; }
 			int handle = NewScene(name, index);
 			if (mode == LoadSceneMode.Single) s_Active = handle;
-			Time.LevelLoaded();
 			var type = FindSceneType(name);
 			if (type == null) return;
 			int was = s_Active;

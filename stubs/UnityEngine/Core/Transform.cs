@@ -60,7 +60,6 @@ namespace UnityEngine
 				return m_Parent == null ? m : m_Parent.localToWorldMatrix * m;
 			}
 		}
-		public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
 
 		static Quaternion Normalize(Quaternion q)
 		{
@@ -75,28 +74,13 @@ namespace UnityEngine
 			var v = m_LocalPosition + m_LocalRotation * Mul(m_LocalScale, p);
 			return m_Parent == null ? v : m_Parent.TransformPoint(v);
 		}
-		public Vector3 TransformPoint(float x, float y, float z) => TransformPoint(new Vector3(x, y, z));
 		public Vector3 InverseTransformPoint(Vector3 p)
 		{
 			var q = m_Parent == null ? p : m_Parent.InverseTransformPoint(p);
 			return InvScale(m_LocalScale, Quaternion.Inverse(m_LocalRotation) * (q - m_LocalPosition));
 		}
-		public Vector3 InverseTransformPoint(float x, float y, float z) => InverseTransformPoint(new Vector3(x, y, z));
 		public Vector3 TransformDirection(Vector3 d) => rotation * d;
 		public Vector3 TransformDirection(float x, float y, float z) => TransformDirection(new Vector3(x, y, z));
-		public Vector3 InverseTransformDirection(Vector3 d) => Quaternion.Inverse(rotation) * d;
-		public Vector3 TransformVector(Vector3 v)
-		{
-			var r = m_LocalRotation * Mul(m_LocalScale, v);
-			return m_Parent == null ? r : m_Parent.TransformVector(r);
-		}
-		public Vector3 InverseTransformVector(Vector3 v)
-		{
-			var q = m_Parent == null ? v : m_Parent.InverseTransformVector(v);
-			return InvScale(m_LocalScale, Quaternion.Inverse(m_LocalRotation) * q);
-		}
-
-		public void SetPositionAndRotation(Vector3 position, Quaternion rotation) { this.position = position; this.rotation = rotation; }
 		public void Translate(Vector3 translation) => Translate(translation, Space.Self);
 		public void Translate(Vector3 translation, Space relativeTo) => position += relativeTo == Space.World ? translation : TransformDirection(translation);
 		public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
@@ -159,7 +143,7 @@ namespace UnityEngine
 			m_Parent = p;
 			p?.m_Children.Add(this);
 		}
-		public bool IsChildOf(Transform p)
+		internal bool IsChildOf(Transform p)
 		{
 			for (var t = this; t != null; t = t.m_Parent) if (t == p) return true;
 			return false;
@@ -183,7 +167,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		[Obsolete] public Transform FindChild(string n) => Find(n);
 		public void DetachChildren() { foreach (var c in m_Children.ToArray()) c.SetParent(null, true); }
 		public int GetSiblingIndex() => m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this);
 		public void SetSiblingIndex(int index)
@@ -193,8 +176,6 @@ namespace UnityEngine
 			l.Remove(this);
 			l.Insert(Math.Max(0, Math.Min(index, l.Count)), this);
 		}
-		public void SetAsFirstSibling() => SetSiblingIndex(0);
-		public void SetAsLastSibling() => SetSiblingIndex(int.MaxValue);
 		public IEnumerator GetEnumerator() => m_Children.ToArray().GetEnumerator();
 
 		internal virtual void CopyFrom(Transform s)
@@ -218,8 +199,6 @@ namespace UnityEngine
 
 	public sealed class RectTransform : Transform
 	{
-		public enum Axis { Horizontal = 0, Vertical = 1 }
-		public enum Edge { Left = 0, Right = 1, Top = 2, Bottom = 3 }
 		Vector2 m_AnchorMin = new Vector2(0.5f, 0.5f), m_AnchorMax = new Vector2(0.5f, 0.5f), m_Pivot = new Vector2(0.5f, 0.5f), m_SizeDelta = new Vector2(100f, 100f);
 
 		internal override void CopyFrom(Transform s)
@@ -261,33 +240,7 @@ namespace UnityEngine
 				return new Rect(-m_Pivot.x * w, -m_Pivot.y * h, w, h);
 			}
 		}
-		public Vector2 offsetMin
-		{
-			get { var a = anchoredPosition; return new Vector2(a.x - m_SizeDelta.x * m_Pivot.x, a.y - m_SizeDelta.y * m_Pivot.y); }
-			set
-			{
-				var o = offsetMin; float dx = value.x - o.x, dy = value.y - o.y; var a = anchoredPosition;
-				m_SizeDelta = new Vector2(m_SizeDelta.x - dx, m_SizeDelta.y - dy);
-				anchoredPosition = new Vector2(a.x + dx * (1f - m_Pivot.x), a.y + dy * (1f - m_Pivot.y));
-			}
-		}
-		public Vector2 offsetMax
-		{
-			get { var a = anchoredPosition; return new Vector2(a.x + m_SizeDelta.x * (1f - m_Pivot.x), a.y + m_SizeDelta.y * (1f - m_Pivot.y)); }
-			set
-			{
-				var o = offsetMax; float dx = value.x - o.x, dy = value.y - o.y; var a = anchoredPosition;
-				m_SizeDelta = new Vector2(m_SizeDelta.x + dx, m_SizeDelta.y + dy);
-				anchoredPosition = new Vector2(a.x + dx * m_Pivot.x, a.y + dy * m_Pivot.y);
-			}
-		}
-		public void SetSizeWithCurrentAnchors(Axis axis, float size)
-		{
-			var pr = ParentRect;
-			if (axis == Axis.Horizontal) sizeDelta = new Vector2(size - (m_AnchorMax.x - m_AnchorMin.x) * pr.width, m_SizeDelta.y);
-			else sizeDelta = new Vector2(m_SizeDelta.x, size - (m_AnchorMax.y - m_AnchorMin.y) * pr.height);
-		}
-		public void GetLocalCorners(Vector3[] corners)
+		void GetLocalCorners(Vector3[] corners)
 		{
 			var r = rect;
 			corners[0] = new Vector3(r.xMin, r.yMin, 0f); corners[1] = new Vector3(r.xMin, r.yMax, 0f);
