@@ -53,7 +53,11 @@ namespace UnityEngine
 			}
 		}
 		static void Set(string key, string v) { Data[key] = v; Save(); }
-		static void Save() => File.WriteAllLines(FilePath, Data.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value)));
+		static void Save()
+		{
+			try { File.WriteAllLines(FilePath, Data.Select(kv => Uri.EscapeDataString(kv.Key) + "\t" + Uri.EscapeDataString(kv.Value))); }
+			catch (IOException e) { Debug.LogWarning("PlayerPrefs not saved: " + e.Message); }
+		}
 		public static void SetInt(string key, int value) => Set(key, "i" + value.ToString(CultureInfo.InvariantCulture));
 		public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out var v) && v[0] == 'i' ? int.Parse(v.Substring(1), CultureInfo.InvariantCulture) : defaultValue;
 		public static bool HasKey(string key) => Data.ContainsKey(key);

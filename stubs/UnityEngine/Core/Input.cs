@@ -54,7 +54,7 @@ namespace UnityEngine
 		}
 		internal static void Reset()
 		{
-			s_Keys.Clear(); s_Axes.Clear();
+			s_Keys.Clear(); s_Axes.Clear(); Cursor.visible = true;
 			s_Mouse = s_LastMouse = Vector3.zero; s_MouseDelta = Vector2.zero;
 		}
 
