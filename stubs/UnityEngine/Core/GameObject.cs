@@ -188,7 +188,7 @@ namespace UnityEngine
 			bool wasActive = activeInHierarchy;
 			foreach (var c in m_Components.ToArray())
 				if (c is Behaviour b && !c.m_Destroyed) b.Teardown(wasActive);
-			foreach (var c in m_Components) c.m_Destroyed = true;
+			foreach (var c in m_Components) { c.m_Destroyed = true; PlayerLoop.UnregisterComponent(c); }
 			m_Transform.SetParentRaw(null);
 			m_Destroyed = true;
 			PlayerLoop.Unregister(this);
