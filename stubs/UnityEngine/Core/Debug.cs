@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Debug: the log goes to the console.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -16,8 +17,11 @@ namespace UnityEngine
 		public static void LogWarning(object message, Object context) => Write("Warning: ", message, context);
 		public static void LogError(object message) => Write("Error: ", message, null);
 		public static void LogError(object message, Object context) => Write("Error: ", message, context);
-		public static void LogException(Exception exception) => Write("Exception: ", exception, null);
-		public static void LogException(Exception exception, Object context) => Write("Exception: ", exception, context);
+		public static void LogException(Exception exception) => LogException(exception, null);
+		public static void LogException(Exception exception, Object context) => Write("Exception: ", Trim(exception), context);
+		// The stack without the frames of the reflection call that the player loop makes.
+		static string Trim(Exception e) => string.Join("\n", e.ToString().Split('\n').Select(l => l.TrimEnd('\r'))
+			.Where(l => !l.StartsWith("   at System.Reflection.") && !l.StartsWith("   at InvokeStub_") && !l.StartsWith("   at System.RuntimeMethodHandle.")));
 		public static void DrawRay(Vector3 start, Vector3 dir) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration = 0f, bool depthTest = true) { }
 	}
