@@ -128,6 +128,7 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
+			this.url = url;
 			if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 			{
 				string path = url.Substring(7);
@@ -149,6 +150,7 @@ namespace UnityEngine
 			});
 		}
 
+		public string url { get; }
 		public string error { get; private set; }
 		public bool isDone => done;
 		public override bool keepWaiting => !done;
