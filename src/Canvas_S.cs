@@ -119,4 +119,12 @@ public class Canvas_S : MonoBehaviour {
         // This flag is set on every click, whether or not a panel was created.
         Lab3D.isMouseCtrlButton = true;
     }
+    public void RefreshButtonTime()
+    {
+        // The time button shows the speed chosen in _TimeScaleSetting_S.
+        if (textTime != null)
+        {
+            textTime.text = Lab3D.fTimeScale.ToString();
+        }
+    }
 }

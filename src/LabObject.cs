@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using System.IO;
 using System;
-using Lab3D;
+using static Lab3D;
 
 public partial class LabObject
 {
@@ -170,6 +170,7 @@ public partial class LabObject
         // prefabName is copied last, apart from the other strings; order does not matter within
         // Copy.
         prefabName = from.prefabName;
+        SubCopy(from);
     }
 
     /// <summary>
@@ -303,6 +304,7 @@ public partial class LabObject
         {
             bw.Write(d);
         }
+        SubSave(bw);
     }
 
     /// <summary>
@@ -444,5 +446,6 @@ public partial class LabObject
             string d = br.ReadString();
             strDates.Add(d);
         }
+        SubLoad(br);
     }
 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Lab3D;
+using static Lab3D;
 using System.IO;
 
 public class LabQJX

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+public partial class LabScene
+{
+    //摄像机
+    public Vector3 initCameraPosition1;
+    public Vector3 initCameraPosition2;
+    public Vector3 initLookAtPosition1;
+    public Vector3 initLookAtPosition2;
+    public Vector3 lookAtPositionNow1;
+    public Vector3 minCameraPosition1;
+    public Vector3 maxCameraPosition1;
+    public Vector3 cameraPosition1;
+    public Vector3 initPosition1Value;
+    public Vector3 initLookAtPosition1Value;
+    public Vector3 operatePosition1Value;
+    public Vector3 operateLookAtPosition1Value;
+    public float operateFieldOfView1Value;
+    public float fFieldOfView1;
+    public bool orthographic1;
+    public float fSize;
+    public float size;
+    public Vector3 screenPosition;
+    public Quaternion rotation;
+
+    //桌面
+    public Vector3 desktopPosition;
+    public Vector3 desktopScale;
+    public Vector3 desktopMin;
+    public Vector3 desktopMax;
+
+    /// <summary>
+    /// Load and Save read and write both panel properties, so they exist from the start.
+    /// </summary>
+    public LabScene()
+    {
+        name = instruction = sType = cameraType1 = cameraType2 = desktopName = "";
+        panelTopProperty = new PanelProperty();
+        panelBottomProperty = new PanelProperty();
+    }
+}
