@@ -12,4 +12,25 @@ public class LabMenu
     public int[] iMenuState;
     public bool isShowing;
     public int iShowType;
+
+    /// <summary>
+    /// An item of state 3 shows only in menus of show type 1 (Canvas3Script).
+    /// </summary>
+    public enum MenuState
+    {
+        State3 = 3
+    }
+}
+
+/// <summary>
+/// Item states of iMenuState: 1 shows in every menu, 2 only in menus of show type 2.
+/// </summary>
+public enum LabMenuState
+{
+    Open = 1
+}
+
+public enum MenuState
+{
+    Select = 2
 }

@@ -50,6 +50,29 @@ public partial class LabObject
     public float fShadowDeep;
     public bool isChanged;
 
+    public const string GUANGXIAN = "光线";
+
+    /// <summary>
+    /// Values of the limit types: 0 and 1 leave an axis free, 2 keeps it between its min and max
+    /// (Lab3D.FixPosition, Lab3D.FixVelocity).
+    /// </summary>
+    public static class LabLimitPosition
+    {
+        public const int POSITION_NONE = 0;
+        public const int POSITION_LESS_AND_GREATER = 2;
+    }
+
+    public static class LabLimitEuler
+    {
+        public const int EULER_NONE = 0;
+    }
+
+    public static class DLimitType
+    {
+        public const int NoLimit = 1;
+        public const int FixedMinToMax = 2;
+    }
+
     /// <summary>
     /// Makes the link lists and a guid of its own, and sets the strings Save writes to "".
     /// </summary>
