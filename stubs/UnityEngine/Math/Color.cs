@@ -36,5 +36,8 @@ namespace UnityEngine
 		public byte r, g, b, a;
 
 		public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
+
+		public static implicit operator Color32(Color c) => new Color32(B(c.r), B(c.g), B(c.b), B(c.a));
+		static byte B(float f) => (byte)System.Math.Round(Mathf.Clamp01(f) * 255f);
 	}
 }
