@@ -1,0 +1,58 @@
+// Stand-in for UnityEngine.EventSystems.EventSystem and the input modules: selection, module ticking; raycasts find nothing.
+using System.Collections.Generic;
+
+namespace UnityEngine.EventSystems
+{
+	public class EventSystem : MonoBehaviour
+	{
+		static readonly List<EventSystem> s_Systems = new List<EventSystem>();
+		public static EventSystem current
+		{
+			get { s_Systems.RemoveAll(s => s == null); return s_Systems.Count > 0 ? s_Systems[0] : null; }
+			set { int i = s_Systems.IndexOf(value); if (i > 0) { s_Systems.RemoveAt(i); s_Systems.Insert(0, value); } }
+		}
+
+		GameObject m_CurrentSelected;
+		bool m_SelectionGuard, m_PointerOver;
+		public GameObject currentSelectedGameObject => m_CurrentSelected;
+
+		public void SetSelectedGameObject(GameObject selected) => SetSelectedGameObject(selected, new BaseEventData(this));
+		public void SetSelectedGameObject(GameObject selected, BaseEventData pointer)
+		{
+			if (m_SelectionGuard) { Debug.LogError("Attempting to select " + selected + "while already selecting an object."); return; }
+			m_SelectionGuard = true;
+			if (selected != m_CurrentSelected)
+			{
+				ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.deselectHandler);
+				m_CurrentSelected = selected;
+				ExecuteEvents.Execute(m_CurrentSelected, pointer, ExecuteEvents.selectHandler);
+			}
+			m_SelectionGuard = false;
+		}
+
+		// Nothing is drawn, so no UI lies under the pointer unless the host or a test says so.
+		public bool IsPointerOverGameObject() => m_PointerOver;
+		public void SetPointerOverGameObject(bool over) => m_PointerOver = over; // stand-in control, not Unity API
+		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) => raycastResults.Clear();
+
+		protected virtual void OnEnable() { if (!s_Systems.Contains(this)) s_Systems.Add(this); }
+		protected virtual void OnDisable() => s_Systems.Remove(this);
+		protected virtual void Update()
+		{
+			if (current != this) return;
+			foreach (var m in GetComponents<BaseInputModule>())
+				if (m.isActiveAndEnabled) { m.Process(); break; }
+		}
+	}
+
+	public abstract class BaseInputModule : MonoBehaviour
+	{
+		public abstract void Process();
+	}
+
+	// Mouse and keys reach UI only through raycasts, which find nothing here.
+	public class StandaloneInputModule : BaseInputModule
+	{
+		public override void Process() { }
+	}
+}

@@ -1,0 +1,61 @@
+// Stand-in for UnityEngine.Canvas, RenderMode, RectTransformUtility and UnityEngine.UI CanvasScaler and GraphicRaycaster.
+using System;
+using UnityEngine.UI;
+
+namespace UnityEngine
+{
+	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
+
+	public sealed class Canvas : Behaviour
+	{
+		public RenderMode renderMode { get; set; }
+		public Camera worldCamera { get; set; }
+		public float scaleFactor { get; set; } = 1f;
+		public int sortingOrder { get; set; }
+		public bool pixelPerfect { get; set; }
+	}
+
+	public static class RectTransformUtility
+	{
+		// The screen point's ray (straight into the screen when cam is null) meets the rect's plane; the hit in the rect's local space.
+		public static bool ScreenPointToLocalPointInRectangle(RectTransform rect, Vector2 screenPoint, Camera cam, out Vector2 localPoint)
+		{
+			localPoint = Vector2.zero;
+			Ray ray = cam != null ? cam.ScreenPointToRay(screenPoint) : new Ray(new Vector3(screenPoint.x, screenPoint.y, -100f), Vector3.forward);
+			var plane = new Plane(rect.rotation * Vector3.back, rect.position);
+			if (!plane.Raycast(ray, out float dist)) return false;
+			localPoint = rect.InverseTransformPoint(ray.GetPoint(dist));
+			return true;
+		}
+	}
+}
+
+namespace UnityEngine.UI
+{
+	// Sets the canvas's scaleFactor from the screen size each frame, as Unity does for screen-space canvases.
+	public class CanvasScaler : MonoBehaviour
+	{
+		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+		public enum ScreenMatchMode { MatchWidthOrHeight = 0, Expand = 1, Shrink = 2 }
+
+		public ScaleMode uiScaleMode { get; set; }
+		public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
+		public ScreenMatchMode screenMatchMode { get; set; }
+
+		protected virtual void Update()
+		{
+			Canvas canvas = GetComponent<Canvas>();
+			if (canvas == null || canvas.renderMode == RenderMode.WorldSpace) return;
+			float scale = 1f;
+			if (uiScaleMode == ScaleMode.ScaleWithScreenSize)
+			{
+				float w = Screen.width / referenceResolution.x, h = Screen.height / referenceResolution.y;
+				scale = screenMatchMode == ScreenMatchMode.Expand ? Math.Min(w, h) : screenMatchMode == ScreenMatchMode.Shrink ? Math.Max(w, h) : w;
+			}
+			canvas.scaleFactor = scale;
+		}
+	}
+
+	// Finds nothing: nothing is drawn.
+	public class GraphicRaycaster : MonoBehaviour { }
+}
