@@ -6,6 +6,7 @@ namespace UnityEngine
 {
 	public enum RenderMode { ScreenSpaceOverlay = 0, ScreenSpaceCamera = 1, WorldSpace = 2 }
 
+	[RequireComponent(typeof(RectTransform))]
 	public sealed class Canvas : Behaviour
 	{
 		public RenderMode renderMode { get; set; }
@@ -33,6 +34,7 @@ namespace UnityEngine
 namespace UnityEngine.UI
 {
 	// Sets the canvas's scaleFactor from the screen size each frame, as Unity does for screen-space canvases.
+	[RequireComponent(typeof(Canvas))]
 	public class CanvasScaler : MonoBehaviour
 	{
 		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
@@ -57,5 +59,6 @@ namespace UnityEngine.UI
 	}
 
 	// Finds nothing: nothing is drawn.
+	[RequireComponent(typeof(Canvas))]
 	public class GraphicRaycaster : MonoBehaviour { }
 }

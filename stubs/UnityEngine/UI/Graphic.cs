@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI Graphic, MaskableGraphic, Image and RawImage: they keep their state and draw nothing.
 namespace UnityEngine.UI
 {
+	[RequireComponent(typeof(RectTransform))]
 	public abstract class Graphic : MonoBehaviour
 	{
 		static Material s_DefaultMaterial;
@@ -12,7 +13,7 @@ namespace UnityEngine.UI
 		public virtual bool raycastTarget { get => m_RaycastTarget; set => m_RaycastTarget = value; }
 		public virtual Material material
 		{
-			get => m_Material != null ? m_Material : s_DefaultMaterial ??= new Material(Shader.Find("UI/Default"));
+			get => m_Material != null ? m_Material : s_DefaultMaterial ??= new Material(Shader.Find("UI/Default")) { name = "Default UI Material" };
 			set => m_Material = value;
 		}
 		public RectTransform rectTransform => transform as RectTransform;
