@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.Canvas, RenderMode, RectTransformUtility and UnityEngine.UI CanvasScaler and GraphicRaycaster.
 using System;
-using UnityEngine.UI;
 
 namespace UnityEngine
 {
