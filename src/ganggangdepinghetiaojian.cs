@@ -1,4 +1,4 @@
-using StringTable;
+using static StringTable;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
