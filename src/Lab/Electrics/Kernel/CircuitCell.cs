@@ -41,6 +41,19 @@ namespace Lab.Electrics.Kernel
 
         internal Int32 xID;
 
+        /// <summary>
+        /// r is the internal resistance; arg is the value: resistance (R, D reverse), voltage (U),
+        /// current (I), capacitance (C) or inductance (L).
+        /// </summary>
+        public CircuitCell(CircuitNode node1, CircuitNode node2, CircuitCellType type, Single r, Single arg)
+        {
+            Node1 = node1;
+            Node2 = node2;
+            Type = type;
+            this.r = r;
+            value = arg;
+        }
+
         public override string ToString()
         {
             return Type.ToString() + xID + ",r " + r + ",i " + i + ",u " + u + ",v " + value;
