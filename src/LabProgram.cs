@@ -24,6 +24,27 @@ public static class LabProgram
     public static List<BL> BLs = new List<BL>();
     private static List<CX> CXs = new List<CX>();
 
+    // Names are "object.property", or "object_property" for the variables Load drops with their object.
+    public const string BLSplit = ".";
+    public const string BLNameMark = "_";
+    // Variable types: an ordinary number as Init makes, and a value read from the circuit.
+    public const string strType_Common = "number";
+    public const string strType_Power = "power";
+    // Kinds of the rows of Lab3D.propertySets, as _CommonPropertySetting_S reads them.
+    public const string strLabel = "[T]";
+    public const string strTextBox = "[S]";
+    public const string strToggle = "[B]";
+    public const string strDropdown = "[S_D]";
+    public const string strEditBox = "[D]";
+    // Lab object types.
+    public const string strLaZhu = "LaZhu";
+    public const string strLuSaiBan = "LuSaiBan";
+    public const string strIntelligentLaZhu = "IntelligentLaZhu";
+    public const string strGuangYuan = "GuangYuan";
+    public const string strTouJing = "TouJing";
+    // A value handed to SetParameter, which SendMessage cannot pass along with the name.
+    public static string strValue_tmp = "";
+
     private class caltree
     {
         public int son;
@@ -43,7 +64,12 @@ public static class LabProgram
     {
         public int count;       // 节点的个数
         public int cccount;     // 括号的个数
-        public caltree[] mycaltree;
+        public caltree[] mycaltree = new caltree[1000];
+
+        public allcaltree()
+        {
+            for (int i = 0; i < mycaltree.Length; i++) mycaltree[i] = new caltree();
+        }
     }
 
     /// <summary>
@@ -348,7 +374,7 @@ public static class LabProgram
         k = NewString(ss).Length;
         // The outer pair is stripped only when the first '(' closes at the last character: "(a+b)"
         // loses it, "(a)+(b)" does not.
-        if (ss[0] == '(' && ss[k - 1] == ')')
+        if (k > 0 && ss[0] == '(' && ss[k - 1] == ')')
         {
             tempint = 1;
             for (j = 1; j < ss.Length && ss[j] != 0; j++)
