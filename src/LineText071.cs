@@ -1,7 +1,4 @@
-using Kalagaan.SmokeEffect;
-using PathCreationExample;
 using System.Collections.Generic;
-using TheLiquidFire.Animations;
 using UnityEngine;
 using UnityEngine.UI;
 

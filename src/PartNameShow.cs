@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using System;
-using VRX;
 /// <summary>
 /// Puts a name label on each child part of this model, one on the desktop canvas and one on the VR
 /// canvas. Labels follow their parts, turn to face the viewer and highlight under the mouse or

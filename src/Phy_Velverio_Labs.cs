@@ -1,4 +1,3 @@
-using Focus.Core;
 using UnityEngine;
 
 public static class Phy_Velverio_Labs

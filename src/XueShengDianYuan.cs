@@ -1,8 +1,6 @@
 using DG.Tweening;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// Student power supply: tilting the switch to z = 24 means off, z = 0 means on; the indicator

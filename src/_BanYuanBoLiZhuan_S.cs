@@ -6,9 +6,7 @@
 using System;
 using UnityEngine;
 using UnityEngine.Events;
-using VRTK;
 using UnityEngine.UI;
-using VRTK.GrabAttachMechanics;
 using Valve.VR.InteractionSystem;
 
 public class _BanYuanBoliZhuan_S : MonoBehaviour

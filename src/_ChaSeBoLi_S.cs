@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using VRXSDK;
 
 public class _ChaSeBoLi_S : MonoBehaviour
 {

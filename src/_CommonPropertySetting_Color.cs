@@ -1,5 +1,4 @@
 using UnityEngine;
-using VRX.UI;
 using UnityEngine.UI;
 
 /// <summary>

@@ -3,13 +3,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using LabProgram;
 using Lab;
-using LabUI;
 using Lab.Electrics.Kernel;
-using LabUI.Electrics;
-using static LabClient.Shared.LabCommResType;
-using static LabClient.Shared.JsonCode.LabCommJsonType;
-using static LabClient.Shared.LabCommEventType;
-using static LabClient.Shared.LabCommSate;
 
 //******************************
 //*直流发电机

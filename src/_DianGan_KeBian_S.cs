@@ -1,4 +1,3 @@
-using CircMotion;
 using Lab.Electrics.Kernel;
 using System;
 using System.Runtime.CompilerServices;

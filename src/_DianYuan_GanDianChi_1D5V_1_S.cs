@@ -1,8 +1,6 @@
 using UnityEngine;
 using Lab;
 using Lab.Electrics.Kernel;
-using Victor;
-using Victor.IO;
 
 /// <summary>
 /// Dry-cell source modelled as one U-type cell with an internal resistance. Its settings persist in

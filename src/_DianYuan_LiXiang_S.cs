@@ -3,7 +3,6 @@ using System.Runtime.CompilerServices;
 using Lab.Electrics.Kernel;
 using UnityEngine.UI;
 using Valve.VR.InteractionSystem;
-using ITree;
 using Lab.BehaviorAction;
 using Lab.ProTable;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using RaytracerTest_Exac;
 
 public partial class _GuangXian_S : MonoBehaviour
 {

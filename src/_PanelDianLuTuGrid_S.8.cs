@@ -1,6 +1,5 @@
 using UnityEngine;
 using Valve.VR.InteractionSystem;
-using Valve.VR.Extras;
 using UnityEngine.EventSystems;
 
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
-using DG;
 using DG.Tweening;
 using System;					//String operation.
 using HighlightingSystem;

@@ -3,7 +3,6 @@ using UnityEngine;
 using Lab.Electrics.Kernel;
 using System.Linq;
 using UnityEngine.UI;
-using VRTK;
 
 
 /*

@@ -8,7 +8,6 @@ using System;
 
 using UnityEngine.SceneManagement;
 
-using VRX;
 
 using UnityEngine.UI;
 

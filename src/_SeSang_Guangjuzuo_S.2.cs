@@ -1,4 +1,3 @@
-using VRX;
 using LitJson;
 using UnityEngine;
 using UnityEngine.Networking;

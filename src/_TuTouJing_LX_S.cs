@@ -3,7 +3,6 @@ using UnityEngine.Networking;
 using UnityEngine.UI;
 using System;
 using UnityEngine.Events;
-using VRXSDK;
 /// <summary>
 /// Models an ideal convex lens. It keeps four focal markers mirrored about the lens centre and
 /// scales the lens body from the focal length stored in labObj.floatDates[0].

@@ -1,6 +1,5 @@
 using Lab;
 using Lab.Electrics.Kernel;
-using LabNet;
 using UnityEngine;
 using System.Runtime.CompilerServices;
 

@@ -6,7 +6,6 @@ using Lab.Electrics.Kernel;
 using Lab3D;
 using Lab3D.LabMotion;
 using UnityEngine;
-using _SCIENCE;
 using UnityEngine_Object = UnityEngine.Object;
 
 public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice

@@ -1,10 +1,7 @@
 using System;
 using UnityEngine;
-using UiCamera;
 using Lab;
-using Netcode;
 using Lab.NoEngineScripts;
-using SchemaSystem;
 using Lab.Subtitle;
 using Lab.SkinnedMesh;
 using Object = UnityEngine.Object;

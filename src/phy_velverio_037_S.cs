@@ -2,7 +2,6 @@ using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Valve.VR;
-using Valve.VR.Extras;
 using static Lab3D;
 
 public class phy_velverio_037_S : MonoBehaviour

@@ -6,7 +6,6 @@ using UnityEngine.Assertions.Must;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Valve.VR;
-using Valve.VR.Extras;
 
 /// <summary>
 /// Trigger volume for the water; each frame it pushes every registered body by its mass, with 1 as

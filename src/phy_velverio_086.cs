@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using UnityEngine.SceneManagement;
 using DG.Tweening;
 using UnityEngine.Networking;
-using poly2tri;
 using System.Linq.Expressions;
 using System.Runtime.CompilerServices;
 

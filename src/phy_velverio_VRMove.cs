@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GBD;
 using DG.Tweening;
 using static vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il;
 public partial class phy_velverio_VRMove : MonoBehaviour

@@ -1,8 +1,6 @@
 using DG.Tweening;
-using TMPro;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.UI.Extensions;
 
 /// <summary>
 /// Turns one compass needle (child "xiaocizheng") so it lies tangent to the circular field around

@@ -1,8 +1,6 @@
 using System.Diagnostics;
 using System.Net.Sockets;
-using Assets.Scripts;
 using UnityEngine;
-using IO;
 
 namespace Baidu.VR
 {

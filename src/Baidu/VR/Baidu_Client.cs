@@ -1,9 +1,7 @@
 using System.Diagnostics;
 using System.Net.Sockets;
 using UnityEngine;
-using IO;
 using UnityEngine.UI;
-using Assets.Scripts;
 
 namespace Baidu.VR
 {
