@@ -30,7 +30,7 @@ public class VRXPauseBase : IVRXPause
         }
     }
 
-    protected List<AudioSource> playingList;
+    protected List<AudioSource> playingList = new List<AudioSource>();
     protected AudioSource[] currAudios;
     protected Brightness.Controller brightnessCtrl;
 
