@@ -93,6 +93,9 @@ public class MegaModifier : MonoBehaviour
 			bmax = new Vector3(Math.Max(bmax.x, p.x), Math.Max(bmax.y, p.y), Math.Max(bmax.z, p.z));
 		}
 	}
+
+	protected static float Get(Vector3 v, int axis) { return axis == 0 ? v.x : axis == 1 ? v.y : v.z; }
+	protected static Vector3 Set(Vector3 v, int axis, float value) { if (axis == 0) v.x = value; else if (axis == 1) v.y = value; else v.z = value; return v; }
 }
 
 /// <summary>Bends the mesh along axis by angle degrees over its length on that axis.</summary>
@@ -106,12 +109,11 @@ public class MegaBend : MegaModifier
 	public override Vector3 Map(int i, Vector3 p)
 	{
 		int a = (int)axis, b = a == 0 ? 1 : 0;
-		float len = bmax[a] - bmin[a], rad = angle * (float)Math.PI / 180f;
+		float len = Get(bmax, a) - Get(bmin, a), rad = angle * (float)Math.PI / 180f;
 		if (rad == 0f || len <= 0f) return p;
 		p = tm.MultiplyPoint3x4(p);
-		float r = len / rad, t = p[a] / r, x = r - p[b];
-		p[b] = r - x * (float)Math.Cos(t);
-		p[a] = x * (float)Math.Sin(t);
+		float r = len / rad, t = Get(p, a) / r, x = r - Get(p, b);
+		p = Set(Set(p, b, r - x * (float)Math.Cos(t)), a, x * (float)Math.Sin(t));
 		return invtm.MultiplyPoint3x4(p);
 	}
 }
@@ -144,13 +146,13 @@ public class MegaFFD2x2x2 : MegaModifier
 	public override Vector3 Map(int i, Vector3 p)
 	{
 		p = tm.MultiplyPoint3x4(p);
-		Vector3 size = bmax - bmin, u = Vector3.zero, q = Vector3.zero;
-		for (int a = 0; a < 3; a++) u[a] = size[a] > 0f ? (p[a] - bmin[a]) / size[a] : 0f;
+		Vector3 size = bmax - bmin, q = Vector3.zero;
+		Vector3 u = new Vector3(size.x > 0f ? (p.x - bmin.x) / size.x : 0f, size.y > 0f ? (p.y - bmin.y) / size.y : 0f, size.z > 0f ? (p.z - bmin.z) / size.z : 0f);
 		for (int x = 0; x < 2; x++)
 			for (int y = 0; y < 2; y++)
 				for (int z = 0; z < 2; z++)
 					q += pt[GridIndex(x, y, z)] * ((x == 1 ? u.x : 1f - u.x) * (y == 1 ? u.y : 1f - u.y) * (z == 1 ? u.z : 1f - u.z));
-		return invtm.MultiplyPoint3x4(bmin + Vector3.Scale(q, size));
+		return invtm.MultiplyPoint3x4(bmin + new Vector3(q.x * size.x, q.y * size.y, q.z * size.z));
 	}
 }
 
