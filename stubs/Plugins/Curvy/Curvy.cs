@@ -1,4 +1,4 @@
-// Stand-in for the Curvy spline asset: a spline of control-point children, and a builder that lays clones along it.
+// Stand-in for the Curvy spline asset: a spline of control-point children (straight between them), the builders that lay clones and a mesh along it, and the walker that moves along it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -27,6 +27,30 @@ public class CurvySpline : MonoBehaviour
 	{
 		ControlPoints.Remove(controlPoint);
 		Destroy(controlPoint.gameObject);
+	}
+
+	public float Length
+	{
+		get
+		{
+			float len = 0f;
+			for (int i = 0; i + 1 < ControlPoints.Count; i++) len += Vector3.Distance(ControlPoints[i].Position, ControlPoints[i + 1].Position);
+			return len;
+		}
+	}
+
+	/// <summary>The world point at that distance from the first control point, clamped to the spline.</summary>
+	public Vector3 InterpolateByDistance(float distance)
+	{
+		if (ControlPoints.Count == 0) return transform.position;
+		for (int i = 0; i + 1 < ControlPoints.Count; i++)
+		{
+			Vector3 a = ControlPoints[i].Position, b = ControlPoints[i + 1].Position;
+			float len = Vector3.Distance(a, b);
+			if (distance <= len) return len > 0f ? a + (b - a) * (System.Math.Max(0f, distance) / len) : a;
+			distance -= len;
+		}
+		return ControlPoints[ControlPoints.Count - 1].Position;
 	}
 }
 
@@ -70,5 +94,64 @@ public class SplinePathCloneBuilder : MonoBehaviour
 			}
 			carry = t - len;
 		}
+	}
+}
+
+/// <summary>Moves its object along the spline at Speed units a second, forward or back, from InitialDistance; Clamping says what happens at the ends.</summary>
+public class SplineWalkerDistance : MonoBehaviour
+{
+	public CurvySpline Spline;
+	public float InitialDistance;
+	public float Speed;
+	public bool Forward = true;
+	public CurvyClamping Clamping = CurvyClamping.Loop;
+	public float Distance;
+
+	void Start()
+	{
+		Distance = InitialDistance;
+	}
+
+	void Update()
+	{
+		if (Spline == null) return;
+		float len = Spline.Length;
+		Distance += (Forward ? Speed : -Speed) * Time.deltaTime;
+		if (Clamping == CurvyClamping.Clamp || len <= 0f) Distance = System.Math.Max(0f, System.Math.Min(len, Distance));
+		else if (Clamping == CurvyClamping.Loop) Distance = ((Distance % len) + len) % len;
+		else if (Distance > len || Distance < 0f) { Forward = !Forward; Distance = Distance > len ? 2f * len - Distance : -Distance; }
+		transform.position = Spline.InterpolateByDistance(Distance);
+	}
+}
+
+/// <summary>Builds a flat strip CapWidth wide along the spline into its object's mesh.</summary>
+public class SplinePathMeshBuilder : MonoBehaviour
+{
+	public CurvySpline Spline;
+	public float CapWidth = 0.01f;
+
+	public void Refresh()
+	{
+		MeshFilter mf = GetComponent<MeshFilter>();
+		if (Spline == null || mf == null) return;
+		int n = Spline.ControlPointCount;
+		Vector3[] v = new Vector3[n * 2];
+		int[] tris = new int[System.Math.Max(0, n - 1) * 6];
+		for (int i = 0; i < n; i++)
+		{
+			Vector3 p = Spline.ControlPoints[i].Position, d = Spline.ControlPoints[System.Math.Min(i + 1, n - 1)].Position - Spline.ControlPoints[System.Math.Max(i - 1, 0)].Position;
+			Vector3 side = Vector3.Cross(d, Vector3.up).normalized * (CapWidth / 2f);
+			v[i * 2] = transform.InverseTransformPoint(p - side);
+			v[i * 2 + 1] = transform.InverseTransformPoint(p + side);
+			if (i + 1 < n)
+			{
+				int k = i * 6, a = i * 2;
+				tris[k] = a; tris[k + 1] = a + 2; tris[k + 2] = a + 1; tris[k + 3] = a + 1; tris[k + 4] = a + 2; tris[k + 5] = a + 3;
+			}
+		}
+		if (mf.mesh == null) mf.mesh = new Mesh();
+		mf.mesh.Clear();
+		mf.mesh.vertices = v;
+		mf.mesh.triangles = tris;
 	}
 }
