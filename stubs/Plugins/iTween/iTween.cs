@@ -89,6 +89,18 @@ public class iTween : MonoBehaviour
 		Hashtable a = new Hashtable(args.Count);
 		foreach (DictionaryEntry e in args)
 			a[e.Key.ToString().ToLowerInvariant()] = e.Value is int || e.Value is double ? Convert.ToSingle(e.Value) : e.Value;
+		if (method == "from")
+		{
+			// The object jumps to the given value now and tweens back to where it was.
+			Transform tr = target.transform;
+			bool local = a["islocal"] is bool l && l;
+			string key = type == "move" ? "position" : "scale";
+			Vector3 orig = type == "scale" ? tr.localScale : local ? tr.localPosition : tr.position;
+			Vector3 given = Target(orig, a[key], a, type);
+			if (type == "scale") tr.localScale = given; else if (local) tr.localPosition = given; else tr.position = given;
+			a[key] = orig;
+			method = "to";
+		}
 		iTween t = target.AddComponent<iTween>();
 		t.type = type;
 		t.method = method;
@@ -107,15 +119,22 @@ public class iTween : MonoBehaviour
 		return v is string s && Enum.TryParse(s, true, out T r) ? r : byDefault;
 	}
 
+	void Start()
+	{
+		if (delay > 0f || launched) return;
+		launched = true;
+		Begin();
+	}
+
 	void Update()
 	{
 		if (disposed) return;
 		if (!launched)
 		{
-			if (delay > 0f) { delay -= Time.deltaTime; return; }
+			delay -= Time.deltaTime;
+			if (delay > 0f) return;
 			launched = true;
 			Begin();
-			return;
 		}
 		if (!running) return;
 		if (reverse ? percentage > 0f : percentage < 1f)
@@ -157,20 +176,18 @@ public class iTween : MonoBehaviour
 					for (int i = 1; i < path.Length - 2; i++) distance += Length(path[i + 1] - path[i]);
 					break;
 				}
-				to = Target(from, args["position"]);
-				if (method == "from") { Vector3 s = from; from = to; to = s; }
+				to = Target(from, args["position"], args, type);
 				distance = Length(to - from);
 				break;
 			case "rotate":
 				from = local ? t.localEulerAngles : t.eulerAngles;
-				to = Target(from, args["rotation"]);
+				to = Target(from, args["rotation"], args, type);
 				to = new Vector3(from.x + DeltaAngle(from.x, to.x), from.y + DeltaAngle(from.y, to.y), from.z + DeltaAngle(from.z, to.z));
 				distance = Length(to - from);
 				break;
 			case "scale":
 				from = t.localScale;
-				to = Target(from, args["scale"]);
-				if (method == "from") { Vector3 s = from; from = to; to = s; }
+				to = Target(from, args["scale"], args, type);
 				distance = Length(to - from);
 				break;
 			case "color":
@@ -193,7 +210,6 @@ public class iTween : MonoBehaviour
 		if (args["speed"] is float speed && speed > 0f) time = distance / speed;
 		if (time <= 0f) time = 0.0001f;
 		running = true;
-		Apply(0f);
 	}
 
 	static bool Same(Hashtable a, Hashtable b)
@@ -204,7 +220,7 @@ public class iTween : MonoBehaviour
 		return true;
 	}
 
-	Vector3 Target(Vector3 current, object given)
+	static Vector3 Target(Vector3 current, object given, Hashtable args, string type)
 	{
 		Vector3 v = given is Vector3 g ? g : given is Transform tr ? (type == "rotate" ? tr.eulerAngles : type == "scale" ? tr.localScale : tr.position)
 			: given is Quaternion q ? q.eulerAngles : current;
