@@ -38,5 +38,20 @@ namespace UnityEngine
 		public static float Repeat(float t, float length) => Clamp(t - (float)Math.Floor(t / length) * length, 0f, length);
 		public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Math.Abs(t - length); }
 		public static bool Approximately(float a, float b) => Math.Abs(b - a) < Math.Max(1E-06f * Math.Max(Math.Abs(a), Math.Abs(b)), float.Epsilon * 8f);
+
+		// The engine's critically damped spring, over this frame's Time.deltaTime, speed unlimited.
+		public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
+		{
+			float dt = Time.deltaTime;
+			smoothTime = Math.Max(0.0001f, smoothTime);
+			float omega = 2f / smoothTime, x = omega * dt;
+			float exp = 1f / (1f + x + 0.48f * x * x + 0.235f * x * x * x);
+			float change = current - target, goal = target;
+			float temp = (currentVelocity + omega * change) * dt;
+			currentVelocity = (currentVelocity - omega * temp) * exp;
+			float output = target + (change + temp) * exp;
+			if (goal - current > 0f == output > goal) { output = goal; currentVelocity = (output - goal) / dt; }
+			return output;
+		}
 	}
 }
