@@ -29,7 +29,7 @@ public partial class CameraMain_S : MonoBehaviour
             Debug.Log("CaptureScreen");
             // Ctrl+/ saves a screenshot named after the active scene into persistentDataPath; an
             // existing file of that name is overwritten.
-            StartCoroutine(getScreenTexture(Application.persistentDataPath + "/" + SceneManager.GetActiveScene().name + "PublicPicSave.jpg"));
+            StartCoroutine(Lab3D.getScreenTexture(Application.persistentDataPath + "/" + SceneManager.GetActiveScene().name + "PublicPicSave.jpg"));
         }
 
         if (IsVR && Input.GetMouseButtonDown(0))

@@ -153,14 +153,12 @@ public partial class CameraMain_S : MonoBehaviour
         add { lq += value; }
         remove { lq -= value; }
     }
-    public delegate void ChangeFrame(float newFrame);
 
 	public static event ChangeQuality OnQualityChanged
     {
         add { ls += value; }
         remove { ls -= value; }
     }
-    public delegate void ChangeQuality(int mQualityLevel, int antiAliasingLevel);
 
     public void OnButtonTestClick()
     {

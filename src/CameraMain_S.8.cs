@@ -45,7 +45,7 @@ public partial class CameraMain_S : MonoBehaviour
 				}
 				// Frame checks are paused for 5 seconds so the quality change can settle before
 				// the next evaluation.
-				StartCoroutine(WaitForSeconds(5f, new Fun(EnableFrameCheck)));
+				StartCoroutine(_ChangeFrame(5f, new Fun(EnableFrameCheck)));
 			}
 		}
 		else

@@ -10,7 +10,7 @@ public class Canvas3Script : MonoBehaviour
 
 	private RectTransform RT;
 
-	public void Rerect()
+	public void ReRect()
 	{
 		// Destroy is deferred to the end of the frame, so iterating by index while destroying
 		// still visits every old child once.

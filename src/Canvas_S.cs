@@ -7,6 +7,9 @@ public class Canvas_S : MonoBehaviour {
     public Text textTime;  
     public float fMaxWidthTextTime;  
     private float fLastRealTime;    
+    // The scene-file chooser and where it opens: vPanelFormPosition at the play station (Lab3D.iPlayStation 1), else vPanelFormPositionWeiBot.
+    public GameObject panelForm_FileSelect_Scene_S;
+    public Vector3 vPanelFormPosition, vPanelFormPositionWeiBot;
 
     void Awake()
     {

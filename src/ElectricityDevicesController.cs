@@ -103,6 +103,11 @@ public class ElecPropertyItemInputFloat : ElecPropertyItem
     private bool _maxClosed = true;        // 为闭区间时max是否包含
     private float _value;
 
+    public ElecPropertyItemInputFloat(float value, float mix, bool mixClosed, float max, bool maxClosed)
+    {
+        _value = value; _mix = mix; _mixClosed = mixClosed; _max = max; _maxClosed = maxClosed;
+    }
+
     public float Value { 
         get
         {
@@ -128,6 +133,8 @@ public class ElecPropertyItemInputFloat : ElecPropertyItem
 public class ElecPropertyItemToggle : ElecPropertyItem
 {
     private bool _value;
+
+    public ElecPropertyItemToggle(bool value) { _value = value; }
 
     public bool Value
     {
@@ -182,6 +189,8 @@ public class ElecPropertyItemDropdown : ElecPropertyItem
 {
     private string _value;
     private string[] _options;
+
+    public ElecPropertyItemDropdown(string value, string[] options) { _value = value; _options = options; }
 
     public string Value 
     {

@@ -26,6 +26,8 @@ public static class ElectricsCommon
 
     public static DiscoveryNotes discoveryNotes = new DiscoveryNotes();
 
+    public static string nameDY = "电源";   // name stem of a new power source
+
     public static bool hasChanged = true;
 
     public static bool hasObjBurnout = false;

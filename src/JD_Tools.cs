@@ -212,7 +212,7 @@ public class JD_Tools
 		tra.position = CalculateCubicBezierPoint(t, startPos, midPos, endPos);
 	}
 
-      [MethodImpl(MethodImplOptions.NoInlining)] private static Vector3 CalculateCubicBezierPoint(float t,Vector3 p0,Vector3 p1,Vector3 p2)
+      [MethodImpl(MethodImplOptions.NoInlining)] public static Vector3 CalculateCubicBezierPoint(float t,Vector3 p0,Vector3 p1,Vector3 p2)
 	{
 		float u = 1 - t;
 		float tt = t * t;

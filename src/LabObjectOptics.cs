@@ -16,12 +16,12 @@ public class LabObjectOptics : LabObject
     public int guangXianNum, guangXianNum0;
     public double zheSheLv, zheSheLv0;
     // 备用
-    public List<int> optIntDates;
-    public List<float> optFloatDates;
-    public List<string> optStrDates;
-    public List<bool> optBoolDates;
-    public List<Vector3> optVector3Dates;
-    public List<Color> optColorDates;
+    public List<int> optIntDates = new List<int>();
+    public List<float> optFloatDates = new List<float>();
+    public List<string> optStrDates = new List<string>();
+    public List<bool> optBoolDates = new List<bool>();
+    public List<Vector3> optVector3Dates = new List<Vector3>();
+    public List<Color> optColorDates = new List<Color>();
 
     /// <summary>
     /// Write order must match SubLoad exactly: nine doubles, then, for versions above 1, six

@@ -6,10 +6,6 @@ using UnityEngine.Networking;
 using Valve.VR.InteractionSystem;
 using DG.Tweening;
 using Valve.VR;
-using System.Runtime.InteropServices.WindowsRuntime;
-using PolyboolCS;//多边形布尔运算
-using IsTriangularPiece;//多边形是否可分割判断
-using Poly2Tri;
 
 public partial class PanelForDrawingBoard_S : MonoBehaviour
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using LabObjectDianLuTu;
+using static LabObjectDianLuTu;
 //面板
 public class PanelWire_S : MonoBehaviour {
 	//面板脚本

@@ -2,7 +2,6 @@ using Valve.VR;
 using System.Collections.Generic;
 using UnityEngine.Networking;
 using UnityEngine.UI;
-using SFB;
 using System;
 using UnityEngine;
 using System.Linq;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Unity;
 using System.Runtime.CompilerServices;
 
 public partial class RunElectrics_S : MonoBehaviour {

@@ -13,6 +13,8 @@ public partial class RunElectrics_S : MonoBehaviour {
 	/// 是否可以编辑属性
 	/// </summary>
 	public bool CanEditProperty = true;
+	// ElectricsDevice cuts its name here (the copy mark Unity appends to a prefab instance) to get its type name.
+	public string DefaultPrefabNameAndUIListPrefabNameSeperator = "(Clone)";
 
 	/// <summary>
 	/// 电路

@@ -27,7 +27,7 @@ public partial class TCControler : MonoBehaviour
         Lab3D.tranCtrls.Add(tc);
     }
 
-    Vector3 localPosition;
+    public Vector3 localPosition;
     void Start()
     {
         // Baseline for the lock in Update, so the first frame already has a position to restore.

@@ -4,20 +4,15 @@ using System.Runtime.CompilerServices;
 using UnityEngine;
 using UnityEngine.UI;
 
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
 
 
 	//----------------------
 	//Private Vars
 	//--------------------------
-	private GameObject CubLine_2;
-	private GameObject CubLine_3;
-	private GameObject CubLine_4;
 	private GameObject AnglPoint;
 	private GameObject JianTou;
-	private GameObject[] DownLine_R;
-	private GameObject[] DownLine_R_Star;
 	private GameObject Down_EMP_R;
 	
 

@@ -2,22 +2,8 @@
 /// Builds five stacked guide lines under Lift_EMP_R, each from the "link" resource, and keeps each
 /// line's angle marker in LiftLine_R_Star at the same index.
 /// </summary>
-public class _AnHe_S : UnityEngine.MonoBehaviour
+public partial class _AnHe_S : UnityEngine.MonoBehaviour
 {
-	private UnityEngine.GameObject CubLine_0;
-
-	private UnityEngine.GameObject CubLine_1;
-
-	private UnityEngine.GameObject CubLine_2;
-
-	private UnityEngine.GameObject AnglPoint;
-
-	private UnityEngine.GameObject JianTou;
-
-	private UnityEngine.GameObject[] LiftLine_R;
-
-	private UnityEngine.GameObject[] LiftLine_R_Star;
-
 	private UnityEngine.GameObject Lift_EMP_R;
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

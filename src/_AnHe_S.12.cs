@@ -4,28 +4,16 @@ using Valve.VR;
 using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.SceneManagement;
-using VRXSDK;
-using STB;
 
 using System.Reflection.Emit;
-using CommonBase;
-using HTC.UnityPlugin.Vive;
 
 /// <summary>
 /// Builds the five stacked guide lines on the right side of the box and keeps each line's end-point
 /// marker for later use.
 /// </summary>
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
 
-	private GameObject CubLine_4;
-	private GameObject CubLine_6;
-	private GameObject CubLine_7;
-	private GameObject AnglPoint;
-	private  GameObject JianTou;
-	private  GameObject[] RightLine_R;
-	private  GameObject[] RightLine_R_Star;
-	private  GameObject Right_EMP_R;
 	public void CreatRightLine_R()
 	{
 		//右侧

@@ -3,25 +3,8 @@ using UnityEngine;
 /// <summary>
 /// Builds the outflow pipe segments of the drilling-mud ring for the valve performance test.
 /// </summary>
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
-    //引 用 Cum_Blo立 方 体
-    private GameObject CubLine_0;
-    private GameObject CubLine_1;
-    private GameObject CubLine_2;
-
-    //引 用 Ang_Pot镜 像 点
-    private GameObject AnglPoint;
-    private GameObject JianTou;
-
-    //前 段
-    private GameObject[] LiftLine_C;
-    //后 段
-    private GameObject[] LiftLine_C_End;
-
-    //电 磁 阀 性 能 测 试 钻 浆 环
-    private GameObject Lift_EMP_C;
-
     //钻 浆 环 管 道 初 始 化
     public void CreatLiftLine_C()
     {

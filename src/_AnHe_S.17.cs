@@ -1,18 +1,25 @@
 using UnityEngine;
 
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
     private GameObject CubLine_0, CubLine_1, CubLine_2, CubLine_3, CubLine_4, CubLine_5, CubLine_6, CubLine_7;
-    private GameObject[] TopLine_R, TopLine_R_Star;
-    private GameObject[] DownLine_R, DownLine_R_Star;
-    private GameObject[] LiftLine_R, LiftLine_R_Star;
-    private GameObject[] RightLine_R, RightLine_R_Star;
+    private GameObject[] TopLine_R = new GameObject[5], TopLine_R_Star = new GameObject[5];
+    private GameObject[] DownLine_R = new GameObject[5], DownLine_R_Star = new GameObject[5];
+    private GameObject[] LiftLine_R = new GameObject[5], LiftLine_R_Star = new GameObject[5];
+    private GameObject[] RightLine_R = new GameObject[5], RightLine_R_Star = new GameObject[5];
 
-    private GameObject[] TopLine_C, TopLine_C_End;
-    private GameObject[] DownLine_C, DownLine_C_End;
-    private GameObject[] LiftLine_C, LiftLine_C_End;
-    private GameObject[] RightLine_C, RightLine_C_End;
+    private GameObject[] TopLine_C = new GameObject[5], TopLine_C_End = new GameObject[5];
+    private GameObject[] DownLine_C = new GameObject[5], DownLine_C_End = new GameObject[5];
+    private GameObject[] LiftLine_C = new GameObject[5], LiftLine_C_End = new GameObject[5];
+    private GameObject[] RightLine_C = new GameObject[5], RightLine_C_End = new GameObject[5];
     private LabObjectOptics labObj;
+    private GameObject Top_EMP_R, EmptyGam, Top, Down, Lift, Right, Qian, Hou, ForSelect;
+    private GameObject obj, ParentObj;
+    private bool DrawMash, Is3D, Is2D;
+    private Vector3[] MeshVertices_0 = new Vector3[8], MeshVertices_1 = new Vector3[8], MeshVertices_2 = new Vector3[8];
+    private Vector3[] MeshVertices_3 = new Vector3[8], MeshVertices_4 = new Vector3[8], MeshVertices_5 = new Vector3[8], MeshVertices_Select = new Vector3[8];
+    // Lines shown on each edge (0 to 5), R then C sets, as stored in labObj.intDates[0..7].
+    private int Top_R = 5, Down_R = 5, Lift_R = 5, Right_R = 5, Top_C = 5, Down_C = 5, Lift_C = 5, Right_C = 5;
 
     /// <summary>
     /// Keeps each LiftLine_R segment from rising above CubLine_0: a segment at local y 1.3 under an
@@ -31,6 +38,25 @@ public class _AnHe_S : MonoBehaviour
                 // Only y is clamped, x is kept, and local z is forced to 0, so a segment moved off
                 // the z plane is snapped back onto it whenever it is clamped.
                 LiftLine_R[i].transform.localPosition = new Vector3(LiftLine_R[i].transform.localPosition.x, CubLine_0.transform.localPosition.y, 0);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Puts each line back at the position DealObjDatasInUpdate_RuningAndPause saved for it, slot
+    /// 10 * group + 2 * i of optVector3Dates; the Star and End markers ride on their lines.
+    /// </summary>
+    void SetLine()
+    {
+        GameObject[][] groups = { TopLine_R, DownLine_R, LiftLine_R, RightLine_R, TopLine_C, DownLine_C, LiftLine_C, RightLine_C };
+        for (int g = 0; g < groups.Length; g++)
+        {
+            for (int i = 0; i < 5; i++)
+            {
+                if (groups[g][i] != null && 10 * g + 2 * i < labObj.optVector3Dates.Count)
+                {
+                    groups[g][i].transform.position = labObj.optVector3Dates[10 * g + 2 * i];
+                }
             }
         }
     }

@@ -4,14 +4,7 @@ using UnityEngine;
 /// Drives three five-segment bars; each array is indexed 0 to 4, and level N shows indices 0 to N-1
 /// and hides the rest.
 /// </summary>
-public class _AnHe_S: MonoBehaviour {
-	/// <summary>
-	/// Each array is expected to hold five entries; a shorter array makes any level from 1 to 5
-	/// throw on the missing index.
-	/// </summary>
-	private GameObject[] RightLine_R;
-	private GameObject[] TopLine_C;
-	private GameObject[] DownLine_C;
+public partial class _AnHe_S: MonoBehaviour {
 	/// <summary>
 	/// Container objects used only by level 0, which iterates their direct children rather than the
 	/// segment arrays.

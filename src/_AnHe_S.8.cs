@@ -1,12 +1,8 @@
 using System.Runtime.CompilerServices;
 using UnityEngine;
 
-public class _AnHe_S : MonoBehaviour
+public partial class _AnHe_S : MonoBehaviour
 {
-	private GameObject[] LiftLine_C;
-
-	private GameObject[] RightLine_C;
-
 	private GameObject Lift_EMP_C;
 
 	private GameObject Right_EMP_C;

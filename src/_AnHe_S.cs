@@ -1,5 +1,4 @@
 using UnityEngine;
-using HoloReality;
 
 public partial class _AnHe_S : MonoBehaviour
 {

@@ -33,12 +33,12 @@ public class _DianYuan_XuDianChi_6_S : ElectricsDevice
 		{
 			SetMsgText(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(36068));
 			SetTextColor(Color.red);
-			SetShowMsg(flag: true);
+			SetShowMsg(true);
 			return;
 		}
 		SetMsgText("");
 		SetTextColor(Color.white);
-		SetShowMsg(flag: false);
+		SetShowMsg(false);
 	}
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]

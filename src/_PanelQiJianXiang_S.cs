@@ -269,7 +269,7 @@ public class _PanelQiJianXiang_S : MonoBehaviour
         GameObject sceneCamera = GameObject.Find("ObjectCameraPlayer_S");
         CameraMain_S sript = sceneCamera.GetComponent<CameraMain_S>();
         // Forwards a press on the button row to the player camera script.
-        sript.OnPanelQJXButtonsMouseDown(this.gameObject);
+        sript.OnPanelQJXButtonsMouseDown();
 
     }
 
