@@ -7,6 +7,9 @@ public class Canvas_S : MonoBehaviour {
     public Text textTime;  
     public float fMaxWidthTextTime;  
     private float fLastRealTime;    
+    // The scene-file chooser and where it opens: vPanelFormPosition at the play station (Lab3D.iPlayStation 1), else vPanelFormPositionWeiBot.
+    public GameObject panelForm_FileSelect_Scene_S;
+    public Vector3 vPanelFormPosition, vPanelFormPositionWeiBot;
 
     void Awake()
     {
@@ -118,5 +121,13 @@ public class Canvas_S : MonoBehaviour {
         }
         // This flag is set on every click, whether or not a panel was created.
         Lab3D.isMouseCtrlButton = true;
+    }
+    public void RefreshButtonTime()
+    {
+        // The time button shows the speed chosen in _TimeScaleSetting_S.
+        if (textTime != null)
+        {
+            textTime.text = Lab3D.fTimeScale.ToString();
+        }
     }
 }
