@@ -1,4 +1,5 @@
 // Stand-in for UnityEngine.UI.Dropdown: options list, value clamped to it and fired on a change, caption text shown.
+using System;
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -6,26 +7,23 @@ namespace UnityEngine.UI
 {
 	public class Dropdown : Selectable
 	{
+		[Serializable]
 		public class OptionData
 		{
+			[SerializeField] string m_Text;
 			public OptionData() { }
-			public OptionData(string text) { this.text = text; }
-			public string text { get; set; }
+			public OptionData(string text) { m_Text = text; }
+			public string text { get => m_Text; set => m_Text = value; }
 		}
 
 		readonly UnityEvent<int> m_OnValueChanged = new UnityEvent<int>();
 		List<OptionData> m_Options = new List<OptionData>();
-		int m_OptionsOf, m_Value;
+		int m_Value;
 
 		public Text captionText;
 		public UnityEvent<int> onValueChanged => m_OnValueChanged;
 
-		// A copy (Instantiate) takes its own list on first use rather than sharing the original's.
-		public List<OptionData> options
-		{
-			get { if (m_OptionsOf != GetInstanceID()) { m_Options = new List<OptionData>(m_Options); m_OptionsOf = GetInstanceID(); } return m_Options; }
-			set { m_Options = value; m_OptionsOf = GetInstanceID(); RefreshShownValue(); }
-		}
+		public List<OptionData> options { get => m_Options; set { m_Options = value; RefreshShownValue(); } }
 
 		public int value
 		{

@@ -12,6 +12,7 @@ namespace UnityEngine.UI
 	public class Outline : Shadow { }
 
 	// Flexible grid without padding or spacing: as many columns as fit the rect's width, preferredHeight from the row count.
+	[RequireComponent(typeof(RectTransform))]
 	public class GridLayoutGroup : MonoBehaviour
 	{
 		public Vector2 cellSize { get; set; } = new Vector2(100f, 100f);
