@@ -60,7 +60,11 @@ namespace UnityEngine.Networking
 			{
 				try { await Run(); }
 				catch (TaskCanceledException) { error = "Request timeout"; }
-				catch (HttpRequestException e) { error = e.InnerException?.Message ?? e.Message; }
+				catch (HttpRequestException e)
+				{
+					error = e.HttpRequestError == HttpRequestError.NameResolutionError ? "Cannot resolve destination host"
+						: e.HttpRequestError == HttpRequestError.ConnectionError ? "Cannot connect to destination host" : e.Message;
+				}
 				catch (Exception e) { error = e.Message; }
 				done = true;
 				op.progress = 1f;
