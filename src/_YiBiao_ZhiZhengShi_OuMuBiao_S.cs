@@ -3,10 +3,9 @@ using System.Linq.Expressions;
 using Lab;
 using Lab.Electrics;
 using Lab.Electrics.Kernel;
-using Lab3D;
-using Lab3D.LabMotion;
+using static Lab3D;
+using static Lab3D.LabMotion;
 using UnityEngine;
-using _SCIENCE;
 using UnityEngine_Object = UnityEngine.Object;
 
 public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice
