@@ -16,6 +16,7 @@ namespace UnityEngine
 		public void Play() { isPlaying = true; time = 0f; }
 		public void Stop() { isPlaying = false; time = 0f; }
 		public void Pause() => isPlaying = false;
+		public void UnPause() => isPlaying = true;
 		public void PlayOneShot(AudioClip clip) { }
 	}
 
