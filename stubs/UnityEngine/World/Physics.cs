@@ -16,7 +16,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = -5;
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
@@ -132,6 +132,20 @@ namespace UnityEngine
 		public GameObject gameObject => collider != null ? collider.gameObject : null;
 		public Transform transform => collider != null ? collider.transform : null;
 		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
+	}
+
+	// Puts the static settings of physics, rendering, audio and XR back to their start values (for PlayerLoop.Reset).
+	internal static class WorldSettings
+	{
+		internal static void Reset()
+		{
+			Physics.gravity = new Vector3(0f, -9.81f, 0f);
+			RenderSettings.skybox = null; RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f); RenderSettings.ambientIntensity = 1f;
+			RenderSettings.reflectionIntensity = 1f; RenderSettings.reflectionBounces = 1;
+			QualitySettings.antiAliasing = 0;
+			AudioListener.pause = false;
+			XR.XRSettings.enabled = false;
+		}
 	}
 
 	internal static class BoundsUtil
