@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		public MainModule main => new MainModule(this);
 		public EmissionModule emission => new EmissionModule(this);
-		public float duration { get; private set; } = 5f;
+		internal float duration = 5f;
 		public float startSize { get => size.constant; set => size = value; }
 		public float startLifetime { get => lifetime.constant; set => lifetime = value; }
 		public float startSpeed { get => speed.constant; set => speed = value; }

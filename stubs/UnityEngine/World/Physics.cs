@@ -48,17 +48,14 @@ namespace UnityEngine
 		public Vector3 centerOfMass { get; set; }
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-		bool sleeping;
-		public void Sleep() => sleeping = true;
-		public void WakeUp() => sleeping = false;
-		public bool IsSleeping() => sleeping;
+		public void Sleep() { }
+		public void WakeUp() { }
 		public void MovePosition(Vector3 position) => transform.position = position;
 		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
 		// The change of velocity each mode gives; nothing integrates it into motion.
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
-			sleeping = false;
 			switch (mode)
 			{
 				case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
@@ -81,9 +78,6 @@ namespace UnityEngine
 		bool _enabled = true;
 		public bool enabled { get => _enabled; set => _enabled = value; }
 		public bool isTrigger { get; set; }
-		public PhysicMaterial material { get; set; }
-		public PhysicMaterial sharedMaterial { get => material; set => material = value; }
-		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		internal virtual Bounds localBounds => new Bounds(Vector3.zero, Vector3.zero);
 		// World-space box around the collider's shape, from its transform.
 		public Bounds bounds => BoundsUtil.World(transform, localBounds);
@@ -131,7 +125,6 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider != null ? collider.gameObject : null;
 		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
 	}
 
 	// Puts the static settings of physics, rendering, audio and XR back to their start values (for PlayerLoop.Reset).
