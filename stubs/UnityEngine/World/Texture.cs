@@ -177,7 +177,8 @@ namespace UnityEngine
 
 	public class Sprite : Object
 	{
-		Sprite() { }
+		// A blank sprite (as Resources gives for missing art) shows a blank 1x1 texture.
+		Sprite() { texture = new Texture2D(1, 1); rect = new Rect(0f, 0f, 1f, 1f); }
 		public Texture2D texture { get; private set; }
 		public Rect rect { get; private set; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
