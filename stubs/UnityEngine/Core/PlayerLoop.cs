@@ -97,7 +97,7 @@ namespace UnityEngine
 			s_DestroyQueue.Clear(); s_DelayedDestroys.Clear(); s_Operations.Clear();
 			s_InFrame = false; s_Phase = 0; s_FixedCount = 0; s_QuitSent = false;
 			Time.Reset(); Input.Reset(); Application.s_Quit = false; Screen.Reset();
-			SceneManager.Reset();
+			SceneManager.Reset(); WorldSettings.Reset();
 		}
 
 		static void Safe(Action a)
