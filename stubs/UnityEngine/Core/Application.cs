@@ -59,7 +59,6 @@ namespace UnityEngine
 			catch (IOException e) { Debug.LogWarning("PlayerPrefs not saved: " + e.Message); }
 		}
 		public static void SetInt(string key, int value) => Set(key, "i" + value.ToString(CultureInfo.InvariantCulture));
-		public static int GetInt(string key, int defaultValue = 0) => Data.TryGetValue(key, out var v) && v[0] == 'i' ? int.Parse(v.Substring(1), CultureInfo.InvariantCulture) : defaultValue;
 		public static bool HasKey(string key) => Data.ContainsKey(key);
 		public static void DeleteKey(string key) { if (Data.Remove(key)) Save(); }
 		public static void DeleteAll() { Data.Clear(); Save(); }

@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public virtual string name { get => m_Name; set => m_Name = value ?? ""; }
 		public HideFlags hideFlags { get; set; }
-		public int GetInstanceID() => m_Id;
 		public override int GetHashCode() => m_Id;
 		public override bool Equals(object other) => other is Object o ? this == o : (other == null && m_Destroyed);
 		public override string ToString() => name + " (" + GetType().FullName + ")";

@@ -291,13 +291,13 @@ namespace UnityEngine
 	public class WaitForSecondsRealtime : CustomYieldInstruction
 	{
 		float m_Until = -1f;
-		public float waitTime { get; set; }
-		public WaitForSecondsRealtime(float time) { waitTime = time; }
+		readonly float m_Wait;
+		public WaitForSecondsRealtime(float time) { m_Wait = time; }
 		public override bool keepWaiting
 		{
 			get
 			{
-				if (m_Until < 0f) m_Until = Time.realtimeSinceStartup + waitTime;
+				if (m_Until < 0f) m_Until = Time.realtimeSinceStartup + m_Wait;
 				bool wait = Time.realtimeSinceStartup < m_Until - 1e-5f;
 				if (!wait) m_Until = -1f;
 				return wait;
