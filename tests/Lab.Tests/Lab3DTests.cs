@@ -87,4 +87,54 @@ public class Lab3DTests
 
 		Assert.Equal("yuantu_reset", changeLanguage.textBtnReset.text);
 	}
+
+	[Fact]
+	public void UpdateLinkTos_LinksToAPointOfItsTypeInRangeWhileThereIsRoom()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		LabObject box = NewLabObject("Box", Vector3.zero);
+		Lab3D.LinkByProperty point = new Lab3D.LinkByProperty();
+		point.linkNameSW = "BoxTop";
+		point.linkType = "fengA";
+		point.rangeMin = new Vector3(-0.1f, 0, -0.1f);
+		point.rangeMax = new Vector3(0.1f, 0.2f, 0.1f);
+		point.maxLinkCount = 1;
+		box.linkByPropertys.Add(point);
+		LabObject near = NewLinkingObject("Near", new Vector3(0.05f, 0.1f, 0));
+		LabObject far = NewLinkingObject("Far", new Vector3(0.5f, 0.1f, 0));
+		LabObject second = NewLinkingObject("Second", new Vector3(0, 0.1f, 0));
+
+		Lab3D.UpdateLinkTos(near);
+		Lab3D.UpdateLinkTos(far);
+		Lab3D.UpdateLinkTos(second);
+
+		Assert.Same(point, Lab3D.FindLinkedToByType(near, "fengA").linkByProperty);
+		Assert.Empty(far.linkedTos);
+		Assert.Empty(second.linkedTos);
+		Assert.Equal(near.guid, box.linkedBys[0].linkByGuid);
+		point.position = new Vector3(0, 1, 0);
+		Lab3D.FixLinkTosPosition(near);
+		Assert.Equal(new Vector3(0.05f, 1.1f, 0), near.gmeObj.transform.position);
+	}
+
+	static LabObject NewLabObject(string name, Vector3 position)
+	{
+		LabObject labObj = new LabObject();
+		labObj.name = name;
+		labObj.gmeObj = new GameObject(name);
+		labObj.gmeObj.transform.position = position;
+		Lab3D.labObjs.Add(labObj);
+		return labObj;
+	}
+
+	static LabObject NewLinkingObject(string name, Vector3 position)
+	{
+		LabObject labObj = NewLabObject(name, position);
+		Lab3D.LinkToProperty linkToProperty = new Lab3D.LinkToProperty();
+		linkToProperty.linkNameSW = "feng";
+		linkToProperty.position = position;
+		labObj.linkToPropertys.Add(linkToProperty);
+		return labObj;
+	}
 }
