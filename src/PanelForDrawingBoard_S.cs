@@ -6,7 +6,6 @@ using UnityEngine.Networking;
 using Valve.VR.InteractionSystem;
 using DG.Tweening;
 using Valve.VR;
-using System.Runtime.InteropServices.WindowsRuntime;
 
 public partial class PanelForDrawingBoard_S : MonoBehaviour
 {

@@ -60,7 +60,11 @@ namespace UnityEngine.Networking
 			{
 				try { await Run(); }
 				catch (TaskCanceledException) { error = "Request timeout"; }
-				catch (HttpRequestException e) { error = e.InnerException?.Message ?? e.Message; }
+				catch (HttpRequestException e)
+				{
+					error = e.HttpRequestError == HttpRequestError.NameResolutionError ? "Cannot resolve destination host"
+						: e.HttpRequestError == HttpRequestError.ConnectionError ? "Cannot connect to destination host" : e.Message;
+				}
 				catch (Exception e) { error = e.Message; }
 				done = true;
 				op.progress = 1f;
@@ -128,6 +132,7 @@ namespace UnityEngine
 
 		public WWW(string url)
 		{
+			this.url = url;
 			if (url.StartsWith("file://", StringComparison.OrdinalIgnoreCase))
 			{
 				string path = url.Substring(7);
@@ -149,6 +154,7 @@ namespace UnityEngine
 			});
 		}
 
+		public string url { get; }
 		public string error { get; private set; }
 		public bool isDone => done;
 		public override bool keepWaiting => !done;

@@ -16,7 +16,7 @@ namespace UnityEngine
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = -5;
-		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
@@ -48,17 +48,14 @@ namespace UnityEngine
 		public Vector3 centerOfMass { get; set; }
 		public Vector3 position { get => transform.position; set => transform.position = value; }
 		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
-		bool sleeping;
-		public void Sleep() => sleeping = true;
-		public void WakeUp() => sleeping = false;
-		public bool IsSleeping() => sleeping;
+		public void Sleep() { }
+		public void WakeUp() { }
 		public void MovePosition(Vector3 position) => transform.position = position;
 		public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
 		// The change of velocity each mode gives; nothing integrates it into motion.
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
 			if (isKinematic) return;
-			sleeping = false;
 			switch (mode)
 			{
 				case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
@@ -81,9 +78,6 @@ namespace UnityEngine
 		bool _enabled = true;
 		public bool enabled { get => _enabled; set => _enabled = value; }
 		public bool isTrigger { get; set; }
-		public PhysicMaterial material { get; set; }
-		public PhysicMaterial sharedMaterial { get => material; set => material = value; }
-		public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
 		internal virtual Bounds localBounds => new Bounds(Vector3.zero, Vector3.zero);
 		// World-space box around the collider's shape, from its transform.
 		public Bounds bounds => BoundsUtil.World(transform, localBounds);
@@ -131,7 +125,20 @@ namespace UnityEngine
 		public Collider collider { get; internal set; }
 		public GameObject gameObject => collider != null ? collider.gameObject : null;
 		public Transform transform => collider != null ? collider.transform : null;
-		public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
+	}
+
+	// Puts the static settings of physics, rendering, audio and XR back to their start values (for PlayerLoop.Reset).
+	internal static class WorldSettings
+	{
+		internal static void Reset()
+		{
+			Physics.gravity = new Vector3(0f, -9.81f, 0f);
+			RenderSettings.skybox = null; RenderSettings.ambientLight = new Color(0.2f, 0.2f, 0.2f, 1f); RenderSettings.ambientIntensity = 1f;
+			RenderSettings.reflectionIntensity = 1f; RenderSettings.reflectionBounces = 1;
+			QualitySettings.antiAliasing = 0;
+			AudioListener.pause = false;
+			XR.XRSettings.enabled = false;
+		}
 	}
 
 	internal static class BoundsUtil
