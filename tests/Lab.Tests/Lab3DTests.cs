@@ -118,6 +118,23 @@ public class Lab3DTests
 		Assert.Equal(new Vector3(0.05f, 1.1f, 0), near.gmeObj.transform.position);
 	}
 
+	[Fact]
+	public void ShowMessageBox_ShowsItsTextAndExitClosesItAndRefocuses()
+	{
+		PlayerLoop.Reset();
+		InputField inputField = new GameObject("InputWidth").AddComponent<InputField>();
+		Lab3D.ShowMessageBox(Lab3D.MSG_ERROR, "20-3000", 2, inputField);
+		GameObject box = GameObject.Find("MessageBox");
+		Assert.Equal("20-3000", box.transform.Find("Message").GetComponent<Text>().text);
+		Assert.True(box.GetComponent<_MessageBox_S>().gmeImageJingGao.activeSelf);
+
+		box.transform.Find("Exit").GetComponent<Button>().onClick.Invoke();
+		PlayerLoop.Step();
+
+		Assert.Null(GameObject.Find("MessageBox"));
+		Assert.True(inputField.isFocused);
+	}
+
 	static LabObject NewLabObject(string name, Vector3 position)
 	{
 		LabObject labObj = new LabObject();
