@@ -107,12 +107,12 @@ public class SplineWalkerDistance : MonoBehaviour
 	public CurvyClamping Clamping = CurvyClamping.Loop;
 	public float Distance;
 
-	void Start()
+	protected virtual void Start()
 	{
 		Distance = InitialDistance;
 	}
 
-	void Update()
+	protected virtual void Update()
 	{
 		if (Spline == null) return;
 		float len = Spline.Length;
