@@ -3,8 +3,6 @@ using System.Runtime.CompilerServices;
 using Lab.Electrics.Kernel;
 using UnityEngine.UI;
 using Valve.VR.InteractionSystem;
-using Lab.BehaviorAction;
-using Lab.ProTable;
 
 using UnityEngine;
 public class _DianYuan_LiXiang_S : ElectricsDevice

@@ -1,7 +1,6 @@
 using System;
 using Lab;
 using Lab.Electrics.Kernel;
-using Lab.Electrics.Kernel.Dynamic;
 using UnityEngine;
 
 /// <summary>

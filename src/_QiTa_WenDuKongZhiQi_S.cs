@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Lab.Electrics.Kernel;
-using Lab.Electrics.Behaviours;
 
 public class _QiTa_WenDuKongZhiQi_S : ElectricsDevice
 {

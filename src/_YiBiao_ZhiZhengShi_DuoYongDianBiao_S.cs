@@ -1,9 +1,6 @@
-using Lab.XRPlat.Interaction;
 using System;
 using UnityEngine;
 using UnityEngine.UI;
-using Lab.Electrics.Kernel.Devices;
-using Lab.Electrics.UI.PropertySetting;
 using Lab.Electrics.Kernel;
 using System.Runtime.CompilerServices;
 

@@ -1,9 +1,6 @@
 using System;
 using UnityEngine;
 using Lab;
-using Lab.NoEngineScripts;
-using Lab.Subtitle;
-using Lab.SkinnedMesh;
 using Object = UnityEngine.Object;
 
 /// <summary>
