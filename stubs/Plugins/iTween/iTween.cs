@@ -238,6 +238,7 @@ public class iTween : MonoBehaviour
 		pts.Add(Vector3.zero);
 		if (plot) pts.Add(current);
 		pts.AddRange(nodes);
+		if (pts.Count < 3) pts.Add(pts[1]);
 		pts.Add(Vector3.zero);
 		int n = pts.Count;
 		pts[0] = pts[1] + (pts[1] - pts[2]);
