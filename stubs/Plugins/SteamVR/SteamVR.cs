@@ -36,20 +36,21 @@ namespace Valve.VR
 		public const uint k_unTrackedDeviceIndex_Hmd = 0;
 		public static CVRSystem System { get; } = new CVRSystem();
 	}
-
-	public class SteamVR_Settings
-	{
-		public static SteamVR_Settings instance { get; } = new SteamVR_Settings();
-		public bool activateRenderModelInEditMode;
-	}
-
-	public class SteamVR_Render : MonoBehaviour
-	{
-		public static bool isFromCameraMain;
-	}
-
-	public class SteamVR_Camera : MonoBehaviour { }
 }
+
+// The camera-side components are used without a namespace (CameraMain_S.7.cs), as in the plugin's older releases.
+public class SteamVR_Settings
+{
+	public static SteamVR_Settings instance { get; } = new SteamVR_Settings();
+	public bool activateRenderModelInEditMode;
+}
+
+public class SteamVR_Render : MonoBehaviour
+{
+	public static bool isFromCameraMain;
+}
+
+public class SteamVR_Camera : MonoBehaviour { }
 
 namespace Valve.VR.InteractionSystem
 {
