@@ -16,9 +16,8 @@ public class TextSplineWalkerDistanceMain : SplineWalkerDistance
 {
     public List<TextSplineWalkerDistance> listWalkerDistance = new List<TextSplineWalkerDistance>();
 
-    protected override void Update()
+    void LateUpdate()
     {
-        base.Update();
         foreach (TextSplineWalkerDistance walker in listWalkerDistance)
         {
             if (walker != null)
