@@ -1059,5 +1059,26 @@ public class _CanvasMain_S : MonoBehaviour {
 
     }
 
+    public GameObject gmeButtonLight;                       //光源开关
+
+    //光学：切换到二维坐标视图
+    public void On2DCoordinateClick()
+    {
+        OpticCommon.ModuleState = "2D";
+        FindObjectOfType<RunOptics_S>().SetTo2DCoordinate();
+    }
+
+    //光学：拖动时平移物体
+    public void OnMoveClick()
+    {
+        OpticCommon.ControlState = "Move";
+    }
+
+    //光学：拖动时旋转物体
+    public void OnRotateClick()
+    {
+        OpticCommon.ControlState = "Rotate";
+    }
+
     private delegate void Fun();
 }
