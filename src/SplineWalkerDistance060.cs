@@ -1,3 +1,5 @@
+using UnityEngine;
+
 /// <summary>
 /// The walker that LineCtrl060 keeps a field of; it walks as SplineWalkerDistance does.
 /// </summary>
