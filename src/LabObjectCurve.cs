@@ -25,6 +25,7 @@ public class LabObjectCurve : LabObject
 	public bool			isShowSubGrid;
 	public string		strShowWhere;
 	public Vector2		anchoredPosition;
+	public float		fScale;
 
 	public List<Curve>  curves = new List<Curve>();
 
@@ -235,6 +236,7 @@ public class LabObjectCurve : LabObject
 		public string strDrawType;
 		public Color colFront;
 		public bool isShow;
+		public bool isAbsX, isAbsY;
 		public List<CurveData> curveDatas = new List<CurveData>();
 
 		public class CurveData

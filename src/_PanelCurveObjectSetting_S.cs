@@ -16,8 +16,8 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
         inputCurveName.text = labObjCurve.showName;
         inputFieldStrX.text = labObjCurve.strX;
         inputFieldStrY.text = labObjCurve.strY;
-        inputFieldScaleX.text = labObjCurve.fScaleX.ToString();
-        inputFieldScaleY.text = labObjCurve.fScaleY.ToString();
+        inputFieldScaleX.text = labObjCurve.dScaleX.ToString();
+        inputFieldScaleY.text = labObjCurve.dScaleY.ToString();
         imageBGColor.color = labObjCurve.colBG;
         imageFrontColor.color = labObjCurve.colFront;
         toggleIsDrawLine.isOn = labObjCurve.isShowGrid;
@@ -519,7 +519,7 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
         float v = 0;
         if (float.TryParse(inputFieldScaleX.text, out v))
         {
-            labObjCurve.fScaleX = v;
+            labObjCurve.dScaleX = v;
         }
         else if (v <= 0)
         {
@@ -528,7 +528,7 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
 
         if (float.TryParse(inputFieldScaleY.text, out v))
         {
-            labObjCurve.fScaleY = v;
+            labObjCurve.dScaleY = v;
         }
         else if (v <= 0)
         {

@@ -76,7 +76,7 @@ public class _TuTouJing_DM_S : MonoBehaviour
 		int iNo = 0;
 		// The display number starts from ObjNameNO after the increment in the object name, so it
 		// is one above the number in gameObject.name unless a clash pushes it higher.
-		labObj.showName = SceneManager._DaMoJing_N + (Lab3D.ObjNameNO + iNo);
+		labObj.showName = Lab3DStrs._DaMoJing_N + (Lab3D.ObjNameNO + iNo);
 		for (int i = 0; i < Lab3D.labObjs.Count; i++)
 		{
 			if (labObj == Lab3D.labObjs[i])
@@ -84,7 +84,7 @@ public class _TuTouJing_DM_S : MonoBehaviour
 			if (labObj.showName == Lab3D.labObjs[i].showName)
 			{
 				iNo++;
-				labObj.showName = SceneManager._DaMoJing_N + (Lab3D.ObjNameNO + iNo);
+				labObj.showName = Lab3DStrs._DaMoJing_N + (Lab3D.ObjNameNO + iNo);
 				// Setting i to -1 restarts the scan from index 0 after the loop increment, so a
 				// bumped name is checked against every object again; the loop ends only when no
 				// other entry shares the name.
