@@ -502,9 +502,9 @@ public class RunOptics_S : MonoBehaviour
             Lab3D.ShowMessageBox("提示", "你没有输入任何选择。", 0); //引导
             return false;
         }
-        // The prefix is the drive root taken from the first three characters of the
-        // CommonProgramFiles path, for example "C:\" giving "C:\User\Desktop".
-        if (fileName.StartsWith(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles).Substring(0, 3) + "User\\Desktop"))
+        // The prefix is the drive root of the CommonProgramFiles path, for example "C:\" giving
+        // "C:\User\Desktop" (none where that folder is not set).
+        if (fileName.StartsWith(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.CommonProgramFiles)) + "User\\Desktop"))
         {
             Lab3D.ShowMessageBox("提示", "没有该路径的操作权限", 0); //引导
             return false;

@@ -1,0 +1,80 @@
+using System.IO;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class OpticsTests
+{
+	static void MakeCamera()
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+	}
+
+	[Fact]
+	public void SavedOpticsScene_LoadsBackItsObjectsCounterAndLightSwitch()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MakeCamera();
+		new GameObject("LabObjects");
+		new GameObject("MAIN_CAMERA_OBJECT").transform.position = new Vector3(0, 2, -3);
+		GameObject canvas = new GameObject("CanvasMain");
+		canvas.AddComponent<RectTransform>();
+		_CanvasMain_S canvasMain = canvas.AddComponent<_CanvasMain_S>();
+		canvasMain.gmeButtonLight = new GameObject("ButtonLight");
+		Toggle light = canvasMain.gmeButtonLight.AddComponent<Toggle>();
+		RunOptics_S run = new GameObject("RunOptics").AddComponent<RunOptics_S>();
+		// An object without a prefab is saved with its type name and comes back as that type.
+		LabObjectOptics lens = new LabObjectOptics { name = "TuTouJing3", prefabName = "", x0 = 0.25 };
+		lens.gmeObj = new GameObject("TuTouJing3");
+		lens.gmeObj.transform.position = new Vector3(0.25f, 1, 0);
+		lens.optFloatDates.Add(1.5f);
+		Lab3D.labObjs.Add(lens);
+		Lab3D.ObjNameNO = 7;
+		OpticCommon.LightBool = false;
+		string file = Path.Combine(Path.GetTempPath(), "optics_test.sec");
+
+		Assert.True(run.SaveToFileKernel(file));
+		Lab3D.labObjs.Clear();
+		light.isOn = true;
+		Assert.True(run.LoadFromFileKernel(file));
+
+		LabObjectOptics loaded = Assert.IsType<LabObjectOptics>(Assert.Single(Lab3D.labObjs));
+		Assert.Equal("TuTouJing3", loaded.name);
+		Assert.Equal(new Vector3(0.25f, 1, 0), loaded.position0);
+		Assert.Equal(0.25, loaded.x0);
+		Assert.Equal(1.5f, Assert.Single(loaded.optFloatDates));
+		Assert.Equal(7, Lab3D.ObjNameNO);
+		Assert.False(light.isOn);
+		// The camera is put back where the saved one stood.
+		Assert.Equal(new Vector3(0, 2, -3), Camera.main.transform.position);
+		// A name without the .sec extension is refused.
+		Assert.False(run.SaveToFileKernel(Path.ChangeExtension(file, ".txt")));
+		File.Delete(file);
+	}
+
+	[Fact]
+	public void PropertyForm_RowsReadBackByPosition_MoveAndRenameTheObject()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MakeCamera();
+		GameObject ball = new GameObject("Ball");
+		ball.transform.position = new Vector3(0.2f, 0.5f, 0);
+		ball.AddComponent<_CaiSeQiu_S>();
+		LabObjectOptics labObj = (LabObjectOptics)Lab3D.FindLabObjectByGameObject(ball);
+
+		ball.SendMessage("SetPropertyPanel");
+		Assert.Equal(11, Lab3D.propertySets.Count);
+		Assert.Equal(0.2, Lab3D.propertySets[4].dProperty);
+		// The form writes the edited name and y back into their rows, then the object applies them.
+		Lab3D.propertySets[1].strProperty = "红球";
+		Lab3D.propertySets[5].dProperty = 0.8;
+		ball.SendMessage("ApplyPropertyPanel");
+
+		Assert.Equal("红球", labObj.showName);
+		Assert.Equal(new Vector3(0.2f, 0.8f, 0), ball.transform.position);
+	}
+}
