@@ -1,7 +1,6 @@
 using System;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using UnityEngine.Assertions;
 
 /// <summary>
 /// Geometry helpers on Vector3; the float.MaxValue and zero vectors below are sentinels for
