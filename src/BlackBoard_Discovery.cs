@@ -73,6 +73,13 @@ public partial class BlackBoard_Discovery : MonoBehaviour
             color_Select = new Color(1.0f, 0.6901961f, 0.44705883f);
             color_Normal = Color.white;
         }
+        public Module(Button btn, int index)
+        {
+            this.btn = btn;
+            this.index = index;
+            this.text = btn.transform.GetChild(0).GetComponent<Text>();
+            this.line = btn.transform.GetChild(1).GetComponent<Image>();
+        }
         public void Select()
         {
             this.text.color = color_Select;

@@ -191,7 +191,7 @@ public class WebGL_Mgr : MonoBehaviour
             TongBuMes tbMessage = new TongBuMes()
             {
                 key = "<test-key>",
-                config = EncryptHelper.AESEncrypt(JsonUtility.ToJson(config), "<config-aes-key>", "<config-aes-iv>"),
+                config = SNClient_S.AESEncrypt(JsonUtility.ToJson(config), "<config-aes-key>", "<config-aes-iv>"),
             };
             ReadMessage(JsonUtility.ToJson(tbMessage));
         }
@@ -204,7 +204,7 @@ public class WebGL_Mgr : MonoBehaviour
                 syID = 60,
                 syName = "<test-name>",
                 token = "<test-token>",
-                config = EncryptHelper.AESEncrypt(JsonUtility.ToJson(config), "<config-aes-key>", "<config-aes-iv>"),
+                config = SNClient_S.AESEncrypt(JsonUtility.ToJson(config), "<config-aes-key>", "<config-aes-iv>"),
             };
             ReadMessage(JsonUtility.ToJson(dsMessage));
         }
@@ -221,7 +221,7 @@ public class WebGL_Mgr : MonoBehaviour
                 TongBuMes tbMess = JsonUtility.FromJson<TongBuMes>(message);
                 Log("正在访问 TongBu 模式");
                 strWebReturn = tbMess.key;
-                config = JsonUtility.FromJson<Configuration>(EncryptHelper.AESDecrypt(tbMess.config, "<config-aes-key>", "<config-aes-iv>"));
+                config = JsonUtility.FromJson<Configuration>(SNClient_S.AESDecrypt(tbMess.config, "<config-aes-key>", "<config-aes-iv>"));
                 Log(JsonUtility.ToJson(config, true));
                 switch (labSubject)
                 {
@@ -265,7 +265,7 @@ public class WebGL_Mgr : MonoBehaviour
                 Log("收到的用户ID：" + syID.userID);
                 Log("收到的作品ID：" + syID.syID);
                 Log("收到的作品名称：" + SyName);
-                config = JsonUtility.FromJson<Configuration>(EncryptHelper.AESDecrypt(dm.config, "<config-aes-key>", "<config-aes-iv>"));
+                config = JsonUtility.FromJson<Configuration>(SNClient_S.AESDecrypt(dm.config, "<config-aes-key>", "<config-aes-iv>"));
                 Log("收到的Config");
                 Log("收到的Config.url_download：" + config.url_Download);
                 Log("收到的Config.url_upload：" + config.url_Upload);
@@ -308,7 +308,7 @@ public class WebGL_Mgr : MonoBehaviour
         ret_GetKey = string.Empty;
         yield return StartCoroutine(httpTool.GetWebData(getKeyPath, token, delegate (string s) { ret_GetKey = s; }));
 
-        if (ret_GetKey.StartsWith("http"))
+        if (ret_GetKey.StartsWith("请求失败"))
         {
             LogError("无法获取授权 返回无效授权消息：" + ret_GetKey);
             yield break;
@@ -330,10 +330,10 @@ public class WebGL_Mgr : MonoBehaviour
         Log("校验授权...");
         try
         {
-            strWebReturn = EncryptHelper.AESDecrypt(strWebReturn, strKey, strIV);
-            strAppIDX = EncryptHelper.AESDecrypt(strReady, titleNameKey, titleNameKey);
+            strWebReturn = SNClient_S.AESDecrypt(strWebReturn, strKey, strIV);
+            strAppIDX = SNClient_S.AESDecrypt(strReady, titleNameKey, titleNameKey);
             strAppIDX = strAppIDX.Substring(0, 9) + strKey + strAppIDX.Substring(9, 23) + "_" + strIP;
-            string vkey = EncryptHelper.MD5(strAppIDX);
+            string vkey = BeforeStart.MD5(strAppIDX);
             if (strWebReturn == vkey)
             {
                 verify = true;
@@ -385,7 +385,7 @@ public class WebGL_Mgr : MonoBehaviour
             getData,
             delegate (string s) { ret_GetDataPath = s; }));
 
-        if (ret_GetDataPath.StartsWith("http"))
+        if (ret_GetDataPath.StartsWith("请求失败"))
         {
             LogError("文件不在服务器端：" + ret_GetDataPath);
             yield break;
@@ -410,7 +410,7 @@ public class WebGL_Mgr : MonoBehaviour
                         bytes_Data = bytes;
                         result_Data = result;
                     }));
-            if (result_Data.StartsWith("http"))
+            if (result_Data.StartsWith("请求失败"))
             {
                 Debug.Log("下载失败：" + result_Data);
                 LogError("下载失败：" + result_Data);
@@ -498,7 +498,7 @@ public class WebGL_Mgr : MonoBehaviour
         ret_Upload = string.Empty;
         yield return StartCoroutine(httpTool.PostWebData(config.url_Upload, token, mes, delegate (string s) { ret_Upload = s; }));
 
-        if (ret_Upload.StartsWith("http"))
+        if (ret_Upload.StartsWith("请求失败"))
         {
             LogError("上传失败：" + ret_Upload);
             UI_Mask_SetState(false, color_Mask);
@@ -898,7 +898,7 @@ public class WebGL_Mgr : MonoBehaviour
         ret_Get_Token = string.Empty;
         yield return StartCoroutine(httpTool.PostWebData(url_GetToken, "", getData, delegate (string s) { ret_Get_Token = s; }));
 
-        if (ret_Get_Token.StartsWith("http"))
+        if (ret_Get_Token.StartsWith("请求失败"))
         {
             LogError("获取Token...");
             UI_Message_ShowMes("获取token失败");

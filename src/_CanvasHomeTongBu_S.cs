@@ -12,6 +12,9 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
 
     public string strCurrentNoteType;//当前点击的笔记类型
     public GameObject HomeBtn;
+    public static int prefabIndex;//点击的器材序号
+    public static string prefabname = "", notes = "";//器材名称与笔记
+    public GameObject qiCaiViewPort, qiCaiContent;//器材横向列表
     //中间
     public GameObject gmePanelItems;//详细
     public GameObject gmeScrollbarVertical;//纵向scrollBar,资源里设置了

@@ -23,7 +23,7 @@ public class _SN_TCPClient_S : MonoBehaviour
     private IPEndPoint ipEnd;
     private string recvStr;
     private string sendStr;
-    private byte[] recvData; // 服务器最大输入一次4096个字节。注意：一个汉字3个字节
+    private byte[] recvData = new byte[4096]; // 服务器最大输入一次4096个字节。注意：一个汉字3个字节
     private byte[] sendData;
     private string strPW;
     private int recvLen;
@@ -43,8 +43,8 @@ public class _SN_TCPClient_S : MonoBehaviour
     bool isUnLocked = false; // app服务器发来解锁指令
     string strTextTiShi;
 
-    private byte[] recvData_all;
-    private byte[] recvData_tmp;
+    private byte[] recvData_all = new byte[4096];
+    private byte[] recvData_tmp = new byte[4096];
     private int iLength = 0;
 
 

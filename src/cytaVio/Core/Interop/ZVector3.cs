@@ -1,0 +1,12 @@
+using System.Runtime.InteropServices;
+
+namespace cytaVio.Core.Interop
+{
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct ZVector3
+    {
+        public float x;
+        public float y;
+        public float z;
+    }
+}
