@@ -521,14 +521,15 @@ public static class Lab3D
 	/// <summary>
 	/// Links the object to the nearest link-by point of another object that takes it: the point's
 	/// type starts with the link-to point's linkNameSW, the link-to point lies inside the point's
-	/// range and the point has room left. A linked object keeps its link until it is dragged.
+	/// range and the point has room left. A linked object keeps its links until it is dragged or
+	/// one of them no longer holds.
 	/// </summary>
 	public static void UpdateLinkTos(LabObject labObj)
 	{
 		if (labObj == null || labObj.gmeObj == null)
 			return;
 		bool isDragging = mouseState == 1 && lastSelectedGmeObjName == labObj.gmeObj.name;
-		if (labObj.linkedTos.Count > 0 && !isDragging)
+		if (!isDragging && labObj.linkedTos.Count > 0 && labObj.linkedTos.TrueForAll(l => IsHeld(labObj, l)))
 			return;
 		RemoveLinkTos(labObj);
 		foreach (LinkToProperty ltp in labObj.linkToPropertys)
@@ -558,6 +559,29 @@ public static class Lab3D
 		}
 	}
 
+	/// <summary>
+	/// A link holds while its target and link-by point are there and enabled; the target's reverse
+	/// link is put back if RemoveAllLinkeds cleared it.
+	/// </summary>
+	static bool IsHeld(LabObject labObj, LinkedTo linkedTo)
+	{
+		LabObject target = FindLabObjectByGuid(linkedTo.guid);
+		if (target == null || linkedTo.linkByProperty == null || !linkedTo.linkByProperty.isEnable || !target.linkByPropertys.Contains(linkedTo.linkByProperty))
+			return false;
+		if (!target.linkedBys.Exists(l => l.linkByGuid == labObj.guid && l.linkNameSW == linkedTo.linkNameSW))
+			target.linkedBys.Add(NewLinkedBy(labObj, linkedTo.linkByProperty));
+		return true;
+	}
+
+	static LinkedBy NewLinkedBy(LabObject labObj, LinkByProperty lbp)
+	{
+		LinkedBy linkedBy = new LinkedBy();
+		linkedBy.linkByGuid = labObj.guid;
+		linkedBy.linkNameSW = lbp.linkNameSW;
+		linkedBy.linkType = lbp.linkType;
+		return linkedBy;
+	}
+
 	static bool IsLinkable(LabObject target, LinkByProperty lbp, LinkToProperty ltp)
 	{
 		if (!lbp.isEnable || lbp.linkType == null || ltp.linkNameSW == null || !lbp.linkType.StartsWith(ltp.linkNameSW))
@@ -578,11 +602,7 @@ public static class Lab3D
 		linkedTo.linkType = lbp.linkType;
 		linkedTo.relativePosition = labObj.gmeObj.transform.position - lbp.position;
 		labObj.linkedTos.Add(linkedTo);
-		LinkedBy linkedBy = new LinkedBy();
-		linkedBy.linkByGuid = labObj.guid;
-		linkedBy.linkNameSW = lbp.linkNameSW;
-		linkedBy.linkType = lbp.linkType;
-		target.linkedBys.Add(linkedBy);
+		target.linkedBys.Add(NewLinkedBy(labObj, lbp));
 	}
 
 	static void RemoveLinkTos(LabObject labObj)
@@ -625,11 +645,7 @@ public static class Lab3D
 				continue;
 			}
 			linkedTo.linkByProperty = lbp;
-			LinkedBy linkedBy = new LinkedBy();
-			linkedBy.linkByGuid = labObj.guid;
-			linkedBy.linkNameSW = lbp.linkNameSW;
-			linkedBy.linkType = lbp.linkType;
-			target.linkedBys.Add(linkedBy);
+			target.linkedBys.Add(NewLinkedBy(labObj, lbp));
 		}
 	}
 

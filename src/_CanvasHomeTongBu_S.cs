@@ -33,6 +33,10 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
     public InputField seachInput_Pic;
     public static float Pic_sliderNum = 1f;
     public static int _style = 1;
+    public static int prefabIndex;
+    public static string prefabname = "";
+    public static string notes = "";
+    public GameObject qiCaiViewPort, qiCaiContent;
     public GameObject[] PanelCenter;
     public GameObject[] Btn;
     private int LastBtn = 0;
