@@ -121,7 +121,7 @@ public static class Lab3D
 	public static string currentSceneType = "";
 	public static string titleNamePY = "";
 	public static string strTitleNameDatas = "";
-	public static Dictionary<string, string> scenesDic = new Dictionary<string, string>();
+	public static Dictionary<string, string> scenesDic = LoadDictionary("Languages/Scenes");
 	public static AssetBundle astPhy_Velverio_Notes;
 	public static bool isCanvasHomeTongBu;
 	public static bool isCameraInit;
@@ -852,11 +852,21 @@ public static class Lab3D
 	public static void LoadLanguages(string sceneName)
 	{
 		languagesDic.Clear();
-		AddLanguages("Languages/Common" + languageStr);
-		AddLanguages("Languages/" + sceneName + languageStr);
+		AddLines(languagesDic, "Languages/Common" + languageStr);
+		AddLines(languagesDic, "Languages/" + sceneName + languageStr);
 	}
 
-	static void AddLanguages(string path)
+	/// <summary>
+	/// scenesDic: the languagesDic key of each scene's title, from the TextAsset Languages/Scenes.
+	/// </summary>
+	static Dictionary<string, string> LoadDictionary(string path)
+	{
+		Dictionary<string, string> dic = new Dictionary<string, string>();
+		AddLines(dic, path);
+		return dic;
+	}
+
+	static void AddLines(Dictionary<string, string> dic, string path)
 	{
 		TextAsset textAsset = Resources.Load(path) as TextAsset;
 		if (textAsset == null)
@@ -866,7 +876,7 @@ public static class Lab3D
 			int i = line.IndexOf('=');
 			if (i <= 0)
 				continue;
-			languagesDic[line.Substring(0, i).Replace("\\n", "\n")] = line.Substring(i + 1).TrimEnd('\r').Replace("\\n", "\n");
+			dic[line.Substring(0, i).Replace("\\n", "\n")] = line.Substring(i + 1).TrimEnd('\r').Replace("\\n", "\n");
 		}
 	}
 
