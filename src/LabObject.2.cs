@@ -40,7 +40,7 @@ public partial class LabObject
     public string textFontStyle = "";
     public Color textBGColor;
     public Color textShadowColor;
-    public Vector2 textPosition;
+    public Vector3 textPosition;
     public Vector3 textEulerAngles;
     public bool isTextActive;
     public bool isTextShadow;
