@@ -1,0 +1,7 @@
+/// <summary>
+/// Type names of lab objects (LabObject.type).
+/// </summary>
+public static class LabObjectType
+{
+	public const string 光学仪器CL_BL_CFF_JJ = "光学仪器CL_BL_CFF_JJ";
+}
