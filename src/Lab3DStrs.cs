@@ -1,8 +1,7 @@
 /// <summary>
-/// The head of the names given to the lenses that _AoTouJing_1_S places, followed by the object
-/// counter.
+/// Show-name heads of lab objects, put before a number to give a new object a name of its own.
 /// </summary>
 public static class Lab3DStrs
 {
-	public const string _NameHead_ = "AoTouJing_1_S";
+	public const string _DaMoJing_N = "DaMoJing";
 }
