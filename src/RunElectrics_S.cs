@@ -13,8 +13,8 @@ public partial class RunElectrics_S : MonoBehaviour {
 	/// 是否可以编辑属性
 	/// </summary>
 	public bool CanEditProperty = true;
-	// ElectricsDevice cuts its name here (the copy mark Unity appends to a prefab instance) to get its type name.
-	public string DefaultPrefabNameAndUIListPrefabNameSeperator = "(Clone)";
+	// Between a device's type name and the rest of its name (ElectricsDevice.Awake names it TypeName + "(Heart)" + number).
+	public string DefaultPrefabNameAndUIListPrefabNameSeperator = "(Heart)";
 
 	/// <summary>
 	/// 电路
