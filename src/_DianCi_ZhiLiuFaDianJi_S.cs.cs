@@ -1,7 +1,7 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using LabProgram;
+using static LabProgram;
 using Lab;
 using Lab.Electrics.Kernel;
 

@@ -70,11 +70,14 @@ public class SplinePathCloneBuilder : MonoBehaviour
 	public float Gap = 0.05f;
 	readonly List<Vector3> built = new List<Vector3>();
 
-	void Update()
+	void Update() { Refresh(false); }
+
+	/// <summary>Rebuilds the clones when the spline has moved, or always when force is set.</summary>
+	public void Refresh(bool force)
 	{
 		if (Spline == null) return;
 		List<Vector3> pts = Spline.ControlPoints.ConvertAll(c => c.Position);
-		bool same = pts.Count == built.Count;
+		bool same = !force && pts.Count == built.Count;
 		for (int i = 0; same && i < pts.Count; i++) same = pts[i] == built[i];
 		if (same) return;
 		built.Clear();
