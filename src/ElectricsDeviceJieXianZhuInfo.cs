@@ -10,6 +10,6 @@ public class ElectricsDeviceJieXianZhuInfo
     public GameObject DeviceObjcet;
     public GameObject gmeJieXianZhu;
     public int iNumber = 0;
-    public List<Vector3> Points;
+    public List<Vector3> Points = new List<Vector3>();
     public CircuitNode Node = null;
 }

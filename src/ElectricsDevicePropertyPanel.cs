@@ -9,13 +9,9 @@ public class ElectricsDevicePropertyPanel
 	
 	private string title;
 	
-	/// <summary>
-	/// Never initialised in the shown code and the setter is private, so AddPropertyItems and
-	/// RemovePropertyItems need this list assigned first.
-	/// </summary>
-	private List<ElecPropertyItem> propertyItems;
+	private List<ElecPropertyItem> propertyItems = new List<ElecPropertyItem>();
 	
-	private List<ElecOperationItem> operationItems;
+	private List<ElecOperationItem> operationItems = new List<ElecOperationItem>();
 
 	public string Title
 	{

@@ -51,7 +51,7 @@ public class _Wire_S : MonoBehaviour
             Lab3D.labObjs.Add(labObj);
         }
 
-        GameObject RunElectricsObj = GameObject.Find("RunElectrics");
+        GameObject RunElectricsObj = GameObject.Find("Scene");
         if (RunElectricsObj == null)
         {
             Debug.LogError("Lab3D.isLoading not true");
@@ -85,18 +85,18 @@ public class _Wire_S : MonoBehaviour
 
         /// 第2步  载入导线的对象和节点
         JieXianZhuFrom = new ElectricsDeviceJieXianZhuInfo();
-        // Devices are found by saved name and terminals by the "jie_xian_zhu_" child with the
+        // Devices are found by saved name and terminals by the "JieXianZhu" child with the
         // saved index; these must exist before this wire's Start runs.
         JieXianZhuFrom.DeviceObjcet = Lab3D.FindLabObjectByName(labObj.strDates[0]).gmeObj;
         JieXianZhuFrom.iNumber = labObj.intDates[0];
-        JieXianZhuFrom.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuFrom.DeviceObjcet, "jie_xian_zhu_" + JieXianZhuFrom.iNumber);
+        JieXianZhuFrom.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuFrom.DeviceObjcet, "JieXianZhu" + JieXianZhuFrom.iNumber);
         JieXianZhuFrom.Node = JieXianZhuFrom.DeviceObjcet.GetComponent<ElectricsDevice>().nodes[JieXianZhuFrom.iNumber];
         JieXianZhuFrom.Points.Add(labObj.vector3Dates[0]);
 
         JieXianZhuTo = new ElectricsDeviceJieXianZhuInfo();
         JieXianZhuTo.DeviceObjcet = Lab3D.FindLabObjectByName(labObj.strDates[1]).gmeObj;
         JieXianZhuTo.iNumber = labObj.intDates[1];
-        JieXianZhuTo.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuTo.DeviceObjcet, "jie_xian_zhu_" + JieXianZhuTo.iNumber);
+        JieXianZhuTo.gmeJieXianZhu = Lab3D.GetChildGameObjectByName(JieXianZhuTo.DeviceObjcet, "JieXianZhu" + JieXianZhuTo.iNumber);
         JieXianZhuTo.Node = JieXianZhuTo.DeviceObjcet.GetComponent<ElectricsDevice>().nodes[JieXianZhuTo.iNumber];
         JieXianZhuTo.Points.Add(labObj.vector3Dates[1]);
 
