@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Lab.Electrics.Kernel;
 using UnityEngine;
 using Xunit;
 
