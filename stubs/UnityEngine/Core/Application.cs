@@ -15,7 +15,6 @@ namespace UnityEngine
 		static string Dir(string path) { Directory.CreateDirectory(path); return path.Replace('\\', '/').TrimEnd('/'); }
 
 		public static void Quit() { s_Quit = true; Debug.Log("Application.Quit"); }
-		public static bool isPlaying => true;
 		public static bool isEditor => false;
 		public static string dataPath => Dir(Path.Combine(AppContext.BaseDirectory, "Data"));
 		public static string persistentDataPath => Dir(Path.Combine(Path.GetTempPath(), "LabStandIn", "persistent"));

@@ -3,8 +3,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
-	public enum StereoTargetEyeMask { None = 0, Left = 1, Right = 2, Both = 3 }
+	public enum CameraClearFlags { Skybox = 1, SolidColor = 2, Depth = 3 }
+	public enum StereoTargetEyeMask { None = 0, Both = 3 }
 
 	public static class Screen
 	{

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Component, Behaviour, MonoBehaviour and ScriptableObject.
+// Stand-in for UnityEngine.Component, Behaviour and MonoBehaviour.
 using System;
 using System.Collections;
 using System.Linq;
@@ -16,28 +16,18 @@ namespace UnityEngine
 
 		public T GetComponent<T>() => m_GameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => m_GameObject.GetComponent(type);
-		public Component GetComponent(string type) => m_GameObject.GetComponent(type);
 		public T[] GetComponents<T>() => m_GameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() => m_GameObject.GetComponentInChildren<T>();
-		public T GetComponentInChildren<T>(bool includeInactive) => m_GameObject.GetComponentInChildren<T>(includeInactive);
 		public T[] GetComponentsInChildren<T>() => m_GameObject.GetComponentsInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => m_GameObject.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => m_GameObject.GetComponentInParent<T>();
 
-		public void SendMessage(string methodName) => m_GameObject.SendMessage(methodName);
-		public void SendMessage(string methodName, object value) => m_GameObject.SendMessage(methodName, value);
-		public void SendMessage(string methodName, SendMessageOptions options) => m_GameObject.SendMessage(methodName, options);
-		public void SendMessage(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessage(methodName, value, options);
-		public void SendMessageUpwards(string methodName) => m_GameObject.SendMessageUpwards(methodName);
-		public void SendMessageUpwards(string methodName, object value) => m_GameObject.SendMessageUpwards(methodName, value);
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, options);
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options) => m_GameObject.SendMessageUpwards(methodName, value, options);
 
 		internal override void DestroyNow()
 		{
 			if (m_Destroyed) return;
 			if (this is Transform) { m_GameObject.DestroyNow(); return; }
-			if (this is Behaviour b) b.Teardown(m_GameObject.activeInHierarchy);
+			if (this is Behaviour b) b.Teardown();
 			m_Destroyed = true;
 			m_GameObject.m_Components.Remove(this);
 			PlayerLoop.UnregisterComponent(this);
@@ -75,7 +65,7 @@ namespace UnityEngine
 			if (m_OnEnabled) { m_OnEnabled = false; PlayerLoop.Call(this, "OnDisable"); }
 			if (this is MonoBehaviour mb) mb.StopAllCoroutines();
 		}
-		internal void Teardown(bool wasActive)
+		internal void Teardown()
 		{
 			Deactivate();
 			if (m_Awoken) PlayerLoop.Call(this, "OnDestroy");
@@ -95,7 +85,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			return PlayerLoop.StartCoroutine(this, routine, null);
+			return PlayerLoop.StartCoroutine(this, routine);
 		}
 		public Coroutine StartCoroutine(string methodName) => StartCoroutine(methodName, null);
 		public Coroutine StartCoroutine(string methodName, object value)
@@ -103,8 +93,7 @@ namespace UnityEngine
 			var m = PlayerLoop.FindMethod(GetType(), methodName, value != null);
 			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
 			var e = (IEnumerator)m.Invoke(this, value != null ? new[] { value } : null);
-			if (!m_GameObject.activeInHierarchy) return StartCoroutine(e);
-			return PlayerLoop.StartCoroutine(this, e, methodName);
+			return StartCoroutine(e);
 		}
 		public void StopCoroutine(Coroutine routine) => PlayerLoop.StopCoroutines(this, c => c == routine);
 		public void StopAllCoroutines() => PlayerLoop.StopCoroutines(this, c => true);

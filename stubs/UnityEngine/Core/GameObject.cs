@@ -15,10 +15,6 @@ namespace UnityEngine
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false, false) { }
-		public GameObject(string name, params Type[] components) : this(name, components.Any(t => typeof(RectTransform).IsAssignableFrom(t)), false)
-		{
-			foreach (var t in components) if (!typeof(Transform).IsAssignableFrom(t)) AddComponent(t);
-		}
 		internal GameObject(string name, bool rect, bool clone)
 		{
 			this.name = name;
@@ -34,7 +30,6 @@ namespace UnityEngine
 		public GameObject gameObject => this;
 		public string tag { get; set; } = "Untagged";
 		public int layer { get; set; }
-		public Scene scene => m_Scene;
 		public bool activeSelf => m_ActiveSelf;
 		public bool activeInHierarchy
 		{
@@ -86,8 +81,7 @@ namespace UnityEngine
 			}
 			if (lifecycle)
 				foreach (RequireComponent rc in type.GetCustomAttributes(typeof(RequireComponent), true))
-					foreach (var rt in new[] { rc.m_Type0, rc.m_Type1, rc.m_Type2 })
-						if (rt != null && GetComponent(rt) == null) AddComponentInternal(rt, true);
+					if (GetComponent(rc.m_Type0) == null) AddComponentInternal(rc.m_Type0, true);
 			Component c;
 			PlayerLoop.s_Constructing = this;
 			try { c = (Component)Activator.CreateInstance(type, true); }
@@ -113,11 +107,9 @@ namespace UnityEngine
 		public T[] GetComponents<T>() => m_Components.Where(c => !c.m_Destroyed && c is T).Cast<T>().ToArray();
 		public T GetComponentInChildren<T>() => GetComponentInChildren<T>(false);
 		public T GetComponentInChildren<T>(bool includeInactive) => (T)(object)GetComponentInChildren(typeof(T), includeInactive);
-		public Component GetComponentInChildren(Type type) => GetComponentInChildren(type, false);
-		public Component GetComponentInChildren(Type type, bool includeInactive) => Collect(type, includeInactive, true).FirstOrDefault();
+		public Component GetComponentInChildren(Type type, bool includeInactive) => Collect(type, includeInactive).FirstOrDefault();
 		public T[] GetComponentsInChildren<T>() => GetComponentsInChildren<T>(false);
-		public T[] GetComponentsInChildren<T>(bool includeInactive) => Collect(typeof(T), includeInactive, false).Cast<T>().ToArray();
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) => Collect(type, includeInactive, false).ToArray();
+		public T[] GetComponentsInChildren<T>(bool includeInactive) => Collect(typeof(T), includeInactive).Cast<T>().ToArray();
 		public T GetComponentInParent<T>() => (T)(object)GetComponentInParent(typeof(T));
 		public Component GetComponentInParent(Type type)
 		{
@@ -125,13 +117,13 @@ namespace UnityEngine
 				if (t.m_GameObject.activeInHierarchy) { var c = t.m_GameObject.GetComponent(type); if (c != null) return c; }
 			return null;
 		}
-		IEnumerable<Component> Collect(Type type, bool includeInactive, bool firstOnly)
+		IEnumerable<Component> Collect(Type type, bool includeInactive)
 		{
 			if (!includeInactive && !activeInHierarchy) yield break;
 			foreach (var c in m_Components) if (!c.m_Destroyed && type.IsInstanceOfType(c)) yield return c;
 			foreach (var ch in m_Transform.m_Children.ToArray())
 				if (includeInactive || ch.m_GameObject.m_ActiveSelf)
-					foreach (var c in ch.m_GameObject.Collect(type, includeInactive, firstOnly)) yield return c;
+					foreach (var c in ch.m_GameObject.Collect(type, includeInactive)) yield return c;
 		}
 
 		public static GameObject Find(string name)
@@ -164,15 +156,12 @@ namespace UnityEngine
 
 		public void SendMessage(string methodName) => SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
 		public void SendMessage(string methodName, object value) => SendMessage(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			if (!PlayerLoop.SendTo(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 		public void SendMessageUpwards(string methodName) => SendMessageUpwards(methodName, null, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, object value) => SendMessageUpwards(methodName, value, SendMessageOptions.RequireReceiver);
-		public void SendMessageUpwards(string methodName, SendMessageOptions options) => SendMessageUpwards(methodName, null, options);
 		public void SendMessageUpwards(string methodName, object value, SendMessageOptions options)
 		{
 			bool any = false;
@@ -183,9 +172,8 @@ namespace UnityEngine
 		{
 			if (m_Destroyed) return;
 			foreach (var ch in m_Transform.m_Children.ToArray()) ch.m_GameObject.DestroyNow();
-			bool wasActive = activeInHierarchy;
 			foreach (var c in m_Components.ToArray())
-				if (c is Behaviour b && !c.m_Destroyed) b.Teardown(wasActive);
+				if (c is Behaviour b && !c.m_Destroyed) b.Teardown();
 			foreach (var c in m_Components) { c.m_Destroyed = true; PlayerLoop.UnregisterComponent(c); }
 			m_Transform.SetParentRaw(null);
 			m_Destroyed = true;

@@ -156,7 +156,7 @@ namespace UnityEngine
 			try
 			{
 				var r = m.Invoke(target, args);
-				if (r is IEnumerator e && target is MonoBehaviour mb && mb.m_GameObject != null && mb.m_GameObject.activeInHierarchy) StartCoroutine(mb, e, null);
+				if (r is IEnumerator e && target is MonoBehaviour mb && mb.m_GameObject != null && mb.m_GameObject.activeInHierarchy) StartCoroutine(mb, e);
 				return r;
 			}
 			catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
@@ -203,9 +203,9 @@ namespace UnityEngine
 		}
 
 		// ---- coroutines
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
-			var c = new Coroutine { m_Owner = owner, m_Root = routine, m_Method = method };
+			var c = new Coroutine { m_Owner = owner };
 			c.m_Stack.Push(routine);
 			s_Routines.Add(c);
 			Advance(c);
@@ -265,8 +265,6 @@ namespace UnityEngine
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour m_Owner;
-		internal IEnumerator m_Root;
-		internal string m_Method;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal object m_Wait;
 		internal int m_Frame, m_Fixed;
@@ -322,10 +320,8 @@ namespace UnityEngine
 		internal Action m_OnActivate;
 		public bool isDone { get; internal set; }
 		public float progress { get; internal set; }
-		public int priority { get; set; }
 		public bool allowSceneActivation { get; set; } = true;
 		public event Action<AsyncOperation> completed;
-		internal static AsyncOperation Done() => new AsyncOperation { isDone = true, progress = 1f };
 		internal void Advance()
 		{
 			if (isDone) { PlayerLoop.s_Operations.Remove(this); return; }

@@ -10,8 +10,6 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		readonly byte[] m_Bytes;
-		public TextAsset() : this("") { }
-		public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
 		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
 		public byte[] bytes => m_Bytes;
 		public string text => new UTF8Encoding(false).GetString(m_Bytes).TrimStart('\uFEFF');

@@ -6,9 +6,9 @@ using System.Reflection;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
+	public enum LoadSceneMode { Single = 0 }
 
-	public struct Scene : IEquatable<Scene>
+	public struct Scene
 	{
 		internal int m_Handle;
 		internal Scene(int handle) { m_Handle = handle; }
@@ -21,8 +21,7 @@ namespace UnityEngine.SceneManagement
 			int h = m_Handle;
 			return PlayerLoop.AllObjects().Where(g => g.transform.parent == null && g.m_Scene.m_Handle == h).ToArray();
 		}
-		public bool Equals(Scene other) => m_Handle == other.m_Handle;
-		public override bool Equals(object o) => o is Scene s && Equals(s);
+		public override bool Equals(object o) => o is Scene s && s.m_Handle == m_Handle;
 		public override int GetHashCode() => m_Handle;
 		public static bool operator ==(Scene a, Scene b) => a.m_Handle == b.m_Handle;
 		public static bool operator !=(Scene a, Scene b) => a.m_Handle != b.m_Handle;
@@ -79,13 +78,13 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string sceneName, LoadSceneMode mode)
 		{
 			if (!CanLoad(sceneName)) return;
-			if (PlayerLoop.s_InFrame) s_Pending.Add(() => LoadNow(sceneName, mode)); else LoadNow(sceneName, mode);
+			if (PlayerLoop.s_InFrame) s_Pending.Add(() => LoadNow(sceneName)); else LoadNow(sceneName);
 		}
 		public static AsyncOperation LoadSceneAsync(string sceneName) => LoadSceneAsync(sceneName, LoadSceneMode.Single);
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			if (!CanLoad(sceneName)) return null;
-			var op = new AsyncOperation { m_OnActivate = () => LoadNow(sceneName, mode) };
+			var op = new AsyncOperation { m_OnActivate = () => LoadNow(sceneName) };
 			PlayerLoop.s_Operations.Add(op);
 			return op;
 		}
@@ -107,25 +106,16 @@ namespace UnityEngine.SceneManagement
 			}
 		}
 
-		static void LoadNow(string name, LoadSceneMode mode)
+		static void LoadNow(string name)
 		{
-			if (mode == LoadSceneMode.Single)
-			{
-				foreach (var go in PlayerLoop.AllObjects())
-					if (go && go.transform.parent == null && go.m_Scene.m_Handle != -1) go.DestroyNow();
-				foreach (var h in s_Scenes.Keys.Where(k => k > 0).ToArray()) s_Scenes.Remove(h);
-			}
+			foreach (var go in PlayerLoop.AllObjects())
+				if (go && go.transform.parent == null && go.m_Scene.m_Handle != -1) go.DestroyNow();
+			foreach (var h in s_Scenes.Keys.Where(k => k > 0).ToArray()) s_Scenes.Remove(h);
 			int index = s_BuildNames.IndexOf(name);
 			if (index < 0) { s_BuildNames.Add(name); index = s_BuildNames.Count - 1; }
-			int handle = NewScene(name, index);
-			if (mode == LoadSceneMode.Single) s_Active = handle;
+			s_Active = NewScene(name, index);
 			var type = FindSceneType(name);
-			if (type == null) return;
-			int was = s_Active;
-			s_Active = handle;
-			var root = new GameObject(name);
-			s_Active = was;
-			root.AddComponent(type);
+			if (type != null) new GameObject(name).AddComponent(type);
 		}
 
 		// The MonoBehaviour class of the project whose name is the scene's name.

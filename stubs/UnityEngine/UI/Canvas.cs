@@ -36,8 +36,8 @@ namespace UnityEngine.UI
 	[RequireComponent(typeof(Canvas))]
 	public class CanvasScaler : MonoBehaviour
 	{
-		public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
-		public enum ScreenMatchMode { MatchWidthOrHeight = 0, Expand = 1, Shrink = 2 }
+		public enum ScaleMode { ScaleWithScreenSize = 1 }
+		public enum ScreenMatchMode { Expand = 1 }
 
 		public ScaleMode uiScaleMode { get; set; }
 		public Vector2 referenceResolution { get; set; } = new Vector2(800f, 600f);
@@ -51,7 +51,7 @@ namespace UnityEngine.UI
 			if (uiScaleMode == ScaleMode.ScaleWithScreenSize)
 			{
 				float w = Screen.width / referenceResolution.x, h = Screen.height / referenceResolution.y;
-				scale = screenMatchMode == ScreenMatchMode.Expand ? Math.Min(w, h) : screenMatchMode == ScreenMatchMode.Shrink ? Math.Max(w, h) : w;
+				scale = screenMatchMode == ScreenMatchMode.Expand ? Math.Min(w, h) : w;
 			}
 			canvas.scaleFactor = scale;
 		}

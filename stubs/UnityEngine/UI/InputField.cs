@@ -6,7 +6,7 @@ namespace UnityEngine.UI
 {
 	public class InputField : Selectable, ISelectHandler, IDeselectHandler
 	{
-		public enum ContentType { Standard, Autocorrected, IntegerNumber, DecimalNumber, Alphanumeric, Name, EmailAddress, Password, Pin, Custom }
+		public enum ContentType { IntegerNumber = 2, DecimalNumber = 3 }
 
 		readonly UnityEvent<string> m_OnValueChanged = new UnityEvent<string>();
 		readonly UnityEvent<string> m_OnEndEdit = new UnityEvent<string>();
@@ -29,7 +29,7 @@ namespace UnityEngine.UI
 				value ??= "";
 				if (m_Text == value) return;
 				m_Text = value;
-				if (textComponent != null) textComponent.text = contentType == ContentType.Password ? new string('*', value.Length) : value;
+				if (textComponent != null) textComponent.text = value;
 				if (placeholder != null) placeholder.enabled = value.Length == 0;
 				m_OnValueChanged.Invoke(value);
 			}

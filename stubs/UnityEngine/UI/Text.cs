@@ -6,7 +6,7 @@ namespace UnityEngine
 {
 	public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
 	public enum HorizontalWrapMode { Wrap = 0, Overflow = 1 }
-	public enum VerticalWrapMode { Truncate = 0, Overflow = 1 }
+	public enum VerticalWrapMode { Overflow = 1 }
 
 	public struct UIVertex
 	{

@@ -1,7 +1,7 @@
 // Stand-in for Unity's audio: sources and the listener hold their settings; no sound is made and the spectrum is silent.
 namespace UnityEngine
 {
-	public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
+	public enum FFTWindow { BlackmanHarris = 5 }
 
 	public class AudioClip : Object { }
 

@@ -124,7 +124,7 @@ namespace UnityEngine
 	}
 
 	// A file:// address is read at once; any other goes through the same HttpClient as UnityWebRequest.
-	public class WWW : CustomYieldInstruction, IDisposable
+	public class WWW : CustomYieldInstruction
 	{
 		volatile bool done;
 		byte[] data;
@@ -173,6 +173,5 @@ namespace UnityEngine
 				return tex;
 			}
 		}
-		public void Dispose() { }
 	}
 }

@@ -44,7 +44,6 @@ namespace UnityEngine
 		internal float duration = 5f;
 		public float startSize { get => size.constant; set => size = value; }
 		public float startLifetime { get => lifetime.constant; set => lifetime = value; }
-		public float startSpeed { get => speed.constant; set => speed = value; }
 		public float emissionRate { get => rate.constant; set => rate = value; }
 		public int maxParticles { get; set; } = 1000;
 		public int particleCount => particles.Length;

@@ -4,12 +4,12 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
 	public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
-	public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
-	public enum CollisionDetectionMode { Discrete, Continuous, ContinuousDynamic, ContinuousSpeculative }
+	public enum RigidbodyInterpolation { None }
+	public enum CollisionDetectionMode { Discrete }
 	[System.Flags]
 	public enum RigidbodyConstraints
 	{
-		None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
+		FreezePositionX = 2, FreezePositionY = 4, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
 		FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
 	}
 
@@ -45,9 +45,6 @@ namespace UnityEngine
 		public RigidbodyConstraints constraints { get; set; }
 		public RigidbodyInterpolation interpolation { get; set; }
 		public CollisionDetectionMode collisionDetectionMode { get; set; }
-		public Vector3 centerOfMass { get; set; }
-		public Vector3 position { get => transform.position; set => transform.position = value; }
-		public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
 		public void Sleep() { }
 		public void WakeUp() { }
 		public void MovePosition(Vector3 position) => transform.position = position;

@@ -3,11 +3,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Rendering
 {
-	public enum ShadowCastingMode { Off, On, TwoSided, ShadowsOnly }
-	public enum BlendMode { Zero, One, DstColor, SrcColor, OneMinusDstColor, SrcAlpha, OneMinusSrcColor, DstAlpha, OneMinusDstAlpha, SrcAlphaSaturate, OneMinusSrcAlpha }
-	public enum CullMode { Off, Front, Back }
-	public enum LightProbeUsage { Off, BlendProbes, UseProxyVolume = 4, CustomProvided }
-	public enum ReflectionProbeUsage { Off, BlendProbes, BlendProbesAndSkybox, Simple }
+	public enum ShadowCastingMode { Off, On }
+	public enum BlendMode { SrcAlpha = 5, OneMinusSrcAlpha = 10 }
+	public enum CullMode { Off }
+	public enum LightProbeUsage { Off, BlendProbes }
+	public enum ReflectionProbeUsage { Off, BlendProbes }
 }
 
 namespace UnityEngine
@@ -84,7 +84,6 @@ namespace UnityEngine
 		public bool receiveShadows { get; set; } = true;
 		public ReflectionProbeUsage reflectionProbeUsage { get; set; } = ReflectionProbeUsage.BlendProbes;
 		public LightProbeUsage lightProbeUsage { get; set; } = LightProbeUsage.BlendProbes;
-		public int sortingOrder { get; set; }
 		public string sortingLayerName { get; set; } = "Default";
 
 		public Material sharedMaterial

@@ -5,8 +5,8 @@ using System.IO.Compression;
 
 namespace UnityEngine
 {
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
-	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum TextureFormat { RGB24 = 3, RGBA32 = 4 }
+	public enum FilterMode { Bilinear = 1 }
 
 	public class Texture : Object
 	{
@@ -15,10 +15,7 @@ namespace UnityEngine
 		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 	}
 
-	public class RenderTexture : Texture
-	{
-		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; name = ""; }
-	}
+	public class RenderTexture : Texture { }
 
 	public class Texture2D : Texture
 	{
