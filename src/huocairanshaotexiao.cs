@@ -74,7 +74,7 @@ public void dianhuo(){
 			return;
 			}
 			hc.SetActive(true);
-			iTween.MoveTo(hc,iTween.Hash("position",new Vector3(-0.107f,0.0125f,0f),"time",1,"easeType",iTween.EaseType.linear,"oncomplete",gameObject));
+			iTween.MoveTo(hc,iTween.Hash("position",new Vector3(-0.107f,0.0125f,0f),"time",1,"easeType",iTween.EaseType.linear,"oncomplete","fun","oncompletetarget",gameObject));
 			return;
 		}
 		funn();
@@ -83,13 +83,13 @@ public void dianhuo(){
 	 void fun(){
         texiao.SetActive(true);
 		Instantiate(ef,texiao.transform.position,Quaternion.identity).gameObject.SetActive(true);
-       iTween.ColorTo(gameObject,iTween.Hash("color",new Color(0,0,0,0),"time",1,"easeType",iTween.EaseType.linear));
+       iTween.ColorTo(gameObject,iTween.Hash("color",new Color(0,0,0,0),"time",1,"easeType",iTween.EaseType.linear,"oncomplete","fun1"));
 		hc.SetActive(false);
 	}
 	void funn(){
         texiao.SetActive(true);
 		Instantiate(ef,texiao.transform.position,Quaternion.identity).gameObject.SetActive(true);
-       iTween.ColorTo(gameObject,iTween.Hash("color",new Color(0,0,0,0),"time",1,"easeType",iTween.EaseType.linear));
+       iTween.ColorTo(gameObject,iTween.Hash("color",new Color(0,0,0,0),"time",1,"easeType",iTween.EaseType.linear,"oncomplete","fun1"));
 	}
 	void fun1(){
 		ran=true;
