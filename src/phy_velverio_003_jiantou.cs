@@ -14,7 +14,7 @@ public partial class phy_velverio_003_jiantou : MonoBehaviour
 
 	private float tmp;
 
-	private float flg;
+	private float flg = 1f;
 
 	public static bool fangshouing;
 
