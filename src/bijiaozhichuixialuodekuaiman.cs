@@ -142,6 +142,7 @@ public class bijiaozhichuixialuodekuaiman : MonoBehaviour
         mesh2 = gmeZhiZhui2.GetComponent<MeshCollider>();
 
         playSlider.onValueChanged.AddListener(PlaySliderOnValueChange);
+        playScale = playSlider.value;
 
         // The desk top gets a fully frozen, gravity-free Rigidbody, so it can report collisions
         // through OnColliderCtrl089 without being moved itself.
