@@ -81,7 +81,7 @@ public partial class yanjiuqipaodeyundongguilv : MonoBehaviour {
         isDaoZhuan = true;
         // Negating flg alternates the absolute target angle between flg*90 and its opposite.
         flg = -flg;
-        iTween.RotateTo(this.gameObject, iTween.Hash("rotation", new Vector3(flg * 90f, 0, 0), "speed", 1, "union", "parent", "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(this.gameObject, iTween.Hash("rotation", new Vector3(flg * 90f, 0, 0), "speed", 1, "union", "parent", "easeType", iTween.EaseType.linear, "oncomplete", "fun"));
 
         txtTimeValue.text = "";
         tmpt = 0;
