@@ -8,7 +8,7 @@ public partial class yanjiuqipaodeyundongguilv : MonoBehaviour {
     // Use this for initialization   
     bool b;
     float tmpt=0,dlty;
-    private int flg;
+    private int flg = 1;
     private bool isDaoZhuan;
    public  Rigidbody qipao;
 
