@@ -53,6 +53,7 @@ public partial class xiaoqiudeguanxing : MonoBehaviour
 		this.mb.Offset = new Vector3(0f, this.y, 0f);
 		this.gpInitPosition = this.gmeQP.transform.position;
 		this.xqInitPosition = this.gmeXQ.transform.position;
+		this.dirOffset = this.dir.position - base.transform.position;
 		Lab3D.labScene.initCameraPosition1 = new Vector3(-0f, 0.47f, -0.8f);
 		Lab3D.labScene.initLookAtPosition1 = new Vector3(-0f, 0.37f, 0f);
 		Lab3D.labScene.initfieldOfView1 = Lab3D.labScene.initFieldOfView1Value;
