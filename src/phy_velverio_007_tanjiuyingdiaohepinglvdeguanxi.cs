@@ -91,7 +91,7 @@ public partial class phy_velverio_007_tanjiuyingdiaohepinglvdeguanxi : MonoBehav
 		// Keeps the iTween speed between 2 and 6. With sdvalue at -0.02 the raw value is 2.1.
 		speed = Mathf.Clamp((0.05f-sdvalue)*30,2f,6f);
 
-		iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(transform.position.x, dir*fudu + chushiwizhi,transform.position.z), "speed", speed,"delay", 0.01f, "easeType", iTween.EaseType.linear));
+		iTween.MoveTo(gameObject, iTween.Hash("position", new Vector3(transform.position.x, dir*fudu + chushiwizhi,transform.position.z), "speed", speed,"delay", 0.01f, "easeType", iTween.EaseType.linear, "oncomplete", "fun"));
 
 		// The pitch rises as sdvalue rises, so a shorter overhang sounds higher.
 		GetComponent<AudioSource> ().pitch = 1.8f + sdvalue * 20;
@@ -111,7 +111,7 @@ public partial class phy_velverio_007_tanjiuyingdiaohepinglvdeguanxi : MonoBehav
 			return;
 		}
 
-		iTween.MoveTo(gameObject,iTween.Hash("position",new Vector3(transform.position.x,dir*fudu+chushiwizhi,transform.position.z),"speed",speed,"delay",0.01f,"easeType",iTween.EaseType.linear));
+		iTween.MoveTo(gameObject,iTween.Hash("position",new Vector3(transform.position.x,dir*fudu+chushiwizhi,transform.position.z),"speed",speed,"delay",0.01f,"easeType",iTween.EaseType.linear,"oncomplete","fun"));
 	}
 
 
