@@ -12,7 +12,7 @@ public class getsound : MonoBehaviour
     public Transform xiaoren;
     public static bool xiaoren_box;
     private float Power;
-    private bool IsZhan;
+    private bool IsZhan = true;
     public Slider sd;
     public float yy;
     private AudioSource Music;
