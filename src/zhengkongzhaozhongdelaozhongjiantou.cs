@@ -10,7 +10,7 @@ public class zhengkongzhaozhongdelaozhongjiantou : MonoBehaviour
 	}
 
 	private float tmp;
-	private float flg;
+	private float flg = 1f;
 
 	// Update is called once per frame
 	void Update ()
