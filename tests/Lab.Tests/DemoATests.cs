@@ -1,0 +1,110 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class DemoATests
+{
+	static bool RunUntil(Func<bool> done, int maxFrames = 600)
+	{
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (done()) return true;
+			PlayerLoop.Step();
+		}
+		return done();
+	}
+
+	static T Ui<T>(string name, Transform parent = null) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<RectTransform>();
+		if (parent != null) go.transform.SetParent(parent);
+		return go.GetComponent<T>() != null ? go.GetComponent<T>() : go.AddComponent<T>();
+	}
+
+	static Transform Marker(string name)
+	{
+		Transform t = new GameObject(name).transform;
+		Transform label = new GameObject("label").transform;
+		label.SetParent(t);
+		new GameObject("text").AddComponent<TextMesh>().transform.SetParent(label);
+		return t;
+	}
+
+	[Fact]
+	public void FreeFallDrop_LandingTimeGoesIntoTheResultsTableAsDistanceOverTime()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+
+		GameObject scene = new GameObject("celiangzizuixialuodesudu");
+		scene.SetActive(false);
+		celiangzizuixialuodesudu drop = scene.AddComponent<celiangzizuixialuodesudu>();
+		drop.T1 = new GameObject("T1"); drop.T1.AddComponent<TextMesh>();
+		drop.T2 = new GameObject("T2"); drop.T2.AddComponent<TextMesh>();
+		drop.Hight = Ui<Text>("Hight");
+		drop.JiShi = Ui<Text>("JiShi");
+		drop.totalTimeText = Ui<Text>("TotalTime");
+		drop.sd = Ui<Slider>("Slider");
+		drop.line = new GameObject("line").transform;
+		drop.zcp1 = new GameObject("zcp1").AddComponent<Rigidbody>().transform;
+		drop.zcp2 = new GameObject("zcp2").AddComponent<Rigidbody>().transform;
+		drop.perp1 = Marker("perp1");
+		drop.perp2 = Marker("perp2");
+		drop.downLeftText = new GameObject("downLeft").AddComponent<TextMesh>();
+		drop.downRightText = new GameObject("downRight").AddComponent<TextMesh>();
+
+		// The results table: row 0 headers, row 1 distances, row 2 times, row 3 speeds; two columns each.
+		phy_velverio_090 table = scene.AddComponent<phy_velverio_090>();
+		table.content = Ui<RectTransform>("Content");
+		table.hSlider = Ui<Scrollbar>("Scrollbar");
+		table.biaoVRNoClickButtom = new GameObject("NoClickBottom").transform;
+		table.biaoVRNoClickTop = new GameObject("NoClickTop").transform;
+		table.biaoContent = Ui<RectTransform>("BiaoContent");
+		Ui<RectTransform>("Header", table.biaoContent);
+		for (int row = 1; row <= 3; row++)
+		{
+			Transform line = Ui<RectTransform>("Row" + row, table.biaoContent);
+			for (int col = 0; col < 2; col++)
+			{
+				Transform cell = Ui<RectTransform>(col.ToString(), line);
+				if (row < 3) Ui<InputField>("Input", cell);
+				else
+				{
+					Transform inner = Ui<RectTransform>("Inner", cell);
+					Ui<Image>("Back", inner);
+					Ui<Text>("Value", inner).text = "";
+				}
+			}
+		}
+		table.line4Object = table.biaoContent.GetChild(3).GetChild(0).gameObject;
+		table.maxData = 2;
+		scene.SetActive(true);
+		PlayerLoop.Step();
+
+		// Half a metre up, then release; the stand-in has no gravity, so the left cone is set down by hand.
+		drop.sd.value = 0.5f;
+		Assert.Equal(0.5f, drop.zcp1.position.y);
+		drop.buttonclick();
+		Assert.True(RunUntil(() => drop.tmpt1 >= 0.3f));
+		drop.zcp1.position = new Vector3(-0.1f, 0f, 0f);
+		Assert.True(RunUntil(() => drop.downLeftText.gameObject.activeSelf));
+		Assert.False(drop.downRightText.gameObject.activeSelf);
+		float landed = float.Parse(drop.downLeftText.text);
+		Assert.InRange(landed, 0.3f, 0.5f);
+
+		table.OnClickBiaoRecordLeftButton();
+		Transform cells = table.biaoContent;
+		Assert.Equal(string.Format("{0:f}", 50f), cells.GetChild(1).GetChild(0).GetChild(0).GetComponent<InputField>().text);
+		Assert.Equal(drop.downLeftText.text, cells.GetChild(2).GetChild(0).GetChild(0).GetComponent<InputField>().text);
+		Assert.Equal(string.Format("{0:f}", 0.5f / landed), cells.GetChild(3).GetChild(0).GetChild(0).GetChild(1).GetComponent<Text>().text);
+		// The next reading goes to the second column; the right cone has not landed, so its button records nothing.
+		Assert.Equal(1, table.ceLiangNum);
+		table.OnClickBiaoRecordRightButton();
+		Assert.Equal("", cells.GetChild(3).GetChild(1).GetChild(0).GetChild(1).GetComponent<Text>().text);
+	}
+}
