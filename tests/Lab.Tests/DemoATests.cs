@@ -107,4 +107,62 @@ public class DemoATests
 		table.OnClickBiaoRecordRightButton();
 		Assert.Equal("", cells.GetChild(3).GetChild(1).GetChild(0).GetChild(1).GetComponent<Text>().text);
 	}
+
+	[Fact]
+	public void BubbleTube_TurnsOverThenTimesTheBubbleAtEachMarkAndShowsEqualIntervals()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject camera = new GameObject("GmeCamera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+
+		GameObject scene = new GameObject("yanjiuqipaodeyundongguilv");
+		scene.SetActive(false);
+		yanjiuqipaodeyundongguilv tube = scene.AddComponent<yanjiuqipaodeyundongguilv>();
+		tube.qipao = new GameObject("qipao").AddComponent<Rigidbody>();
+		tube.qipao.transform.position = new Vector3(0f, 0.1f, 0f);
+		tube.txtTimeValue = Ui<Text>("TimeValue");
+		tube.txtTimeValue.gameObject.SetActive(false);
+		tube.txtShowTime = Ui<Text>("ShowTime");
+		tube.txtRotato = Ui<Text>("Rotato");
+		tube.txtTime = Ui<Text>("Time");
+		tube.txtBtnReset = Ui<Text>("Reset");
+		tube.gmeBtnShow = new GameObject("BtnShow");
+		tube.Text3DMesh = new TextMesh[3];
+		for (int i = 0; i < 3; i++)
+		{
+			tube.Text3DMesh[i] = new GameObject("mark" + i).AddComponent<TextMesh>();
+			tube.Text3DMesh[i].transform.position = new Vector3(0.05f, 0.3f + 0.2f * i, 0f);
+		}
+		tube.listMesh = new System.Collections.Generic.List<TextMesh> { new GameObject("diff0").AddComponent<TextMesh>(), new GameObject("diff1").AddComponent<TextMesh>() };
+		scene.SetActive(true);
+		PlayerLoop.Step();
+
+		// The turn-over tween (speed 1, so 90 seconds for the quarter turn) hands on to fun, which starts the clock.
+		tube.buttonclick1();
+		Assert.False(tube.gmeBtnShow.activeSelf);
+		Assert.True(RunUntil(() => tube.txtTimeValue.gameObject.activeSelf, 20000));
+		Assert.Equal(270f, scene.transform.eulerAngles.x, 2);
+		// The stand-in has no buoyancy: the bubble is raised at a steady rate, as it rises in the tube.
+		Assert.True(RunUntil(() =>
+		{
+			tube.qipao.transform.position += new Vector3(0f, 0.004f, 0f);
+			return tube.gmeBtnShow.activeSelf;
+		}));
+		float[] t = new float[3];
+		for (int i = 0; i < 3; i++)
+		{
+			Assert.EndsWith("s", tube.Text3DMesh[i].text);
+			t[i] = float.Parse(tube.Text3DMesh[i].text.TrimEnd('s'));
+		}
+		Assert.True(t[0] > 0f && t[1] > t[0] && t[2] > t[1]);
+
+		tube.ShowDiffer();
+		float d0 = float.Parse(tube.listMesh[0].text.TrimEnd('s')), d1 = float.Parse(tube.listMesh[1].text.TrimEnd('s'));
+		Assert.InRange(d0, t[1] - t[0] - 0.011f, t[1] - t[0] + 0.011f);
+		Assert.InRange(d1, t[2] - t[1] - 0.011f, t[2] - t[1] + 0.011f);
+		// Uniform rise: equal spacing between marks gives equal intervals.
+		Assert.InRange(d1 - d0, -0.03f, 0.03f);
+	}
 }
