@@ -143,7 +143,7 @@ public class duifenziyundongxianxiangdeyanjiu : MonoBehaviour
         {
 
             iTween.MoveTo(asdg, iTween.Hash("path", iTweenPath.GetPath("csAry4"), "time", 1
-              , "oncomplete", "csAry5", "oncompletetarget", gameObject));
+              , "oncomplete", "qlas1", "oncompletetarget", gameObject));
         }
     }
 
