@@ -121,7 +121,7 @@ public class jiarelvsuanjiahemno2zhiquo : MonoBehaviour
         {
             return;
         }
-        iTween.MoveTo(jiujingden.gameObject, iTween.Hash("position", new Vector3(-0.3f, 0.066f, 0.09f), "time", 1, "oncomplete", "jieshu2", "oncompletetarget", this.gameObject));
+        iTween.MoveTo(jiujingden.gameObject, iTween.Hash("position", new Vector3(-0.3f, 0.066f, 0.09f), "time", 1, "oncomplete", "js1", "oncompletetarget", this.gameObject));
     }
     void js1()
     {
