@@ -98,7 +98,7 @@ public partial class yangqidexingzhi : MonoBehaviour
                 b1 = false;
                 // Runs once when the match fade reaches its cap, because b1 is cleared above. Its
                 // completion callback is what continues the match sequence.
-                iTween.MoveTo(go, iTween.Hash("position", new Vector3(go.transform.position.x, -0.033f, go.transform.position.z), "time", 0.5f, "oncomplete", "OncompleteMoveGo", "oncompletetarget", this.gameObject));
+                iTween.MoveTo(go, iTween.Hash("position", new Vector3(go.transform.position.x, -0.033f, go.transform.position.z), "time", 0.5f, "oncomplete", "fun2", "oncompletetarget", this.gameObject));
             }
             huocai.GetComponent<Renderer>().material.SetFloat("_Fade", huocaisetfloat);
             // The effect rises by the fade value and moves left by fade·tan15°, so it follows a
