@@ -159,7 +159,7 @@ public class peizhi2zhongzhiliangfenshubutongdenacl : MonoBehaviour
                        )
         );
     }
-    void fun1_2()
+    void fun1_1()
     {
         // Called with no target, Stop halts every iTween in the scene, including the other
         // beaker's tweens.
