@@ -76,7 +76,7 @@ public class lvhuanazaishuizhongderongjie : MonoBehaviour
         // The stirring path plays until count reaches 6; jiayan1 resets count to 0.
         if (count >= 6)
             return;
-        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bo"), "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "jiayan", "oncompletetarget", gameObject));
+        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bo"), "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "fun", "oncompletetarget", gameObject));
     }
     private void jiayan1()
     {
@@ -93,7 +93,7 @@ public class lvhuanazaishuizhongderongjie : MonoBehaviour
             b = new Vector3(rongjie, rongjie, rongjie);
         count = 0;
         iTween.ScaleTo(tang, iTween.Hash("scale", b, "time", 3f, "easetype", iTween.EaseType.linear, "oncomplete", "jiayan2", "oncompletetarget", gameObject));
-        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bo"), "time", 0.5f, "oncomplete", "jiayan", "oncompletetarget", gameObject, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bo"), "time", 0.5f, "oncomplete", "fun", "oncompletetarget", gameObject, "easetype", iTween.EaseType.linear));
     }
     public void jiashui()
     {
