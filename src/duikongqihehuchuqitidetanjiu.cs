@@ -306,7 +306,7 @@ public partial class duikongqihehuchuqitidetanjiu : MonoBehaviour
     {
         iTween.RotateTo(this. jiqiping1.gameObject, new Vector3(0, 0, 0), 1.5f);
         iTween.MoveTo(this.jiqiping1.gameObject, iTween.Hash(
-        "position", ysjiqiping1, "OnComplete", "", "time", 2f,
+        "position", ysjiqiping1, "OnComplete", "hcqt2_1", "time", 2f,
         "oncompletetarget", this.gameObject
         ));
     }
@@ -314,9 +314,6 @@ public partial class duikongqihehuchuqitidetanjiu : MonoBehaviour
 
 
 
-	/// <summary>
-	/// hcqt2_1 is not called from this file.
-	/// </summary>
 	void hcqt2_1() {
 		iTween.MoveTo(this.jiqiping2.gameObject, iTween.Hash(
 			"position", new Vector3(this.jiqiping2.position.x, 0.35f, this.jiqiping2.position.z), "OnComplete", "hcqt2_2", "time", 2f,
