@@ -367,10 +367,8 @@ public partial class duikongqihehuchuqitidetanjiu : MonoBehaviour
 		this.mutiao.transform.position = new Vector3(0.218f, 0.235f, 0.17f);
 		this.mutiao.SetActive(true);
 		iTween.MoveTo(this.bolip2, new Vector3(this.bolip2.transform.position.x - 0.06f, this.bolip2.transform.position.y, this.bolip2.transform.position.z), 0.5f);
-		// The finish callback is hcqt1, the same step quhuchuqiti leads to, so the plate-slide
-		// chain runs again after mutiao comes down.
 		iTween.MoveTo(this.mutiao, iTween.Hash(
-			"position", new Vector3(0.218f, 0.069f, 0.17f), "OnComplete", "hcqt1", "time", 2f, "oncompletetarget", this.gameObject
+			"position", new Vector3(0.218f, 0.069f, 0.17f), "OnComplete", "yhcqt1", "time", 2f, "oncompletetarget", this.gameObject
 		));
 	}
 	void yhcqt1()
