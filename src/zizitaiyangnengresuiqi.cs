@@ -15,7 +15,7 @@ public partial class zizitaiyangnengresuiqi : MonoBehaviour
 
     string cldname;
 
-    ArrayList lst;
+    ArrayList lst = new ArrayList();
     float reshuiwendu;//热水温度
     float wenshuiwendu; //温水温度
     float lenshuiwendu;//冷水温度
