@@ -375,7 +375,7 @@ public partial class kongqituidongsaizishileinengjianshao : MonoBehaviour
         // The tween is named "buttonclick2" so that fun can stop it with StopByName. Its duration
         // is multiplied by speedTime, so in the particle view (speedTime 10, a = 0.1) each leg
         // lasts 1 s instead of 0.2 s.
-        iTween.MoveTo(this.gameObject, iTween.Hash("to", "buttonclick2", "x", this.transform.position.x - 0.1f, "time", a * speedTime, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear, "oncomplete", "fun2"));
+        iTween.MoveTo(this.gameObject, iTween.Hash("name", "buttonclick2", "x", this.transform.position.x - 0.1f, "time", a * speedTime, "looptype", iTween.LoopType.pingPong, "easetype", iTween.EaseType.linear, "oncomplete", "fun"));
         iTween.ColorTo(shaobei, iTween.Hash("color", 0.5f, "time", 2f * speedTime));
 
         //加速
@@ -402,13 +402,13 @@ public partial class kongqituidongsaizishileinengjianshao : MonoBehaviour
             weiguan.transform.GetChild(1).GetChild(i).position = new Vector3(Random.Range(.18f, .19f), Random.Range(.1f, .14f), Random.Range(-.008f, .008f));
 
         // On the tenth pass the stopper fires. The dot2 tween's oncomplete targets this object and
-        // calls fun again, now with count back at 0.
+        // calls fun2, which starts the slow-down.
         if (count > 9)
         {
             iTween.StopByName("buttonclick2");
             count = 0;
 
-            iTween.MoveTo(this.dot2.gameObject, iTween.Hash("delay", 0.0265f, "time", 0.6f, "oncomplete", "fun", "oncompletetarget", this.gameObject));
+            iTween.MoveTo(this.dot2.gameObject, iTween.Hash("delay", 0.0265f, "time", 0.6f, "oncomplete", "fun2", "oncompletetarget", this.gameObject));
             iTween.MoveTo(this.dot3.gameObject, iTween.Hash("delay", 0.0265f, "time", 0.5f));
             iTween.ColorTo(shaobei, iTween.Hash("color", 0, "time", 5f));
 
