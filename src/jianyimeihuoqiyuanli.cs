@@ -17,9 +17,7 @@ public class jianyimeihuoqiyuanli : MonoBehaviour
     void Update()
     {
         float gaodu;
-        shui2.GetComponent<Renderer>().material.SetFloat("_Property", h1);
-        // Both writes target _Property, so only h2 takes effect and h1 is overwritten in the same
-        // frame.
+        shui1.GetComponent<Renderer>().material.SetFloat("_Property", h1);
         shui2.GetComponent<Renderer>().material.SetFloat("_Property", h2);
         if (b)
         {
