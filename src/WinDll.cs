@@ -1,3 +1,4 @@
+// Stands in for the Win32 file dialogs (comdlg32), which .NET on this platform has not.
 using System.Runtime.InteropServices;
 
 /// <summary>
