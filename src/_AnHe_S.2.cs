@@ -58,8 +58,8 @@ public partial class _AnHe_S : MonoBehaviour
         Item.strInitValue = labObj.rz.ToString();
         Item.strValue = Item.strInitValue;
         Item.strType = "";
-        Item.name = labObj.showName + "欧拉角度 Y";
-        Item.strNote = "物体坐标:Y轴欧拉角度 ";
+        Item.name = labObj.showName + "欧拉角度 Z";
+        Item.strNote = "物体坐标:Z轴欧拉角度 ";
         LabProgram.BLs.Add(Item);
     }
 
