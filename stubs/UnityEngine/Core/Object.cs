@@ -160,7 +160,7 @@ namespace UnityEngine
 			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return CanSerialize(t.GetGenericArguments()[0]);
 			if (t.IsValueType) return true;
 			if (typeof(Delegate).IsAssignableFrom(t) || t.IsAbstract || t.IsInterface) return false;
-			return t.IsDefined(typeof(SerializableAttribute), false);
+			return t.IsDefined(typeof(SerializableAttribute), false) && !(t.Namespace ?? "").StartsWith("System");
 		}
 		static object MapRef(object v, Dictionary<object, object> map) => v != null && map.TryGetValue(v, out var m) ? m : v;
 		static object CopyValue(object v, Dictionary<object, object> map, int depth)

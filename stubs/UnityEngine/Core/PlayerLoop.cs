@@ -220,7 +220,7 @@ namespace UnityEngine
 		{
 			while (true)
 			{
-				if (c.m_Stack.Count == 0) { c.m_Done = true; s_Routines.Remove(c); return; }
+				if (c.m_Stack.Count == 0) { Finish(c); return; }
 				var top = c.m_Stack.Peek();
 				bool moved;
 				try { moved = top.MoveNext(); }
@@ -236,6 +236,12 @@ namespace UnityEngine
 				if (y is WaitForEndOfFrame) c.m_Frame = s_InFrame && s_Phase < 4 ? Time.frameCount - 1 : Time.frameCount;
 				return;
 			}
+		}
+		// As in Unity, a coroutine waiting on one that ends goes on at once.
+		static void Finish(Coroutine c)
+		{
+			c.m_Done = true; s_Routines.Remove(c);
+			foreach (var w in s_Routines.ToArray()) if (!w.m_Done && ReferenceEquals(w.m_Wait, c)) Advance(w);
 		}
 		static bool Ready(Coroutine c, int phase)
 		{
