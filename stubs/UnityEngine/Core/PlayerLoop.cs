@@ -22,8 +22,6 @@ namespace UnityEngine
 		internal static int s_Phase; // 0 none, 1 fixed, 2 update, 3 late, 4 end of frame
 		internal static int s_FixedCount;
 		static bool s_QuitSent;
-		// Hooks for other parts of the stand-in (UI, physics), called once per frame.
-		internal static event Action s_BeforeUpdate, s_AfterLateUpdate;
 
 		class InvokeEntry { public MonoBehaviour owner; public string method; public float due, repeat; }
 
@@ -57,13 +55,11 @@ namespace UnityEngine
 						RunRoutines(1);
 					}
 				s_Phase = 2;
-				Safe(s_BeforeUpdate);
 				foreach (var b in Live()) Call(b, "Update");
 				RunInvokes();
 				RunRoutines(2);
 				s_Phase = 3;
 				foreach (var b in Live()) Call(b, "LateUpdate");
-				Safe(s_AfterLateUpdate);
 				foreach (var op in s_Operations.ToArray()) op.Advance();
 				s_Phase = 4;
 				RunRoutines(4);
@@ -98,13 +94,6 @@ namespace UnityEngine
 			s_InFrame = false; s_Phase = 0; s_FixedCount = 0; s_QuitSent = false;
 			Time.Reset(); Input.Reset(); Application.s_Quit = false; Screen.Reset();
 			SceneManager.Reset(); WorldSettings.Reset();
-		}
-
-		static void Safe(Action a)
-		{
-			if (a == null) return;
-			foreach (Action h in a.GetInvocationList())
-				try { h(); } catch (Exception e) { Debug.LogException(e); }
 		}
 
 		static IEnumerable<Behaviour> Live()

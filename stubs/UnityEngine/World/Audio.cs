@@ -13,10 +13,10 @@ namespace UnityEngine
 		public bool mute { get; set; }
 		public float time { get; set; }
 		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; time = 0f; }
+		public void Play() { isPlaying = clip != null; time = 0f; }
 		public void Stop() { isPlaying = false; time = 0f; }
 		public void Pause() => isPlaying = false;
-		public void UnPause() => isPlaying = true;
+		public void UnPause() => isPlaying = clip != null;
 		public void PlayOneShot(AudioClip clip) { }
 	}
 

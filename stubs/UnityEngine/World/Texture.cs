@@ -15,7 +15,10 @@ namespace UnityEngine
 		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
 	}
 
-	public class RenderTexture : Texture { }
+	public class RenderTexture : Texture
+	{
+		RenderTexture() { width = height = 1; } // the blank placeholder that Resources gives
+	}
 
 	public class Texture2D : Texture
 	{
