@@ -75,7 +75,6 @@ public class rototo : MonoBehaviour
 	}
 	void RotZ()
 	{
-        // The delta is taken from x, while the stored base here and at the press comes from y.
         float par = gmeRotZ.transform.localPosition.y - downPosY;
         gmeRot.transform.localEulerAngles += new Vector3(0, 0, par);
         downPosY = gmeRotZ.transform.localPosition.y;
