@@ -216,11 +216,11 @@ public class celiangzizuixialuodesudu : MonoBehaviour
         switch (i)
         {
             case 0:
-                T2.GetComponent<TextMesh>().text = JiShi.text;
+                T2.GetComponent<TextMesh>().text = totalTimeText.text;
                 i = 1;
                 break;
             case 1:
-                T1.GetComponent<TextMesh>().text = JiShi.text;
+                T1.GetComponent<TextMesh>().text = totalTimeText.text;
                 i = 2;
                 break;
 
