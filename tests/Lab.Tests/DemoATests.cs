@@ -33,7 +33,7 @@ public class DemoATests
 	}
 
 	[Fact]
-	public void FreeFallDrop_LandingTimeGoesIntoTheResultsTableAsDistanceOverTime()
+	public void FreeFallDrop_RecordsTheClockAndPutsTheLandingTimeIntoTheResultsTable()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
@@ -91,6 +91,13 @@ public class DemoATests
 		Assert.Equal(0.5f, drop.zcp1.position.y);
 		drop.buttonclick();
 		Assert.True(RunUntil(() => drop.tmpt1 >= 0.3f));
+		// The record button copies the running clock to the first, then the second time label.
+		drop.JiLu();
+		Assert.Equal(drop.tmpt1.ToString("f2") + "s", drop.T2.GetComponent<TextMesh>().text);
+		PlayerLoop.Step();
+		drop.JiLu();
+		Assert.Equal(drop.totalTimeText.text, drop.T1.GetComponent<TextMesh>().text);
+		Assert.NotEqual(drop.T2.GetComponent<TextMesh>().text, drop.T1.GetComponent<TextMesh>().text);
 		drop.zcp1.position = new Vector3(-0.1f, 0f, 0f);
 		Assert.True(RunUntil(() => drop.downLeftText.gameObject.activeSelf));
 		Assert.False(drop.downRightText.gameObject.activeSelf);
