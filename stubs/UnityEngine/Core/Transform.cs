@@ -122,12 +122,14 @@ namespace UnityEngine
 			if (p == this || (p != null && p.IsChildOf(this))) return;
 			bool wasActive = m_GameObject.activeInHierarchy;
 			Vector3 wp = position, ws = lossyScale; Quaternion wr = rotation;
+			Vector2? ap = this is RectTransform rt ? rt.anchoredPosition : null;
 			SetParentRaw(p);
 			if (worldPositionStays)
 			{
 				position = wp; rotation = wr;
 				localScale = p == null ? ws : InvScale(p.lossyScale, ws);
 			}
+			else if (ap.HasValue) ((RectTransform)this).anchoredPosition = ap.Value;
 			Changed();
 			if (p != null && p.m_GameObject.m_Scene != m_GameObject.m_Scene) m_GameObject.MoveToScene(p.m_GameObject.m_Scene);
 			bool nowActive = m_GameObject.activeInHierarchy;
@@ -224,10 +226,18 @@ namespace UnityEngine
 			get { var a = anchoredPosition; return new Vector3(a.x, a.y, m_LocalPosition.z); }
 			set { anchoredPosition = new Vector2(value.x, value.y); localPosition = new Vector3(m_LocalPosition.x, m_LocalPosition.y, value.z); }
 		}
-		public Vector2 sizeDelta { get => m_SizeDelta; set { m_SizeDelta = value; hasChanged = true; } }
-		public Vector2 anchorMin { get => m_AnchorMin; set { var a = anchoredPosition; m_AnchorMin = value; anchoredPosition = a; } }
-		public Vector2 anchorMax { get => m_AnchorMax; set { var a = anchoredPosition; m_AnchorMax = value; anchoredPosition = a; } }
-		public Vector2 pivot { get => m_Pivot; set { var a = anchoredPosition; m_Pivot = value; anchoredPosition = a; } }
+		public Vector2 sizeDelta { get => m_SizeDelta; set => Keep(() => { m_SizeDelta = value; hasChanged = true; }); }
+		public Vector2 anchorMin { get => m_AnchorMin; set => Keep(() => m_AnchorMin = value); }
+		public Vector2 anchorMax { get => m_AnchorMax; set => Keep(() => m_AnchorMax = value); }
+		public Vector2 pivot { get => m_Pivot; set => Keep(() => m_Pivot = value); }
+		// As in Unity, a change of this rect leaves its own and every rect's below anchored position where it was.
+		void Keep(Action change)
+		{
+			var kept = new List<(RectTransform r, Vector2 a)> { (this, anchoredPosition) };
+			for (int i = 0; i < kept.Count; i++) foreach (var c in kept[i].r.m_Children) if (c is RectTransform r) kept.Add((r, r.anchoredPosition));
+			change();
+			foreach (var k in kept) k.r.anchoredPosition = k.a;
+		}
 		public Rect rect
 		{
 			get
