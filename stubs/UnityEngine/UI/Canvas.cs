@@ -13,6 +13,22 @@ namespace UnityEngine
 		public float scaleFactor { get; set; } = 1f;
 		public int sortingOrder { get; set; }
 		public bool pixelPerfect { get; set; }
+
+		// A root screen-space canvas is laid over the screen as Unity does it: screen size over scaleFactor, centred on the
+		// screen (overlay, or camera mode without a camera) or 100 units in front of its camera, filling the view.
+		void OnEnable() => LateUpdate();
+		void LateUpdate()
+		{
+			if (renderMode == RenderMode.WorldSpace || !(transform is RectTransform rt) || rt.parent is RectTransform) return;
+			float s = scaleFactor > 0f ? scaleFactor : 1f;
+			Vector2 c = new Vector2(0.5f, 0.5f), size = new Vector2(Screen.width / s, Screen.height / s);
+			if (rt.anchorMin != c || rt.anchorMax != c || rt.pivot != c) rt.anchorMin = rt.anchorMax = rt.pivot = c;
+			if (rt.sizeDelta != size) rt.sizeDelta = size;
+			Camera cam = renderMode == RenderMode.ScreenSpaceCamera ? worldCamera : null;
+			if (cam == null) { rt.rotation = Quaternion.identity; rt.position = new Vector3(Screen.width * 0.5f, Screen.height * 0.5f, 0f); rt.localScale = new Vector3(s, s, s); return; }
+			float h = cam.orthographic ? 2f * cam.orthographicSize : 200f * Mathf.Tan(cam.fieldOfView * 0.5f * Mathf.Deg2Rad), k = h * s / Screen.height;
+			rt.rotation = cam.transform.rotation; rt.position = cam.transform.position + cam.transform.forward * 100f; rt.localScale = new Vector3(k, k, k);
+		}
 	}
 
 	public static class RectTransformUtility
