@@ -123,7 +123,7 @@ public partial class phy_velverio_026 : MonoBehaviour
         Lab3D.currentSceneNotesName = "140221//notes";
         Lab3D.titleNamePY = "//À∫¥Õ≥÷÷÷÷ ÌœÏƒ£«ÚœÛ”Îœÿø™–‘µƒ∑÷ŒˆÃ‡æ≠";
 
-        InvokeRepeating("_BlinkColor", 0.5f, 0.08f);
+        InvokeRepeating("lightH", 0.5f, 0.08f);
 
         btn_note();
         DuShu();
