@@ -278,19 +278,19 @@ public partial class phy_velverio_086 : MonoBehaviour
     {
         // When the lamp is already open, a click hides the match and closes the lamp in 0.5 s.
         // When it is closed, the lid opens over 1 s. Both moves follow the same "shunshizheng"
-        // path and call "dengkai" on completion.
+        // path; on completion the opening lights the match (dianran1), the closing puts it out (dianran2).
         if (IsDR)
         {
             gmeHuoChai.transform.position = Pos0;
             gmeHuoChai.SetActive(false);
-            iTween.MoveTo(denggai, iTween.Hash("path", iTweenPath.GetPath("shunshizheng"), "time", 0.5f, "oncomplete", "dengkai", "oncompleteparams", this.gameObject));
+            iTween.MoveTo(denggai, iTween.Hash("path", iTweenPath.GetPath("shunshizheng"), "time", 0.5f, "oncomplete", "dianran2", "oncompletetarget", this.gameObject));
             IsDR = false;
             // The button text always shows the next action, so it is swapped together with IsDR.
             textBtnDR.text = strWords1;
         }
         else
         {
-            iTween.MoveTo(denggai, iTween.Hash("path", iTweenPath.GetPath("shunshizheng"), "time", 1, "oncomplete", "dengkai", "oncompleteparams", this.gameObject));
+            iTween.MoveTo(denggai, iTween.Hash("path", iTweenPath.GetPath("shunshizheng"), "time", 1, "oncomplete", "dianran1", "oncompletetarget", this.gameObject));
             IsDR = true;
             textBtnDR.text = strWords2;
         }
@@ -315,7 +315,7 @@ public partial class phy_velverio_086 : MonoBehaviour
         {
             gmeHuoChai.transform.position = Pos0;
             gmeHuoChai.SetActive(false);
-            iTween.MoveTo(denggai, iTween.Hash("path", iTweenPath.GetPath("shunshizheng"), "time", 0.5f, "oncomplete", "dengkai", "oncompleteparams", this.gameObject));
+            iTween.MoveTo(denggai, iTween.Hash("path", iTweenPath.GetPath("shunshizheng"), "time", 0.5f, "oncomplete", "dianran2", "oncompletetarget", this.gameObject));
             IsDR = false;
         }
     }
