@@ -215,11 +215,11 @@ public class dianliuyuedadiancitiecixingyueqiang_huakuai : MonoBehaviour {
 
     public void buttonclick2()//重置按钮
     {
-        foreach (Transform i in arylst)
+        foreach (GameObject i in listGmeHuiXingZhen)
         {
             Destroy(i.gameObject);
         }
-        arylst.Clear();
+        listGmeHuiXingZhen.Clear();
 
         // Seeding from the frame count gives each reset a different clip layout.
         Random.seed = Time.frameCount;
