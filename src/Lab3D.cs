@@ -57,7 +57,7 @@ public static class Lab3D
 	public const string PlayerName = "Player";
 	public const string PlayerParentName = "PlayerParent";
 	public const string strVBTKLayer = "Point";
-	public const string strLayerLabSelected = "LabObj";
+	public const string strLayerLabSelected = "LabSelected";
 
 	//▼电路的名字前缀
 	public const string MarkItem_ = "MarkItem";

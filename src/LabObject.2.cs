@@ -74,12 +74,14 @@ public partial class LabObject
     }
 
     /// <summary>
-    /// Makes the link lists and a guid of its own, and sets the strings Save writes to "".
+    /// Makes the link lists and a guid of its own, names its class in strClassName, and sets the
+    /// strings Save writes to "".
     /// </summary>
     public LabObject()
     {
         name = showName = parentName = prefabName = settingDialogName = type = "";
         guid = System.Guid.NewGuid().ToString();
+        strClassName = GetType().Name;
         linkByPropertys = new List<LinkByProperty>();
         linkToPropertys = new List<LinkToProperty>();
         linkedTos = new List<LinkedTo>();

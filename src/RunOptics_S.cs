@@ -753,7 +753,7 @@ public class RunOptics_S : MonoBehaviour
                     readmate.ReadString(); //file head
                     // The value read here decides whether the canvas and optics block follows, and
                     // it is also stored as strNowFileVersion.
-                    float aa = readmate.ReadInt32();
+                    float aa = readmate.ReadSingle();
                     Lab3D.strNowFileVersion = aa.ToString();
                     if (aa > 1.0f)
                     {

@@ -682,7 +682,7 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
     public Dropdown dropdownListShow;
     public LabObjectCurve labObjCurve;
     public GameObject gmePanelCurveObject;
-    public List<LabObjectCurve.Curve> curves;
+    public List<LabObjectCurve.Curve> curves = new List<LabObjectCurve.Curve>();
     int index;
     bool isSelectingGme;
     bool isModified;

@@ -17,7 +17,7 @@ public class _PanelTableObjectSetting_S : MonoBehaviour
     public LabObjectTable labObjTable;
     public GameObject  gmePanelTableObject;
 
-    public List<LabObjectTable.Column> colums;
+    public List<LabObjectTable.Column> colums = new List<LabObjectTable.Column>();
     public int recordCount;
     int index;
     bool isSelectingGme, isModified;
