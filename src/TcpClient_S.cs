@@ -182,6 +182,13 @@ public class TcpClient_S : MonoBehaviour
     }
     void Awake()
     {
+        string strFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9284);
+        if (File.Exists(strFile))
+        {
+            string[] strLines = File.ReadAllLines(strFile);
+            strIP = strLines[0];
+            strPort = strLines[1];
+        }
     }
     void Start()
     {
