@@ -13,7 +13,7 @@ public class TcpClientForXWAndroid_S : MonoBehaviour
     private IPEndPoint ipEnd;           //服務器邦定的IP和端口號
     private string recvStr;             //接收的字符串   
     private string sendStr;             //發送的字符串   
-    private byte[] recvData;            //接收的數據, 必須為字節
+    private byte[] recvData = new byte[1024]; //接收的數據, 必須為字節
     private byte[] sendData;            //發送的數據, 必須為字節
     private string strPW;               //使用者輸入的密碼
 
