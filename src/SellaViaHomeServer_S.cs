@@ -33,7 +33,7 @@ public class SellaViaHomeServer_S : MonoBehaviour
     private IPEndPoint ipEnd;
 	private string recvStr;
 	private string sendStr;
-	private byte[] recvData;
+	private byte[] recvData = new byte[1024];
 	private byte[] sendData;
 	private int recvLen;
 	private Thread connectThread;
