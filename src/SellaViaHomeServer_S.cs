@@ -156,7 +156,6 @@ public class SellaViaHomeServer_S : MonoBehaviour
 		if(connectThread != null)
 		{
 			connectThread.Interrupt();
-			connectThread.Abort();
 		}
 		//最后关闭服务器
 		if(clientSocket != null)

@@ -165,7 +165,7 @@ public class TcpClientForXWAndroid_S : MonoBehaviour
     //關閉連接, 關閉時候執行的函數
     private void SocketQuit()
     {
-        if (connectThread != null) { connectThread.Interrupt(); connectThread.Abort(); }
+        if (connectThread != null) { connectThread.Interrupt(); }
 
         if (clientSocket != null) { clientSocket.Close(); clientSocket = null; }
         iState = 0;

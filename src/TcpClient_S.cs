@@ -170,7 +170,6 @@ public class TcpClient_S : MonoBehaviour
         if (connectThread != null)
         {
             connectThread.Interrupt();///中断此线程
-            connectThread.Abort();
         }
         //最后关闭客户端
         if (clientSocket != null)

@@ -302,7 +302,6 @@ public class _SN_TCPClient_S : MonoBehaviour
         if (connectThread != null)
         {
             connectThread.Interrupt();
-            connectThread.Abort();
         }
         //最后关闭服务器
         if (clientSocket != null)
