@@ -86,7 +86,7 @@ public class SceneMainCameraMain : MonoBehaviour
     IEnumerator LoadLab3DScene(string path)
     {
         if (!isUnlocked)
-            yield return false;
+            yield break;
 
         string newName = "";
         if (isSetSceneName)
@@ -112,7 +112,7 @@ public class SceneMainCameraMain : MonoBehaviour
             if (loadedScene == newName)
             {
                 Application.LoadLevel(newName);
-                yield return false;
+                yield break;
             }
         }
 
