@@ -60,4 +60,31 @@ public class EditorTests
 		Assert.Equal(new Vector2(320, 240), chart.GetComponent<RectTransform>().sizeDelta);
 		Assert.Same(curve, chartScript.labObjCurve);
 	}
+	[Fact]
+	public void ClickedSlider_StaysSelectedInTheNextFrames()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject tiShi = new GameObject("TextTiShi");
+		foreach (string font in new[] { "Text_Arial", "Text_simhei", "Text_simkai" })
+		{
+			GameObject text = new GameObject(font);
+			text.AddComponent<Text>();
+			text.transform.SetParent(tiShi.transform);
+		}
+		GameObject gme = new GameObject("Panel2DSliderObject");
+		gme.SetActive(false);
+		_Panel2DSliderObject_S slider = gme.AddComponent<_Panel2DSliderObject_S>();
+		slider.outLine = gme.AddComponent<Outline>();
+		gme.SetActive(true);
+
+		slider.OnMouseDown();
+		PlayerLoop.Step();
+		PlayerLoop.Step();
+
+		// Update keeps the selection while the slider is the last one clicked.
+		Assert.Equal(LayerMask.NameToLayer("LabSelected"), gme.layer);
+		Assert.True(slider.outLine.enabled);
+		Assert.Equal(gme.name, Lab3D.lastSelectedGmeObjName);
+	}
 }
