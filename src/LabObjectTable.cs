@@ -49,7 +49,7 @@ public class LabObjectTable : LabObject
             /// <summary>
             /// For example "F5" shows 1.5 as 1.50000.
             /// </summary>
-            public string strFormat;                            //小數顯示格式            "F5"
+            public string strFormat = "";                       //小數顯示格式            "F5"
             public bool isOn;                                   //是否要記錄此項資訊
             public RecordData() { }
         }
@@ -161,8 +161,8 @@ public class LabObjectTable : LabObject
 
         for (int a = 0; a < columns.Count; a++)
         {
-            // BinaryWriter throws on a null string, and these three names and strFormat have no
-            // default, so they must be set before saving.
+            // BinaryWriter throws on a null string, and these three names have no default, so
+            // they must be set before saving.
             bw.Write(columns[a].strShowName);
             bw.Write(columns[a].strShowDW);
 
