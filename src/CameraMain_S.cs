@@ -131,8 +131,6 @@ public partial class CameraMain_S : MonoBehaviour {
 		private int curCount_Frame = 0;
 		private static ChangeFrame lq;
 		private static ChangeQuality ls;
-		public GameObject gmePanelPopMenu_nor;
-		private Vector3 vctCameraMainPosition_Before_Zoom_By_Touch, RayCastPoint, RayCastPointToPosition, oldPositionUsedByMove, MTQPosition, MTQDistance, LefeLow;
 		/// <summary>
 		/// Awake runs before any Start, so the language, camera and lighting state below is set
 		/// before other scripts read it.

@@ -12,7 +12,7 @@ public class _AoTouJing_1_S : MonoBehaviour
         gmeObjMain = GameObject.Find(name);
         // Renames the object with an incrementing counter so every placed lens gets a distinct
         // name; the LabObject records the new name, not the prefab's.
-        gmeObjMain.name = Lab3D.tagObject + (Lab3D.ObjNameNO++);
+        gmeObjMain.name = Lab3DStrs._NameHead_ + (Lab3D.ObjNameNO++);
 
         labObj = new LabObject();
 

@@ -87,7 +87,7 @@ public class _MaTouQiZi_S : MonoBehaviour
         labObj.labMenu.iMenuState[0] = 2;
         labObj.labMenu.strMenu[1] = "克  隆";
         labObj.labMenu.iMenuState[1] = 2;
-        labObj.settingDialogName = "PropertySetsForm";
+        labObj.settingDialogName = FormLabObjSettingName.formName;
         // The object is registered only after it is fully set up. The name scan above runs before
         // this, so it compares only against objects already in the list.
         Lab3D.labObjs.Add(labObj);
