@@ -2,7 +2,8 @@ using UnityEngine;
 
 public partial class CameraMain_S : MonoBehaviour
 {
-    public GameObject gmePanelPopMenu_VR;
+    public GameObject gmePanelPopMenu_VR, gmePanelPopMenu_nor;
+    private Vector3 vctCameraMainPosition_Before_Zoom_By_Touch, RayCastPoint, RayCastPointToPosition, oldPositionUsedByMove, MTQPosition, MTQDistance, LefeLow;
 
     /// <summary>
     /// Opens the colour editor (Prefab/PanelSetColor) under PanelColorPicker, as
