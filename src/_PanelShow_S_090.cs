@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
+using DG;
 using DG.Tweening;
 using System;					//String operation.
 using HighlightingSystem;
