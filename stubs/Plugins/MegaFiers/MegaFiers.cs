@@ -4,7 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 [Flags]
-public enum MegaModChannel { None = 0, Verts = 1, Normals = 2 }
+public enum MegaModChannel { Verts = 1, Normals = 2 }
 
 public class MegaModContext
 {

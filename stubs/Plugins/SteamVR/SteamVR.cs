@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Valve.VR
 {
-	public enum SteamVR_Input_Sources { Any, LeftHand, RightHand }
+	public enum SteamVR_Input_Sources { Any }
 
 	public enum ETrackedDeviceProperty { Prop_TrackingSystemName_String = 1000 }
 
