@@ -1156,10 +1156,6 @@ public static class Lab3D
 		public string notesCorr;
 	}
 
-	public static class LabMotion
-	{
-	}
-
 	/// <summary>
 	/// Texts looked up by number.
 	/// </summary>
