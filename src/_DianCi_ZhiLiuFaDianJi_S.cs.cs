@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using static LabProgram;
 using Lab;
 using Lab.Electrics.Kernel;
 
