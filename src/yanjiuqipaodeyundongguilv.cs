@@ -8,7 +8,7 @@ public partial class yanjiuqipaodeyundongguilv : MonoBehaviour {
     // Use this for initialization   
     bool b;
     float tmpt=0,dlty;
-    private int flg;
+    private int flg = 1;
     private bool isDaoZhuan;
    public  Rigidbody qipao;
 
@@ -81,7 +81,7 @@ public partial class yanjiuqipaodeyundongguilv : MonoBehaviour {
         isDaoZhuan = true;
         // Negating flg alternates the absolute target angle between flg*90 and its opposite.
         flg = -flg;
-        iTween.RotateTo(this.gameObject, iTween.Hash("rotation", new Vector3(flg * 90f, 0, 0), "speed", 1, "union", "parent", "easeType", iTween.EaseType.linear));
+        iTween.RotateTo(this.gameObject, iTween.Hash("rotation", new Vector3(flg * 90f, 0, 0), "speed", 1, "union", "parent", "easeType", iTween.EaseType.linear, "oncomplete", "fun"));
 
         txtTimeValue.text = "";
         tmpt = 0;
