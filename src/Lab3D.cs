@@ -73,6 +73,7 @@ public static class Lab3D
 	public const string strUnitAngle = "°";
 	public const string strLenUnit_m = "m";
 	public const string strRadUnit_r = "°";
+	public const string strUnitDegree = strUnitAngle;
 
 	//▼界面文字 (文字本身不在代码中)
 	public const string MSG_ERROR = "";
@@ -90,10 +91,12 @@ public static class Lab3D
 	public const string strOpticalNoteText1 = "";
 	public const string strOpticalNoteText2 = "";
 	public const string strOpticalPosition = "";
+	public const string qOrigin = strOpticalPosition;
 	public const string strOpticalPositionX = "";
 	public const string strOpticalPositionY = "";
 	public const string strOpticalPositionZ = "";
 	public const string strOpticalAngle = "";
+	public const string qFront = strOpticalAngle;
 	public const string strOpticalAngleX = "";
 	public const string strOpticalAngleY = "";
 	public const string strOpticalSize = "";

@@ -418,7 +418,7 @@ public class _JiGuangBi_S : MonoBehaviour
         //---------------------
         _PropertySet = new PropertySet();
         _PropertySet.strName = "";
-        _PropertySet.strCenter = strOpticalPosition;
+        _PropertySet.strCenter = qOrigin;
         _PropertySet.strType = TITLE;
         Lab3D.propertySets.Add(_PropertySet);
 
@@ -473,14 +473,14 @@ public class _JiGuangBi_S : MonoBehaviour
         //---------------------
         _PropertySet = new PropertySet();
         _PropertySet.strName = "";
-        _PropertySet.strCenter = strOpticalAngle;
+        _PropertySet.strCenter = qFront;
         _PropertySet.strType = TITLE;
         Lab3D.propertySets.Add(_PropertySet);
 
         _PropertySet = new PropertySet();
         _PropertySet.dProperty = double.Parse(labObj.rx0.ToString(strNumberRule));
         _PropertySet.strName = "水平旋转";
-        _PropertySet.strEnd = strUnitAngle;
+        _PropertySet.strEnd = strUnitDegree;
         _PropertySet.strPlaceholder = "";
         _PropertySet.isStrCannotEmpty = true;
         _PropertySet.isdMinMax = true;
@@ -494,7 +494,7 @@ public class _JiGuangBi_S : MonoBehaviour
         _PropertySet = new PropertySet();
         _PropertySet.dProperty = double.Parse(labObj.ry0.ToString(strNumberRule));
         _PropertySet.strName = "垂直旋转";
-        _PropertySet.strEnd = strUnitAngle;
+        _PropertySet.strEnd = strUnitDegree;
         _PropertySet.strPlaceholder = "";
         _PropertySet.isStrCannotEmpty = true;
         _PropertySet.isdMinMax = true;
@@ -508,7 +508,7 @@ public class _JiGuangBi_S : MonoBehaviour
         _PropertySet = new PropertySet();
         _PropertySet.dProperty = double.Parse(labObj.rz0.ToString(strNumberRule));
         _PropertySet.strName = "滚转";
-        _PropertySet.strEnd = strUnitAngle;
+        _PropertySet.strEnd = strUnitDegree;
         _PropertySet.strPlaceholder = "";
         _PropertySet.isStrCannotEmpty = true;
         _PropertySet.isdMinMax = true;
