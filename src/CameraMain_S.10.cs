@@ -3,6 +3,7 @@ using UnityEngine;
 public partial class CameraMain_S : MonoBehaviour
 {
     public GameObject gmePanelPopMenu_VR, gmePanelPopMenu_nor;
+    public static string NowShowModel { get { return Lab3D.showModel; } }
     private Vector3 vctCameraMainPosition_Before_Zoom_By_Touch, RayCastPoint, RayCastPointToPosition, oldPositionUsedByMove, MTQPosition, MTQDistance, LefeLow;
 
     /// <summary>

@@ -113,11 +113,11 @@ public class PartNameShow : MonoBehaviour
             // desktop labels.
             k = 0.4f;
         }
-        else if (Lab3D.showModel == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3006))
+        else if (CameraMain_S.NowShowModel == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3006))
         {
             k = 0.4f;
         }
-        else if (Lab3D.showModel == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3014) && Lab3D.typeOf3D == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3030))
+        else if (CameraMain_S.NowShowModel == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3014) && Lab3D.typeOf3D == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3030))
         {
             k = 0.7f;
         }
