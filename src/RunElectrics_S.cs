@@ -13,8 +13,6 @@ public partial class RunElectrics_S : MonoBehaviour {
 	/// 是否可以编辑属性
 	/// </summary>
 	public bool CanEditProperty = true;
-	// Between a device's type name and the rest of its name (ElectricsDevice.Awake names it TypeName + "(Heart)" + number).
-	public string DefaultPrefabNameAndUIListPrefabNameSeperator = "(Heart)";
 
 	/// <summary>
 	/// 电路

@@ -17,7 +17,6 @@ public partial class na2co3hclfanying : MonoBehaviour {
 	bool b=false;
 	bool b1=false;
 	bool b2=false;
-	Vector3 ysyaoshi, ysshiguan;
 	Quaternion ysyaoshiro;
 	Quaternion ysshiguanro;
 	// Use this for initialization
