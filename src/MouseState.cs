@@ -3,6 +3,5 @@
 /// </summary>
 public enum MouseState
 {
-    Idle = 0,
     MouseClick = 1
 }
