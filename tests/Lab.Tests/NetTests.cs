@@ -1,7 +1,6 @@
 using System;
 using System.Net;
 using System.Net.Sockets;
-using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -12,14 +11,6 @@ namespace Lab.Tests
 {
 	public class NetTests
 	{
-		// Unity logs an exception that ends a worker thread; .NET would end the process. A client's thread
-		// ends that way when SocketQuit closes its socket under the blocked Receive.
-		static NetTests()
-		{
-			try { ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; }); }
-			catch (InvalidOperationException) { }
-		}
-
 		static InputField Field(string name, string text)
 		{
 			InputField field = new GameObject(name).AddComponent<InputField>();

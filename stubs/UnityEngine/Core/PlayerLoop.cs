@@ -23,6 +23,9 @@ namespace UnityEngine
 		internal static int s_FixedCount;
 		static bool s_QuitSent;
 
+		// An exception that ends a worker thread is logged, as Unity does; .NET would end the process.
+		static PlayerLoop() => System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; });
+
 		class InvokeEntry { public MonoBehaviour owner; public string method; public float due, repeat; }
 
 		internal static IEnumerable<GameObject> AllObjects() => s_Objects.ToArray();
