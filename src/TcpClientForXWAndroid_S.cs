@@ -13,7 +13,7 @@ public class TcpClientForXWAndroid_S : MonoBehaviour
     private IPEndPoint ipEnd;           //服務器邦定的IP和端口號
     private string recvStr;             //接收的字符串   
     private string sendStr;             //發送的字符串   
-    private byte[] recvData;            //接收的數據, 必須為字節
+    private byte[] recvData = new byte[1024]; //接收的數據, 必須為字節
     private byte[] sendData;            //發送的數據, 必須為字節
     private string strPW;               //使用者輸入的密碼
 
@@ -165,7 +165,7 @@ public class TcpClientForXWAndroid_S : MonoBehaviour
     //關閉連接, 關閉時候執行的函數
     private void SocketQuit()
     {
-        if (connectThread != null) { connectThread.Interrupt(); connectThread.Abort(); }
+        if (connectThread != null) { connectThread.Interrupt(); }
 
         if (clientSocket != null) { clientSocket.Close(); clientSocket = null; }
         iState = 0;

@@ -170,7 +170,6 @@ public class TcpClient_S : MonoBehaviour
         if (connectThread != null)
         {
             connectThread.Interrupt();///中断此线程
-            connectThread.Abort();
         }
         //最后关闭客户端
         if (clientSocket != null)
@@ -182,6 +181,13 @@ public class TcpClient_S : MonoBehaviour
     }
     void Awake()
     {
+        string strFile = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9284);
+        if (File.Exists(strFile))
+        {
+            string[] strLines = File.ReadAllLines(strFile);
+            strIP = strLines[0];
+            strPort = strLines[1];
+        }
     }
     void Start()
     {
