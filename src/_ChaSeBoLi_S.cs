@@ -54,15 +54,15 @@ public class _ChaSeBoLi_S : MonoBehaviour
         // position limits, and a perspective view stops at the desktop bounds.
         if (Camera.main.orthographic == true)
         {
-            labObj.limitPXType = LabLimitType.NoLimit;
-            labObj.limitPYType = LabLimitType.NoLimit;
-            labObj.limitPZType = LabLimitType.NoLimit;
+            labObj.limitPXType = LabObject.DLimitType.NoLimit;
+            labObj.limitPYType = LabObject.DLimitType.NoLimit;
+            labObj.limitPZType = LabObject.DLimitType.NoLimit;
         }
         else
         {
-            labObj.limitPXType = LabLimitType.StopAtEnd;
-            labObj.limitPYType = LabLimitType.StopAtEnd;
-            labObj.limitPZType = LabLimitType.StopAtEnd;
+            labObj.limitPXType = LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPYType = LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPZType = LabObject.DLimitType.FixedMinToMax;
         }
 
         // The bounds are inset from the desktop extents: 1 on each side in x, 2 above the minimum
@@ -74,9 +74,9 @@ public class _ChaSeBoLi_S : MonoBehaviour
                                               Lab3D.labScene.desktopMax.y - 1.0f,
                                               Lab3D.labScene.desktopMax.z - 1.25f);
 
-        labObj.limitEXType = LabLimitType.NoLimit;
-        labObj.limitEYType = LabLimitType.NoLimit;
-        labObj.limitEZType = LabLimitType.NoLimit;
+        labObj.limitEXType = LabObject.DLimitType.NoLimit;
+        labObj.limitEYType = LabObject.DLimitType.NoLimit;
+        labObj.limitEZType = LabObject.DLimitType.NoLimit;
 
         labObj.x0 = gameObject.transform.position.x;
         labObj.y0 = gameObject.transform.position.y;
@@ -106,11 +106,11 @@ public class _ChaSeBoLi_S : MonoBehaviour
         labObj.labMenu.isShowing = false;
 
         labObj.labMenu.strMenu[0] = "属性";
-        labObj.labMenu.iMenuState[0] = EState.Room;
+        labObj.labMenu.iMenuState[0] = (int)MenuState.Select;
 
 
         labObj.labMenu.strMenu[1] = "删除";
-        labObj.labMenu.iMenuState[1] = EState.Room;
+        labObj.labMenu.iMenuState[1] = (int)MenuState.Select;
 
         labObj.settingDialogName = "ChaSeBoLi_Setting";
 
@@ -213,17 +213,17 @@ public class _ChaSeBoLi_S : MonoBehaviour
         // frame.
         if (Camera.main.orthographic == false && Is3D == true)
         {
-            labObj.limitPXType = LabLimitType.StopAtEnd;
-            labObj.limitPYType = LabLimitType.StopAtEnd;
-            labObj.limitPZType = LabLimitType.StopAtEnd;
+            labObj.limitPXType = LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPYType = LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPZType = LabObject.DLimitType.FixedMinToMax;
             Is3D = false;
             Is2D = true;
         }
         else if (Camera.main.orthographic == true && Is2D == true)
         {
-            labObj.limitPXType = LabLimitType.NoLimit;
-            labObj.limitPYType = LabLimitType.NoLimit;
-            labObj.limitPZType = LabLimitType.NoLimit;
+            labObj.limitPXType = LabObject.DLimitType.NoLimit;
+            labObj.limitPYType = LabObject.DLimitType.NoLimit;
+            labObj.limitPZType = LabObject.DLimitType.NoLimit;
             Is3D = true;
             Is2D = false;
         }

@@ -89,20 +89,20 @@ public class _LiangJiaoQi_S : MonoBehaviour
         // camera, position limits are off.
         if (Camera.main.orthographic == false)
         {
-            labObj.limitPXType = (int)LabConType.RangeLimited;
-            labObj.limitPYType = (int)LabConType.RangeLimited;
-            labObj.limitPZType = (int)LabConType.RangeLimited;
+            labObj.limitPXType = (int)LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPYType = (int)LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPZType = (int)LabObject.DLimitType.FixedMinToMax;
         }
         else
         {
-            labObj.limitPXType = (int)LabConType.Disable;
-            labObj.limitPYType = (int)LabConType.Disable;
-            labObj.limitPZType = (int)LabConType.Disable;
+            labObj.limitPXType = (int)LabObject.DLimitType.NoLimit;
+            labObj.limitPYType = (int)LabObject.DLimitType.NoLimit;
+            labObj.limitPZType = (int)LabObject.DLimitType.NoLimit;
         }
 
-        labObj.limitEXType = (int)LabConType.Disable;
-        labObj.limitEYType = (int)LabConType.Disable;
-        labObj.limitEZType = (int)LabConType.Disable;
+        labObj.limitEXType = (int)LabObject.DLimitType.NoLimit;
+        labObj.limitEYType = (int)LabObject.DLimitType.NoLimit;
+        labObj.limitEZType = (int)LabObject.DLimitType.NoLimit;
 
         // Limits are the desktop bounds inset by 1 on x, 1.25 on z, and 2 below / 1 above on y.
         // For example, a desktopMin.x of -2 gives a minimum x of -1.
@@ -196,9 +196,9 @@ public class _LiangJiaoQi_S : MonoBehaviour
             {
                 Is3D = false;
                 Is2D = true;
-                labObj.limitPXType = (int)LabConType.RangeLimited;
-                labObj.limitPYType = (int)LabConType.RangeLimited;
-                labObj.limitPZType = (int)LabConType.RangeLimited;
+                labObj.limitPXType = (int)LabObject.DLimitType.FixedMinToMax;
+                labObj.limitPYType = (int)LabObject.DLimitType.FixedMinToMax;
+                labObj.limitPZType = (int)LabObject.DLimitType.FixedMinToMax;
             }
         }
         else if (Camera.main.orthographic == true)
@@ -207,9 +207,9 @@ public class _LiangJiaoQi_S : MonoBehaviour
             {
                 Is2D = false;
                 Is3D = true;
-                labObj.limitPXType = (int)LabConType.Disable;
-                labObj.limitPYType = (int)LabConType.Disable;
-                labObj.limitPZType = (int)LabConType.Disable;
+                labObj.limitPXType = (int)LabObject.DLimitType.NoLimit;
+                labObj.limitPYType = (int)LabObject.DLimitType.NoLimit;
+                labObj.limitPZType = (int)LabObject.DLimitType.NoLimit;
             }
         }
 
