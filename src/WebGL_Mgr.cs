@@ -191,7 +191,7 @@ public class WebGL_Mgr : MonoBehaviour
             TongBuMes tbMessage = new TongBuMes()
             {
                 key = "<test-key>",
-                config = EncryptHelper.AESEncrypt(JsonUtility.ToJson(config), "<config-aes-key>", "<config-aes-iv>"),
+                config = SNClient_S.AESEncrypt(JsonUtility.ToJson(config), "<config-aes-key>", "<config-aes-iv>"),
             };
             ReadMessage(JsonUtility.ToJson(tbMessage));
         }
@@ -204,7 +204,7 @@ public class WebGL_Mgr : MonoBehaviour
                 syID = 60,
                 syName = "<test-name>",
                 token = "<test-token>",
-                config = EncryptHelper.AESEncrypt(JsonUtility.ToJson(config), "<config-aes-key>", "<config-aes-iv>"),
+                config = SNClient_S.AESEncrypt(JsonUtility.ToJson(config), "<config-aes-key>", "<config-aes-iv>"),
             };
             ReadMessage(JsonUtility.ToJson(dsMessage));
         }
@@ -221,7 +221,7 @@ public class WebGL_Mgr : MonoBehaviour
                 TongBuMes tbMess = JsonUtility.FromJson<TongBuMes>(message);
                 Log("正在访问 TongBu 模式");
                 strWebReturn = tbMess.key;
-                config = JsonUtility.FromJson<Configuration>(EncryptHelper.AESDecrypt(tbMess.config, "<config-aes-key>", "<config-aes-iv>"));
+                config = JsonUtility.FromJson<Configuration>(SNClient_S.AESDecrypt(tbMess.config, "<config-aes-key>", "<config-aes-iv>"));
                 Log(JsonUtility.ToJson(config, true));
                 switch (labSubject)
                 {
@@ -265,7 +265,7 @@ public class WebGL_Mgr : MonoBehaviour
                 Log("收到的用户ID：" + syID.userID);
                 Log("收到的作品ID：" + syID.syID);
                 Log("收到的作品名称：" + SyName);
-                config = JsonUtility.FromJson<Configuration>(EncryptHelper.AESDecrypt(dm.config, "<config-aes-key>", "<config-aes-iv>"));
+                config = JsonUtility.FromJson<Configuration>(SNClient_S.AESDecrypt(dm.config, "<config-aes-key>", "<config-aes-iv>"));
                 Log("收到的Config");
                 Log("收到的Config.url_download：" + config.url_Download);
                 Log("收到的Config.url_upload：" + config.url_Upload);
@@ -330,10 +330,10 @@ public class WebGL_Mgr : MonoBehaviour
         Log("校验授权...");
         try
         {
-            strWebReturn = EncryptHelper.AESDecrypt(strWebReturn, strKey, strIV);
-            strAppIDX = EncryptHelper.AESDecrypt(strReady, titleNameKey, titleNameKey);
+            strWebReturn = SNClient_S.AESDecrypt(strWebReturn, strKey, strIV);
+            strAppIDX = SNClient_S.AESDecrypt(strReady, titleNameKey, titleNameKey);
             strAppIDX = strAppIDX.Substring(0, 9) + strKey + strAppIDX.Substring(9, 23) + "_" + strIP;
-            string vkey = EncryptHelper.MD5(strAppIDX);
+            string vkey = BeforeStart.MD5(strAppIDX);
             if (strWebReturn == vkey)
             {
                 verify = true;
