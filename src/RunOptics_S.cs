@@ -985,7 +985,7 @@ public class RunOptics_S : MonoBehaviour
                 // Reuses an open dialog whose name starts with the setting dialog name. A new one
                 // is created only if none is found.
                 _prefab2 = Lab3D.GetChildGameObjectStartsWith(_parentGO, prefabName);
-                Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName).gmeObj.SendMessageUpwards("OnPress3DButton");
+                Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName).gmeObj.SendMessageUpwards("SetPropertyPanel");
                 if (_prefab2 == null)
                 {
                     _prefab2 = Instantiate(Resources.Load(prefabName), Vector3.zero, Quaternion.identity) as GameObject;
