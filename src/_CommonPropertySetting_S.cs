@@ -230,7 +230,7 @@ public class _CommonPropertySetting_S : MonoBehaviour
 		// values into propertySets. A false result therefore does not mean nothing changed.
 		if (OnApply())
 		{
-			labObj.gmeObj.SendMessage("OnUIUpdated");
+			labObj.gmeObj.SendMessage("ApplyPropertyPanel");
 			// The rename runs only after a successful apply. strOldShowName is then moved forward,
 			// so the next apply renames from the current name rather than the one the panel opened
 			// with.
@@ -510,7 +510,7 @@ public class _CommonPropertySetting_S : MonoBehaviour
 	{
 		if (OnApply())
 		{
-			labObj.gmeObj.SendMessage("OnUIUpdated");
+			labObj.gmeObj.SendMessage("ApplyPropertyPanel");
 			LabProgram.Change_Name_In_BLs(strOldShowName,labObj.showName);
 			strOldShowName = labObj.showName;
 			// The panel closes only when the apply succeeded; on failure it stays open with the
