@@ -61,30 +61,49 @@ public class EditorTests
 		Assert.Same(curve, chartScript.labObjCurve);
 	}
 	[Fact]
-	public void ClickedSlider_StaysSelectedInTheNextFrames()
+	public void SettingButton_FillsTheFormFromTheSelectedObject_AndOkHandsTheEditedRowsBack()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		GameObject tiShi = new GameObject("TextTiShi");
-		foreach (string font in new[] { "Text_Arial", "Text_simhei", "Text_simkai" })
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		GameObject ball = new GameObject("Ball");
+		ball.transform.position = new Vector3(0.2f, 0.5f, 0);
+		ball.AddComponent<_CaiSeQiu_S>();
+		LabObject labObj = Lab3D.FindLabObjectByGameObject(ball);
+		Lab3D.lastSelectedGmeObjName = labObj.name;
+		GameObject canvas = new GameObject("CanvasMain");
+		canvas.AddComponent<RectTransform>();
+		// The ball's settings dialog is already open, so the button reuses it.
+		new GameObject(labObj.settingDialogName).transform.SetParent(canvas.transform);
+		RunOptics_S run = new GameObject("OpticalSystem").AddComponent<RunOptics_S>();
+
+		run.SettingOptics();
+
+		Assert.Equal(11, Lab3D.propertySets.Count);
+		Assert.Equal(labObj.showName, Lab3D.propertySets[1].strProperty);
+
+		// The form's rows as its Start lays them out: one child per row, read back by position.
+		GameObject formGo = new GameObject("CommonPropertySetting");
+		formGo.SetActive(false);
+		_CommonPropertySetting_S form = formGo.AddComponent<_CommonPropertySetting_S>();
+		form.labObj = labObj;
+		form.strOldShowName = labObj.showName;
+		form.gmeContent = new GameObject("Content");
+		foreach (PropertySet ps in Lab3D.propertySets)
 		{
-			GameObject text = new GameObject(font);
-			text.AddComponent<Text>();
-			text.transform.SetParent(tiShi.transform);
+			GameObject row = new GameObject("Row");
+			row.transform.SetParent(form.gmeContent.transform);
+			GameObject input = new GameObject("SCPS_InputField");
+			input.transform.SetParent(row.transform);
+			input.AddComponent<InputField>().text = ps.strType == "[S]" ? ps.strProperty : ps.dProperty.ToString();
 		}
-		GameObject gme = new GameObject("Panel2DSliderObject");
-		gme.SetActive(false);
-		_Panel2DSliderObject_S slider = gme.AddComponent<_Panel2DSliderObject_S>();
-		slider.outLine = gme.AddComponent<Outline>();
-		gme.SetActive(true);
+		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = "红球";
+		form.gmeContent.transform.GetChild(5).GetComponentInChildren<InputField>().text = "0.8";
+		form.OnButtonOkClick();
 
-		slider.OnMouseDown();
-		PlayerLoop.Step();
-		PlayerLoop.Step();
-
-		// Update keeps the selection while the slider is the last one clicked.
-		Assert.Equal(LayerMask.NameToLayer("LabSelected"), gme.layer);
-		Assert.True(slider.outLine.enabled);
-		Assert.Equal(gme.name, Lab3D.lastSelectedGmeObjName);
+		Assert.Equal("红球", labObj.showName);
+		Assert.Equal(new Vector3(0.2f, 0.8f, 0), ball.transform.position);
 	}
 }
