@@ -84,7 +84,7 @@ public partial class RunElectrics_S : MonoBehaviour {
 
 	// Start is called before the first frame update
 	void Start() {
-		gme_CanvasMain = GameObject.Find("Canvas_Main");
+		gme_CanvasMain = GameObject.Find("CanvasMain");
 		if (gme_CanvasMain == null) {
 			Debug.LogError("canvas is null");
 		}
