@@ -37,7 +37,7 @@ public class _ElectricsGlobalSetting_S : MonoBehaviour
 
     public Toggle ToggleIsShowLine;
 
-    DiscoveryNotes		discoveryNotes;
+    DiscoveryNotes		discoveryNotes = new DiscoveryNotes();
 
     public GameObject	gmePanel1;
     public GameObject	gmePanel2;
