@@ -147,8 +147,8 @@ public partial class LabObject
             linkedBys.Add(linkedBy);
         }
 
-        // Ints, floats and strings are copied by value into this object's own lists, so later
-        // edits to the source's custom data do not show up here.
+        // Ints, floats, strings, bools, vectors and colours are copied by value into this object's
+        // own lists, so later edits to the source's custom data do not show up here.
         intDates.Clear();
         foreach (int intDate in from.intDates)
         {
@@ -166,6 +166,9 @@ public partial class LabObject
         {
             strDates.Add(strDate);
         }
+        boolDates.Clear(); boolDates.AddRange(from.boolDates);
+        vector3Dates.Clear(); vector3Dates.AddRange(from.vector3Dates);
+        colorDates.Clear(); colorDates.AddRange(from.colorDates);
 
         // prefabName is copied last, apart from the other strings; order does not matter within
         // Copy.
@@ -304,6 +307,13 @@ public partial class LabObject
         {
             bw.Write(d);
         }
+
+        bw.Write(boolDates.Count);
+        foreach (var d in boolDates) bw.Write(d);
+        bw.Write(vector3Dates.Count);
+        foreach (var d in vector3Dates) Lab3D.SaveVector3(bw, d);
+        bw.Write(colorDates.Count);
+        foreach (var d in colorDates) Lab3D.SaveColor(bw, d);
         SubSave(bw);
     }
 
@@ -424,7 +434,7 @@ public partial class LabObject
             linkedTos.Add(linkedTo);
         }
 
-        // Custom data follows the links: int list, float list, then string list, each
+        // Custom data follows the links: int, float, string, bool, Vector3 and Color lists, each
         // count-prefixed.
         num = br.ReadInt32();
         for (int i = 0; i < num; ++i)
@@ -446,6 +456,13 @@ public partial class LabObject
             string d = br.ReadString();
             strDates.Add(d);
         }
+
+        num = br.ReadInt32();
+        for (int i = 0; i < num; ++i) boolDates.Add(br.ReadBoolean());
+        num = br.ReadInt32();
+        for (int i = 0; i < num; ++i) { Vector3 d; Lab3D.LoadVector3(br, out d); vector3Dates.Add(d); }
+        num = br.ReadInt32();
+        for (int i = 0; i < num; ++i) { Color d; Lab3D.LoadColor(br, out d); colorDates.Add(d); }
         SubLoad(br);
     }
 }
