@@ -265,8 +265,7 @@ public class LabObjectDianLuTu : LabObject
         for (int i = 0; i < wireObjs.Count; i++)
         {
             // A wire stores its endpoints only as guids plus terminal indices, never as the
-            // ElecObject references. JXZ_From_ElecObj and JXZ_To_ElecObj are neither saved nor
-            // loaded nor copied here, so they must be re-linked by guid afterwards.
+            // ElecObject references; SubLoad and SubCopy find those again by guid.
             bw.Write(wireObjs[i].str_From_guid);
             bw.Write(wireObjs[i].str_To_guid);
 
@@ -398,8 +397,9 @@ public class LabObjectDianLuTu : LabObject
             elecObj.iRotate = br.ReadInt32();
             elecObj.iState = br.ReadInt32();
             elecObj.iJXZCount = br.ReadInt32();
-            // The terminal values are read into the existing vctJXZ, vctJXZ_Position and
-            // vctJXZ_Enable arrays element by element, using the count read just above.
+            // The terminal arrays are made for the count read just above, then filled element by
+            // element.
+            elecObj.vctJXZ = new Vector2[elecObj.iJXZCount]; elecObj.vctJXZ_Position = new Vector2[elecObj.iJXZCount]; elecObj.vctJXZ_Enable = new bool[elecObj.iJXZCount];
             for (int m = 0; m < elecObj.iJXZCount; m++)
             {
                 Lab3D.LoadVector2(br, out elecObj.vctJXZ[m]);
@@ -477,6 +477,8 @@ public class LabObjectDianLuTu : LabObject
 
             wire.str_From_guid = br.ReadString();
             wire.str_To_guid = br.ReadString();
+            wire.JXZ_From_ElecObj = elecObjs.Find(e => e.guid == wire.str_From_guid);
+            wire.JXZ_To_ElecObj = elecObjs.Find(e => e.guid == wire.str_To_guid);
 
             wire.JXZ_From_Index = br.ReadInt32();
             wire.JXZ_To_Index = br.ReadInt32();
@@ -618,8 +620,9 @@ public class LabObjectDianLuTu : LabObject
             elecObj.iRotate = froml.elecObjs[i].iRotate;
             elecObj.iState = froml.elecObjs[i].iState;
             elecObj.iJXZCount = froml.elecObjs[i].iJXZCount;
-            // The terminal arrays of the new ElecObject receive the source's first iJXZCount
-            // values.
+            // The terminal arrays of the new ElecObject are made for, and receive, the source's
+            // first iJXZCount values.
+            elecObj.vctJXZ = new Vector2[elecObj.iJXZCount]; elecObj.vctJXZ_Position = new Vector2[elecObj.iJXZCount]; elecObj.vctJXZ_Enable = new bool[elecObj.iJXZCount];
             for (int m = 0; m < elecObj.iJXZCount; m++)
             {
                 Lab3D.CopyVector2(out elecObj.vctJXZ[m], froml.elecObjs[i].vctJXZ[m]);
@@ -686,12 +689,13 @@ public class LabObjectDianLuTu : LabObject
         int iWireCount = froml.wireObjs.Count;
         for (int i = 0; i < iWireCount; i++)
         {
-            // Wire endpoint references are not copied; only the guids and terminal indices carry
-            // over, as in SubLoad.
+            // Wire endpoints point at the copy's own components, found by guid as in SubLoad.
             WireObject wire = new();
 
             wire.str_From_guid = froml.wireObjs[i].str_From_guid;
             wire.str_To_guid = froml.wireObjs[i].str_To_guid;
+            wire.JXZ_From_ElecObj = elecObjs.Find(e => e.guid == wire.str_From_guid);
+            wire.JXZ_To_ElecObj = elecObjs.Find(e => e.guid == wire.str_To_guid);
 
             wire.JXZ_From_Index = froml.wireObjs[i].JXZ_From_Index;
             wire.JXZ_To_Index = froml.wireObjs[i].JXZ_To_Index;
