@@ -1,3 +1,4 @@
+using System.IO;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -34,6 +35,16 @@ public class ElectricsTests
 	// terminal clicked.
 	static _Wire_S Wire(RunElectrics_S run, ElectricsDevice from, int iFrom, ElectricsDevice to, int iTo)
 	{
+		_Wire_S wire = WirePrefab();
+		run.wireCreating = wire.gameObject;
+		wire.LinkFrom(from.jxzInfos[iFrom]);
+		PlayerLoop.Step();
+		to.OnPressDownJieXianZhu(iTo, () => new Vector3[0]);
+		return wire;
+	}
+
+	static _Wire_S WirePrefab()
+	{
 		GameObject gme = new GameObject("Wire");
 		gme.SetActive(false);
 		_Wire_S wire = gme.AddComponent<_Wire_S>();
@@ -49,10 +60,6 @@ public class ElectricsTests
 		wire.acrossPtObjs = new List<GameObject>();
 		wire.gmeArrows = new List<GameObject>();
 		gme.SetActive(true);
-		run.wireCreating = gme;
-		wire.LinkFrom(from.jxzInfos[iFrom]);
-		PlayerLoop.Step();
-		to.OnPressDownJieXianZhu(iTo, () => new Vector3[0]);
 		return wire;
 	}
 
@@ -95,5 +102,64 @@ public class ElectricsTests
 		Assert.True(resistor.labObj.boolDates[1]);
 		Assert.Equal(0, source.cells[0].i, 6);
 		Assert.Equal(6, Mathf.Abs(source.cells[0].u), 4);
+	}
+
+	[Fact]
+	public void WireSavedWithTheCircuit_ReconnectsItsDevicesWhenLoaded()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>(2, 6);
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>(10, 1);
+		Wire(run, source, 0, resistor, 0);
+		_Wire_S wire = Wire(run, resistor, 1, source, 1);
+		PlayerLoop.Run(2);
+		MemoryStream stream = new MemoryStream();
+		Lab3D.FindLabObjectByName(wire.name).Save(new BinaryWriter(stream));
+		Object.Destroy(wire.gameObject);
+		PlayerLoop.Run(2);
+		Assert.Equal(0, resistor.cells[0].i, 6);
+
+		// As RunElectrics_S.LoadFromFileKernel does: read the record, make the wire while loading,
+		// copy the record onto the entry its Awake added.
+		stream.Position = 0;
+		LabObject saved = new LabObject();
+		saved.Load(new BinaryReader(stream));
+		Lab3D.isLoading = true;
+		WirePrefab();
+		Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(saved);
+		Lab3D.isLoading = false;
+		PlayerLoop.Run(2);
+		Assert.Equal(0.5f, Mathf.Abs(resistor.cells[0].i), 4);
+	}
+
+	[Fact]
+	public void SavedCircuitDiagram_LoadsItsPartsAndWiresJoinedAgain()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Lab3D.strNowFileVersion = "3";
+		LabObjectDianLuTu diagram = new LabObjectDianLuTu { name = "DianLuTu1", gmeObj = new GameObject("DianLuTu1") };
+		for (int k = 0; k < 2; k++)
+		{
+			LabObjectDianLuTu.ElecObject part = new LabObjectDianLuTu.ElecObject { guid = "part" + k, strType = "R", strMark = "R" + k, strImageName = "", position = new Vector2(3 * k, 0), iJXZCount = 2 };
+			part.vctJXZ = part.vctJXZ_Position = new[] { new Vector2(-1, 0), new Vector2(1, 0) };
+			part.vctJXZ_Enable = new[] { true, true };
+			part.labObj = new LabObject { gmeObj = new GameObject("R" + k) };
+			diagram.elecObjs.Add(part);
+		}
+		diagram.wireObjs.Add(new LabObjectDianLuTu.WireObject { str_From_guid = "part0", JXZ_From_Index = 1, str_To_guid = "part1", JXZ_To_Index = 0 });
+		MemoryStream stream = new MemoryStream();
+		diagram.Save(new BinaryWriter(stream));
+		stream.Position = 0;
+		LabObjectDianLuTu loaded = new LabObjectDianLuTu();
+		loaded.Load(new BinaryReader(stream));
+
+		Assert.Equal(stream.Length, stream.Position);
+		Assert.Equal(new Vector2(1, 0), loaded.elecObjs[0].vctJXZ_Position[1]);
+		Assert.Same(loaded.elecObjs[0], loaded.wireObjs[0].JXZ_From_ElecObj);
+		Assert.Same(loaded.elecObjs[1], loaded.wireObjs[0].JXZ_To_ElecObj);
+		LabObjectDianLuTu copy = new LabObjectDianLuTu();
+		copy.Copy(loaded);
+		Assert.Same(copy.elecObjs[1], copy.wireObjs[0].JXZ_To_ElecObj);
 	}
 }
