@@ -414,7 +414,7 @@ public static class Lab3D
 
 	/// <summary>
 	/// Removes the lab object whose scene object has this name, with its drag controls and the
-	/// links to and from it.
+	/// links to and from it, and destroys that scene object.
 	/// </summary>
 	public static void DeleteLabObject(string strName)
 	{
@@ -429,6 +429,7 @@ public static class Lab3D
 		tranCtrls.RemoveAll(tc => tc.gameObject == labObj.gmeObj);
 		Players.Remove(labObj.gmeObj);
 		labObjs.Remove(labObj);
+		UnityEngine.Object.Destroy(labObj.gmeObj);
 	}
 
 	/// <summary>
