@@ -16,6 +16,7 @@ public class _QiTa_JingShuSiReXiaoYing_S : ElectricsDevice
         cells = new Lab.Electrics.Kernel.CircuitCell[1];
         // The element spans nodes[0] to nodes[1], so both nodes must exist before it is built.
         cells[0] = new Lab.Electrics.Kernel.CircuitCell(nodes[0], nodes[1], Lab.Electrics.Kernel.CircuitCellType.R, 0, 0);
+        RunElectrics.Circuit.AddCell(cells[0]);
     }
 
     protected override void AfterCircuitUpdate()
