@@ -10,11 +10,11 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
     public float FanXiangLength;
     public float Value_;
     private GameObject ParentGamobj;
-    private GameObject[] JianTou;
-    private GameObject[] JiGuangClone;
+    private GameObject[] JianTou = new GameObject[100];
+    private GameObject[] JiGuangClone = new GameObject[100];
     private GameObject[] FanSheJiGuang;
     private GameObject[] JiGuangFanXiang;
-    private GameObject[] HuanJingPoint;
+    private GameObject[] HuanJingPoint = new GameObject[100];
     public Vector3 EndStarpos;
     private Vector3 Hit_Point;
     private Vector3 Ray_star;

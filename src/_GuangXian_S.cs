@@ -36,14 +36,14 @@ public partial class _GuangXian_S : MonoBehaviour
     #endregion
 
     #region 箭头
-    private GameObject[] JianTou;          //创建的箭头
+    private GameObject[] JianTou = new GameObject[100];          //创建的箭头
     #endregion
     #region 光线数组
-    private GameObject[] JiGuangClone;     //光线复制一份
-    private GameObject[] FanSheObj;        //反射出的光线
-    private GameObject[] JiGuangFanXiang;  //反向延长
-    private GameObject[] HuanJingPoint;    //环境交点物体
-    private GameObject[] NewObj;
+    private GameObject[] JiGuangClone = new GameObject[100];     //光线复制一份
+    private GameObject[] FanSheObj = new GameObject[100];        //反射出的光线
+    private GameObject[] JiGuangFanXiang = new GameObject[100];  //反向延长
+    private GameObject[] HuanJingPoint = new GameObject[100];    //环境交点物体
+    private GameObject[] NewObj = new GameObject[100];
     #endregion
     #region 设置的参数
     private Vector3 EndStarPos;
@@ -170,15 +170,15 @@ public partial class _GuangXian_S : MonoBehaviour
 
 
 
-    private GameObject[] AngleLine_R;     //蓝色偏振光线
-    private GameObject[] AngleLine_F;     //红色偏振光线
-    private GameObject[] NormalLine;      //法线粉色
-    private GameObject[] R_Text;          //数字R
-    private GameObject[] F_Text;          //数字F
-    private TextMesh[] R_text;           //数字R1
-    private TextMesh[] F_text;           //数字F1
-    private LineRenderer[] AngleLineRenderer_R;  //红色偏振光的长度等
-    private LineRenderer[] AngleLineRenderer_F;  //蓝色偏振光的长度
+    private GameObject[] AngleLine_R = new GameObject[100];     //蓝色偏振光线
+    private GameObject[] AngleLine_F = new GameObject[100];     //红色偏振光线
+    private GameObject[] NormalLine = new GameObject[100];      //法线粉色
+    private GameObject[] R_Text = new GameObject[100];          //数字R
+    private GameObject[] F_Text = new GameObject[100];          //数字F
+    private TextMesh[] R_text = new TextMesh[100];           //数字R1
+    private TextMesh[] F_text = new TextMesh[100];           //数字F1
+    private LineRenderer[] AngleLineRenderer_R = new LineRenderer[100];  //红色偏振光的长度等
+    private LineRenderer[] AngleLineRenderer_F = new LineRenderer[100];  //蓝色偏振光的长度
     private string text;                                       //文字
 
 
@@ -230,8 +230,6 @@ public partial class _GuangXian_S : MonoBehaviour
         // Lab3D.ObjNameNO is post-incremented, so each instance gets a distinct numeric suffix,
         // and later names built from this one (the arrow name in Start) stay unique.
         gmeObjMain.name = gameObject.name + Lab3D.ObjNameNO++;
-        // JiGuangClone is indexed directly with no allocation here, so the array must already
-        // exist and hold more than JiGuangNumber slots before Awake runs.
         JiGuangClone[JiGuangNumber] = gmeObjMain;
         // The beam colour is read from the "_TintColor" property, so the material's shader must
         // expose it. It is read before the dark-box branch below changes the material colour.
