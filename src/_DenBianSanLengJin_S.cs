@@ -46,12 +46,12 @@ public class _DenBianSanLengJin_S : MonoBehaviour
     GameObject obj;
     GameObject ParentObj;
 
-    Vector3[] MeshVertices_1;
-    Vector3[] MeshVertices_2;
-    Vector3[] MeshVertices_3;
-    Vector3[] MeshVertices_4;
-    Vector3[] MeshVertices_5;
-    Vector3[] MeshVertices_Select;
+    Vector3[] MeshVertices_1 = new Vector3[8];
+    Vector3[] MeshVertices_2 = new Vector3[8];
+    Vector3[] MeshVertices_3 = new Vector3[8];
+    Vector3[] MeshVertices_4 = new Vector3[8];
+    Vector3[] MeshVertices_5 = new Vector3[8];
+    Vector3[] MeshVertices_Select = new Vector3[6];
 
     int[] MeshTriangles_1;
     int[] MeshTriangles_2;

@@ -26,12 +26,12 @@ public class _DenYaoSanLengJin_S : MonoBehaviour
     private Vector3 Cub04_2;
     private GameObject obj;
     private GameObject ParentObj;  
-    private Vector3[] MeshVertices_1;
-    private Vector3[] MeshVertices_2;
-    private Vector3[] MeshVertices_3;
-    private Vector3[] MeshVertices_4;
-    private Vector3[] MeshVertices_5;
-    private Vector3[] MeshVertices_Select;
+    private Vector3[] MeshVertices_1 = new Vector3[8];
+    private Vector3[] MeshVertices_2 = new Vector3[8];
+    private Vector3[] MeshVertices_3 = new Vector3[8];
+    private Vector3[] MeshVertices_4 = new Vector3[8];
+    private Vector3[] MeshVertices_5 = new Vector3[8];
+    private Vector3[] MeshVertices_Select = new Vector3[6];
     private int[] MeshTriangles_1;
     private int[] MeshTriangles_2;
     private int[] MeshTriangles_3;
