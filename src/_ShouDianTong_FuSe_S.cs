@@ -19,7 +19,7 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 
 	private LayerMask mask;
 
-	private GameObject[] SportLit;
+	private GameObject[] SportLit = new GameObject[30];
 
 	private int NamNumber;
 

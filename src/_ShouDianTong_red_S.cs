@@ -15,7 +15,7 @@ public class _ShouDianTong_red_S : MonoBehaviour
 	//障碍物的Layer;
 	private LayerMask mask;
 	//last prefabs
-	private GameObject[] SportLit;
+	private GameObject[] SportLit = new GameObject[30];
 	//当前预制体的总数量
 	int NamNumber;
 	int NamNymberEnd;
