@@ -14,7 +14,7 @@ public class _LvZhiPian_S : MonoBehaviour
     private float initMeshScale;
     private GameObject gmeQingDaoPoint;
     private GameObject gmeLiquidMesh, gmeGasMesh, gmeSolidMesh, gmeSolidMeshFenMo;
-    private GameObject[] gmeSolidMeshKeLi;
+    private GameObject[] gmeSolidMeshKeLi = new GameObject[10];
     private GameObject gmePSQiPaoTypeA, gmePSQiPaoTypeB, gmePSChenDianTypeA, gmePSChenDianTypeB;
 
     private LabObject labObj;
