@@ -27,6 +27,7 @@ public class _LaZhu_S : MonoBehaviour {
     private void Awake(){
 	  S_1 = Lab3D.GetChildGameObjectStartsWith(gameObject, "S_1");
 	  S_2 = Lab3D.GetChildGameObjectStartsWith(gameObject,"S_2");
+	  XuLaZhu = new GameObject[S_1.GetComponent<S_1>().S1_.Length];
 	  FirePos = Lab3D.GetChildGameObjectStartsWith(gameObject, "XieFa/FirePos");
       _XiaoKongBan_S.LaZhuFirePos = FirePos;
 	  S1_Cub_0 =Lab3D.GetChildGameObjectStartsWith(S_1, "S1_Cub_0");
