@@ -1,0 +1,47 @@
+using UnityEngine;
+using Xunit;
+
+public class Optics2Tests
+{
+	static void MakeCamera()
+	{
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+	}
+
+	[Fact]
+	public void Prism_BuildsItsGlassFromTheCornerHandles()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MakeCamera();
+		new GameObject("EmptyGam");
+		// The prism as its prefab holds it: five glass faces and a selection hull with meshes, six corner
+		// handles.
+		GameObject prism = new GameObject("DenYaoSanLengJin");
+		prism.SetActive(false);
+		prism.transform.position = new Vector3(0, 1, 0);
+		prism.AddComponent<ZheSheLv_S>().N = 1.5f;
+		foreach (string part in new[] { "BoLi_1", "BoLi_2", "BoLi_3", "BoLi_4", "BoLi_5", "ForSelect" })
+		{
+			GameObject face = new GameObject(part);
+			face.AddComponent<MeshFilter>().mesh = new Mesh();
+			face.AddComponent<MeshCollider>();
+			face.transform.SetParent(prism.transform);
+		}
+		Lab3D.GetChildGameObjectStartsWith(prism, "ForSelect").AddComponent<ForSelected_S>();
+		for (int i = 0; i < 6; i++) new GameObject("CubLine_" + i).transform.SetParent(prism.transform);
+		prism.AddComponent<_DenYaoSanLengJin_S>();
+		prism.SetActive(true);
+
+		PlayerLoop.Step();
+
+		// The front face is the triangle of corners 0, 2 and 4, in the prism's own space.
+		Vector3[] front = Lab3D.GetChildGameObjectStartsWith(prism, "BoLi_5").GetComponent<MeshFilter>().mesh.vertices;
+		Vector3 apex = prism.transform.InverseTransformPoint(Lab3D.GetChildGameObjectStartsWith(prism, prism.name + "CubLine_0").transform.position);
+		Assert.True(Vector3.Distance(apex, front[0]) < 1e-5f);
+		Assert.True(Vector3.Distance(new Vector3(-0.1f, -0.1f / Mathf.Sqrt(3f), 0), front[2] - front[0]) < 1e-5f);
+		Assert.True(Vector3.Distance(new Vector3(0.2f, 0, 0), front[4] - front[2]) < 1e-5f);
+	}
+}
