@@ -11,7 +11,7 @@ public class _LaZhu_S : MonoBehaviour {
 
 	int XunHuangNum;     //光线的数目
 	int XunHuangNumEnd;	//记录规则光线显示数目
-	int GuangXianShuLiang;
+	int GuangXianShuLiang = 2;
 
 	//对象数据--------------begin
 	float S_1_YCXNum;			//记录规则光线属性
@@ -365,8 +365,7 @@ public class _LaZhu_S : MonoBehaviour {
 		S_2.GetComponent<S_1>().S2_Cub_2 = false;
 	  }
 
-	  // GuangXianShuLiang is never assigned here, so it stays 0 and both loops run zero times. The
-	  // same value sets the loop count in SetPropertyPanel.
+	  // The same count, two beams per tube as given to S_1 above, sets the loop count in SetPropertyPanel.
 	  for(int f=0; f<GuangXianShuLiang; f++){
 		 this.S_1.GetComponent<S_1>().GuangXian[f].GetComponent<_GuangXian_S>().YCXInt = labObj.floatDates[0];
 		 // A beam number of -1 means none was chosen, and the beam's YCXSetBool is then set to
