@@ -91,7 +91,7 @@ public class KNO3zaishuizhongderongjie : MonoBehaviour
             bjiayan = false;
             return;
         }
-        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bo"), "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "jiayan", "oncompletetarget", gameObject));
+        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bo"), "time", 0.5f, "easetype", iTween.EaseType.linear, "oncomplete", "fun", "oncompletetarget", gameObject));
     }
     private void jiayan1()
     {
@@ -107,7 +107,7 @@ public class KNO3zaishuizhongderongjie : MonoBehaviour
             b = new Vector3(rongjie, rongjie, rongjie);
         count = 0;
         iTween.ScaleTo(tang, iTween.Hash("scale", b, "time", 3f, "easetype", iTween.EaseType.linear, "oncomplete", "jiayan2", "oncompletetarget", gameObject));
-        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bo"), "time", 0.5f, "oncomplete", "jiayan", "oncompletetarget", gameObject, "easetype", iTween.EaseType.linear));
+        iTween.MoveTo(bolibang, iTween.Hash("path", iTweenPath.GetPath("bo"), "time", 0.5f, "oncomplete", "fun", "oncompletetarget", gameObject, "easetype", iTween.EaseType.linear));
     }
     public void jiare()
     {
