@@ -95,7 +95,7 @@ public class DataCtrl112 : MonoBehaviour
         {
             if (Lab3D.mouseState == 1)
             {
-                StartCoroutine(late());
+                StartCoroutine(late2());
             }
         }
     }
