@@ -1,0 +1,46 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class MiscSceneTests
+{
+	static bool RunUntil(Func<bool> done, int maxFrames = 2000)
+	{
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (done()) return true;
+			PlayerLoop.Step();
+		}
+		return done();
+	}
+
+	[Fact]
+	public void SaltingStirsSixTimesThenTakesTheNextSpoonful()
+	{
+		PlayerLoop.Reset();
+		GameObject path = new GameObject("bo");
+		path.SetActive(false);
+		iTweenPath p = path.AddComponent<iTweenPath>();
+		p.pathName = "bo";
+		p.nodes.AddRange(new[] { new Vector3(0f, 0.1f, 0f), new Vector3(0.02f, 0.1f, 0f), new Vector3(0f, 0.1f, 0f) });
+		path.SetActive(true);
+
+		KNO3zaishuizhongderongjie demo = new GameObject("KNO3zaishuizhongderongjie").AddComponent<KNO3zaishuizhongderongjie>();
+		demo.yaoshao = new GameObject("yaoshao").transform;
+		demo.yaoshao.gameObject.SetActive(false);
+		demo.daoyan = new GameObject("daoyan");
+		demo.huomiao = new GameObject("huomiao");
+		demo.tang = new GameObject("tang");
+		demo.bolibang = new GameObject("bolibang");
+		demo.yeti = new GameObject("yeti").AddComponent<MeshRenderer>().transform;
+		PlayerLoop.Step();
+
+		// The spoon tips (jiayan1), then the rod stirs along "bo"; when the stirring ends the salt button works again.
+		demo.jiayan();
+		Assert.True(demo.yaoshao.gameObject.activeSelf);
+		Assert.True(RunUntil(() => !demo.yaoshao.gameObject.activeSelf));
+		Assert.True(RunUntil(() => demo.bolibang.GetComponent<iTween>() == null));
+		demo.jiayan();
+		Assert.True(demo.yaoshao.gameObject.activeSelf);
+	}
+}
