@@ -43,4 +43,26 @@ public class MiscSceneTests
 		demo.jiayan();
 		Assert.True(demo.yaoshao.gameObject.activeSelf);
 	}
+
+	[Fact]
+	public void AClickedCellTakesOnlyTheNextReading()
+	{
+		PlayerLoop.Reset();
+		DataCtrl112 table = new GameObject("DataCtrl112").AddComponent<DataCtrl112>();
+		table.gmeContent = new GameObject("Content");
+		table.gmeLine1 = new GameObject("Line1");
+		table.gmeLine2 = new GameObject("Line2");
+		table.gmeLine3 = new GameObject("Line3");
+		Lab3D.mouseState = 0;
+		PlayerLoop.Step();
+
+		// Releasing the mouse on cell "2" points the next reading at it; the next press lets it go half a second later.
+		table.ClickText(new GameObject("2"));
+		PlayerLoop.Step();
+		Assert.True(table.CheckText);
+		Assert.Equal(2, table.theClickTextIndex);
+		Lab3D.mouseState = 1;
+		Assert.True(RunUntil(() => !table.CheckText, 100));
+		Lab3D.mouseState = 0;
+	}
 }
