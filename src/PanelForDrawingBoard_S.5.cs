@@ -117,7 +117,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour {
             drawObjs[drawObjs.Count - 1].rect.yMax = gmeForTrans.transform.localPosition.y;
 
             OperateRecorder operateRecorder = new OperateRecorder();
-            operateRecorder.strType = "Create";
+            operateRecorder.strType = "画点";
             // The undo record holds a copy of the finished shape rather than the live list entry,
             // so later edits to drawObjs do not change what undo restores.
             operateRecorder.drawObj.Copy(drawObjs[drawObjs.Count - 1]);

@@ -15,8 +15,8 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
         public string strLineType;  //线在Text中的类型
         public int iNumber;         //序号
         public string strText;      //文本
-        public List<Vector2> penDots;       //笔划经过的点
-        public List<float> penLengths;
+        public List<Vector2> penDots = new List<Vector2>();       //笔划经过的点
+        public List<float> penLengths = new List<float>();
         public float fLengthAll;
         public Vector2 vct2Start;
         public Vector2 vct2End;
@@ -60,7 +60,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
     {
         public string strType;  //add or sub
         public bool isClear;    //是否执行了撤消all的操作
-        public DrawObject drawObj;
+        public DrawObject drawObj = new DrawObject();
     }
 
     public void OnPanelForDrawingBoard_Paint_Enter()

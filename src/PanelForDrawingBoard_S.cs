@@ -37,11 +37,11 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
     // 长宽之间的比例
     private float fBiLiXYOld; 
     // 标识，Update()的第一次
-    private bool isFirstUpdate;
+    private bool isFirstUpdate = true;
     // 画图后，记录数据的记录体对象
-    public List<DrawObject> drawObjs;
+    public List<DrawObject> drawObjs = new List<DrawObject>();
     // 储存绘图记录
-    private List<OperateRecorder> operateRecorders;
+    private List<OperateRecorder> operateRecorders = new List<OperateRecorder>();
     // 记录创建类型（auxiliary, real）
     private string strCreatType;
     // 是否已创建的标签
