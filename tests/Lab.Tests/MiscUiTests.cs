@@ -1,0 +1,62 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class MiscUiTests
+{
+	static GameObject Ui<T>(string name, Transform parent) where T : Component
+	{
+		GameObject gme = new GameObject(name);
+		gme.AddComponent<RectTransform>();
+		gme.AddComponent<T>();
+		gme.transform.SetParent(parent);
+		return gme;
+	}
+
+	[Fact]
+	public void DrawingBoard_OpensAtTheCanvasLeftEdge_NumbersEachPenPress_AndClearAllLeavesNothingToUndo()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject canvas = new GameObject("Canvas");
+		canvas.AddComponent<RectTransform>().sizeDelta = new Vector2(1920, 1080);
+		GameObject gmeBoard = new GameObject("PanelForDrawingBoard");
+		gmeBoard.AddComponent<RectTransform>();
+		gmeBoard.transform.SetParent(canvas.transform);
+		foreach (string name in new[] { "Button_bishua", "Button_yuanhuan_hong", "Button_xian", "Button_yuanhuan_lan", "Button_delete",
+			"Button_cube", "Button_duobianxing", "Button_diandianxian", "Button_yanse_chengse", "Button_yanse_hongse", "Button_yanse_hongxian",
+			"Button_yanse_lanse", "Button_yanse_lanse_Duoxian", "Button_yanse_lanxian", "Button_yanse_zise", "Button_yanse_lvse",
+			"Button_Size1", "Button_Size2", "Button_Size3", "Button_shixian", "Button_xuxian" })
+		{
+			Ui<Button>(name, gmeBoard.transform);
+		}
+		PanelForDrawingBoard_S board = gmeBoard.AddComponent<PanelForDrawingBoard_S>();
+		board.gmePanelForDrawingBoard_Paint = Ui<Image>("Paint", gmeBoard.transform);
+		board.gmePanellSubButtons = Ui<Image>("PanellSubButtons", gmeBoard.transform);
+		board.gmeImageArrow = Ui<Image>("ImageArrow", gmeBoard.transform);
+		board.gmeBottom = Ui<Image>("Bottom", gmeBoard.transform);
+		PlayerLoop.Step();
+		Assert.False(gmeBoard.activeSelf);
+
+		// The canvas button opens the board; on its first frame it moves to the canvas's left edge.
+		board.OnClick_CanvasMain();
+		PlayerLoop.Step();
+		Assert.Equal(-960f, gmeBoard.GetComponent<RectTransform>().anchoredPosition.x);
+
+		board.OnButtonPenClick();
+		for (int i = 0; i < 2; i++)
+		{
+			board.OnPanelForDrawingBoardMouseDown();
+			PlayerLoop.Step();
+			board.OnPanelForDrawingBoardMouseUp();
+		}
+		Assert.Equal(new[] { 0, 1 }, board.drawObjs.ConvertAll(d => d.iNumber).ToArray());
+		Assert.All(board.drawObjs, d => Assert.Equal("画笔", d.strType));
+		Assert.False(board.gmePanellSubButtons.activeSelf);
+
+		// Clearing removes every shape; shapes with no drawn length leave no undo record behind.
+		board.OnButtonDeleteClick();
+		board.OnButtonUndoClick();
+		Assert.Empty(board.drawObjs);
+	}
+}
