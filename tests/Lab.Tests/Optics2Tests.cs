@@ -44,4 +44,25 @@ public class Optics2Tests
 		Assert.True(Vector3.Distance(new Vector3(-0.1f, -0.1f / Mathf.Sqrt(3f), 0), front[2] - front[0]) < 1e-5f);
 		Assert.True(Vector3.Distance(new Vector3(0.2f, 0, 0), front[4] - front[2]) < 1e-5f);
 	}
+
+	[Fact]
+	public void Beam_WhenCreated_TakesItsColourFromItsMaterialTint()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MakeCamera();
+		// The beam prefab: a mesh whose material carries the beam colour as its tint, under its light
+		// source.
+		GameObject beam = new GameObject("GuangXian");
+		beam.SetActive(false);
+		beam.transform.SetParent(new GameObject("JiGuangBi").transform);
+		beam.AddComponent<MeshRenderer>().material.SetColor("_TintColor", Color.red);
+		_GuangXian_S guangXian = beam.AddComponent<_GuangXian_S>();
+		Lab3D.ObjNameNO = 3;
+
+		beam.SetActive(true);
+
+		Assert.Equal("GuangXian3", beam.name);
+		Assert.Equal(Color.red, guangXian.JGColor);
+	}
 }
