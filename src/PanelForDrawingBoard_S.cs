@@ -39,7 +39,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
     // 标识，Update()的第一次
     private bool isFirstUpdate = true;
     // 画图后，记录数据的记录体对象
-    public List<DrawObject> drawObjs = new List<DrawObject>();
+    public List<DrawObject> drawObjs;
     // 储存绘图记录
     private List<OperateRecorder> operateRecorders = new List<OperateRecorder>();
     // 记录创建类型（auxiliary, real）

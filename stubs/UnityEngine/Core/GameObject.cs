@@ -86,6 +86,7 @@ namespace UnityEngine
 			PlayerLoop.s_Constructing = this;
 			try { c = (Component)Activator.CreateInstance(type, true); }
 			finally { PlayerLoop.s_Constructing = null; }
+			Object.FillSerialized(c, 0);
 			c.m_GameObject = this;
 			m_Components.Add(c);
 			PlayerLoop.RegisterComponent(c);

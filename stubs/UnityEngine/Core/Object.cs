@@ -152,6 +152,26 @@ namespace UnityEngine
 						f.SetValue(dst, CopyValue(f.GetValue(src), map, 0));
 			}
 		}
+		// Unity's serializer leaves no serialized field of a script null: "" for a string, an empty array or
+		// list, a new object of a serializable class.
+		internal static void FillSerialized(object o, int depth)
+		{
+			for (Type t = o.GetType(); t != null && t.Assembly != s_Engine && t != typeof(object); t = t.BaseType)
+				foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type ft = f.FieldType;
+					if (depth > 7 || !IsSerialized(f) || !CanSerialize(ft) || ft.IsValueType || typeof(Object).IsAssignableFrom(ft) || f.GetValue(o) != null) continue;
+					object v;
+					if (ft == typeof(string)) v = "";
+					else if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
+					else
+					{
+						try { v = Activator.CreateInstance(ft, true); } catch { v = System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(ft); }
+						if (!(v is IList)) FillSerialized(v, depth + 1);
+					}
+					f.SetValue(o, v);
+				}
+		}
 		static bool IsSerialized(FieldInfo f) => !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false) && (f.IsPublic || f.IsDefined(typeof(SerializeField), true));
 		static bool CanSerialize(Type t)
 		{
