@@ -1127,7 +1127,6 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
         {
             if (isClickRunButton == false)
             {
-                isClickRunButton = true;
                 for (int i = 0; i < Phy_Velverio_Labs.labCount; i++)
                 {
                     if (Phy_Velverio_Labs.strUnityNO[i] == Phy_Velverio_Labs.currentScene)
@@ -1138,6 +1137,7 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
                         }
                     }
                 }
+                isClickRunButton = true;
                 Lab3D.Init();
                 Lab3D.isCanvasHomeTongBu = false;
                 slidrValue.gameObject.SetActive(true);
