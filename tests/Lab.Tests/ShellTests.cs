@@ -1,0 +1,78 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class ShellTests
+{
+	static GameObject Hint(GameObject canvas, string name)
+	{
+		GameObject hint = new GameObject(name);
+		hint.transform.SetParent(canvas.transform);
+		GameObject text = new GameObject("Text");
+		text.AddComponent<Text>();
+		text.transform.SetParent(hint.transform);
+		return hint;
+	}
+
+	[Fact]
+	public void Toolbar_AfterStart_OpensTheDisplayModePanelAndResetsTheCamera()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject canvas = new GameObject("CanvasMain");
+		canvas.SetActive(false);
+		canvas.AddComponent<RectTransform>();
+		_CanvasMain_S toolbar = canvas.AddComponent<_CanvasMain_S>();
+		toolbar.gmeHintHome = Hint(canvas, "HintHome");
+		toolbar.gmeHintInitCamera = Hint(canvas, "HintInitCamera");
+		toolbar.gmeHintInitBlackboard = Hint(canvas, "HintInitBlackboard");
+		toolbar.gmeHintLockCamera = Hint(canvas, "HintLockCamera");
+		toolbar.gmeHint3D_VR = Hint(canvas, "Hint3D_VR");
+		toolbar.gmeHintScreenCapture = Hint(canvas, "HintScreenCapture");
+		toolbar.gmeHintScreenRecord = Hint(canvas, "HintScreenRecord");
+		toolbar.gmeHintAbout = Hint(canvas, "HintAbout");
+		toolbar.gmeHintQuit = Hint(canvas, "HintQuit");
+		toolbar.gmeHintMain = Hint(canvas, "HintMain");
+		toolbar.gmeHint3D = Hint(canvas, "Hint3D");
+		toolbar.gmeHintVR = Hint(canvas, "HintVR");
+		toolbar.gmeHintDrawingBoard = Hint(canvas, "HintDrawingBoard");
+		toolbar.gmeImageLogoDemo = new GameObject("ImageLogoDemo");
+		toolbar.gmeImageLogoDemo.AddComponent<RectTransform>();
+		toolbar.gmeImageLogoDemo.AddComponent<Image>().sprite = Resources.Load<Sprite>("Logo");
+		new GameObject("gmePanelShowModels").transform.SetParent(canvas.transform);
+		toolbar.BiaoDian = new GameObject("BiaoDian");
+		toolbar.ShowPos = new GameObject("ShowPos").AddComponent<Text>();
+		canvas.SetActive(true);
+		PlayerLoop.Run(1);
+
+		Assert.False(toolbar.gmeHintQuit.activeSelf);
+		toolbar.OnShowModelSettingClick();
+		Assert.True(toolbar.gmePanelShowModels.activeSelf);
+		toolbar.InitCamera();
+		Assert.True(Lab3D.isCameraInit);
+	}
+
+	[Fact]
+	public void LabBrowser_RunOnALockedLab_StaysLockedAndADemoLabStillRuns()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Phy_Velverio_Labs.init();
+		Phy_Velverio_Labs.strUnityNO[0] = "LockedLab";
+		// The browser stays inactive: only the lock and the progress bar that a run shows are looked at.
+		GameObject home = new GameObject("Canvas_HomeTongBu");
+		home.SetActive(false);
+		_CanvasHomeTongBu_S browser = home.AddComponent<_CanvasHomeTongBu_S>();
+		browser.slidrValue = new GameObject("Slider").AddComponent<Slider>();
+		browser.slidrValue.gameObject.SetActive(false);
+
+		Phy_Velverio_Labs.currentScene = "LockedLab";
+		browser.OnButtonRunDown();
+		Assert.False(browser.slidrValue.gameObject.activeSelf);
+
+		Phy_Velverio_Labs.currentScene = "phy_velverio_112";
+		browser.OnButtonRunDown();
+		Assert.True(browser.slidrValue.gameObject.activeSelf);
+		Phy_Velverio_Labs.init();
+	}
+}
