@@ -84,7 +84,7 @@ namespace UnityEngine.SceneManagement
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			if (!CanLoad(sceneName)) return null;
-			var op = new AsyncOperation { m_OnActivate = () => LoadNow(sceneName) };
+			var op = new AsyncOperation { progress = 0.9f, m_OnActivate = () => LoadNow(sceneName) }; // the stand-in scene is loaded at once; it waits for activation
 			PlayerLoop.s_Operations.Add(op);
 			return op;
 		}
