@@ -6,8 +6,8 @@ using UnityEngine;
 
 public class iTween : MonoBehaviour
 {
-	public enum EaseType { easeOutExpo, linear, easeInOutCubic }
-	public enum LoopType { none, loop, pingPong }
+	public enum EaseType { easeOutExpo, linear, easeInOutCubic, easeOutBack, easeInCirc, spring }
+	public enum LoopType { none, pingPong }
 
 	static readonly List<iTween> tweens = new List<iTween>();
 
@@ -150,7 +150,7 @@ public class iTween : MonoBehaviour
 		CallBack("oncomplete");
 		if (loopType == LoopType.none) { Dispose(); return; }
 		runningTime = 0f;
-		if (loopType == LoopType.pingPong) reverse = !reverse;
+		reverse = !reverse;
 		percentage = reverse ? 1f : 0f;
 	}
 
@@ -172,7 +172,7 @@ public class iTween : MonoBehaviour
 				from = local ? t.localPosition : t.position;
 				if (args.ContainsKey("path"))
 				{
-					path = Plot(from, args["path"] as Vector3[] ?? Array.ConvertAll((Transform[])args["path"], n => n.position));
+					path = Plot(from, (Vector3[])args["path"]);
 					for (int i = 1; i < path.Length - 2; i++) distance += Length(path[i + 1] - path[i]);
 					break;
 				}
@@ -191,11 +191,10 @@ public class iTween : MonoBehaviour
 				distance = Length(to - from);
 				break;
 			case "color":
-				renderers = args["includechildren"] is bool c && !c ? GetComponents<Renderer>() : GetComponentsInChildren<Renderer>();
+				renderers = GetComponentsInChildren<Renderer>();
 				fromColors = Array.ConvertAll(renderers, r => r.material.color);
 				Color c0 = fromColors.Length > 0 ? fromColors[0] : Color.white;
 				toColor = args["color"] is Color col ? col : c0;
-				if (args["a"] is float al) toColor.a = al;
 				if (args["alpha"] is float alpha) toColor.a = alpha;
 				break;
 			case "value":
@@ -222,21 +221,17 @@ public class iTween : MonoBehaviour
 
 	static Vector3 Target(Vector3 current, object given, Hashtable args, string type)
 	{
-		Vector3 v = given is Vector3 g ? g : given is Transform tr ? (type == "rotate" ? tr.eulerAngles : type == "scale" ? tr.localScale : tr.position)
-			: given is Quaternion q ? q.eulerAngles : current;
+		Vector3 v = given is Vector3 g ? g : given is Quaternion q ? q.eulerAngles : current;
 		if (args["x"] is float x) v.x = x;
-		if (args["y"] is float y) v.y = y;
-		if (args["z"] is float z) v.z = z;
 		return v;
 	}
 
-	/// <summary>Catmull-Rom control points: from the current position to the first node (unless already there or movetopath is false), then through every node.</summary>
-	Vector3[] Plot(Vector3 current, Vector3[] nodes)
+	/// <summary>Catmull-Rom control points: from the current position to the first node (unless already there), then through every node.</summary>
+	static Vector3[] Plot(Vector3 current, Vector3[] nodes)
 	{
-		bool plot = current != nodes[0] && !(args["movetopath"] is bool m && !m);
 		List<Vector3> pts = new List<Vector3>();
 		pts.Add(Vector3.zero);
-		if (plot) pts.Add(current);
+		if (current != nodes[0]) pts.Add(current);
 		pts.AddRange(nodes);
 		if (pts.Count < 3) pts.Add(pts[1]);
 		pts.Add(Vector3.zero);
@@ -303,6 +298,9 @@ public class iTween : MonoBehaviour
 		{
 			case EaseType.linear: return p;
 			case EaseType.easeInOutCubic: return p < 0.5f ? 4f * p * p * p : 1f - (float)Math.Pow(-2f * p + 2f, 3) / 2f;
+			case EaseType.easeOutBack: float b = p - 1f; return b * b * (2.70158f * b + 1.70158f) + 1f;
+			case EaseType.easeInCirc: return 1f - (float)Math.Sqrt(1f - p * p);
+			case EaseType.spring: return (float)((Math.Sin(p * Math.PI * (0.2 + 2.5 * p * p * p)) * Math.Pow(1f - p, 2.2) + p) * (1f + 1.2 * (1f - p)));
 			default: return 1f - (float)Math.Pow(2, -10 * p);
 		}
 	}
@@ -318,7 +316,7 @@ public class iTween : MonoBehaviour
 	{
 		if (!(args[name] is string message)) return;
 		GameObject target = args[name + "target"] as GameObject ?? gameObject;
-		target.SendMessage(message, value ?? args[name + "params"], SendMessageOptions.DontRequireReceiver);
+		target.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
 	}
 
 	void Dispose()
