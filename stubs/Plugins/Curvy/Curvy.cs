@@ -1,4 +1,4 @@
-// Stand-in for the Curvy spline asset: a spline of control-point children (straight between them), the builders that lay clones and a mesh along it, and the walker that moves along it.
+// Stand-in for the Curvy spline asset: a spline through control-point children, the builders that lay clones and a mesh along it, and the walker that moves along it.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -29,28 +29,54 @@ public class CurvySpline : MonoBehaviour
 		Destroy(controlPoint.gameObject);
 	}
 
+	/// <summary>
+	/// The curve in world space, 10 points a segment: Catmull-Rom through the control points (Curvy's default, the ends doubled),
+	/// or the Bezier of the handles where a segment's ends carry them.
+	/// </summary>
+	public List<Vector3> Points()
+	{
+		List<Vector3> pts = new List<Vector3>();
+		int n = ControlPoints.Count;
+		for (int i = 0; i + 1 < n; i++)
+		{
+			CurvySplineSegment a = ControlPoints[i], b = ControlPoints[i + 1];
+			Vector3 p0 = ControlPoints[System.Math.Max(i - 1, 0)].Position, p1 = a.Position, p2 = b.Position, p3 = ControlPoints[System.Math.Min(i + 2, n - 1)].Position;
+			bool bezier = a.HandleOut != Vector3.zero || b.HandleIn != Vector3.zero;
+			for (int k = 0; k < 10; k++)
+			{
+				float t = k / 10f, u = 1f - t;
+				pts.Add(bezier ? p1 * (u * u * u) + (p1 + a.HandleOut) * (3f * t * u * u) + (p2 + b.HandleIn) * (3f * t * t * u) + p2 * (t * t * t)
+					: 0.5f * (2f * p1 + (p2 - p0) * t + (2f * p0 - 5f * p1 + 4f * p2 - p3) * (t * t) + (3f * p1 - p0 - 3f * p2 + p3) * (t * t * t)));
+			}
+		}
+		if (n > 0) pts.Add(ControlPoints[n - 1].Position);
+		return pts;
+	}
+
 	public float Length
 	{
 		get
 		{
+			List<Vector3> pts = Points();
 			float len = 0f;
-			for (int i = 0; i + 1 < ControlPoints.Count; i++) len += Vector3.Distance(ControlPoints[i].Position, ControlPoints[i + 1].Position);
+			for (int i = 0; i + 1 < pts.Count; i++) len += Vector3.Distance(pts[i], pts[i + 1]);
 			return len;
 		}
 	}
 
-	/// <summary>The world point at that distance from the first control point, clamped to the spline.</summary>
+	/// <summary>The world point at that distance along the curve from the first control point, clamped to the spline.</summary>
 	public Vector3 InterpolateByDistance(float distance)
 	{
-		if (ControlPoints.Count == 0) return transform.position;
-		for (int i = 0; i + 1 < ControlPoints.Count; i++)
+		List<Vector3> pts = Points();
+		if (pts.Count == 0) return transform.position;
+		for (int i = 0; i + 1 < pts.Count; i++)
 		{
-			Vector3 a = ControlPoints[i].Position, b = ControlPoints[i + 1].Position;
+			Vector3 a = pts[i], b = pts[i + 1];
 			float len = Vector3.Distance(a, b);
 			if (distance <= len) return len > 0f ? a + (b - a) * (System.Math.Max(0f, distance) / len) : a;
 			distance -= len;
 		}
-		return ControlPoints[ControlPoints.Count - 1].Position;
+		return pts[pts.Count - 1];
 	}
 }
 
@@ -62,13 +88,11 @@ public class CurvySplineSegment : MonoBehaviour
 	public Vector3 Position { get { return transform.position; } set { transform.position = value; } }
 }
 
-/// <summary>Keeps one clone of the sources (cycling; an empty object when there is none) every Gap along the spline, rebuilt when the spline moves.</summary>
+/// <summary>Keeps a clone every 0.05 along the spline, rebuilt when the spline moves; the clone sources of the scene are not here, so each clone is an empty object.</summary>
 public class SplinePathCloneBuilder : MonoBehaviour
 {
 	public CurvySpline Spline;
-	public GameObject[] Source = new GameObject[0];
-	public float Gap = 0.05f;
-	readonly List<Vector3> built = new List<Vector3>();
+	List<Vector3> built = new List<Vector3>();
 
 	void Update() { Refresh(false); }
 
@@ -76,38 +100,29 @@ public class SplinePathCloneBuilder : MonoBehaviour
 	public void Refresh(bool force)
 	{
 		if (Spline == null) return;
-		List<Vector3> pts = Spline.ControlPoints.ConvertAll(c => c.Position);
+		List<Vector3> pts = Spline.Points();
 		bool same = !force && pts.Count == built.Count;
 		for (int i = 0; same && i < pts.Count; i++) same = pts[i] == built[i];
 		if (same) return;
-		built.Clear();
-		built.AddRange(pts);
+		built = pts;
 		for (int i = transform.childCount - 1; i >= 0; i--) DestroyImmediate(transform.GetChild(i).gameObject);
-		int n = 0;
-		float step = Gap > 0f ? Gap : 0.05f, carry = 0f;
-		for (int s = 0; s + 1 < pts.Count; s++)
+		float len = pts.Count > 1 ? Spline.Length : -1f;
+		for (int n = 0; n * 0.05f <= len; n++)
 		{
-			float len = Vector3.Distance(pts[s], pts[s + 1]), t = carry;
-			for (; t <= len; t += step, n++)
-			{
-				GameObject clone = Source.Length > 0 ? Instantiate(Source[n % Source.Length]) : new GameObject();
-				clone.name = n.ToString("D4") + "_Clone";
-				clone.transform.SetParent(transform);
-				clone.transform.position = len > 0f ? pts[s] + (pts[s + 1] - pts[s]) * (t / len) : pts[s];
-			}
-			carry = t - len;
+			GameObject clone = new GameObject(n.ToString("D4") + "_Clone");
+			clone.transform.SetParent(transform);
+			clone.transform.position = Spline.InterpolateByDistance(n * 0.05f);
 		}
 	}
 }
 
-/// <summary>Moves its object along the spline at Speed units a second, forward or back, from InitialDistance; Clamping says what happens at the ends.</summary>
+/// <summary>Moves its object along the spline at Speed units a second, forward or back, from InitialDistance, starting over at the ends (Curvy's default Loop clamping).</summary>
 public class SplineWalkerDistance : MonoBehaviour
 {
 	public CurvySpline Spline;
 	public float InitialDistance;
 	public float Speed;
 	public bool Forward = true;
-	public CurvyClamping Clamping = CurvyClamping.Loop;
 	public float Distance;
 
 	protected virtual void Start()
@@ -120,9 +135,7 @@ public class SplineWalkerDistance : MonoBehaviour
 		if (Spline == null) return;
 		float len = Spline.Length;
 		Distance += (Forward ? Speed : -Speed) * Time.deltaTime;
-		if (Clamping == CurvyClamping.Clamp || len <= 0f) Distance = System.Math.Max(0f, System.Math.Min(len, Distance));
-		else if (Clamping == CurvyClamping.Loop) Distance = ((Distance % len) + len) % len;
-		else if (Distance > len || Distance < 0f) { Forward = !Forward; Distance = Distance > len ? 2f * len - Distance : -Distance; }
+		Distance = len > 0f ? ((Distance % len) + len) % len : 0f;
 		transform.position = Spline.InterpolateByDistance(Distance);
 	}
 }
@@ -137,12 +150,13 @@ public class SplinePathMeshBuilder : MonoBehaviour
 	{
 		MeshFilter mf = GetComponent<MeshFilter>();
 		if (Spline == null || mf == null) return;
-		int n = Spline.ControlPointCount;
+		List<Vector3> pts = Spline.Points();
+		int n = pts.Count;
 		Vector3[] v = new Vector3[n * 2];
 		int[] tris = new int[System.Math.Max(0, n - 1) * 6];
 		for (int i = 0; i < n; i++)
 		{
-			Vector3 p = Spline.ControlPoints[i].Position, d = Spline.ControlPoints[System.Math.Min(i + 1, n - 1)].Position - Spline.ControlPoints[System.Math.Max(i - 1, 0)].Position;
+			Vector3 p = pts[i], d = pts[System.Math.Min(i + 1, n - 1)] - pts[System.Math.Max(i - 1, 0)];
 			Vector3 side = Vector3.Cross(d, Vector3.up).normalized * (CapWidth / 2f);
 			v[i * 2] = transform.InverseTransformPoint(p - side);
 			v[i * 2 + 1] = transform.InverseTransformPoint(p + side);
