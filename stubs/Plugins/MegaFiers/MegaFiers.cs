@@ -104,8 +104,6 @@ public class MegaBend : MegaModifier
 	public float angle;
 	public MegaAxis axis = MegaAxis.Z;
 
-	public override string ModName() { return "Bend"; }
-
 	public override Vector3 Map(int i, Vector3 p)
 	{
 		int a = (int)axis, b = a == 0 ? 1 : 0;
@@ -123,8 +121,6 @@ public class MegaBubble : MegaModifier
 {
 	public float radius;
 
-	public override string ModName() { return "Bubble"; }
-
 	public override Vector3 Map(int i, Vector3 p)
 	{
 		p = tm.MultiplyPoint3x4(p);
@@ -138,8 +134,6 @@ public class MegaBubble : MegaModifier
 public class MegaFFD2x2x2 : MegaModifier
 {
 	public Vector3[] pt = new Vector3[8];
-
-	public override string ModName() { return "FFD2x2x2"; }
 
 	public int GridIndex(int i, int j, int k) { return i * 4 + j * 2 + k; }
 
@@ -223,17 +217,15 @@ public class MegaKnot
 public class MegaSpline
 {
 	public List<MegaKnot> knots = new List<MegaKnot>();
-	public bool closed;
 
-	/// <summary>The point at alpha (0 to 1) along the spline, segments taken as equal; k is the knot where that segment starts.</summary>
+	/// <summary>The point at alpha (0 to 1) along the open spline, segments taken as equal; k is the knot where that segment starts.</summary>
 	public Vector3 InterpCurve3D(float alpha, bool type, ref int k)
 	{
-		int segs = closed ? knots.Count : knots.Count - 1;
+		int segs = knots.Count - 1;
 		if (segs <= 0) { k = 0; return knots.Count > 0 ? knots[0].p : Vector3.zero; }
-		alpha = closed ? alpha - (float)Math.Floor(alpha) : Math.Max(0f, Math.Min(1f, alpha));
-		float s = alpha * segs;
+		float s = Math.Max(0f, Math.Min(1f, alpha)) * segs;
 		k = Math.Min((int)s, segs - 1);
-		MegaKnot a = knots[k], b = knots[(k + 1) % knots.Count];
+		MegaKnot a = knots[k], b = knots[k + 1];
 		Vector3[] p = { a.p, a.outvec, b.invec, b.p };
 		MegaUtils.Bez3D(out Vector3 r, ref p, s - k);
 		return r;
