@@ -4,7 +4,7 @@ using UnityEngine;
 
 namespace Valve.VR
 {
-	public enum SteamVR_Input_Sources { Any }
+	public enum SteamVR_Input_Sources { }
 
 	public enum ETrackedDeviceProperty { Prop_TrackingSystemName_String = 1000 }
 
