@@ -2,19 +2,10 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Frames;
 
 public class DemoATests
 {
-	static bool RunUntil(Func<bool> done, int maxFrames = 600)
-	{
-		for (int i = 0; i < maxFrames; i++)
-		{
-			if (done()) return true;
-			PlayerLoop.Step();
-		}
-		return done();
-	}
-
 	static T Ui<T>(string name, Transform parent = null) where T : Component
 	{
 		GameObject go = new GameObject(name);

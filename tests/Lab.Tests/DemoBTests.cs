@@ -1,29 +1,10 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Frames;
 
 public class DemoBTests
 {
-	static bool RunUntil(Func<bool> done, int maxFrames = 900)
-	{
-		for (int i = 0; i < maxFrames; i++)
-		{
-			if (done()) return true;
-			PlayerLoop.Step();
-		}
-		return done();
-	}
-
-	static void Path(string name, params Vector3[] nodes)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		iTweenPath p = go.AddComponent<iTweenPath>();
-		p.pathName = name;
-		p.nodes.AddRange(nodes);
-		go.SetActive(true);
-	}
-
 	static GameObject Hidden(string name)
 	{
 		GameObject go = new GameObject(name);

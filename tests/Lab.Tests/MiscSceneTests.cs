@@ -1,19 +1,10 @@
 using System;
 using UnityEngine;
 using Xunit;
+using static Frames;
 
 public class MiscSceneTests
 {
-	static bool RunUntil(Func<bool> done, int maxFrames = 2000)
-	{
-		for (int i = 0; i < maxFrames; i++)
-		{
-			if (done()) return true;
-			PlayerLoop.Step();
-		}
-		return done();
-	}
-
 	[Fact]
 	public void SaltingStirsSixTimesThenTakesTheNextSpoonful()
 	{

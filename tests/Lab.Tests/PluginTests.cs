@@ -2,29 +2,10 @@ using System;
 using Baidu.VR;
 using UnityEngine;
 using Xunit;
+using static Frames;
 
 public class PluginTests
 {
-	static bool RunUntil(Func<bool> done, int maxFrames = 600)
-	{
-		for (int i = 0; i < maxFrames; i++)
-		{
-			if (done()) return true;
-			PlayerLoop.Step();
-		}
-		return done();
-	}
-
-	static void Path(string name, params Vector3[] nodes)
-	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		iTweenPath p = go.AddComponent<iTweenPath>();
-		p.pathName = name;
-		p.nodes.AddRange(nodes);
-		go.SetActive(true);
-	}
-
 	static void Near(Vector3 expected, Vector3 actual)
 	{
 		Assert.True((expected - actual).magnitude < 1e-4f, $"expected {expected}, got {actual}");

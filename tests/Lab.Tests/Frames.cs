@@ -1,0 +1,28 @@
+using System;
+using UnityEngine;
+
+// Steps the engine stand-in's frames for the tests.
+static class Frames
+{
+	// Steps frames until done() holds or maxFrames have run; says whether it holds.
+	public static bool RunUntil(Func<bool> done, int maxFrames = 2000)
+	{
+		for (int i = 0; i < maxFrames; i++)
+		{
+			if (done()) return true;
+			PlayerLoop.Step();
+		}
+		return done();
+	}
+
+	// An iTweenPath object, as a scene would hold it.
+	public static void Path(string name, params Vector3[] nodes)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		iTweenPath p = go.AddComponent<iTweenPath>();
+		p.pathName = name;
+		p.nodes.AddRange(nodes);
+		go.SetActive(true);
+	}
+}
