@@ -93,9 +93,9 @@ public partial class RunElectrics_S : MonoBehaviour
         }
         if (fileName.ToLower().EndsWith(".snp"))
         {
-            // The first three characters of the common program files path give its drive root,
+            // The drive root of the common program files path, none where that folder is not set,
             // e.g. "C:\" becomes "C:\Windows", so saving anywhere under that folder is refused.
-            if (fileName.StartsWith(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonProgramFiles).Substring(0, 3) + "Windows"))
+            if (fileName.StartsWith(System.IO.Path.GetPathRoot(System.Environment.GetFolderPath(System.Environment.SpecialFolder.CommonProgramFiles)) + "Windows"))
             {
                 Lab3D.ShowMessageBox("错误", "不再支持保存到系统目录，请更改路径后再进行保存！", 0, null);
                 return false;
