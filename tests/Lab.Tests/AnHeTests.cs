@@ -69,8 +69,8 @@ public class AnHeTests
 		Lab3D.labObjs.Add(labObj);
 	}
 
-	[Fact]
-	public void ThePropertyForm_SetsHowManyLinesEachEdgeShowsAndRefitsThemToTheBox()
+	// A camera, the parking object Awake looks for, and the box at (0, 1, 0).
+	static GameObject SceneWithBox()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
@@ -80,6 +80,13 @@ public class AnHeTests
 		new GameObject("EmptyGam");
 		GameObject box = MakeBox();
 		box.transform.position = new Vector3(0, 1, 0);
+		return box;
+	}
+
+	[Fact]
+	public void ThePropertyForm_SetsHowManyLinesEachEdgeShowsAndRefitsThemToTheBox()
+	{
+		GameObject box = SceneWithBox();
 		_AnHe_S anHe = box.AddComponent<_AnHe_S>();
 		PutInLinesAndRecord(anHe);
 		PlayerLoop.Step();
@@ -115,14 +122,7 @@ public class AnHeTests
 	[Fact]
 	public void DraggingACorner_ResizesTheBoxAroundItsNewCentre()
 	{
-		PlayerLoop.Reset();
-		Lab3D.Init();
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-		new GameObject("EmptyGam");
-		GameObject box = MakeBox();
-		box.transform.position = new Vector3(0, 1, 0);
+		GameObject box = SceneWithBox();
 		// The edge-line prefabs are not in the project, so Awake stops at the first line builder;
 		// the box, its corners and its faces are set up by then.
 		_AnHe_S anHe = box.AddComponent<_AnHe_S>();
