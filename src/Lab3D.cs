@@ -1160,6 +1160,10 @@ public static class Lab3D
 		public string notesCorr;
 	}
 
+	public static class LabMotion
+	{
+	}
+
 	/// <summary>
 	/// Texts looked up by number.
 	/// </summary>

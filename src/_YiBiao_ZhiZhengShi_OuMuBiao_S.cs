@@ -4,6 +4,7 @@ using Lab;
 using Lab.Electrics;
 using Lab.Electrics.Kernel;
 using static Lab3D;
+using static Lab3D.LabMotion;
 using UnityEngine;
 using UnityEngine_Object = UnityEngine.Object;
 
