@@ -166,9 +166,24 @@ public partial class LabObject
         {
             strDates.Add(strDate);
         }
-        boolDates.Clear(); boolDates.AddRange(from.boolDates);
-        vector3Dates.Clear(); vector3Dates.AddRange(from.vector3Dates);
-        colorDates.Clear(); colorDates.AddRange(from.colorDates);
+
+        boolDates.Clear();
+        foreach (bool boolDate in from.boolDates)
+        {
+            boolDates.Add(boolDate);
+        }
+
+        vector3Dates.Clear();
+        foreach (Vector3 vector3Date in from.vector3Dates)
+        {
+            vector3Dates.Add(vector3Date);
+        }
+
+        colorDates.Clear();
+        foreach (Color colorDate in from.colorDates)
+        {
+            colorDates.Add(colorDate);
+        }
 
         // prefabName is copied last, apart from the other strings; order does not matter within
         // Copy.
@@ -309,11 +324,22 @@ public partial class LabObject
         }
 
         bw.Write(boolDates.Count);
-        foreach (var d in boolDates) bw.Write(d);
+        foreach (var d in boolDates)
+        {
+            bw.Write(d);
+        }
+
         bw.Write(vector3Dates.Count);
-        foreach (var d in vector3Dates) Lab3D.SaveVector3(bw, d);
+        foreach (var d in vector3Dates)
+        {
+            Lab3D.SaveVector3(bw, d);
+        }
+
         bw.Write(colorDates.Count);
-        foreach (var d in colorDates) Lab3D.SaveColor(bw, d);
+        foreach (var d in colorDates)
+        {
+            Lab3D.SaveColor(bw, d);
+        }
         SubSave(bw);
     }
 
@@ -458,11 +484,27 @@ public partial class LabObject
         }
 
         num = br.ReadInt32();
-        for (int i = 0; i < num; ++i) boolDates.Add(br.ReadBoolean());
+        for (int i = 0; i < num; ++i)
+        {
+            bool d = br.ReadBoolean();
+            boolDates.Add(d);
+        }
+
         num = br.ReadInt32();
-        for (int i = 0; i < num; ++i) { Vector3 d; Lab3D.LoadVector3(br, out d); vector3Dates.Add(d); }
+        for (int i = 0; i < num; ++i)
+        {
+            Vector3 d;
+            Lab3D.LoadVector3(br, out d);
+            vector3Dates.Add(d);
+        }
+
         num = br.ReadInt32();
-        for (int i = 0; i < num; ++i) { Color d; Lab3D.LoadColor(br, out d); colorDates.Add(d); }
+        for (int i = 0; i < num; ++i)
+        {
+            Color d;
+            Lab3D.LoadColor(br, out d);
+            colorDates.Add(d);
+        }
         SubLoad(br);
     }
 }

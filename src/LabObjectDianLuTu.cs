@@ -399,7 +399,9 @@ public class LabObjectDianLuTu : LabObject
             elecObj.iJXZCount = br.ReadInt32();
             // The terminal arrays are made for the count read just above, then filled element by
             // element.
-            elecObj.vctJXZ = new Vector2[elecObj.iJXZCount]; elecObj.vctJXZ_Position = new Vector2[elecObj.iJXZCount]; elecObj.vctJXZ_Enable = new bool[elecObj.iJXZCount];
+            elecObj.vctJXZ = new Vector2[elecObj.iJXZCount];
+            elecObj.vctJXZ_Position = new Vector2[elecObj.iJXZCount];
+            elecObj.vctJXZ_Enable = new bool[elecObj.iJXZCount];
             for (int m = 0; m < elecObj.iJXZCount; m++)
             {
                 Lab3D.LoadVector2(br, out elecObj.vctJXZ[m]);
@@ -622,7 +624,9 @@ public class LabObjectDianLuTu : LabObject
             elecObj.iJXZCount = froml.elecObjs[i].iJXZCount;
             // The terminal arrays of the new ElecObject are made for, and receive, the source's
             // first iJXZCount values.
-            elecObj.vctJXZ = new Vector2[elecObj.iJXZCount]; elecObj.vctJXZ_Position = new Vector2[elecObj.iJXZCount]; elecObj.vctJXZ_Enable = new bool[elecObj.iJXZCount];
+            elecObj.vctJXZ = new Vector2[elecObj.iJXZCount];
+            elecObj.vctJXZ_Position = new Vector2[elecObj.iJXZCount];
+            elecObj.vctJXZ_Enable = new bool[elecObj.iJXZCount];
             for (int m = 0; m < elecObj.iJXZCount; m++)
             {
                 Lab3D.CopyVector2(out elecObj.vctJXZ[m], froml.elecObjs[i].vctJXZ[m]);
