@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Resources and TextAsset: data read from Resources/ beside the build output; missing art is a blank placeholder.
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -27,11 +28,32 @@ namespace UnityEngine
 				.OrderBy(f => f, StringComparer.Ordinal).FirstOrDefault();
 		}
 
+		static readonly Dictionary<string, GameObject> s_Prefabs = new Dictionary<string, GameObject>();
+		static GameObject s_AssetHolder;
+
+		// A prefab asset under a resource path, put there by the host or a test as the project's assets would hold it.
+		// Like an asset it is in no scene: it waits, active itself, under an inactive holder, so the scripts of a prefab
+		// built inactive do not run until it is instantiated.
+		public static void Put(string path, GameObject prefab)
+		{
+			if (!s_AssetHolder)
+			{
+				s_AssetHolder = new GameObject("Resources (assets)");
+				s_AssetHolder.SetActive(false);
+				Object.DontDestroyOnLoad(s_AssetHolder);
+			}
+			prefab.transform.SetParent(s_AssetHolder.transform, false);
+			prefab.SetActive(true);
+			s_Prefabs[path.Replace('\\', '/')] = prefab;
+		}
+
 		public static Object Load(string path) => Load(path, typeof(Object));
 		public static T Load<T>(string path) where T : Object => (T)Load(path, typeof(T));
 		public static Object Load(string path, Type systemTypeInstance)
 		{
 			Type t = systemTypeInstance ?? typeof(Object);
+			if (s_Prefabs.TryGetValue(path.Replace('\\', '/'), out GameObject prefab) && prefab)
+				return t.IsInstanceOfType(prefab) ? prefab : typeof(Component).IsAssignableFrom(t) ? prefab.GetComponent(t) : null;
 			string file = FindFile(path);
 			if (file != null && t.IsAssignableFrom(typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
