@@ -21,18 +21,29 @@ public class OpenFileName
 }
 
 /// <summary>
-/// The file dialogs. This build shows none: each returns false, as when the user cancels, and
-/// the caller loads or saves nothing.
+/// The file dialogs. No window is shown: each dialog writes its title and filter on the console and
+/// reads the chosen path from standard input into file, as the callers read it; an empty line or the
+/// end of input is Cancel, and the caller loads or saves nothing.
 /// </summary>
 public static class WinDll
 {
     public static bool GetOpenFileName(OpenFileName ofn)
     {
-        return false;
+        return Ask(ofn);
     }
 
     public static bool GetSaveFileName(OpenFileName ofn)
     {
-        return false;
+        return Ask(ofn);
+    }
+
+    static bool Ask(OpenFileName ofn)
+    {
+        System.Console.WriteLine(ofn.title + " [" + (ofn.filter ?? "").Replace('\0', ' ').Trim() + "]:");
+        string path = System.Console.ReadLine();
+        if (string.IsNullOrWhiteSpace(path))
+            return false;
+        ofn.file = path.Trim();
+        return true;
     }
 }
