@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.Resources and TextAsset: data read from Resources/ beside the build output; missing art is a blank placeholder.
+// Stand-in for UnityEngine.Resources and TextAsset: data read from Resources/ beside the build output; missing art is a blank placeholder, of the type its placeholder file's extension names where the load has none.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -55,7 +55,8 @@ namespace UnityEngine
 			if (s_Prefabs.TryGetValue(path.Replace('\\', '/'), out GameObject prefab) && prefab)
 				return t.IsInstanceOfType(prefab) ? prefab : typeof(Component).IsAssignableFrom(t) ? prefab.GetComponent(t) : null;
 			string file = FindFile(path);
-			if (file != null && t.IsAssignableFrom(typeof(TextAsset)))
+			if (file != null && s_ArtTypes.TryGetValue(Path.GetExtension(file).ToLowerInvariant(), out Type art) && t.IsAssignableFrom(art)) t = art;
+			else if (file != null && t.IsAssignableFrom(typeof(TextAsset)))
 				return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
 			if (t.IsAbstract || t == typeof(Object) || t == typeof(GameObject) || t == typeof(TextAsset)
 				|| typeof(Component).IsAssignableFrom(t)) return null;
@@ -63,6 +64,16 @@ namespace UnityEngine
 			if (o != null) o.name = Path.GetFileName(path);
 			return o;
 		}
+
+		// The type that an imported asset's extension gives it, as Unity's importers do; its file is a blank placeholder.
+		static readonly Dictionary<string, Type> s_ArtTypes = new Dictionary<string, Type>
+		{
+			[".png"] = typeof(Texture2D), [".jpg"] = typeof(Texture2D), [".jpeg"] = typeof(Texture2D), [".tga"] = typeof(Texture2D),
+			[".psd"] = typeof(Texture2D), [".bmp"] = typeof(Texture2D), [".gif"] = typeof(Texture2D), [".tif"] = typeof(Texture2D),
+			[".mat"] = typeof(Material), [".rendertexture"] = typeof(RenderTexture),
+			[".wav"] = typeof(AudioClip), [".mp3"] = typeof(AudioClip), [".ogg"] = typeof(AudioClip), [".aif"] = typeof(AudioClip),
+			[".ttf"] = typeof(Font), [".otf"] = typeof(Font), [".physicmaterial"] = typeof(PhysicMaterial),
+		};
 
 		// A blank object of an art type (Texture2D, Sprite, Material, AudioClip, Font ...), built through its plainest constructor.
 		static Object Placeholder(Type t)
