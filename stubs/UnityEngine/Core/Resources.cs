@@ -68,11 +68,7 @@ namespace UnityEngine
 		// The type that an imported asset's extension gives it, as Unity's importers do; its file is a blank placeholder.
 		static readonly Dictionary<string, Type> s_ArtTypes = new Dictionary<string, Type>
 		{
-			[".png"] = typeof(Texture2D), [".jpg"] = typeof(Texture2D), [".jpeg"] = typeof(Texture2D), [".tga"] = typeof(Texture2D),
-			[".psd"] = typeof(Texture2D), [".bmp"] = typeof(Texture2D), [".gif"] = typeof(Texture2D), [".tif"] = typeof(Texture2D),
-			[".mat"] = typeof(Material), [".rendertexture"] = typeof(RenderTexture),
-			[".wav"] = typeof(AudioClip), [".mp3"] = typeof(AudioClip), [".ogg"] = typeof(AudioClip), [".aif"] = typeof(AudioClip),
-			[".ttf"] = typeof(Font), [".otf"] = typeof(Font), [".physicmaterial"] = typeof(PhysicMaterial),
+			[".png"] = typeof(Texture2D), [".mat"] = typeof(Material), [".rendertexture"] = typeof(RenderTexture),
 		};
 
 		// A blank object of an art type (Texture2D, Sprite, Material, AudioClip, Font ...), built through its plainest constructor.
