@@ -107,7 +107,7 @@ public class TcpClient_S : MonoBehaviour
             BytesUNLock(recvData, recvLen, pw, pw.Length);
             recvStr = Encoding.UTF8.GetString(recvData, 0, recvLen);
 
-            if (recvStr.Contains(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(4362)))
+            if (vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(4362) != "" && recvStr.Contains(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(4362)))
             {
                 iState = 3;
                 Lab3D.isUnlocked = true;
