@@ -29,8 +29,8 @@ public class _SN_TCPClient_S : MonoBehaviour
     private int recvLen;
     private Thread connectThread;
 
-    public string strIP;
-    public string strPort;
+    public string strIP = "152.136.238.173";
+    public string strPort = "9999";
     public float fTimeInitSocket;
     public float fTimeSocketConneted;
     public bool bSocketConnected;
@@ -60,6 +60,7 @@ public class _SN_TCPClient_S : MonoBehaviour
         }
 
         fTimeInitSocket = Time.realtimeSinceStartup;
+        bSocketConnected = false;
 
         ip = IPAddress.Parse(strIP);
         ipEnd = new IPEndPoint(ip, int.Parse(strPort));
@@ -314,8 +315,6 @@ public class _SN_TCPClient_S : MonoBehaviour
 
     void Awake()
     {
-        strIP = "152.136.238.173";
-        strPort = "9999";
     }
 
 
