@@ -25,8 +25,8 @@ public class SellaViaHomeServer_S : MonoBehaviour
     [DllImport("SmartX1App")]
     public static extern int SmartX1PageLogout(int keyHandle, int pageNo);
 
-    private string strIP;
-    private string strPort;
+    public string strIP;
+    public string strPort;
 
     private Socket clientSocket;
     private IPAddress ip;
@@ -241,6 +241,7 @@ public class SellaViaHomeServer_S : MonoBehaviour
         if (isShowMessage)
         {
             isShowMessage = false;
+            Lab3D.ShowMessageBox(strTitle, strMessage, 0, null);
         }
 
         if (isQuit)
