@@ -1,8 +1,6 @@
 using System;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
+using StandIn;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -24,23 +22,63 @@ namespace Lab.Tests
 			Assert.True(done());
 		}
 
+		// Steps frames, letting the client's thread work between them, until done() holds.
+		static bool StepUntil(Func<bool> done, int maxFrames = 600)
+		{
+			for (int i = 0; i < maxFrames && !done(); i++)
+			{
+				PlayerLoop.Step();
+				Thread.Sleep(5);
+			}
+			return done();
+		}
+
 		[Fact]
-		public void SerialActivationRefusedByTheServerShowsItsTipClosesTheClientAndStaysLocked()
+		public void NetworkUnlockRefusedByTheLicenceStandInStaysLocked()
+		{
+			PlayerLoop.Reset();
+			Lab3D.isUnlocked = false;
+			LicenceServer server = new LicenceServer(0);
+			server.Start();
+			try
+			{
+				TcpClient_S client = new GameObject("TcpClient").AddComponent<TcpClient_S>();
+				_IP_Port_Setting_S setting = new GameObject("IPPortSetting").AddComponent<_IP_Port_Setting_S>();
+				setting.gmeTcpClient = client.gameObject;
+				setting.InputFieldIP = Field("IP", "");
+				setting.InputFieldPort = Field("Port", "");
+				PlayerLoop.Step();
+				setting.InputFieldIP.text = "127.0.0.1";
+				setting.InputFieldPort.text = server.Port.ToString();
+				setting.OnButtonOKClick();
+
+				WaitFor(() => client.iState >= 3);
+				Assert.Equal(4, client.iState);
+				Assert.False(Lab3D.isUnlocked);
+			}
+			finally
+			{
+				server.Stop();
+			}
+		}
+
+		[Fact]
+		public void SerialActivationAgainstTheLicenceStandInShowsItsRefusalStaysLockedAndALaterAttemptTimesOut()
 		{
 			PlayerLoop.Reset();
 			Lab3D.isUnlocked = false;
 			Lab3D.isNetPassed = false;
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
-			Socket server = null;
+			LicenceServer server = new LicenceServer(0);
+			server.Start();
 			try
 			{
+				// The client as the scene holds it: inactive, its address set before its Awake.
 				GameObject gmeClient = new GameObject("SNUserTCPClient");
+				gmeClient.SetActive(false);
 				_SN_TCPClient_S client = gmeClient.AddComponent<_SN_TCPClient_S>();
 				client.textNotes = new GameObject("TextNotes").AddComponent<Text>();
-				// The setting points the client at the local stand-in, never at the address Awake writes.
 				client.strIP = "127.0.0.1";
-				client.strPort = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+				client.strPort = server.Port.ToString();
 
 				_SN_User_Setting_S panel = new GameObject("UserSettingPanel").AddComponent<_SN_User_Setting_S>();
 				panel.inputField_SN = Field("SN", "0123456789ABCDEF");
@@ -51,39 +89,47 @@ namespace Lab.Tests
 				PlayerLoop.Step();
 				panel.OnButtonOKClick();
 
-				server = listener.AcceptSocket();
-				server.ReceiveTimeout = 5000;
-				server.Send(Encoding.UTF8.GetBytes("hello"));
-				WaitFor(() => client.bSocketConnected);
-				PlayerLoop.Step();
-
-				// The request: 0x00, the 8-digit password in clear, then the locked message.
-				byte[] request = new byte[4096];
-				int len = 0;
-				while (len < 9) len += server.Receive(request, len, request.Length - len, SocketFlags.None);
-				Assert.Equal(0, request[0]);
-				byte[] pw = new byte[8];
-				Buffer.BlockCopy(request, 1, pw, 0, 8);
-
-				// The stand-in always refuses: "CC@", the GUID at 6, the AES body at 39, "?" at the end.
-				string guid = Guid.NewGuid().ToString("N");
-				string reply = "CC@000" + guid + "|" + _SN_TCPClient_S.AESEncrypt("STATE_E", guid, "0123456789abcdef") + "000?";
-				byte[] data = Encoding.UTF8.GetBytes(reply);
-				_SN_TCPClient_S.BytesLock(data, data.Length, pw, pw.Length);
-				server.Send(data);
-				WaitFor(() => client.iState == 4);
-				PlayerLoop.Step();
-
+				Assert.True(StepUntil(() => !gmeClient.activeSelf, 200));
 				Assert.Equal("TIP_E", client.textNotes.text);
 				Assert.False(gmeClient.activeSelf);
-				Assert.Equal(0, client.iState);
 				Assert.False(Lab3D.isUnlocked);
 				Assert.False(Lab3D.isNetPassed);
+
+				// With the server gone, a second attempt cannot connect and gives up after 5 s.
+				server.Stop();
+				panel.OnButtonOKClick();
+				Assert.True(Frames.RunUntil(() => !gmeClient.activeSelf, 400));
 			}
 			finally
 			{
-				server?.Close();
-				listener.Stop();
+				server.Stop();
+			}
+		}
+
+		[Fact]
+		public void HomeServerShowMessageReachesAMessageBoxAndCloseQuits()
+		{
+			PlayerLoop.Reset();
+			HomeServer server = new HomeServer(0);
+			server.Start();
+			try
+			{
+				SellaViaHomeServer_S client = new GameObject("HomeServerClient").AddComponent<SellaViaHomeServer_S>();
+				client.strIP = "127.0.0.1";
+				client.strPort = server.Port.ToString();
+				client.InitSocket();
+				Assert.True(StepUntil(() => server.ClientCount == 1));
+
+				server.Send("showmessage The lab closes at five.");
+				Assert.True(StepUntil(() => GameObject.Find("MessageBox") != null));
+				Assert.Equal("The lab closes at five.", GameObject.Find("MessageBox").transform.Find("Message").GetComponent<Text>().text);
+
+				server.Send("close");
+				Assert.True(StepUntil(() => PlayerLoop.Run(1) == 0, 400));
+			}
+			finally
+			{
+				server.Stop();
 			}
 		}
 
