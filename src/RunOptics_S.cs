@@ -64,12 +64,13 @@ public class RunOptics_S : MonoBehaviour
 
 
     /// <summary>
-    /// Sets the shared LightState first, so SetOpticState and the light toggle read the same value
-    /// even if a later step throws.
+    /// Sets the shared LightState and the LightBool that OpticCommon saves first, so SetOpticState,
+    /// the light toggle and a saved scene read the same value even if a later step throws.
     /// </summary>
     public void LightSwittch(bool OnOff)
     {
         LightState = OnOff;
+        OpticCommon.LightBool = OnOff;
         // MenuLight may be absent from a scene, so it alone is null-checked.
         if (CubLight != null)
         {
@@ -940,6 +941,7 @@ public class RunOptics_S : MonoBehaviour
 
     public void SetTo3DCoordinate()
     {
+        OpticCommon.ModuleState = "3D";
         // Does nothing if the camera is already in perspective mode.
         if (!Camera.main.orthographic)
         {

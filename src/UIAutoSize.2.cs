@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The positions UIAutoSize keeps between frames (where a move or drag began, its target and offsets).
+// The offset UIAutoSize sets in Awake (0, 0.781, 0.585); nothing reads it.
 public partial class UIAutoSize : MonoBehaviour
 {
     private Vector3 offset;

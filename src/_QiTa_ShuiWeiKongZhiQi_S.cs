@@ -14,7 +14,7 @@ public class _QiTa_ShuiWeiKongZhiQi_S : ElectricsDevice
     private float posY;
     private float posMixY;
     private float posMaxY;
-    private float posOn;
+    public float posOn;
     public GameObject gmeWaterPlane;
 
     //电路初始化

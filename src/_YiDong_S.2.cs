@@ -1,6 +1,6 @@
 using UnityEngine;
 
-// The positions _YiDong_S keeps between frames (where a move or drag began, its target and offsets).
+// The point the mouse ray hit when a drag began, and the world point under the mouse in the last frame.
 public partial class _YiDong_S : MonoBehaviour
 {
     private Vector3 hitPosition, mouseOldPosition;

@@ -1,4 +1,4 @@
-// Stand-in for Unity's physics: rigidbodies and colliders hold their settings; nothing is simulated and rays hit nothing.
+// Stand-in for Unity's physics: rigidbodies and colliders hold their settings and nothing is simulated; rays and lines are cast through the colliders' geometry.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,10 +17,27 @@ namespace UnityEngine
 	{
 		public const int DefaultRaycastLayers = -5;
 		public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo) { hitInfo = default; return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) { hitInfo = default; return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default; return false; }
-		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask) { hitInfo = default; return false; }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo) => Raycast(ray, out hitInfo, float.PositiveInfinity, DefaultRaycastLayers);
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) => Raycast(ray, out hitInfo, maxDistance, DefaultRaycastLayers);
+		// The nearest enabled collider of an active object on the mask's layers within maxDistance; as in Unity, a ray
+		// starting inside a box or sphere does not hit it and a mesh is hit only on the front of its triangles.
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
+		{
+			hitInfo = default;
+			bool found = false;
+			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider)))
+			{
+				if (!c.enabled || (layerMask & (1 << c.gameObject.layer)) == 0) continue;
+				if (c.Cast(ray.origin, ray.direction, out float d, out Vector3 n) && d <= maxDistance && (!found || d < hitInfo.distance))
+				{
+					hitInfo = new RaycastHit { point = ray.GetPoint(d), normal = n, distance = d, collider = c };
+					found = true;
+				}
+			}
+			return found;
+		}
+		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hitInfo, int layerMask)
+			=> Raycast(new Ray(start, end - start), out hitInfo, Vector3.Distance(start, end), layerMask);
 	}
 
 	public struct RaycastHit
@@ -76,6 +93,8 @@ namespace UnityEngine
 		public bool enabled { get => _enabled; set => _enabled = value; }
 		public bool isTrigger { get; set; }
 		internal virtual Bounds localBounds => new Bounds(Vector3.zero, Vector3.zero);
+		// The distance along the world ray (o, unit d) to where it enters the shape, and the world normal there.
+		internal virtual bool Cast(Vector3 o, Vector3 d, out float distance, out Vector3 normal) { distance = 0f; normal = Vector3.zero; return false; }
 		// World-space box around the collider's shape, from its transform.
 		public Bounds bounds => BoundsUtil.World(transform, localBounds);
 	}
@@ -85,6 +104,38 @@ namespace UnityEngine
 		public Vector3 center { get; set; }
 		public Vector3 size { get; set; } = Vector3.one;
 		internal override Bounds localBounds => new Bounds(center, size);
+		// The slabs of the box in its own space, through the inverse of the world matrix (rotation and scale).
+		internal override bool Cast(Vector3 o, Vector3 d, out float distance, out Vector3 normal)
+		{
+			distance = 0f; normal = Vector3.zero;
+			Matrix4x4 toWorld = transform.localToWorldMatrix, toLocal = toWorld.inverse;
+			Vector3 lo3 = toLocal.MultiplyPoint3x4(o), ld3 = toLocal.MultiplyPoint3x4(o + d) - lo3;
+			Vector3 min3 = center - size * 0.5f, max3 = center + size * 0.5f;
+			float[] lo = { lo3.x, lo3.y, lo3.z }, ld = { ld3.x, ld3.y, ld3.z }, min = { min3.x, min3.y, min3.z }, max = { max3.x, max3.y, max3.z };
+			float tIn = float.NegativeInfinity, tOut = float.PositiveInfinity;
+			int axis = -1; float sign = 0f;
+			for (int i = 0; i < 3; i++)
+			{
+				if (Mathf.Abs(ld[i]) < 1e-12f)
+				{
+					if (lo[i] < min[i] || lo[i] > max[i]) return false;
+					continue;
+				}
+				float t1 = (min[i] - lo[i]) / ld[i], t2 = (max[i] - lo[i]) / ld[i];
+				float s = -1f;
+				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; s = 1f; }
+				if (t1 > tIn) { tIn = t1; axis = i; sign = s; }
+				if (t2 < tOut) tOut = t2;
+			}
+			if (axis < 0 || tIn > tOut || tIn < 0f) return false;
+			// The world normal is across the face's two edge directions, turned to the side the local normal points.
+			Vector3[] e = { Vector3.right, Vector3.up, Vector3.forward };
+			Vector3 p = toWorld.MultiplyPoint3x4(Vector3.zero);
+			normal = Vector3.Cross(toWorld.MultiplyPoint3x4(e[(axis + 1) % 3]) - p, toWorld.MultiplyPoint3x4(e[(axis + 2) % 3]) - p).normalized;
+			if (Vector3.Dot(normal, toWorld.MultiplyPoint3x4(e[axis] * sign) - p) < 0f) normal = -normal;
+			distance = tIn;
+			return true;
+		}
 	}
 
 	public class SphereCollider : Collider
@@ -92,6 +143,21 @@ namespace UnityEngine
 		public Vector3 center { get; set; }
 		public float radius { get; set; } = 0.5f;
 		internal override Bounds localBounds => new Bounds(center, Vector3.one * (radius * 2f));
+		// A sphere scaled by the largest axis of the transform's scale, as Unity scales it.
+		internal override bool Cast(Vector3 o, Vector3 d, out float distance, out Vector3 normal)
+		{
+			distance = 0f; normal = Vector3.zero;
+			Vector3 c = transform.TransformPoint(center), s = transform.lossyScale;
+			float r = radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z)));
+			Vector3 oc = o - c;
+			float b = Vector3.Dot(oc, d), q = Vector3.Dot(oc, oc) - r * r, disc = b * b - q;
+			if (q <= 0f || disc < 0f) return false;
+			float t = -b - Mathf.Sqrt(disc);
+			if (t < 0f) return false;
+			distance = t;
+			normal = (o + d * t - c).normalized;
+			return true;
+		}
 	}
 
 	public class CapsuleCollider : Collider
@@ -115,6 +181,36 @@ namespace UnityEngine
 		public Mesh sharedMesh { get; set; }
 		public bool convex { get; set; }
 		internal override Bounds localBounds => sharedMesh != null ? sharedMesh.bounds : base.localBounds;
+		// The mesh's triangles in world space; a triangle is hit from its front (clockwise) side only.
+		internal override bool Cast(Vector3 o, Vector3 d, out float distance, out Vector3 normal)
+		{
+			distance = float.PositiveInfinity; normal = Vector3.zero;
+			if (sharedMesh == null) return false;
+			Matrix4x4 toWorld = transform.localToWorldMatrix;
+			Vector3[] v = sharedMesh.vertices;
+			for (int i = 0; i < v.Length; i++) v[i] = toWorld.MultiplyPoint3x4(v[i]);
+			int[] tri = sharedMesh.triangles;
+			for (int i = 0; i + 2 < tri.Length; i += 3)
+			{
+				Vector3 v0 = v[tri[i]], e1 = v[tri[i + 1]] - v0, e2 = v[tri[i + 2]] - v0;
+				Vector3 n = Vector3.Cross(e1, e2);
+				if (Vector3.Dot(n, d) >= 0f) continue;
+				Vector3 pv = Vector3.Cross(d, e2);
+				float det = Vector3.Dot(e1, pv);
+				if (Mathf.Abs(det) < 1e-12f) continue;
+				Vector3 tv = o - v0;
+				float u = Vector3.Dot(tv, pv) / det;
+				if (u < 0f || u > 1f) continue;
+				Vector3 qv = Vector3.Cross(tv, e1);
+				float w = Vector3.Dot(d, qv) / det;
+				if (w < 0f || u + w > 1f) continue;
+				float t = Vector3.Dot(e2, qv) / det;
+				if (t < 0f || t >= distance) continue;
+				distance = t;
+				normal = n.normalized;
+			}
+			return normal != Vector3.zero;
+		}
 	}
 
 	public class Collision
