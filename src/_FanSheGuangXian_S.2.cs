@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public partial class _FanSheGuangXian_S : MonoBehaviour
+public partial class _FanSheGuangXian_S : _GuangXian_S
 {
 	/// <summary>
 	/// Traces one beam from StarPos through the scene, one surface per pass. Each handled hit adds
@@ -8,7 +8,7 @@ public partial class _FanSheGuangXian_S : MonoBehaviour
 	/// clamp at the bottom caps it at 30 passes.
 	/// </summary>
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-	public void ZheSheLine(Vector3 StarPos)
+	public override void ZheSheLine(Vector3 StarPos)
 	{
 		// Always reset to one, so each call starts a fresh trace from the first segment, whatever
 		// count was left by the previous call.

@@ -10,7 +10,7 @@ public partial class _GuangXian_S : MonoBehaviour
     /// 沿射线逐段绘制折射、反射光路
     /// </summary>
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-    public void ZheSheLine(Vector3 StarPos)
+    public virtual void ZheSheLine(Vector3 StarPos)
     {
         // The loop bound grows inside the body: each handled surface adds one to nReflections so
         // the next pass traces the following segment, and a pass that adds nothing ends the trace.

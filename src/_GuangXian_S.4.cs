@@ -6,7 +6,7 @@ public partial class _GuangXian_S : MonoBehaviour
     /// <summary>
     /// Uses the ray field as last set and does not rebuild it.
     /// </summary>
-    void FatherChangedRay()
+    protected void FatherChangedRay()
     {
         if (Physics.Raycast(ray, out hit, 1000, Mask))//射线能打到物体
         {

@@ -3,7 +3,7 @@ using UnityEngine;
 public partial class _GuangXian_S : MonoBehaviour
 {
     // The angle arcs: 21 points of the Bezier curve through the three control points.
-    void Subline_R()
+    protected void Subline_R()
     {
         for (int i = 0; i < 21; i++)
         {
@@ -11,7 +11,7 @@ public partial class _GuangXian_S : MonoBehaviour
         }
     }
 
-    void Subline_F()
+    protected void Subline_F()
     {
         for (int i = 0; i < 21; i++)
         {

@@ -25,7 +25,7 @@ public partial class _GuangXian_S : MonoBehaviour
     #endregion
 
     #region 父类物体
-    private GameObject ParentGamobj, ForMesh_Parent;
+    protected GameObject ParentGamobj, ForMesh_Parent;
     #endregion
 
 
@@ -36,34 +36,34 @@ public partial class _GuangXian_S : MonoBehaviour
     #endregion
 
     #region 箭头
-    private GameObject[] JianTou = new GameObject[100];          //创建的箭头
+    protected GameObject[] JianTou = new GameObject[100];          //创建的箭头
     #endregion
     #region 光线数组
-    private GameObject[] JiGuangClone = new GameObject[100];     //光线复制一份
+    protected GameObject[] JiGuangClone = new GameObject[100];     //光线复制一份
     private GameObject[] FanSheObj = new GameObject[100];        //反射出的光线
-    private GameObject[] JiGuangFanXiang = new GameObject[100];  //反向延长
-    private GameObject[] HuanJingPoint = new GameObject[100];    //环境交点物体
+    protected GameObject[] JiGuangFanXiang = new GameObject[100];  //反向延长
+    protected GameObject[] HuanJingPoint = new GameObject[100];    //环境交点物体
     private GameObject[] NewObj = new GameObject[100];
     #endregion
     #region 设置的参数
     private Vector3 EndStarPos;
     private Vector3 CamPos;                //摄像机坐标
-    private Vector3 Hit_Point;             //碰到的点
+    protected Vector3 Hit_Point;             //碰到的点
     private Vector3 FirstHitPoint;         //第一次碰撞的点
-    private Vector3 Ray_star;              //射线的碰撞点
-    private Vector3 inDirection;           //入射角度的向量
-    private Vector3 FSIndirection;         //反射角度的向量
-    private float GuangXianTMD;            //光线长度
+    protected Vector3 Ray_star;              //射线的碰撞点
+    protected Vector3 inDirection;           //入射角度的向量
+    protected Vector3 FSIndirection;         //反射角度的向量
+    protected float GuangXianTMD;            //光线长度
     private float TMDLength_Z;             //折射长度
     private float TMDLength_F;             //反射长度
     private bool CreatFS;                  //发射一次
     #endregion
     #region 光线长度和箭头角度
-    private float length;                  //光线长度
-    private float angle;                   //箭头角度
-    private float Angle_R;                 //偏振光的弧度值
-    private float Angle_Z;                 //箭头的弧度值
-    private float N, N_Pie;                 //折射率
+    protected float length;                  //光线长度
+    protected float angle;                   //箭头角度
+    protected float Angle_R;                 //偏振光的弧度值
+    protected float Angle_Z;                 //箭头的弧度值
+    protected float N, N_Pie;                 //折射率
     #endregion
     #region 板长
     /// <summary>
@@ -79,23 +79,23 @@ public partial class _GuangXian_S : MonoBehaviour
     public int nReflections;               //光线的反射次数
     public int JiGuangNumber;              //区分多个板的光线编号
     public int YCXNumber;                   //区分多个偏振片的编号
-    private int FZXNumber;                       //分振幅的编号
-    private int HJPointNum;                //创建环境入射点的编号
+    protected int FZXNumber;                       //分振幅的编号
+    protected int HJPointNum;                //创建环境入射点的编号
     private int FSJiGuangNum;              //控制光线复原的反射光线
     private int JiGuangNumberEnd;          //循环区分多个板的光线编号
     private int YCXNumberEnd;              //循环区分多个运常的编号
     private int FZXNumberEnd;              //循环区分fzx的编号
     private int HJPointNumEnd;             //循环控制交点物体
     private int FSJiGuangend;              //控制反射光线复原的循环
-    private string Hit_name;               //碰撞的物体
-    private string Hit_father;             //碰撞物体的父物体
+    protected string Hit_name;               //碰撞的物体
+    protected string Hit_father;             //碰撞物体的父物体
     #endregion
 
     #region 其他判断参考
-    private Vector3 Normal;                //法线
-    private Vector3 EqualLine;      //分界的等倾线
-    private Vector3 HitPoint;              //碰撞的点
-    private string QuMianFather;           //分界面父物体
+    protected Vector3 Normal;                //法线
+    protected Vector3 EqualLine;      //分界的等倾线
+    protected Vector3 HitPoint;              //碰撞的点
+    protected string QuMianFather;           //分界面父物体
     #endregion
 
     #region 几何求射线与平面圆的交点
@@ -103,12 +103,12 @@ public partial class _GuangXian_S : MonoBehaviour
     /// These are working values for intersecting a ray with a circular plane, via the quadratic
     /// terms a, b, c and the roots t_1 and t_2.
     /// </summary>
-    float r = 0;
-    float X_0, Y_0, Z_0;
-    float X1, X2, Y1, Y2, Z1, Z2;
-    float a, b, c, m, n, p, t_1, t_2;
-    float B_2A, C_A;
-    float Dis_1, Dis_2;
+    protected float r = 0;
+    protected float X_0, Y_0, Z_0;
+    protected float X1, X2, Y1, Y2, Z1, Z2;
+    protected float a, b, c, m, n, p, t_1, t_2;
+    protected float B_2A, C_A;
+    protected float Dis_1, Dis_2;
     #endregion
 
     #region 调整范围、调整参数
@@ -127,7 +127,7 @@ public partial class _GuangXian_S : MonoBehaviour
     public bool ZheShe_FanShe;                    //决定是否再折射
     [HideInInspector]
     public float YCXInt;                         //偏振片设置的黑暗空间范围
-    private bool IsQuanFanShe=false;                      //是否为全反射
+    protected bool IsQuanFanShe=false;                      //是否为全反射
     #endregion
 
     //OO是光线碰撞点
@@ -139,8 +139,8 @@ public partial class _GuangXian_S : MonoBehaviour
 
     #region 纯颜色
     Color Color_R;                        //偏振光蓝色的光
-    Color Color_F;                        //偏振光红色的光
-    Color Color_Z;                        //偏振光没有区分后的光
+    protected Color Color_F;                        //偏振光红色的光
+    protected Color Color_Z;                        //偏振光没有区分后的光
     #endregion
 
     #region 偏振光的控制点
@@ -149,37 +149,37 @@ public partial class _GuangXian_S : MonoBehaviour
     #endregion
 
     #region 光线和点
-    private Ray Normal_Ray;               //法线方向射线    
-    private Ray R_Half_Ray;               //蓝色偏振光射线
-    private Ray R_Ray;             //偏振光蓝射线的方向
-    private Ray F_Half_Ray;               //红色偏振光射线
-    private Ray F_Ray;             //红色偏振光方向
+    protected Ray Normal_Ray;               //法线方向射线    
+    protected Ray R_Half_Ray;               //蓝色偏振光射线
+    protected Ray R_Ray;             //偏振光蓝射线的方向
+    protected Ray F_Half_Ray;               //红色偏振光射线
+    protected Ray F_Ray;             //红色偏振光方向
 
     private int LineSize;                        //光的密集度
-    private Vector3 AngleRay_R;           //偏振光蓝色光的方向   
-    private Vector3 AngleRay_F;           //偏振光红色光的方向
-    private Vector3 Pos0_R;                      //红色偏振光被展鱼端点
-    private Vector3 Pos1_R;               //红色偏振光的位置 
-    private Vector3 Pos2_R;               //红色偏振光的位置+偏振光的方向
-    private Vector3 Pos0_F;                      //蓝色偏振光被展鱼端点
-    private Vector3 Pos1_F;               //蓝色偏振光的位置
-    private Vector3 Pos2_F;               //偏振光蓝色的射线的方向
+    protected Vector3 AngleRay_R;           //偏振光蓝色光的方向   
+    protected Vector3 AngleRay_F;           //偏振光红色光的方向
+    protected Vector3 Pos0_R;                      //红色偏振光被展鱼端点
+    protected Vector3 Pos1_R;               //红色偏振光的位置 
+    protected Vector3 Pos2_R;               //红色偏振光的位置+偏振光的方向
+    protected Vector3 Pos0_F;                      //蓝色偏振光被展鱼端点
+    protected Vector3 Pos1_F;               //蓝色偏振光的位置
+    protected Vector3 Pos2_F;               //偏振光蓝色的射线的方向
     #endregion
 
 
 
 
 
-    private GameObject[] AngleLine_R = new GameObject[100];     //蓝色偏振光线
-    private GameObject[] AngleLine_F = new GameObject[100];     //红色偏振光线
-    private GameObject[] NormalLine = new GameObject[100];      //法线粉色
-    private GameObject[] R_Text = new GameObject[100];          //数字R
-    private GameObject[] F_Text = new GameObject[100];          //数字F
-    private TextMesh[] R_text = new TextMesh[100];           //数字R1
-    private TextMesh[] F_text = new TextMesh[100];           //数字F1
-    private LineRenderer[] AngleLineRenderer_R = new LineRenderer[100];  //红色偏振光的长度等
-    private LineRenderer[] AngleLineRenderer_F = new LineRenderer[100];  //蓝色偏振光的长度
-    private string text;                                       //文字
+    protected GameObject[] AngleLine_R = new GameObject[100];     //蓝色偏振光线
+    protected GameObject[] AngleLine_F = new GameObject[100];     //红色偏振光线
+    protected GameObject[] NormalLine = new GameObject[100];      //法线粉色
+    protected GameObject[] R_Text = new GameObject[100];          //数字R
+    protected GameObject[] F_Text = new GameObject[100];          //数字F
+    protected TextMesh[] R_text = new TextMesh[100];           //数字R1
+    protected TextMesh[] F_text = new TextMesh[100];           //数字F1
+    protected LineRenderer[] AngleLineRenderer_R = new LineRenderer[100];  //红色偏振光的长度等
+    protected LineRenderer[] AngleLineRenderer_F = new LineRenderer[100];  //蓝色偏振光的长度
+    protected string text;                                       //文字
 
 
     //激光帚
@@ -198,11 +198,11 @@ public partial class _GuangXian_S : MonoBehaviour
     #endregion
 
     #region 一些射线光线定义
-    private Ray ray;                                      //射线
-    private Ray FanXiangRay;                              //反向延长的射线
-    private RaycastHit hit;                              //碰撞检测
-    private LayerMask Mask;                             //射线的碰撞层级
-    private Vector3 OldNomal;                         //红色新的方向             //法线方向
+    protected Ray ray;                                      //射线
+    protected Ray FanXiangRay;                              //反向延长的射线
+    protected RaycastHit hit;                              //碰撞检测
+    protected LayerMask Mask;                             //射线的碰撞层级
+    protected Vector3 OldNomal;                         //红色新的方向             //法线方向
     #endregion
 
     #region 获取环境到板的射线
@@ -211,14 +211,14 @@ public partial class _GuangXian_S : MonoBehaviour
     private LayerMask HuanJing_Mask;
     #endregion
 
-    private int CollidNum = 0;   //碰撞垂直交点的函数碰撞次数
-    private GameObject JiaoDianSphere; //交点的物体
-    private Vector3 FaXian;                          //用来控制端点发现
+    protected int CollidNum = 0;   //碰撞垂直交点的函数碰撞次数
+    protected GameObject JiaoDianSphere; //交点的物体
+    protected Vector3 FaXian;                          //用来控制端点发现
     private GameObject HitParent;                //光线父物体
     List<Vector3> HitPointList;                  //几何碰撞点
   
 
-    private GameObject gmeObjMain;
+    protected GameObject gmeObjMain;
 
     void Awake()
     {
