@@ -65,4 +65,59 @@ public class Optics2Tests
 		Assert.Equal("GuangXian3", beam.name);
 		Assert.Equal(Color.red, guangXian.JGColor);
 	}
+
+	[Fact]
+	public void LaserBeam_EndsOnTheNearestSurfaceOnItsLayers()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MakeCamera();
+		Lab3D.labScene.desktopMin = new Vector3(-5, -2, -5);
+		Lab3D.labScene.desktopMax = new Vector3(5, 5, 5);
+		// The prefabs: the arrow "Shift" and the beam "GuangXian", a mesh tinted with the beam colour.
+		GameObject arrow = new GameObject("Shift");
+		arrow.SetActive(false);
+		arrow.AddComponent<MeshRenderer>();
+		Resources.Put("Shift", arrow);
+		GameObject beamPrefab = new GameObject("GuangXian");
+		beamPrefab.SetActive(false);
+		beamPrefab.AddComponent<MeshRenderer>().material.SetColor("_TintColor", Color.red);
+		beamPrefab.AddComponent<_GuangXian_S>();
+		Resources.Put("GuangXian", beamPrefab);
+		// The laser pen at (0, 1, 0) facing +z; its tip "xin" points the beam along the pen.
+		GameObject pen = new GameObject("JiGuangBi");
+		pen.SetActive(false);
+		pen.transform.position = new Vector3(0, 1, 0);
+		GameObject tip = new GameObject("xin");
+		tip.AddComponent<MeshRenderer>();
+		tip.transform.SetParent(pen.transform, false);
+		tip.transform.up = -Vector3.forward;
+		pen.AddComponent<_JiGuangBi_S>();
+		// A screen 2 ahead, 0.1 thick, turned 30 degrees, on the beam's layer; nearer, a block on no beam layer.
+		GameObject screen = new GameObject("GuangPing");
+		screen.layer = LayerMask.NameToLayer("MisGX");
+		screen.transform.position = new Vector3(0, 1, 2);
+		screen.transform.eulerAngles = new Vector3(0, 30, 0);
+		screen.transform.localScale = new Vector3(2, 1, 0.1f);
+		BoxCollider screenCollider = screen.AddComponent<BoxCollider>();
+		new GameObject("Block").AddComponent<BoxCollider>().transform.position = new Vector3(0, 1, 1);
+		// Behind it a wall of two triangles at z = 3, facing the pen.
+		GameObject wall = new GameObject("Wall");
+		wall.layer = LayerMask.NameToLayer("FZX");
+		wall.transform.position = new Vector3(0, 1, 3);
+		Mesh quad = new Mesh();
+		quad.vertices = new[] { new Vector3(-1, -1, 0), new Vector3(-1, 1, 0), new Vector3(1, 1, 0), new Vector3(1, -1, 0) };
+		quad.triangles = new[] { 0, 1, 2, 0, 2, 3 };
+		wall.AddComponent<MeshCollider>().sharedMesh = quad;
+
+		pen.SetActive(true);
+		Transform beam = pen.GetComponentInChildren<_GuangXian_S>().transform;
+		Frames.RunUntil(() => false, 3);
+
+		// The beam is stretched to the screen's turned face: 2 less half the thickness over cos 30.
+		Assert.Equal(2f - 0.05f / Mathf.Cos(30f * Mathf.Deg2Rad), beam.localScale.z, 3);
+		screenCollider.enabled = false;
+		PlayerLoop.Step();
+		Assert.Equal(3f, beam.localScale.z, 3);
+	}
 }

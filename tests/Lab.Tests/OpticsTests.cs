@@ -13,12 +13,14 @@ public class OpticsTests
 	}
 
 	[Fact]
-	public void SavedOpticsScene_LoadsBackItsObjectsCounterAndLightSwitch()
+	public void SavedOpticsScene_LoadsBackItsObjectsCounterLightSwitchAndView()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
 		MakeCamera();
 		new GameObject("LabObjects");
+		new GameObject("Directional Light");
+		new GameObject("BOXES");
 		new GameObject("MAIN_CAMERA_OBJECT").transform.position = new Vector3(0, 2, -3);
 		GameObject canvas = new GameObject("CanvasMain");
 		canvas.AddComponent<RectTransform>();
@@ -26,6 +28,8 @@ public class OpticsTests
 		canvasMain.gmeButtonLight = new GameObject("ButtonLight");
 		Toggle light = canvasMain.gmeButtonLight.AddComponent<Toggle>();
 		RunOptics_S run = new GameObject("RunOptics").AddComponent<RunOptics_S>();
+		light.onValueChanged.AddListener(run.LightSwittch);
+		light.isOn = true;
 		// An object without a prefab is saved with its type name and comes back as that type.
 		LabObjectOptics lens = new LabObjectOptics { name = "TuTouJing3", prefabName = "", x0 = 0.25 };
 		lens.gmeObj = new GameObject("TuTouJing3");
@@ -33,7 +37,10 @@ public class OpticsTests
 		lens.optFloatDates.Add(1.5f);
 		Lab3D.labObjs.Add(lens);
 		Lab3D.ObjNameNO = 7;
-		OpticCommon.LightBool = false;
+		// The light switched off, and the view switched to 2D and back to 3D.
+		light.OnPointerClick(null);
+		canvasMain.On2DCoordinateClick();
+		run.SetTo3DCoordinate();
 		string file = Path.Combine(Path.GetTempPath(), "optics_test.sec");
 
 		Assert.True(run.SaveToFileKernel(file));
@@ -48,6 +55,7 @@ public class OpticsTests
 		Assert.Equal(1.5f, Assert.Single(loaded.optFloatDates));
 		Assert.Equal(7, Lab3D.ObjNameNO);
 		Assert.False(light.isOn);
+		Assert.False(Camera.main.orthographic);
 		// The camera is put back where the saved one stood.
 		Assert.Equal(new Vector3(0, 2, -3), Camera.main.transform.position);
 		// A name without the .sec extension is refused.
