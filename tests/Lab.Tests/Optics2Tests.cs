@@ -120,4 +120,40 @@ public class Optics2Tests
 		PlayerLoop.Step();
 		Assert.Equal(3f, beam.localScale.z, 3);
 	}
+
+	[Fact]
+	public void ReflectedBeam_TracesItselfAndKeepsItsName()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MakeCamera();
+		GameObject arrow = new GameObject("JianTou");
+		arrow.SetActive(false);
+		arrow.AddComponent<MeshRenderer>();
+		Resources.Put("JianTou", arrow);
+		// A reflected beam as _GuangXian_S.ShowFanSheObj makes it (its prefab's name is a hidden string):
+		// under its own parent, set up by VelverioShiHua, then traced by RayDetection.
+		GameObject parent = new GameObject("FanShe");
+		GameObject beam = new GameObject("FanSheGuangXian");
+		beam.SetActive(false);
+		beam.AddComponent<MeshRenderer>();
+		new GameObject("HuanJing").transform.SetParent(beam.transform);
+		_FanSheGuangXian_S fanShe = beam.AddComponent<_FanSheGuangXian_S>();
+		beam.transform.SetParent(parent.transform);
+		beam.SetActive(true);
+		GameObject wall = new GameObject("Wall");
+		wall.layer = LayerMask.NameToLayer("MisGX");
+		wall.transform.position = new Vector3(0, 0, 1.5f);
+		wall.AddComponent<BoxCollider>().size = new Vector3(1, 1, 0);
+		Lab3D.ObjNameNO = 4;
+
+		fanShe.VelverioShiHua(parent);
+		fanShe.scale = 0.1f;
+		fanShe.RayDetection();
+		PlayerLoop.Step();
+
+		Assert.Equal(1.5f, beam.transform.localScale.z, 3);
+		Assert.Equal("FanSheGuangXian4", beam.name);
+		Assert.Single(beam.GetComponents<_GuangXian_S>());
+	}
 }
