@@ -24,7 +24,8 @@ namespace UnityEngine
 		static bool s_QuitSent;
 
 		// An exception that ends a worker thread is logged, as Unity does; .NET would end the process.
-		static PlayerLoop() => System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { Debug.LogException(e); return true; });
+		// An Interrupt still pending on the thread (a client's quit) is taken first, else it breaks the wait for the log.
+		static PlayerLoop() => System.Runtime.ExceptionServices.ExceptionHandling.SetUnhandledExceptionHandler(e => { try { System.Threading.Thread.Sleep(0); } catch (System.Threading.ThreadInterruptedException) { } Debug.LogException(e); return true; });
 
 		class InvokeEntry { public MonoBehaviour owner; public string method; public float due, repeat; }
 
