@@ -1,4 +1,4 @@
-// Stand-in for the SteamVR plugin and OpenVR: no headset and no controllers are present, so actions never fire and device properties are not found.
+// Stand-in for the SteamVR plugin and OpenVR: no headset is present, so device properties are not found; actions hold the state the host or a test sets (none: all false).
 using System.Text;
 using UnityEngine;
 
@@ -12,13 +12,25 @@ namespace Valve.VR
 
 	public class SteamVR_Action_Boolean
 	{
-		public bool GetStateDown(SteamVR_Input_Sources inputSource) { return false; }
-		public bool GetStateUp(SteamVR_Input_Sources inputSource) { return false; }
+		bool m_State;
+		int m_Down = -10, m_Up = -10;
+
+		// Stand-in control, not the plugin's API: a change made between frames reads as down or up for the next frame, as Input's keys do.
+		public void SetState(bool state)
+		{
+			if (m_State == state) return;
+			m_State = state;
+			if (state) m_Down = Time.frameCount + 1; else m_Up = Time.frameCount + 1;
+		}
+		public bool GetStateDown(SteamVR_Input_Sources inputSource) { return m_Down == Time.frameCount; }
+		public bool GetStateUp(SteamVR_Input_Sources inputSource) { return m_Up == Time.frameCount; }
 	}
 
 	public class SteamVR_Action_Vector2
 	{
-		public Vector2 GetAxis(SteamVR_Input_Sources inputSource) { return Vector2.zero; }
+		Vector2 m_Axis;
+		public void SetAxis(Vector2 axis) { m_Axis = axis; } // stand-in control, not the plugin's API
+		public Vector2 GetAxis(SteamVR_Input_Sources inputSource) { return m_Axis; }
 	}
 
 	public class CVRSystem
