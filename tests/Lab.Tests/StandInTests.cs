@@ -5,6 +5,9 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+using Valve.VR;
 using Xunit;
 
 namespace Lab.Tests
@@ -52,6 +55,58 @@ namespace Lab.Tests
 				listener.Stop();
 			}
 			Assert.Contains("at TcpClient_S.SocketReceive()", log.ToString());
+		}
+
+		[Fact]
+		public void ATriggerPullOnTheVRControllerClicksTheButtonItPointsAt()
+		{
+			PlayerLoop.Reset();
+			CameraMain_S.IsChange = false;
+			try
+			{
+				// The VR mode's layout (BeforeStart.Switch2VRMode): a world-space canvas, the VR input module and pointer.
+				GameObject canvas = new GameObject("CanvasMain");
+				canvas.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+				canvas.AddComponent<WorldCanvasRaycast>();
+				canvas.transform.position = new Vector3(0, 0.781f, 0.672f);
+				canvas.transform.localScale = new Vector3(0.0035f, 0.0035f, 1);
+				GameObject buttonObject = new GameObject("Button");
+				buttonObject.AddComponent<Image>();
+				buttonObject.transform.SetParent(canvas.transform, false);
+				int clicks = 0;
+				buttonObject.AddComponent<Button>().onClick.AddListener(() => clicks++);
+				GameObject eventSystem = new GameObject("EventSystem");
+				eventSystem.AddComponent<EventSystem>();
+				eventSystem.AddComponent<StandaloneInputModule>().enabled = false;
+				eventSystem.AddComponent<VRInputModule>();
+				eventSystem.AddComponent<VRPointer>();
+
+				// The controller, held at the canvas's height, points at the button; its actions as the Inspector binds them.
+				GameObject rig = new GameObject("VRRig");
+				rig.SetActive(false);
+				JD_VR_Ctr ctr = rig.AddComponent<JD_VR_Ctr>();
+				ctr.HandModel = new GameObject("Controller");
+				ctr.HandModel.transform.position = new Vector3(0, 0.781f, 0);
+				ctr.Tips = new GameObject("Tips");
+				new GameObject("TipView").transform.SetParent(ctr.Tips.transform);
+				new GameObject("TipText").AddComponent<TextMesh>().transform.SetParent(ctr.Tips.transform);
+				ctr.uiInteractAction = new SteamVR_Action_Boolean();
+				ctr.hapticAction = new SteamVR_Action_Boolean();
+				ctr.touch = new SteamVR_Action_Boolean();
+				ctr.menu = new SteamVR_Action_Boolean();
+				ctr.touchPos = new SteamVR_Action_Vector2();
+				rig.SetActive(true);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+				Assert.Equal(0, clicks);
+
+				ctr.uiInteractAction.SetState(true);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+				Assert.Equal(0, clicks);
+				ctr.uiInteractAction.SetState(false);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+				Assert.Equal(1, clicks);
+			}
+			finally { CameraMain_S.IsChange = false; }
 		}
 	}
 }

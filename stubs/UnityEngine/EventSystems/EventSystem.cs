@@ -1,5 +1,6 @@
-// Stand-in for UnityEngine.EventSystems.EventSystem and the input modules: selection, module ticking; raycasts find nothing.
+// Stand-in for UnityEngine.EventSystems.EventSystem and the input modules: selection, module ticking; raycasts find world-space UI only.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine.EventSystems
 {
@@ -33,7 +34,25 @@ namespace UnityEngine.EventSystems
 		// Nothing is drawn, so no UI lies under the pointer unless the host or a test says so.
 		public bool IsPointerOverGameObject() => m_PointerOver;
 		public void SetPointerOverGameObject(bool over) => m_PointerOver = over; // stand-in control, not Unity API
-		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults) => raycastResults.Clear();
+		// The VR pointer's ray (origin in worldPosition, direction in worldNormal, as VRPointer sends it) meets the raycast
+		// targets of world-space canvases, nearest first.
+		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
+		{
+			raycastResults.Clear();
+			var ray = new Ray(eventData.pointerCurrentRaycast.worldPosition, eventData.pointerCurrentRaycast.worldNormal);
+			var hits = new List<(float d, GameObject go)>();
+			foreach (var g in FindObjectsOfType<UI.Graphic>())
+			{
+				RectTransform rt = g.rectTransform;
+				Canvas canvas = g.canvas;
+				if (!g.isActiveAndEnabled || !g.raycastTarget || canvas == null || canvas.renderMode != RenderMode.WorldSpace) continue;
+				if (!new Plane(rt.rotation * Vector3.back, rt.position).Raycast(ray, out float d)) continue;
+				Vector3 p = rt.InverseTransformPoint(ray.GetPoint(d));
+				Rect r = rt.rect;
+				if (p.x >= r.xMin && p.x <= r.xMax && p.y >= r.yMin && p.y <= r.yMax) hits.Add((d, g.gameObject));
+			}
+			foreach (var h in hits.OrderBy(h => h.d)) raycastResults.Add(new RaycastResult { gameObject = h.go, worldPosition = ray.GetPoint(h.d) });
+		}
 
 		protected virtual void OnEnable() { if (!s_Systems.Contains(this)) s_Systems.Add(this); }
 		protected virtual void OnDisable() => s_Systems.Remove(this);
@@ -50,7 +69,7 @@ namespace UnityEngine.EventSystems
 		public abstract void Process();
 	}
 
-	// Mouse and keys reach UI only through raycasts, which find nothing here.
+	// Mouse and keys reach UI only through screen raycasts, which find nothing here.
 	public class StandaloneInputModule : BaseInputModule
 	{
 		public override void Process() { }

@@ -15,7 +15,7 @@ namespace UnityEngine.UI
 		};
 	}
 
-	public class Selectable : MonoBehaviour
+	public class Selectable : MonoBehaviour, IPointerDownHandler, IPointerUpHandler
 	{
 		ColorBlock m_Colors = ColorBlock.defaultColorBlock;
 		bool m_Interactable = true;
@@ -23,6 +23,9 @@ namespace UnityEngine.UI
 		public bool interactable { get => m_Interactable; set => m_Interactable = value; }
 		public virtual void Select() { if (EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject); }
 		internal bool Usable => isActiveAndEnabled && m_Interactable;
+		// A press selects the object, as in Unity; the pressed look is not drawn.
+		public virtual void OnPointerDown(PointerEventData eventData) { if (Usable && EventSystem.current != null) EventSystem.current.SetSelectedGameObject(gameObject, eventData); }
+		public virtual void OnPointerUp(PointerEventData eventData) { }
 	}
 
 	public class Button : Selectable, IPointerClickHandler
