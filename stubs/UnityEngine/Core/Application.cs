@@ -29,7 +29,8 @@ namespace UnityEngine
 
 	public static class SystemInfo
 	{
-		public static string deviceUniqueIdentifier => "0000000000000000000000000000000000000000";
+		// Derived from this machine, as Unity derives it from the device: the SHA-1 hex of the machine name.
+		public static string deviceUniqueIdentifier => Convert.ToHexStringLower(System.Security.Cryptography.SHA1.HashData(System.Text.Encoding.UTF8.GetBytes(Environment.MachineName)));
 	}
 
 	public static class PlayerPrefs
