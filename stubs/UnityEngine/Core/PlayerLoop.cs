@@ -324,7 +324,6 @@ namespace UnityEngine
 		internal void Advance()
 		{
 			if (isDone) { PlayerLoop.s_Operations.Remove(this); return; }
-			if (progress < 0.9f) { progress = 0.9f; return; }
 			if (!allowSceneActivation) return;
 			PlayerLoop.s_Operations.Remove(this);
 			m_OnActivate?.Invoke();
