@@ -99,6 +99,7 @@ namespace Lab.Tests
 				for (int i = 0; i < 3; i++) PlayerLoop.Step();
 				Assert.Equal(0, clicks);
 
+				// The scene's CameraMain is not built: the first pull logs its absence and goes on.
 				ctr.uiInteractAction.SetState(true);
 				for (int i = 0; i < 3; i++) PlayerLoop.Step();
 				Assert.Equal(0, clicks);
