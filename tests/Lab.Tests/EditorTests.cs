@@ -19,10 +19,9 @@ public class EditorTests
 		LabObjectTable table = new LabObjectTable { name = "Table_1", showName = "表1" };
 		table.columns.Add(new LabObjectTable.Column { strShowName = "电压" });
 		Lab3D.labObjs.Add(table);
+		// The chart as it stands on the canvas; its script registers the chart's record when it wakes.
 		GameObject chart = new GameObject("LabObjectCurve1");
-		chart.AddComponent<RectTransform>();
-		LabObjectCurve curve = new LabObjectCurve { name = "LabObjectCurve1", showName = "曲线1", gmeObj = chart, fWidth = 320, fHeight = 240 };
-		Lab3D.labObjs.Add(curve);
+		chart.AddComponent<RectTransform>().sizeDelta = new Vector2(320, 240);
 		_PanelCurveObject_S chartScript = chart.AddComponent<_PanelCurveObject_S>();
 		Lab3D.lastSelectedGmeObjName = "LabObjectCurve1";
 
@@ -51,15 +50,27 @@ public class EditorTests
 
 		// A chart with no curves yet offers every column of every table as a link.
 		Assert.Equal(new[] { "无", "表1/电压" }, setting.dropdownLinkX.options.ConvertAll(o => o.text).ToArray());
-		Assert.Equal("曲线1", setting.inputCurveName.text);
 
 		setting.inputCurveName.text = "位移图";
 		setting.OnButtonApply();
 
+		LabObjectCurve curve = Lab3D.FindLabObjectByName("LabObjectCurve1") as LabObjectCurve;
 		Assert.Equal("位移图", curve.showName);
 		Assert.Equal(new Vector2(320, 240), chart.GetComponent<RectTransform>().sizeDelta);
 		Assert.Same(curve, chartScript.labObjCurve);
 	}
+	// A row prefab: its texts, and the input field where the row has one.
+	static GameObject Row(params string[] texts)
+	{
+		GameObject row = new GameObject("Row");
+		row.SetActive(false);
+		foreach (string name in texts)
+			Ui<Text>(name).transform.SetParent(row.transform);
+		if (texts.Length > 2)
+			Ui<InputField>("SCPS_InputField").transform.SetParent(row.transform);
+		return row;
+	}
+
 	[Fact]
 	public void SettingButton_FillsTheFormFromTheSelectedObject_AndOkHandsTheEditedRowsBack()
 	{
@@ -84,21 +95,24 @@ public class EditorTests
 		Assert.Equal(11, Lab3D.propertySets.Count);
 		Assert.Equal(labObj.showName, Lab3D.propertySets[1].strProperty);
 
-		// The form's rows as its Start lays them out: one child per row, read back by position.
+		// The form as its dialog holds it, and the row prefabs its Start lays out, one child per row.
+		Resources.Put("_CommonPropertySetting_Line", Row());
+		Resources.Put("_CommonPropertySetting_Text", Row("SCPS_TextMiddle", "SCPS_TextCenter"));
+		Resources.Put("_CommonPropertySetting_InputField", Row("SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput"));
 		GameObject formGo = new GameObject("CommonPropertySetting");
 		formGo.SetActive(false);
+		formGo.AddComponent<RectTransform>();
 		_CommonPropertySetting_S form = formGo.AddComponent<_CommonPropertySetting_S>();
-		form.labObj = labObj;
-		form.strOldShowName = labObj.showName;
-		form.gmeContent = new GameObject("Content");
-		foreach (PropertySet ps in Lab3D.propertySets)
-		{
-			GameObject row = new GameObject("Row");
-			row.transform.SetParent(form.gmeContent.transform);
-			GameObject input = new GameObject("SCPS_InputField");
-			input.transform.SetParent(row.transform);
-			input.AddComponent<InputField>().text = ps.strType == "[S]" ? ps.strProperty : ps.dProperty.ToString();
-		}
+		form.gmeContent = Ui<Image>("Content").gameObject;
+		form.gmeTextTitle = Ui<Text>("Title").gameObject;
+		form.gmeButtonInit = new GameObject("ButtonInit");
+		form.gmeButtonBL = new GameObject("ButtonBL");
+		formGo.SetActive(true);
+		PlayerLoop.Step();
+
+		Assert.Equal(labObj.showName, form.gmeTextTitle.GetComponent<Text>().text);
+		Assert.Equal(11, form.gmeContent.transform.childCount);
+		Assert.Equal("0.5", form.gmeContent.transform.GetChild(5).GetComponentInChildren<InputField>().text);
 		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = "红球";
 		form.gmeContent.transform.GetChild(5).GetComponentInChildren<InputField>().text = "0.8";
 		form.OnButtonOkClick();
