@@ -6,7 +6,7 @@ public class LabObject2DRawImage : LabObject
 {
 	public Texture2D texture2D;
 
-	public string strFileName;
+	public string strFileName = "";
 
 	public float fWidth;
 

@@ -18,7 +18,7 @@ public class LabObject2DSlider : LabObject
 
 	public float fDegZ; // Rotation Z
 
-	public string strHandleText; // Handle Text
+	public string strHandleText = ""; // Handle Text
 
 	public float fMin; // Minimum Value
 	public float fMax; // Maximum Value
@@ -28,8 +28,8 @@ public class LabObject2DSlider : LabObject
 	public Color colHandle;   // Handle Color
 	public Color colRect;     // Rectangle Border Color
 
-	public string strFillImage; // Progress Bar Image
-	public string strBGImage;   // BackGroud Image
+	public string strFillImage = ""; // Progress Bar Image
+	public string strBGImage = "";   // BackGroud Image
 
 	public Vector3 vctHandleRelation; // Handle Offset Position
 	
