@@ -94,8 +94,7 @@ public partial class BlackBoard_Discovery : MonoBehaviour
         }
     }
     /// <summary>
-    /// Starts with null arrays; Refresh(Info) copies into them, so they must be allocated before
-    /// the first call.
+    /// Start gives it one empty title and content per module button; Refresh(Info) copies into them.
     /// </summary>
     private Info info = new Info();
     public Text text_Title;
@@ -160,6 +159,20 @@ public partial class BlackBoard_Discovery : MonoBehaviour
         curSelect = modules[0];
 
         Refresh();
+    }
+
+    void Start()
+    {
+        modules = new List<Module>();
+        info.title = string.Empty;
+        info.modules = new string[btns.Count];
+        info.contents = new string[btns.Count];
+        for (int i = 0; i < btns.Count; i++)
+        {
+            info.modules[i] = string.Empty;
+            info.contents[i] = string.Empty;
+        }
+        Init();
     }
 
     void Update()
