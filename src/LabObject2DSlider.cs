@@ -11,7 +11,7 @@ public class LabObject2DSlider : LabObject
 	// Save & Load Part //
 	//////////////
 
-	public string strBL; //Valuable Name
+	public string strBL = ""; //Valuable Name
 	public float  fLength; // Slider Length
 	public float  fR;  // Initial Value : Minimun 0
 	public int    iPutType; // -1:Left, 0:Center, 1:Right

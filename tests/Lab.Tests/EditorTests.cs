@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -119,5 +121,69 @@ public class EditorTests
 
 		Assert.Equal("红球", labObj.showName);
 		Assert.Equal(new Vector3(0.2f, 0.8f, 0), ball.transform.position);
+	}
+
+	[Fact]
+	public void NewSliderAndPicture_RefreshEveryFrameAndAreSavedWithTheLab()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		// A new electrics lab, with the program's default variable.
+		new GameObject("Cube_ying");
+		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
+		run.ClearAll();
+		GameObject fonts = new GameObject("TextTiShi");
+		foreach (string name in new[] { "Text_Arial", "Text_simhei", "Text_simkai" })
+			Ui<Text>(name).transform.SetParent(fonts.transform);
+		new GameObject("Cameramain");
+		new GameObject("PanelVRMenu");
+		new GameObject("CanvasMain").AddComponent<RectTransform>();
+
+		// A new slider and a new picture as their prefabs hold them, dropped into the lab.
+		GameObject gmeSlider = Ui<Image>("Panel2DSliderObject").gameObject;
+		gmeSlider.SetActive(false);
+		_Panel2DSliderObject_S slider = gmeSlider.AddComponent<_Panel2DSliderObject_S>();
+		slider.image = gmeSlider.GetComponent<Image>();
+		slider.outLine = gmeSlider.AddComponent<Outline>();
+		slider.slider = Ui<Slider>("Slider");
+		slider.gmeSlider = slider.slider.gameObject;
+		slider.imageBackground = Ui<Image>("Background");
+		slider.imageFill = Ui<Image>("Fill");
+		slider.imageHandle = Ui<Image>("Handle");
+		slider.imagePanelTextHandle = Ui<Image>("PanelTextHandle");
+		slider.gmePanelTextHandle = slider.imagePanelTextHandle.gameObject;
+		slider.textHandle = Ui<Text>("TextHandle");
+		slider.shadowTextHandle = slider.textHandle.gameObject.AddComponent<Shadow>();
+		slider.gmeTextTiShi = new GameObject("TextTiShi_BL");
+		gmeSlider.SetActive(true);
+		GameObject gmePicture = new GameObject("PanelGmeObj2DRawImage");
+		gmePicture.SetActive(false);
+		gmePicture.AddComponent<RectTransform>();
+		_Panel2DRawImageObject_S picture = gmePicture.AddComponent<_Panel2DRawImageObject_S>();
+		picture.rawImage = Ui<RawImage>("RawImage");
+		picture.textTiShi = Ui<Text>("TextTiShi");
+		gmePicture.SetActive(true);
+		PlayerLoop.Step();
+		PlayerLoop.Step();
+
+		// The slider's refresh got past its handle text and laid the slider out.
+		Assert.False(slider.labObj2DSlider.isChanged);
+		Assert.Equal("", slider.textHandle.text);
+
+		string file = Path.Combine(Path.GetTempPath(), "editor_slider_picture.snp");
+		Assert.True(run.SaveToFileKernel(file));
+		File.Delete(file);
+		// Each record reads back whole what it wrote.
+		Assert.Equal(2, Lab3D.labObjs.Count);
+		foreach (LabObject labObj in Lab3D.labObjs)
+		{
+			MemoryStream stream = new MemoryStream();
+			labObj.Save(new BinaryWriter(stream));
+			stream.Position = 0;
+			LabObject loaded = (LabObject)Activator.CreateInstance(labObj.GetType());
+			loaded.Load(new BinaryReader(stream));
+			Assert.Equal(stream.Length, stream.Position);
+			Assert.Equal(labObj.name, loaded.name);
+		}
 	}
 }
