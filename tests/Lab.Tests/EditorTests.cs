@@ -186,4 +186,48 @@ public class EditorTests
 			Assert.Equal(labObj.name, loaded.name);
 		}
 	}
+
+	[Fact]
+	public void DiscoveryBoard_ShowsTheNotesItIsGiven_AndItsTopicButtonsSwitchTheNote()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		// The board as the canvas holds it: title and note texts, the close button, three topic buttons.
+		GameObject canvas = Ui<Image>("CanvasMain").gameObject;
+		GameObject gmeBoard = Ui<Image>("BlackBoard_Discovery").gameObject;
+		gmeBoard.SetActive(false);
+		gmeBoard.transform.SetParent(canvas.transform);
+		BlackBoard_Discovery board = gmeBoard.AddComponent<BlackBoard_Discovery>();
+		board.text_Title = Ui<Text>("Title");
+		board.text_ModuleTitle = Ui<Text>("ModuleTitle");
+		board.text_Note = Ui<Text>("Note");
+		Button close = Ui<Button>("Btn_Close");
+		close.transform.SetParent(new GameObject("Close").transform);
+		close.transform.parent.SetParent(new GameObject("Content").transform);
+		close.transform.parent.parent.SetParent(gmeBoard.transform);
+		board.btns = new System.Collections.Generic.List<Button>();
+		for (int i = 0; i < 3; i++)
+		{
+			Button btn = Ui<Button>("Btn_Module" + i);
+			Ui<Text>("Text").transform.SetParent(btn.transform);
+			Ui<Image>("Line").transform.SetParent(btn.transform);
+			board.btns.Add(btn);
+		}
+		board.gos_Drag = new System.Collections.Generic.List<GameObject>();
+		board.gos_MouseBtnCtr = new System.Collections.Generic.List<GameObject>();
+		gmeBoard.SetActive(true);
+		PlayerLoop.Step();
+
+		board.Refresh(new BlackBoard_Discovery.Info { title = "探究", modules = new[] { "猜想", "", "结论" }, contents = new[] { "电阻", "", "成正比" } });
+		Assert.Equal("探究", board.text_Title.text);
+		Assert.Equal("电阻", board.text_Note.text);
+		board.btns[2].onClick.Invoke();
+		Assert.Equal("结论", board.text_ModuleTitle.text);
+		Assert.Equal("成正比", board.text_Note.text);
+		// A topic with no title takes no click.
+		board.btns[1].onClick.Invoke();
+		Assert.Equal("成正比", board.text_Note.text);
+		close.onClick.Invoke();
+		Assert.False(gmeBoard.activeSelf);
+	}
 }
