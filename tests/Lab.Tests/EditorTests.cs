@@ -230,4 +230,58 @@ public class EditorTests
 		close.onClick.Invoke();
 		Assert.False(gmeBoard.activeSelf);
 	}
+
+	[Fact]
+	public void NotesPanelAndBlackboard_ReadTheSectionsOfTheScenesNotes()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		// The match-burning scene names its notes when it starts.
+		GameObject root = new GameObject("huocairanshaotexiao");
+		root.SetActive(false);
+		huocairanshaotexiao scene = root.AddComponent<huocairanshaotexiao>();
+		scene.bang = new GameObject("bang").transform;
+		scene.bang.gameObject.AddComponent<MeshRenderer>();
+		root.SetActive(true);
+		PlayerLoop.Step();
+
+		// The notes panel with its parts, its equipment button pressed.
+		GameObject gmeNotes = Ui<Image>("CanvasNotes").gameObject;
+		gmeNotes.SetActive(false);
+		foreach (string name in new[] { "ButtonBack", "ButtonSYQC", "RawImageBackGround", "RawImageBackGroundSub", "TextExperimentName", "TextExperimentNameSub", "RawImageMask" })
+			Ui<Image>(name).transform.SetParent(gmeNotes.transform);
+		Ui<Canvas>("CanvasNotesTop").transform.SetParent(gmeNotes.transform);
+		Ui<Canvas>("CanvasNotesSub1").transform.SetParent(gmeNotes.transform);
+		Text textNote = Ui<Text>("TextNote");
+		textNote.transform.SetParent(gmeNotes.transform);
+		Ui<Scrollbar>("Scrollbar1").transform.SetParent(gmeNotes.transform);
+		_CanvasNotes_S notes = gmeNotes.AddComponent<_CanvasNotes_S>();
+		gmeNotes.SetActive(true);
+		PlayerLoop.Step();
+		notes.ShowSYQC();
+		Assert.Equal("\u3000\u3000huocairanshaotexiao", textNote.text);
+
+		// The blackboard opens on the steps; its equipment tab reads its own section.
+		GameObject gmeBoard = new GameObject("CanvasBlackboard");
+		gmeBoard.SetActive(false);
+		_CanvasBlackboard_S board = gmeBoard.AddComponent<_CanvasBlackboard_S>();
+		board.gmeNameOfShiYan = Ui<Text>("NameOfShiYan");
+		board.gmeTextNote = Ui<Text>("TextNote").gameObject;
+		board.gmeScrollBar = Ui<Scrollbar>("ScrollBar").gameObject;
+		board.list_AddMouseCtrl = new System.Collections.Generic.List<GameObject>();
+		board.gmeSYMD = Ui<Text>("SYMD").gameObject;
+		board.gmeSYYL = Ui<Text>("SYYL").gameObject;
+		board.gmeSYQC = Ui<Text>("SYQC").gameObject;
+		board.gmeSYBZ = Ui<Text>("SYBZ").gameObject;
+		board.gmeSYJL = Ui<Text>("SYJL").gameObject;
+		gmeBoard.SetActive(true);
+		PlayerLoop.Step();
+		Text boardNote = board.gmeTextNote.GetComponent<Text>();
+		Assert.Equal("实验步骤：\nhuocairanshaotexiao", boardNote.text);
+		board.Btn_blackboard("器材");
+		Assert.Equal("实验器材：\nhuocairanshaotexiao", boardNote.text);
+	}
 }
