@@ -1,15 +1,14 @@
-using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class AnHeTests
 {
 	// The box as its prefab (DX5LabObj) holds it: six faces and the selection volume with meshes and
-	// colliders, eight corner handles on the ground layer, and the holders of the edge lines.
+	// colliders, eight corner handles on the ground layer, the holders of the edge lines, and its script.
 	static GameObject MakeBox()
 	{
 		GameObject root = new GameObject("DX5LabObj");
+		root.SetActive(false);
 		foreach (string face in new[] { "Lift", "Right", "Hou", "Qian", "Top", "Down", "ForSelect" })
 		{
 			GameObject gmeFace = new GameObject(face);
@@ -29,48 +28,27 @@ public class AnHeTests
 			new GameObject(side + "_EMP_R").transform.SetParent(root.transform);
 			new GameObject(side + "_EMP_C").transform.SetParent(root.transform);
 		}
+		root.AddComponent<_AnHe_S>();
 		return root;
 	}
 
-	static GameObject[] Lines(_AnHe_S anHe, string name) =>
-		(GameObject[])typeof(_AnHe_S).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(anHe);
-
-	// What Awake makes after its first line builder, where it stops: the builders' prefabs are not in
-	// the project, so the test puts in their lines (a pipe with its TCControler and end marker, under
-	// the holder of its edge) and the record Awake fills from the corners and lines.
-	static void PutInLinesAndRecord(_AnHe_S anHe)
+	// The top edge's line prefab (AiXian): a pipe with its drag control, its arrow and its end marker.
+	static GameObject MakeTopLine()
 	{
-		GameObject box = anHe.gameObject;
-		LabObjectOptics labObj = new LabObjectOptics { gmeObj = box, name = box.name, showName = "Obj1", dLength0 = 1, dWidth0 = 1, dHeight0 = 1 };
-		for (int i = 0; i < 8; i++)
-		{
-			labObj.intDates.Add(5);
-			labObj.vector3Dates.Add(GameObject.Find(box.name + "CubLine_" + i).transform.position);
-		}
-		foreach (string set in new[] { "R", "C" })
-			foreach (string side in new[] { "Top", "Down", "Lift", "Right" })
-			{
-				GameObject[] lines = Lines(anHe, side + "Line_" + set), ends = Lines(anHe, side + "Line_" + set + (set == "R" ? "_Star" : "_End"));
-				for (int i = 0; i < 5; i++)
-				{
-					lines[i] = new GameObject(side + "Line");
-					lines[i].AddComponent<TCControler>();
-					lines[i].transform.SetParent(box.transform.Find(side + "_EMP_" + set), false);
-					ends[i] = new GameObject("AnglPoint");
-					ends[i].transform.SetParent(lines[i].transform, false);
-					labObj.optVector3Dates.Add(lines[i].transform.position);
-					labObj.optVector3Dates.Add(ends[i].transform.position);
-				}
-			}
-		labObj.x0 = box.transform.position.x;
-		labObj.y0 = box.transform.position.y;
-		labObj.z0 = box.transform.position.z;
-		typeof(_AnHe_S).GetField("labObj", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(anHe, labObj);
-		Lab3D.labObjs.Add(labObj);
+		GameObject line = new GameObject("AiXian");
+		line.SetActive(false);
+		line.AddComponent<TCControler>();
+		new GameObject("JianTou").AddComponent<MeshRenderer>().transform.SetParent(line.transform);
+		GameObject end = new GameObject("AnglPoint");
+		end.AddComponent<MeshRenderer>();
+		end.AddComponent<SphereCollider>();
+		end.transform.SetParent(line.transform);
+		return line;
 	}
 
-	// A camera, the parking object Awake looks for, and the box at (0, 1, 0).
-	static GameObject SceneWithBox()
+	// A camera, the parking object Awake looks for, the prefabs, and the box dropped at (0, 1, 0) as
+	// the equipment box makes it.
+	static GameObject SceneWithBox(bool withTopLine = false)
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
@@ -78,54 +56,42 @@ public class AnHeTests
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		new GameObject("EmptyGam");
-		GameObject box = MakeBox();
-		box.transform.position = new Vector3(0, 1, 0);
-		return box;
+		Resources.Put("DX5LabObj", MakeBox());
+		if (withTopLine)
+			Resources.Put("AiXian", MakeTopLine());
+		return Object.Instantiate(Resources.Load("DX5LabObj"), new Vector3(0, 1, 0), Quaternion.identity) as GameObject;
 	}
 
 	[Fact]
-	public void ThePropertyForm_SetsHowManyLinesEachEdgeShowsAndRefitsThemToTheBox()
+	public void TheBoxFromItsPrefab_IsCentredAndHangsItsTopEdgeLinesBetweenItsCorners()
 	{
-		GameObject box = SceneWithBox();
-		_AnHe_S anHe = box.AddComponent<_AnHe_S>();
-		PutInLinesAndRecord(anHe);
+		GameObject box = SceneWithBox(true);
 		PlayerLoop.Step();
 
-		// The form: name, the line counts of the four edges of each set (rows 3-6 and 8-11), the
-		// centre (13-15) and the angles (17-19), with a header row before each group.
-		box.SendMessage("SetPropertyPanel");
-		var rows = Lab3D.propertySets;
-		Assert.Equal(20, rows.Count);
-		Assert.Equal("Obj1", rows[1].strProperty);
-		Assert.All(new[] { 3, 4, 5, 6, 8, 9, 10, 11 }, r => Assert.Equal(5.0, rows[r].dProperty));
-		Assert.Equal(1.2, rows[14].dProperty, 4);
-
-		// Two lines on the top edge of the first set, none on the left edge of the second.
-		rows[1].strProperty = "Box";
-		rows[3].dProperty = 2;
-		rows[10].dProperty = 0;
-		box.SendMessage("ApplyPropertyPanel");
-		PlayerLoop.Step();
-
-		Assert.Equal("Box", Lab3D.labObjs[0].showName);
-		Assert.Equal(new[] { true, true, false, false, false }, Lines(anHe, "TopLine_R").Select(l => l.activeSelf));
-		Assert.All(Lines(anHe, "LiftLine_C"), l => Assert.False(l.activeSelf));
-		Assert.All(Lines(anHe, "DownLine_R"), l => Assert.True(l.activeSelf));
-		// The box keeps its 0.4 cube, and a top line runs from corner 0 to corner 6 along the top edge.
-		Vector3 size = box.transform.Find("ForSelect").GetComponent<BoxCollider>().size;
-		Assert.True(Vector3.Distance(new Vector3(0.401f, 0.401f, 0.401f), size) < 1e-5f);
-		TCControler top = Lines(anHe, "TopLine_R")[1].GetComponent<TCControler>();
-		Assert.True(Vector3.Distance(new Vector3(-0.2f, 0.2f, 0), top.lineBegin) < 1e-5f);
-		Assert.True(Vector3.Distance(new Vector3(0.2f, 0.2f, 0), top.lineEnd) < 1e-5f);
+		// Awake re-centres the 0.4 cube half its height up and names its corners after it.
+		Assert.Equal("LabObj0", box.name);
+		Assert.Equal(new Vector3(0, 1.2f, 0), box.transform.position);
+		Assert.NotNull(GameObject.Find("LabObj0CubLine_6"));
+		// Five top lines, 0.1 apart, each running from corner 0 to corner 6 along the top edge, with
+		// its end marker hidden and unclickable.
+		Transform top = box.transform.Find("Top_EMP_R");
+		Assert.Equal(5, top.childCount);
+		for (int i = 0; i < 5; i++)
+		{
+			TCControler tc = top.GetChild(i).GetComponent<TCControler>();
+			Assert.Equal(-0.2f + 0.1f * i, tc.transform.position.x, 4);
+			Assert.True(Vector3.Distance(new Vector3(-0.2f, 0.2f, 0), tc.lineBegin) < 1e-5f);
+			Assert.True(Vector3.Distance(new Vector3(0.2f, 0.2f, 0), tc.lineEnd) < 1e-5f);
+			Assert.False(tc.transform.Find("AnglPoint").GetComponent<SphereCollider>().enabled);
+		}
 	}
 
 	[Fact]
 	public void DraggingACorner_ResizesTheBoxAroundItsNewCentre()
 	{
+		// The edge-line prefabs are not put, so Awake stops at the first line builder; the box, its
+		// corners and its faces are set up by then.
 		GameObject box = SceneWithBox();
-		// The edge-line prefabs are not in the project, so Awake stops at the first line builder;
-		// the box, its corners and its faces are set up by then.
-		_AnHe_S anHe = box.AddComponent<_AnHe_S>();
 		PlayerLoop.Step();
 		// Awake re-centres the 0.4 cube half its height up.
 		Assert.Equal(new Vector3(0, 1.2f, 0), box.transform.position);
