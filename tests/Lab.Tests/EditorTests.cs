@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -19,10 +21,9 @@ public class EditorTests
 		LabObjectTable table = new LabObjectTable { name = "Table_1", showName = "表1" };
 		table.columns.Add(new LabObjectTable.Column { strShowName = "电压" });
 		Lab3D.labObjs.Add(table);
+		// The chart as it stands on the canvas; its script registers the chart's record when it wakes.
 		GameObject chart = new GameObject("LabObjectCurve1");
-		chart.AddComponent<RectTransform>();
-		LabObjectCurve curve = new LabObjectCurve { name = "LabObjectCurve1", showName = "曲线1", gmeObj = chart, fWidth = 320, fHeight = 240 };
-		Lab3D.labObjs.Add(curve);
+		chart.AddComponent<RectTransform>().sizeDelta = new Vector2(320, 240);
 		_PanelCurveObject_S chartScript = chart.AddComponent<_PanelCurveObject_S>();
 		Lab3D.lastSelectedGmeObjName = "LabObjectCurve1";
 
@@ -51,15 +52,27 @@ public class EditorTests
 
 		// A chart with no curves yet offers every column of every table as a link.
 		Assert.Equal(new[] { "无", "表1/电压" }, setting.dropdownLinkX.options.ConvertAll(o => o.text).ToArray());
-		Assert.Equal("曲线1", setting.inputCurveName.text);
 
 		setting.inputCurveName.text = "位移图";
 		setting.OnButtonApply();
 
+		LabObjectCurve curve = Lab3D.FindLabObjectByName("LabObjectCurve1") as LabObjectCurve;
 		Assert.Equal("位移图", curve.showName);
 		Assert.Equal(new Vector2(320, 240), chart.GetComponent<RectTransform>().sizeDelta);
 		Assert.Same(curve, chartScript.labObjCurve);
 	}
+	// A row prefab: its texts, and the input field where the row has one.
+	static GameObject Row(params string[] texts)
+	{
+		GameObject row = new GameObject("Row");
+		row.SetActive(false);
+		foreach (string name in texts)
+			Ui<Text>(name).transform.SetParent(row.transform);
+		if (texts.Length > 2)
+			Ui<InputField>("SCPS_InputField").transform.SetParent(row.transform);
+		return row;
+	}
+
 	[Fact]
 	public void SettingButton_FillsTheFormFromTheSelectedObject_AndOkHandsTheEditedRowsBack()
 	{
@@ -84,26 +97,191 @@ public class EditorTests
 		Assert.Equal(11, Lab3D.propertySets.Count);
 		Assert.Equal(labObj.showName, Lab3D.propertySets[1].strProperty);
 
-		// The form's rows as its Start lays them out: one child per row, read back by position.
+		// The form as its dialog holds it, and the row prefabs its Start lays out, one child per row.
+		Resources.Put("_CommonPropertySetting_Line", Row());
+		Resources.Put("_CommonPropertySetting_Text", Row("SCPS_TextMiddle", "SCPS_TextCenter"));
+		Resources.Put("_CommonPropertySetting_InputField", Row("SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput"));
 		GameObject formGo = new GameObject("CommonPropertySetting");
 		formGo.SetActive(false);
+		formGo.AddComponent<RectTransform>();
 		_CommonPropertySetting_S form = formGo.AddComponent<_CommonPropertySetting_S>();
-		form.labObj = labObj;
-		form.strOldShowName = labObj.showName;
-		form.gmeContent = new GameObject("Content");
-		foreach (PropertySet ps in Lab3D.propertySets)
-		{
-			GameObject row = new GameObject("Row");
-			row.transform.SetParent(form.gmeContent.transform);
-			GameObject input = new GameObject("SCPS_InputField");
-			input.transform.SetParent(row.transform);
-			input.AddComponent<InputField>().text = ps.strType == "[S]" ? ps.strProperty : ps.dProperty.ToString();
-		}
+		form.gmeContent = Ui<Image>("Content").gameObject;
+		form.gmeTextTitle = Ui<Text>("Title").gameObject;
+		form.gmeButtonInit = new GameObject("ButtonInit");
+		form.gmeButtonBL = new GameObject("ButtonBL");
+		formGo.SetActive(true);
+		PlayerLoop.Step();
+
+		Assert.Equal(labObj.showName, form.gmeTextTitle.GetComponent<Text>().text);
+		Assert.Equal(11, form.gmeContent.transform.childCount);
+		Assert.Equal("0.5", form.gmeContent.transform.GetChild(5).GetComponentInChildren<InputField>().text);
 		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = "红球";
 		form.gmeContent.transform.GetChild(5).GetComponentInChildren<InputField>().text = "0.8";
 		form.OnButtonOkClick();
 
 		Assert.Equal("红球", labObj.showName);
 		Assert.Equal(new Vector3(0.2f, 0.8f, 0), ball.transform.position);
+	}
+
+	[Fact]
+	public void NewSliderAndPicture_RefreshEveryFrameAndAreSavedWithTheLab()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		// A new electrics lab, with the program's default variable.
+		new GameObject("Cube_ying");
+		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
+		run.ClearAll();
+		GameObject fonts = new GameObject("TextTiShi");
+		foreach (string name in new[] { "Text_Arial", "Text_simhei", "Text_simkai" })
+			Ui<Text>(name).transform.SetParent(fonts.transform);
+		new GameObject("Cameramain");
+		new GameObject("PanelVRMenu");
+		new GameObject("CanvasMain").AddComponent<RectTransform>();
+
+		// A new slider and a new picture as their prefabs hold them, dropped into the lab.
+		GameObject gmeSlider = Ui<Image>("Panel2DSliderObject").gameObject;
+		gmeSlider.SetActive(false);
+		_Panel2DSliderObject_S slider = gmeSlider.AddComponent<_Panel2DSliderObject_S>();
+		slider.image = gmeSlider.GetComponent<Image>();
+		slider.outLine = gmeSlider.AddComponent<Outline>();
+		slider.slider = Ui<Slider>("Slider");
+		slider.gmeSlider = slider.slider.gameObject;
+		slider.imageBackground = Ui<Image>("Background");
+		slider.imageFill = Ui<Image>("Fill");
+		slider.imageHandle = Ui<Image>("Handle");
+		slider.imagePanelTextHandle = Ui<Image>("PanelTextHandle");
+		slider.gmePanelTextHandle = slider.imagePanelTextHandle.gameObject;
+		slider.textHandle = Ui<Text>("TextHandle");
+		slider.shadowTextHandle = slider.textHandle.gameObject.AddComponent<Shadow>();
+		slider.gmeTextTiShi = new GameObject("TextTiShi_BL");
+		gmeSlider.SetActive(true);
+		GameObject gmePicture = new GameObject("PanelGmeObj2DRawImage");
+		gmePicture.SetActive(false);
+		gmePicture.AddComponent<RectTransform>();
+		_Panel2DRawImageObject_S picture = gmePicture.AddComponent<_Panel2DRawImageObject_S>();
+		picture.rawImage = Ui<RawImage>("RawImage");
+		picture.textTiShi = Ui<Text>("TextTiShi");
+		gmePicture.SetActive(true);
+		PlayerLoop.Step();
+		PlayerLoop.Step();
+
+		// The slider's refresh got past its handle text and laid the slider out.
+		Assert.False(slider.labObj2DSlider.isChanged);
+		Assert.Equal("", slider.textHandle.text);
+
+		string file = Path.Combine(Path.GetTempPath(), "editor_slider_picture.snp");
+		Assert.True(run.SaveToFileKernel(file));
+		File.Delete(file);
+		// Each record reads back whole what it wrote.
+		Assert.Equal(2, Lab3D.labObjs.Count);
+		foreach (LabObject labObj in Lab3D.labObjs)
+		{
+			MemoryStream stream = new MemoryStream();
+			labObj.Save(new BinaryWriter(stream));
+			stream.Position = 0;
+			LabObject loaded = (LabObject)Activator.CreateInstance(labObj.GetType());
+			loaded.Load(new BinaryReader(stream));
+			Assert.Equal(stream.Length, stream.Position);
+			Assert.Equal(labObj.name, loaded.name);
+		}
+	}
+
+	[Fact]
+	public void DiscoveryBoard_ShowsTheNotesItIsGiven_AndItsTopicButtonsSwitchTheNote()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		// The board as the canvas holds it: title and note texts, the close button, three topic buttons.
+		GameObject canvas = Ui<Image>("CanvasMain").gameObject;
+		GameObject gmeBoard = Ui<Image>("BlackBoard_Discovery").gameObject;
+		gmeBoard.SetActive(false);
+		gmeBoard.transform.SetParent(canvas.transform);
+		BlackBoard_Discovery board = gmeBoard.AddComponent<BlackBoard_Discovery>();
+		board.text_Title = Ui<Text>("Title");
+		board.text_ModuleTitle = Ui<Text>("ModuleTitle");
+		board.text_Note = Ui<Text>("Note");
+		Button close = Ui<Button>("Btn_Close");
+		close.transform.SetParent(new GameObject("Close").transform);
+		close.transform.parent.SetParent(new GameObject("Content").transform);
+		close.transform.parent.parent.SetParent(gmeBoard.transform);
+		board.btns = new System.Collections.Generic.List<Button>();
+		for (int i = 0; i < 3; i++)
+		{
+			Button btn = Ui<Button>("Btn_Module" + i);
+			Ui<Text>("Text").transform.SetParent(btn.transform);
+			Ui<Image>("Line").transform.SetParent(btn.transform);
+			board.btns.Add(btn);
+		}
+		board.gos_Drag = new System.Collections.Generic.List<GameObject>();
+		board.gos_MouseBtnCtr = new System.Collections.Generic.List<GameObject>();
+		gmeBoard.SetActive(true);
+		PlayerLoop.Step();
+
+		board.Refresh(new BlackBoard_Discovery.Info { title = "探究", modules = new[] { "猜想", "", "结论" }, contents = new[] { "电阻", "", "成正比" } });
+		Assert.Equal("探究", board.text_Title.text);
+		Assert.Equal("电阻", board.text_Note.text);
+		board.btns[2].onClick.Invoke();
+		Assert.Equal("结论", board.text_ModuleTitle.text);
+		Assert.Equal("成正比", board.text_Note.text);
+		// A topic with no title takes no click.
+		board.btns[1].onClick.Invoke();
+		Assert.Equal("成正比", board.text_Note.text);
+		close.onClick.Invoke();
+		Assert.False(gmeBoard.activeSelf);
+	}
+
+	[Fact]
+	public void NotesPanelAndBlackboard_ReadTheSectionsOfTheScenesNotes()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject camera = new GameObject("Main Camera");
+		camera.tag = "MainCamera";
+		camera.AddComponent<Camera>();
+		// The match-burning scene names its notes when it starts.
+		GameObject root = new GameObject("huocairanshaotexiao");
+		root.SetActive(false);
+		huocairanshaotexiao scene = root.AddComponent<huocairanshaotexiao>();
+		scene.bang = new GameObject("bang").transform;
+		scene.bang.gameObject.AddComponent<MeshRenderer>();
+		root.SetActive(true);
+		PlayerLoop.Step();
+
+		// The notes panel with its parts, its equipment button pressed.
+		GameObject gmeNotes = Ui<Image>("CanvasNotes").gameObject;
+		gmeNotes.SetActive(false);
+		foreach (string name in new[] { "ButtonBack", "ButtonSYQC", "RawImageBackGround", "RawImageBackGroundSub", "TextExperimentName", "TextExperimentNameSub", "RawImageMask" })
+			Ui<Image>(name).transform.SetParent(gmeNotes.transform);
+		Ui<Canvas>("CanvasNotesTop").transform.SetParent(gmeNotes.transform);
+		Ui<Canvas>("CanvasNotesSub1").transform.SetParent(gmeNotes.transform);
+		Text textNote = Ui<Text>("TextNote");
+		textNote.transform.SetParent(gmeNotes.transform);
+		Ui<Scrollbar>("Scrollbar1").transform.SetParent(gmeNotes.transform);
+		_CanvasNotes_S notes = gmeNotes.AddComponent<_CanvasNotes_S>();
+		gmeNotes.SetActive(true);
+		PlayerLoop.Step();
+		notes.ShowSYQC();
+		Assert.Equal("\u3000\u3000huocairanshaotexiao", textNote.text);
+
+		// The blackboard opens on the steps; its equipment tab reads its own section.
+		GameObject gmeBoard = new GameObject("CanvasBlackboard");
+		gmeBoard.SetActive(false);
+		_CanvasBlackboard_S board = gmeBoard.AddComponent<_CanvasBlackboard_S>();
+		board.gmeNameOfShiYan = Ui<Text>("NameOfShiYan");
+		board.gmeTextNote = Ui<Text>("TextNote").gameObject;
+		board.gmeScrollBar = Ui<Scrollbar>("ScrollBar").gameObject;
+		board.list_AddMouseCtrl = new System.Collections.Generic.List<GameObject>();
+		board.gmeSYMD = Ui<Text>("SYMD").gameObject;
+		board.gmeSYYL = Ui<Text>("SYYL").gameObject;
+		board.gmeSYQC = Ui<Text>("SYQC").gameObject;
+		board.gmeSYBZ = Ui<Text>("SYBZ").gameObject;
+		board.gmeSYJL = Ui<Text>("SYJL").gameObject;
+		gmeBoard.SetActive(true);
+		PlayerLoop.Step();
+		Text boardNote = board.gmeTextNote.GetComponent<Text>();
+		Assert.Equal("实验步骤：\nhuocairanshaotexiao", boardNote.text);
+		board.Btn_blackboard("器材");
+		Assert.Equal("实验器材：\nhuocairanshaotexiao", boardNote.text);
 	}
 }
