@@ -82,7 +82,7 @@ public partial class CameraMain_S : MonoBehaviour
         {
             MyModel = !MyModel;
         }
-        if (MyModel)
+        if (ShowText != null && MyModel)
         {
             ShowText.SetActive(true);
             if (Input.GetKeyDown(KeyCode.Q))
@@ -111,7 +111,7 @@ public partial class CameraMain_S : MonoBehaviour
                     + " Display1:" + Display.displays[1].renderingWidth + "x" + Display.displays[1].renderingHeight;
             }
         }
-        else
+        else if (ShowText != null)
         {
             ShowText.SetActive(false);
         }

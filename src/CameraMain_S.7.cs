@@ -19,6 +19,11 @@ public partial class CameraMain_S : MonoBehaviour
         //Frame
         isCheck_Frame = true;
         curState_Frame = 0;
+        // The frame rate is sampled every 0.5 s and averaged over ten samples, as Update_Frame and
+        // Check_Frame reckon.
+        updateInterval = 0.5f;
+        updateCount_Frame = 10;
+        list_fps = new List<float>();
         QualitySettings.SetQualityLevel(3);
         QualitySettings.antiAliasing = initAntiAliasing_OS_WINDOWS;
         Application.targetFrameRate = 120;

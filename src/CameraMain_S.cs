@@ -157,6 +157,7 @@ public partial class CameraMain_S : MonoBehaviour {
 				UnityEngine.Object.DestroyImmediate(gme_CanvasMain);
 				gme_CanvasMain = null;
 			}
+			Init_Frame();
 			// The steps above always run; everything below runs only when this name check passes.
 			if (this.gameObject.name != ""){
 				return;

@@ -30,12 +30,21 @@ public partial class LabScene
     public Vector3 desktopMax;
 
     /// <summary>
-    /// Load and Save read and write both panel properties, so they exist from the start.
+    /// Load and Save read and write both panel properties, so they exist from the start. The lab
+    /// camera starts at the 60 degrees CameraMain_S.Awake sets, in the box celiangzizuixialuodesudu
+    /// gives as its maximum and mirrored below, free to pan, zoom, orbit and pitch up to straight
+    /// above or below the focus.
     /// </summary>
     public LabScene()
     {
         name = instruction = sType = cameraType1 = cameraType2 = desktopName = "";
         panelTopProperty = new PanelProperty();
         panelBottomProperty = new PanelProperty();
+        initFieldOfView1Value = 60;
+        minCameraPosition1 = new Vector3(-3, -2, -4);
+        maxCameraPosition1 = new Vector3(3, 2, 4);
+        isCanTranslate1 = isCanFocus1 = isCanRound1 = isCanFY1 = true;
+        fMinFY1 = -90;
+        fMaxFY1 = 90;
     }
 }

@@ -1,3 +1,4 @@
+using Focus.Core;
 using UnityEngine;
 
 public static class Phy_Velverio_Labs

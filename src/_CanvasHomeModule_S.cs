@@ -184,6 +184,6 @@ public class _CanvasHomeModule_S : MonoBehaviour
     /// </summary>
     public void OnShell()
     {
-        Process.Start("http://company.example/kexue/compony");
+        Application.OpenURL("http://company.example/kexue/compony");
     }
 }

@@ -230,7 +230,7 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
                 {
                     gmeContentItems.transform.GetChild(i).gameObject.SetActive(false);
                     //匹配区分大小写所以全变小
-                    childText = gmeContentItems.transform.GetChild(i).GetComponentInChildren<Text>().text.ToLower();
+                    childText = gmeContentItems.transform.GetChild(i).GetComponentInChildren<Text>(true).text.ToLower();
                     if (childText.IndexOf(searchText) != -1)
                     {
                         gmeContentItems.transform.GetChild(i).gameObject.SetActive(true);
@@ -256,7 +256,7 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
                 for (int i = 0; i < gmeContentItems_Pic.transform.childCount; i++)
                 {
                     gmeContentItems_Pic.transform.GetChild(i).gameObject.SetActive(false);
-                    childText = gmeContentItems_Pic.transform.GetChild(i).GetComponentInChildren<Text>().text.ToLower();
+                    childText = gmeContentItems_Pic.transform.GetChild(i).GetComponentInChildren<Text>(true).text.ToLower();
                     if (childText.IndexOf(seachInput_Pic.text) != -1)
                     {
                         gmeContentItems_Pic.transform.GetChild(i).gameObject.SetActive(true);
@@ -1127,6 +1127,7 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
         {
             if (isClickRunButton == false)
             {
+                isClickRunButton = true;
                 for (int i = 0; i < Phy_Velverio_Labs.labCount; i++)
                 {
                     if (Phy_Velverio_Labs.strUnityNO[i] == Phy_Velverio_Labs.currentScene)
@@ -1137,7 +1138,6 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
                         }
                     }
                 }
-                isClickRunButton = true;
                 Lab3D.Init();
                 Lab3D.isCanvasHomeTongBu = false;
                 slidrValue.gameObject.SetActive(true);

@@ -382,7 +382,7 @@ public class _CanvasMain_S : MonoBehaviour {
         {
             // 3D mode and the other modes use different camera heights, positions and fields of
             // view. lookAtPositionNow1 is kept equal to the LookAt target.
-            if (Lab3D.showModel == "3DShow")
+            if (Lab3D.showModel == "3DLED")
             {
                 gmeCameraMain.GetComponent<Camera>().fieldOfView = 60f;
                 gmeCameraMain.transform.position = new Vector3(0, 0.7f, 0f);
@@ -457,7 +457,7 @@ public class _CanvasMain_S : MonoBehaviour {
         }
 
         //镜头显示模式改变
-        if (Lab3D.showModel == "3DVRShow")
+        if (Lab3D.showModel == "GearVR")
         {
             // VR display mode is switched off before leaving, so the camera changes its display
             // mode first.
@@ -678,7 +678,7 @@ public class _CanvasMain_S : MonoBehaviour {
         strHint = "";
         gmeHint3D.SetActive(false);
 
-        Lab3D.showModel = "3DShow";
+        Lab3D.showModel = "3DLED";
 
         isSettingShowModelDown = false;
 
@@ -709,7 +709,7 @@ public class _CanvasMain_S : MonoBehaviour {
         strHint = "";
         gmeHintVR.SetActive(false);
 
-        Lab3D.showModel = "3DVRShow";
+        Lab3D.showModel = "GearVR";
 
         isSettingShowModelDown = false;
 
@@ -731,7 +731,7 @@ public class _CanvasMain_S : MonoBehaviour {
         // unchanged.
         if (Lab3D.is3DEnabled == false || Lab3D.isVREnabled == false)
         {
-            Lab3D.ShowMessageBox("3D展示模式无法使用", "提示", 0, null);
+            Lab3D.ShowMessageBox("提示", "3D展示模式无法使用", 0, null);
             isSettingShowModelDown = false;
             gmePanelShowModels.SetActive(false);
             strHint = null;

@@ -57,9 +57,12 @@ public static class EncodedStrings
 	}
 }
 
-public static class Xo
+namespace Focus.Core
 {
-	public static string Emit(int id) => TextLookup.Get(id);
+	public static class Xo
+	{
+		public static string Emit(int id) => TextLookup.Get(id);
+	}
 }
 
 public static class LanguagePack
