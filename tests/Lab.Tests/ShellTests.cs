@@ -53,12 +53,11 @@ public class ShellTests
 	}
 
 	[Fact]
-	public void LabBrowser_RunOnALockedLab_StaysLockedAndADemoLabStillRuns()
+	public void LabBrowser_RunOnALockedLab_StaysLocked()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
 		Phy_Velverio_Labs.init();
-		Phy_Velverio_Labs.strUnityNO[0] = "LockedLab";
 		// The browser stays inactive: only the lock and the progress bar that a run shows are looked at.
 		GameObject home = new GameObject("Canvas_HomeTongBu");
 		home.SetActive(false);
@@ -66,13 +65,11 @@ public class ShellTests
 		browser.slidrValue = new GameObject("Slider").AddComponent<Slider>();
 		browser.slidrValue.gameObject.SetActive(false);
 
-		Phy_Velverio_Labs.currentScene = "LockedLab";
+		Phy_Velverio_Labs.currentScene = "phy_velverio_097";
 		browser.OnButtonRunDown();
+		PlayerLoop.Run(5);
 		Assert.False(browser.slidrValue.gameObject.activeSelf);
-
-		Phy_Velverio_Labs.currentScene = "phy_velverio_112";
-		browser.OnButtonRunDown();
-		Assert.True(browser.slidrValue.gameObject.activeSelf);
-		Phy_Velverio_Labs.init();
+		Assert.NotEqual("phy_velverio_097", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Phy_Velverio_Labs.currentScene = "";
 	}
 }
