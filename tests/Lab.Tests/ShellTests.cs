@@ -15,13 +15,20 @@ public class ShellTests
 	}
 
 	[Fact]
-	public void Toolbar_AfterStart_OpensTheDisplayModePanelAndResetsTheCamera()
+	public void Toolbar_AfterStart_OpensTheDisplayModePanelSwitchesTheCameraTo3DAndResetsIt()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
+		// The 3D setup that the 3D configuration file names.
+		Lab3D.typeOf3D = "3DType_2";
+		GameObject camera = new GameObject("CameraWorldMain");
+		camera.SetActive(false);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraMain_S>();
+		camera.SetActive(true);
 		GameObject canvas = new GameObject("CanvasMain");
 		canvas.SetActive(false);
-		canvas.AddComponent<RectTransform>();
+		canvas.AddComponent<RectTransform>().sizeDelta = new Vector2(1600, 900);
 		_CanvasMain_S toolbar = canvas.AddComponent<_CanvasMain_S>();
 		toolbar.gmeHintHome = Hint(canvas, "HintHome");
 		toolbar.gmeHintInitCamera = Hint(canvas, "HintInitCamera");
@@ -42,12 +49,21 @@ public class ShellTests
 		new GameObject("gmePanelShowModels").transform.SetParent(canvas.transform);
 		toolbar.BiaoDian = new GameObject("BiaoDian");
 		toolbar.ShowPos = new GameObject("ShowPos").AddComponent<Text>();
+		toolbar.gmeBlackBoard = new GameObject("BlackBoard");
+		toolbar.gmeBlackBoard.AddComponent<RectTransform>().sizeDelta = new Vector2(400, 300);
+		toolbar.gmeBlackBoard.transform.SetParent(canvas.transform);
 		canvas.SetActive(true);
-		PlayerLoop.Run(1);
+		PlayerLoop.Run(2);
 
 		Assert.False(toolbar.gmeHintQuit.activeSelf);
 		toolbar.OnShowModelSettingClick();
 		Assert.True(toolbar.gmePanelShowModels.activeSelf);
+		toolbar.SetShowModel_3D();
+		Assert.False(toolbar.gmePanelShowModels.activeSelf);
+		Assert.True(CameraMain_S.Is3D);
+		CameraMain_S.Is3D = false;
+		Lab3D.typeOf3D = "Normal";
+		Lab3D.showModel = "LED";
 		toolbar.InitCamera();
 		Assert.True(Lab3D.isCameraInit);
 	}
