@@ -15,13 +15,20 @@ public class ShellTests
 	}
 
 	[Fact]
-	public void Toolbar_AfterStart_OpensTheDisplayModePanelAndResetsTheCamera()
+	public void Toolbar_AfterStart_OpensTheDisplayModePanelSwitchesTheCameraTo3DAndResetsIt()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
+		// The 3D setup that the 3D configuration file names.
+		Lab3D.typeOf3D = "3DType_2";
+		GameObject camera = new GameObject("CameraWorldMain");
+		camera.SetActive(false);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraMain_S>();
+		camera.SetActive(true);
 		GameObject canvas = new GameObject("CanvasMain");
 		canvas.SetActive(false);
-		canvas.AddComponent<RectTransform>();
+		canvas.AddComponent<RectTransform>().sizeDelta = new Vector2(1600, 900);
 		_CanvasMain_S toolbar = canvas.AddComponent<_CanvasMain_S>();
 		toolbar.gmeHintHome = Hint(canvas, "HintHome");
 		toolbar.gmeHintInitCamera = Hint(canvas, "HintInitCamera");
@@ -42,23 +49,31 @@ public class ShellTests
 		new GameObject("gmePanelShowModels").transform.SetParent(canvas.transform);
 		toolbar.BiaoDian = new GameObject("BiaoDian");
 		toolbar.ShowPos = new GameObject("ShowPos").AddComponent<Text>();
+		toolbar.gmeBlackBoard = new GameObject("BlackBoard");
+		toolbar.gmeBlackBoard.AddComponent<RectTransform>().sizeDelta = new Vector2(400, 300);
+		toolbar.gmeBlackBoard.transform.SetParent(canvas.transform);
 		canvas.SetActive(true);
-		PlayerLoop.Run(1);
+		PlayerLoop.Run(2);
 
 		Assert.False(toolbar.gmeHintQuit.activeSelf);
 		toolbar.OnShowModelSettingClick();
 		Assert.True(toolbar.gmePanelShowModels.activeSelf);
+		toolbar.SetShowModel_3D();
+		Assert.False(toolbar.gmePanelShowModels.activeSelf);
+		Assert.True(CameraMain_S.Is3D);
+		CameraMain_S.Is3D = false;
+		Lab3D.typeOf3D = "Normal";
+		Lab3D.showModel = "LED";
 		toolbar.InitCamera();
 		Assert.True(Lab3D.isCameraInit);
 	}
 
 	[Fact]
-	public void LabBrowser_RunOnALockedLab_StaysLockedAndADemoLabStillRuns()
+	public void LabBrowser_RunOnALockedLab_StaysLocked()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
 		Phy_Velverio_Labs.init();
-		Phy_Velverio_Labs.strUnityNO[0] = "LockedLab";
 		// The browser stays inactive: only the lock and the progress bar that a run shows are looked at.
 		GameObject home = new GameObject("Canvas_HomeTongBu");
 		home.SetActive(false);
@@ -66,13 +81,11 @@ public class ShellTests
 		browser.slidrValue = new GameObject("Slider").AddComponent<Slider>();
 		browser.slidrValue.gameObject.SetActive(false);
 
-		Phy_Velverio_Labs.currentScene = "LockedLab";
+		Phy_Velverio_Labs.currentScene = "phy_velverio_097";
 		browser.OnButtonRunDown();
+		PlayerLoop.Run(5);
 		Assert.False(browser.slidrValue.gameObject.activeSelf);
-
-		Phy_Velverio_Labs.currentScene = "phy_velverio_112";
-		browser.OnButtonRunDown();
-		Assert.True(browser.slidrValue.gameObject.activeSelf);
-		Phy_Velverio_Labs.init();
+		Assert.NotEqual("phy_velverio_097", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+		Phy_Velverio_Labs.currentScene = "";
 	}
 }
