@@ -12,7 +12,7 @@ public partial class phy_velverio_VRMove : MonoBehaviour
 
     public bool isSelectLookMove;
     
-    private float moveSpeed;
+    private float moveSpeed = 5;
 
     [System.Serializable]
     public class MoveObjects

@@ -98,7 +98,7 @@ public partial class tuolichalishiyan : MonoBehaviour
     string strLanguage8;
     public Slider lengthSlider;
     //玻璃管横向缩放的最小值
-    private float scaleBLG;
+    private float scaleBLG = 1;
     //水银柱y轴缩放的最大值
     private float scaleMaxSY;
     private void Start()

@@ -22,7 +22,7 @@ public class yetileibuyaqiangdetedian : MonoBehaviour
     public Transform cp0;
     public Transform cp1;
     public GameObject line;
-    private float h, qs, jd, flg;
+    private float h, qs = 10, jd, flg;
     private GameObject gmeObjMain;
     private LabObject labObj;
 
@@ -155,8 +155,7 @@ public class yetileibuyaqiangdetedian : MonoBehaviour
 
     void LateUpdate()
     {
-        // Depth is measured below a surface at y = 0.2; qs is never assigned here, so it stays 0
-        // and both columns stay at 2.25 unless it is set.
+        // Depth is measured below a surface at y = 0.2.
         h = 0.2f - transform.position.y;
         // The columns move in opposite directions: with rou 1, h 0.1 and qs 10, the left column
         // becomes 3.25 and the right 1.25.
