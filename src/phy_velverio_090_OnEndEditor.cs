@@ -57,13 +57,13 @@ public class phy_velverio_090_OnEndEditor : MonoBehaviour
         {
             if (transform.parent.parent.parent.GetChild(3).GetChild(i).GetChild(0).GetChild(1).GetComponent<Text>().text == "")
             {
-                // If every row is filled, the loop never breaks and ceLiangNum keeps its previous
-                // value.
                 phy_velverio_090.instance.ceLiangNum = kk;
-                break;
+                return;
             }
             else kk = i + 1;
         }
+        // Every row filled: the next reading goes after the last one, as phy_velverio_090 does.
+        phy_velverio_090.instance.ceLiangNum = kk;
     }
     #endregion
 }
