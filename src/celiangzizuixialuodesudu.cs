@@ -156,7 +156,7 @@ public class celiangzizuixialuodesudu : MonoBehaviour
         else if (!downLeftText.gameObject.activeSelf)
         {
             downLeftText.gameObject.SetActive(true);
-            downLeftText.text = string.Format("{0:f2}", tmpt1);
+            downLeftText.text = string.Format(" : {0:f2}米每毫秒", tmpt1);
         }
 
         if (zcp2.position.y > 0.01f)
@@ -180,7 +180,7 @@ public class celiangzizuixialuodesudu : MonoBehaviour
         else if (!downRightText.gameObject.activeSelf)
         {
             downRightText.gameObject.SetActive(true);
-            downRightText.text = string.Format("{0:f2}", tmpt1);
+            downRightText.text = string.Format(" : {0:f2}米每毫秒", tmpt1);
         }
     }
 

@@ -81,7 +81,8 @@ public class phy_velverio_090 : MonoBehaviour
                 // distance. Below, the text is parsed back and divided by 100, so the speed uses
                 // the rounded distance, not the raw slider value.
                 biaoContent.GetChild(1).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text = string.Format("{0:f}", celiangzizuixialuodesudu.instance.sd.value * 100);
-                biaoContent.GetChild(2).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text = celiangzizuixialuodesudu.instance.downLeftText.text;
+                // The landing label reads " : t米每毫秒"; the cell takes its number t.
+                biaoContent.GetChild(2).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text = celiangzizuixialuodesudu.instance.downLeftText.text.Trim(' ', ':', '米', '每', '毫', '秒');
                 // float.Parse uses the current culture. It throws if the text just written, or the
                 // time text copied from the other script, is not a number in that culture.
                 float a = (float.Parse(biaoContent.GetChild(1).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text)) / 100;
@@ -150,7 +151,7 @@ public class phy_velverio_090 : MonoBehaviour
             if (ceLiangNum < maxData)
             {
                 biaoContent.GetChild(1).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text = string.Format("{0:f}", celiangzizuixialuodesudu.instance.sd.value * 100);
-                biaoContent.GetChild(2).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text = celiangzizuixialuodesudu.instance.downRightText.text;
+                biaoContent.GetChild(2).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text = celiangzizuixialuodesudu.instance.downRightText.text.Trim(' ', ':', '米', '每', '毫', '秒');
                 float a = (float.Parse(biaoContent.GetChild(1).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text)) / 100;
                 float b = float.Parse(biaoContent.GetChild(2).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text);
                 biaoContent.GetChild(3).GetChild(ceLiangNum).GetChild(0).GetChild(1).GetComponent<Text>().text = string.Format("{0:f}", a/b);
