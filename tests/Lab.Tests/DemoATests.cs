@@ -59,11 +59,12 @@ public class DemoATests
 		Ui<RectTransform>("Header", table.biaoContent);
 		for (int row = 1; row <= 3; row++)
 		{
-			Transform line = Ui<RectTransform>("Row" + row, table.biaoContent);
+			// The typed-time row is the one its editor scripts know as Debug1.
+			Transform line = Ui<RectTransform>(row == 2 ? "Debug1" : "Row" + row, table.biaoContent);
 			for (int col = 0; col < 2; col++)
 			{
 				Transform cell = Ui<RectTransform>(col.ToString(), line);
-				if (row < 3) Ui<InputField>("Input", cell);
+				if (row < 3) Ui<InputField>("Input", cell).gameObject.AddComponent<phy_velverio_090_OnEndEditor>();
 				else
 				{
 					Transform inner = Ui<RectTransform>("Inner", cell);
@@ -92,18 +93,78 @@ public class DemoATests
 		drop.zcp1.position = new Vector3(-0.1f, 0f, 0f);
 		Assert.True(RunUntil(() => drop.downLeftText.gameObject.activeSelf));
 		Assert.False(drop.downRightText.gameObject.activeSelf);
-		float landed = float.Parse(drop.downLeftText.text);
+		// The landing label keeps its wording; the table takes the number out of it.
+		string label = drop.downLeftText.text;
+		Assert.StartsWith(" : ", label);
+		Assert.EndsWith("米每毫秒", label);
+		float landed = float.Parse(label.Substring(3, label.Length - 7));
 		Assert.InRange(landed, 0.3f, 0.5f);
 
 		table.OnClickBiaoRecordLeftButton();
 		Transform cells = table.biaoContent;
 		Assert.Equal(string.Format("{0:f}", 50f), cells.GetChild(1).GetChild(0).GetChild(0).GetComponent<InputField>().text);
-		Assert.Equal(drop.downLeftText.text, cells.GetChild(2).GetChild(0).GetChild(0).GetComponent<InputField>().text);
+		Assert.Equal(landed.ToString("f2"), cells.GetChild(2).GetChild(0).GetChild(0).GetComponent<InputField>().text);
 		Assert.Equal(string.Format("{0:f}", 0.5f / landed), cells.GetChild(3).GetChild(0).GetChild(0).GetChild(1).GetComponent<Text>().text);
 		// The next reading goes to the second column; the right cone has not landed, so its button records nothing.
 		Assert.Equal(1, table.ceLiangNum);
 		table.OnClickBiaoRecordRightButton();
 		Assert.Equal("", cells.GetChild(3).GetChild(1).GetChild(0).GetChild(1).GetComponent<Text>().text);
+
+		// A reading typed into the second column (time, then distance) fills the table, so the write
+		// index moves past it and the next recorded drop does not overwrite it.
+		Type(cells.GetChild(2).GetChild(1).GetChild(0).GetComponent<InputField>(), "0.40");
+		Type(cells.GetChild(1).GetChild(1).GetChild(0).GetComponent<InputField>(), "30");
+		Assert.Equal("0.750", cells.GetChild(3).GetChild(1).GetChild(0).GetChild(1).GetComponent<Text>().text);
+		Assert.Equal(2, table.ceLiangNum);
+		table.OnClickBiaoRecordLeftButton();
+		Assert.Equal("30", cells.GetChild(1).GetChild(1).GetChild(0).GetComponent<InputField>().text);
+	}
+
+	static void Type(InputField field, string text)
+	{
+		field.OnSelect(null);
+		field.text = text;
+		field.OnDeselect(null);
+	}
+
+	[Fact]
+	public void PressureProbe_ManometerColumnsPartFurtherTheDeeperItGoes()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Transform panel = Ui<RectTransform>("PanelControl");
+		for (int i = 0; i < 5; i++) Ui<RectTransform>("Button" + i, panel);
+
+		GameObject probe = new GameObject("yetileibuyaqiangdetedian_Mouse");
+		probe.SetActive(false);
+		yetileibuyaqiangdetedian demo = probe.AddComponent<yetileibuyaqiangdetedian>();
+		demo.gmePanelControl = panel.gameObject;
+		demo.l = new GameObject("l").transform;
+		demo.r = new GameObject("r").transform;
+		demo.l.localScale = demo.r.localScale = new Vector3(1f, 2.25f, 1f);
+		demo.tb = new GameObject("tb").transform;
+		demo.dot = new GameObject("dot").transform;
+		demo.curydot = new GameObject("curydot").transform;
+		demo.dot2 = new GameObject("dot2").transform;
+		demo.curydot2 = new GameObject("curydot2").transform;
+		demo.cp0 = new GameObject("cp0").transform;
+		demo.cp1 = new GameObject("cp1").transform;
+		demo.gmeAssistLine = new GameObject("AssistLine");
+		demo.gmeRotote = new GameObject("Rotote");
+		probe.transform.position = new Vector3(0f, 0.2f, 0f);
+		probe.SetActive(true);
+		PlayerLoop.Step();
+		Assert.Equal(2.25f, demo.l.localScale.y, 4);
+
+		// 0.1 below the surface in water (rou 1) the columns part by 1 each way, at 0.15 by 1.5.
+		probe.transform.position = new Vector3(0f, 0.1f, 0f);
+		PlayerLoop.Step();
+		Assert.Equal(3.25f, demo.l.localScale.y, 4);
+		Assert.Equal(1.25f, demo.r.localScale.y, 4);
+		probe.transform.position = new Vector3(0f, 0.05f, 0f);
+		PlayerLoop.Step();
+		Assert.Equal(3.75f, demo.l.localScale.y, 4);
+		Assert.Equal(0.75f, demo.r.localScale.y, 4);
 	}
 
 	[Fact]
