@@ -18,7 +18,7 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
 
     public Transform ShuiWei;
 
-    private float speed;
+    public float speed;
 
     private bool isstart;
 
@@ -85,6 +85,7 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
 
         ysscale = ices[0].localScale;
 
+        yspos = new Vector3[ices.Length];
         for (int i = 0; i < ices.Length; i++)
         {
             yspos[i] = ices[i].position;

@@ -23,7 +23,7 @@ public partial class tanjiulazhuderonghuatedian : MonoBehaviour
     float KeDuP;
     float LineP;
     int icount;
-    float maxscaley;
+    public float maxscaley;
     public float fWenDu;
     float feiTeng;
     float speedHight;
@@ -64,6 +64,8 @@ public partial class tanjiulazhuderonghuatedian : MonoBehaviour
         emissionModule_QiPao =qipao.emission ;
         mainmodule_HotGas =hotGas.main ;
         emissionModule_HotGas =hotGas.emission ;
+        speed =speed1;
+        yspos =new Vector3[ices.Length];
         for (a =0; a <ices.Length; a++) {
             // Records each ice cube's start position, one per entry in ices.
             yspos [a] =ices [a].position;
