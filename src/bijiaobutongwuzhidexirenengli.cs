@@ -286,7 +286,8 @@ public partial class bijiaobutongwuzhidexirenengli : MonoBehaviour
     /// <summary>
     /// Maximum gauge scale is 5 + 0.0655 * 100 = 11.55.
     /// </summary>
-    float speed, tmpt, maxscaley = (float)(5 + 0.065500000 * 100);
+    float tmpt, maxscaley = (float)(5 + 0.065500000 * 100);
+    public float speed;
 
     public Transform kedu;
     public Transform kedu2;

@@ -16,7 +16,7 @@ public class scn_xiao_004_qiu : MonoBehaviour
 
 	private string mlType;
 
-	private float halfR;
+	public float halfR;
 
 	private void Awake()
 	{
@@ -31,9 +31,7 @@ public class scn_xiao_004_qiu : MonoBehaviour
 		labObj.eulerAngles0 = base.transform.eulerAngles;
 		labObj.position0 = base.transform.position;
 		labObj.parentName = "";
-		// halfR is never assigned before this point, so it is still 0 here and the X/Z limits
-		// equal the raw desktop bounds; set it before these lines if the ball's radius should keep
-		// it inside the edges.
+		// The X/Z limits are pulled in from the desktop bounds by the ball's radius halfR.
 		labObj.limitMaxPosition = new Vector3(Lab3D.labScene.desktopMax.x - halfR, Lab3D.labScene.desktopMax.y, Lab3D.labScene.desktopMax.z - halfR);
 		labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + halfR, Lab3D.labScene.desktopMin.y, Lab3D.labScene.desktopMin.z + halfR);
 		labObj.limitMinEulerAngles = new Vector3(0f, 0f, 0f);

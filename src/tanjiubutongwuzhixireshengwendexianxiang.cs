@@ -35,17 +35,17 @@ public partial class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 
 	private int icount;
 
-	private float speed;
+	public float speed;
 
 	private bool isstart;
 
 	private float yskd;
 
-	private float maxscaley;
+	public float maxscaley;
 
 	private bool isDianHuo;
 
-	private int u;
+	private int u = 1;
 
 	public GameObject gmeCanvasView1;
 

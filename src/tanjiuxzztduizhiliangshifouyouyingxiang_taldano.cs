@@ -9,7 +9,7 @@ public partial class tanjiuxzztduizhiliangshifouyouyingxiang_taldano : MonoBehav
     public Transform xpn;
     public Transform shaoBei;
     float zl;
-    float speed;
+    public float speed;
     public TextMesh tm;
     bool b;
     float ysheight;

@@ -33,7 +33,7 @@ public partial class yetileibuzhiyouxiangxiadeyaqiang : MonoBehaviour
 
 	private bool b2;
 
-	private float speed;
+	public float speed;
 
 	public Transform ceMian;
 
@@ -146,8 +146,6 @@ public partial class yetileibuzhiyouxiangxiadeyaqiang : MonoBehaviour
 			{
 				b2 = false;
 			}
-			// speed is never assigned here, so the level only falls if a nonzero value is
-			// serialized on this private field.
 			float step = Time.deltaTime * speed;
 			if (b1)
 			{
