@@ -27,14 +27,15 @@ public partial class shuidefeiten_jjd : MonoBehaviour
 			"time",
 			0.5f,
 			"easetype",
-			"linear"
+			"linear",
+			"oncomplete",
+			"open1"
 		}));
 	}
 
 	private void open1()
 	{
-		// open1 and the other private steps are not called in these files, so they must be
-		// triggered by name from elsewhere; renaming them would silently break that.
+		// open1, close1 and ximei run as the oncomplete of the tween before them, by name.
 		iTween.MoveTo(base.gameObject, this.v2, 0.5f);
 		this.huomiao.SetActive(true);
 	}
@@ -48,7 +49,9 @@ public partial class shuidefeiten_jjd : MonoBehaviour
 			"time",
 			0.5f,
 			"easetype",
-			"easeOutBack"
+			"easeOutBack",
+			"oncomplete",
+			"close1"
 		}));
 	}
 
@@ -70,7 +73,9 @@ public partial class shuidefeiten_jjd : MonoBehaviour
 			"time",
 			0.5f,
 			"easetype",
-			"easeInCirc"
+			"easeInCirc",
+			"oncomplete",
+			"ximei"
 		}));
 		iTween.RotateTo(base.gameObject, iTween.Hash(new object[]
 		{

@@ -16,10 +16,10 @@ public partial class zizitaiyangnengresuiqi : MonoBehaviour
     string cldname;
 
     ArrayList lst = new ArrayList();
-    float reshuiwendu;//热水温度
-    float wenshuiwendu; //温水温度
-    float lenshuiwendu;//冷水温度
-    float changwen;//常温水
+    public float reshuiwendu;//热水温度
+    public float wenshuiwendu; //温水温度
+    public float lenshuiwendu;//冷水温度
+    public float changwen;//常温水
     float dangqianwendu;//当前水温
     float wendu;//当前传感器温度
     float speed;//刻度移动速度
@@ -128,8 +128,7 @@ public partial class zizitaiyangnengresuiqi : MonoBehaviour
         UpdateLinkToPropertys();
 
         sun.SetActive(false);
-        // changwen is never assigned in the code shown, so it keeps the float default. The gauge
-        // target starts at that value.
+        // The gauge target starts at room temperature.
         dangqianwendu = changwen;
         isSun = false;
 
@@ -371,9 +370,9 @@ public partial class zizitaiyangnengresuiqi : MonoBehaviour
         boli2.GetComponent<TCControler>().min.x = boli2.position.x;
         boli2.GetComponent<TCControler>().Refresh();
 
-        // Moving to the current position over 5 seconds leaves the object in place. It only starts
-        // an iTween on it.
-        iTween.MoveTo(base.transform.gameObject, new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z), 5f);
+        // Moving to the current position over 5 seconds leaves the object in place; it times the
+        // sun, and fun ends it.
+        iTween.MoveTo(base.transform.gameObject, iTween.Hash("position", new Vector3(base.transform.position.x, base.transform.position.y, base.transform.position.z), "time", 5f, "oncomplete", "fun"));
     }
 
     /// <summary>
