@@ -51,7 +51,8 @@ public class zhengfazhilen : MonoBehaviour
         if (jiujing)
         {
             dangqianwendu = lenshuiwendu;
-            zhengfa = 0.05f;
+            // Away from the fan the rate is 0.05; under it, the 0.6 the fan set last frame stays.
+            if (!(transform.position.x > 0 && transform.position.x < 0.1f)) zhengfa = 0.05f;
         }
         else dangqianwendu = changwen;
 
