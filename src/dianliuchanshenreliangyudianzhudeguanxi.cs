@@ -17,8 +17,8 @@ public class dianliuchanshenreliangyudianzhudeguanxi : MonoBehaviour
     private float initf2;
     private float initf3;
     private float initf4;
-    private float speed5;
-    private float speed10;
+    public float speed5;
+    public float speed10;
     private float R_H;
     public bool DDBK;
     private bool IsPause;

@@ -19,8 +19,8 @@ public class reliangyudianliudeguanxi : MonoBehaviour
     private float initf2;
     private float initf3;
     private float initf4;
-    private float speed5;
-    private float speed10;
+    public float speed5;
+    public float speed10;
     public bool DDBK;
     public Scrollbar KaiGuan;
     //*******************关灯光

@@ -24,7 +24,7 @@ public partial class tanjiuyingxiangdianliurexiaoyingdeyingsu : MonoBehaviour
     public float tmpt;
     public float lt;
     private float currentSpeed1,  currentSpeed2;
-    float maxscaley ;
+    public float maxscaley ;
     public Text txt;
     public Text txtWarning;
     public float framet;

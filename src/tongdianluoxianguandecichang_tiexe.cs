@@ -6,7 +6,7 @@ public class tongdianluoxianguandecichang_tiexe : MonoBehaviour {
     public bool gomove;
     public bool canmove;
     int movecount;//移动间隔计数
-    float movedistance;
+    public float movedistance;
     // Update is called once per frame
     void Update()
     {

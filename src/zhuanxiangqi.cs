@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 public class zhuanxiangqi : MonoBehaviour
 {
-    private float speed;
+    public float speed;
     private float currentSpeed;
     public Transform xianquan;
 
@@ -96,8 +96,7 @@ public class zhuanxiangqi : MonoBehaviour
         // this, so do not swap it for the coil's angle.
         if (angles.eulerAngles.z < 1f)
         {
-            // speed is a private field that nothing shown ever sets, so it stays at its default
-            // unless assigned elsewhere.
+            // speed is the spin-up per frame the scene sets.
             currentSpeed += speed * fDirectOfDianLiu;
 
             // When current has just been reversed, the sign of currentSpeed disagrees with
