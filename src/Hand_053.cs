@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The current-direction arrow of the spinning-coil scene (rangxianquanzuanqilai): it slides along
-/// direction (in its own axes) from vecAwake and, once it has come as far in z as targetZ lies
-/// from vecAwake, starts again at vecAwake.
+/// The hand that pushes the coil in the spinning-coil scene (rangxianquanzuanqilai): it steps along
+/// z from vecAwake toward targetZ and, once there, starts again at vecAwake. ChangeDir sets it up
+/// on either side of the coil; z is the axis both set-ups share, and direction is the way the hand
+/// points in its own axes.
 /// </summary>
 public class Hand_053 : MonoBehaviour
 {
@@ -13,8 +14,9 @@ public class Hand_053 : MonoBehaviour
 
     void Update()
     {
-        transform.Translate(direction * 0.05f * Time.deltaTime);
-        if (Mathf.Abs(transform.position.z - vecAwake.z) >= Mathf.Abs(targetZ - vecAwake.z))
+        Vector3 p = transform.position;
+        transform.position = new Vector3(p.x, p.y, Mathf.MoveTowards(p.z, targetZ, 0.05f * Time.deltaTime));
+        if (transform.position.z == targetZ)
         {
             transform.position = vecAwake;
         }
