@@ -22,7 +22,6 @@ public class dianliuyuedadiancitiecixingyueqiang_huakuai : MonoBehaviour {
     public Transform prefab;
     public _Switch_S tmpSwitch;
     public xueshengdianyuan_kaiguan tmpKaiGuan;
-    private ArrayList arylst = new ArrayList();
     public float dl;
     private bool b = false;
     private bool bb = false;
