@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// The start poses and positions that qitikuosandeshiyan records once and returns to.
 public partial class qitikuosandeshiyan : MonoBehaviour
 {
     private Vector3 initDot;

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// The drag state of tanjiuyingxiangdianliurexiaoyingdeyingsu (mouse and target points, the limits minpos..maxpos) and the positions it returns to.
 public partial class tanjiuyingxiangdianliurexiaoyingdeyingsu : MonoBehaviour
 {
     private Vector3 _vec3MouseScreenSpace, _vec3Offset, _vec3TargetScreenSpace, _vec3TargetWorldSpace, maxpos, minpos, yskedu, yskedu2;
