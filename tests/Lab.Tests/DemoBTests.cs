@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static Frames;
 
@@ -13,6 +15,77 @@ public class DemoBTests
 	}
 
 	static float Run01(Transform t) => t.GetComponent<Renderer>().material.GetFloat("_run01");
+
+	static T Ui<T>(string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<RectTransform>();
+		return go.GetComponent<T>() != null ? go.GetComponent<T>() : go.AddComponent<T>();
+	}
+
+	// The hint box of the scene (TiShiCtrl): body, three icons and the message text.
+	static TiShiCtrl HintBox()
+	{
+		GameObject box = Hidden("Message");
+		box.AddComponent<Image>();
+		new GameObject("Body").transform.SetParent(box.transform);
+		Transform icon = new GameObject("Icon").transform;
+		icon.SetParent(box.transform);
+		for (int i = 0; i < 3; i++) new GameObject("Icon" + i).transform.SetParent(icon);
+		Text text = Ui<Text>("Text");
+		text.font = new Font();
+		text.transform.SetParent(box.transform);
+		TiShiCtrl hint = box.AddComponent<TiShiCtrl>();
+		box.SetActive(true);
+		return hint;
+	}
+
+	static ParticleSystem Particles(string name) => new GameObject(name).AddComponent<ParticleSystem>();
+
+	[Fact]
+	public void LightingTheTwoLamps_HeatsBothLiquidsTheSecondFaster()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		HintBox();
+		new GameObject("xiangji").AddComponent<Camera>();
+		GameObject root = Hidden("tanjiubutongwuzhixireshengwendexianxiang");
+		tanjiubutongwuzhixireshengwendexianxiang demo = root.AddComponent<tanjiubutongwuzhixireshengwendexianxiang>();
+		demo.Boli1 = new GameObject("Boli1");
+		demo.Boli2 = new GameObject("Boli2");
+		demo.dot1 = new GameObject("dot1").transform;
+		demo.dot2 = new GameObject("dot2").transform;
+		demo.txt = Ui<Text>("txt");
+		demo.kedu = new GameObject("kedu").transform;
+		demo.kedu2 = new GameObject("kedu2").transform;
+		demo.qipao = Particles("qipao");
+		demo.huomiao = Hidden("huomiao").AddComponent<ParticleSystem>();
+		demo.huomiao2 = Hidden("huomiao2").AddComponent<ParticleSystem>();
+		demo.g1 = new GameObject("g1");
+		demo.g2 = new GameObject("g2");
+		demo.g3 = new GameObject("g3");
+		demo.g4 = new GameObject("g4");
+		demo.huoChai = new GameObject("huoChai");
+		demo.huoChai2 = new GameObject("huoChai2");
+		demo.huoChai.transform.position = new Vector3(0.4f, 0.135f, 0f);
+		demo.txtFire = Ui<Text>("txtFire");
+		demo.txtBtnReset = Ui<Text>("txtBtnReset");
+		demo.listTag = new List<Text>();
+		// The heating rate and the top of the scale, as the scene sets them.
+		demo.speed = 0.1f;
+		demo.maxscaley = 4f;
+		root.SetActive(true);
+		PlayerLoop.Step();
+
+		// The light button carries the matches to the lamps in 1 s; then the flames burn.
+		demo.buttonclick1();
+		Assert.True(RunUntil(() => demo.huomiao.gameObject.activeSelf, 120));
+		Assert.Equal(2.2f, demo.kedu.localScale.y, 2);
+		PlayerLoop.Run(180);
+		// 3 s later the first column has risen 0.1 * 1.5 a second, the second 0.1 * 2.5.
+		Assert.Equal(2.2f + 0.45f, demo.kedu.localScale.y, 2);
+		Assert.Equal(2.2f + 0.75f, demo.kedu2.localScale.y, 2);
+	}
 
 	[Fact]
 	public void DiffusionLessonRunsEveryStepInOrderToTheLastColourChange()
@@ -67,6 +140,93 @@ public class DemoBTests
 		demo.zzABsb();
 		Assert.True(RunUntil(() => (demo.dsb.transform.position - dsbEnd).magnitude < 1e-4f));
 		Assert.True(RunUntil(() => demo.sbAyt.GetComponent<iTween>() != null));
+	}
+
+	[Fact]
+	public void TweensHandOnToTheirNextStep_TheLampLidLightsAndPutsOutTheFlame_TheSunGoesOffAfterFiveSeconds()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		TiShiCtrl hint = HintBox();
+		new GameObject("Main Camera").AddComponent<Camera>();
+
+		// The spirit lamp's cap: lifted, set aside, and the flame lights; lifted back and set on, and it goes out.
+		GameObject cap = Hidden("gaizi");
+		cap.transform.position = new Vector3(0.1f, 0.2f, 0f);
+		shuidefeiten_jjd lamp = cap.AddComponent<shuidefeiten_jjd>();
+		lamp.huomiao = new GameObject("huomiao");
+		cap.SetActive(true);
+
+		// The solar heater: its sun button starts a 5 s tween whose end turns the sun off and renames the water.
+		GameObject root = Hidden("zizitaiyangnengresuiqi");
+		root.AddComponent<Rigidbody>();
+		zizitaiyangnengresuiqi heater = root.AddComponent<zizitaiyangnengresuiqi>();
+		heater.kedu = new GameObject("kedu").transform;
+		heater.shuiw = new GameObject("shuiw").transform;
+		heater.shuib = new GameObject("shuib").transform;
+		heater.sun = new GameObject("sun");
+		heater.boli1 = new GameObject("boli1").AddComponent<TCControler>().transform;
+		heater.boli2 = new GameObject("boli2").AddComponent<TCControler>().transform;
+		heater.boli1.position = new Vector3(-0.22f, 0f, 0f);
+		heater.boli2.position = new Vector3(0.22f, 0f, 0f);
+		heater.txtBtnSon = Ui<Text>("txtBtnSon");
+		heater.txtBtnReset = Ui<Text>("txtBtnReset");
+		root.SetActive(true);
+		PlayerLoop.Step();
+		Assert.False(lamp.huomiao.activeSelf);
+		Assert.False(heater.sun.activeSelf);
+
+		lamp.opengaizi();
+		heater.buttonclick();
+		Assert.True(heater.sun.activeSelf);
+		Assert.Equal("YBCO_object/cooling/zizitaiyangnengresuiqi005", hint.textMessage.text);
+		Assert.True(RunUntil(() => lamp.huomiao.activeSelf, 60));
+		lamp.closegaizi();
+		Assert.True(RunUntil(() => !lamp.huomiao.activeSelf, 90));
+		Assert.Equal(new Vector3(0.1f, 0.2f, 0f), cap.transform.position);
+
+		PlayerLoop.Run(150);
+		Assert.True(heater.sun.activeSelf);
+		Assert.True(RunUntil(() => !heater.sun.activeSelf, 60));
+		Assert.Equal("Bolu01", heater.shuib.name);
+		Assert.Equal("Bolu02", heater.shuiw.name);
+		Assert.Equal(-0.505f, heater.boli1.GetComponent<TCControler>().min.x);
+	}
+
+	static zhengfazhilen Thermometer(string name, float x)
+	{
+		GameObject go = Hidden(name);
+		go.transform.position = new Vector3(x, 0.2f, 0f);
+		zhengfazhilen t = go.AddComponent<zhengfazhilen>();
+		t.shuizhu = new GameObject("shuizhu").transform;
+		t.kedu = new GameObject("kedu").transform;
+		t.shanzi = new GameObject("shanzi").transform;
+		t.gmeFollow = new GameObject("follow");
+		t.gmeCanvasShow = new GameObject("canvas");
+		t.textBtnReset = Ui<Text>("textBtnReset");
+		t.textTag = Ui<Text>("textTag");
+		// Wetted with alcohol: the column falls from room temperature 1.0 to 0.5.
+		t.changwen = 1f;
+		t.lenshuiwendu = 0.5f;
+		go.SetActive(true);
+		return t;
+	}
+
+	[Fact]
+	public void Evaporation_TheColumnCoolsFasterUnderTheFan()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		new GameObject("Main Camera").AddComponent<Camera>();
+		zhengfazhilen fanned = Thermometer("underFan", 0.05f);
+		zhengfazhilen still = Thermometer("awayFromFan", 0.3f);
+		PlayerLoop.Step();
+
+		// Under the fan the column falls at 0.6 a second and reaches 0.5 within a second; away from it at 0.05.
+		Assert.True(RunUntil(() => !fanned.jiujing, 60));
+		Assert.Equal(0.5f, fanned.kedu.localScale.y, 4);
+		Assert.True(still.jiujing);
+		Assert.InRange(still.kedu.localScale.y, 0.95f, 0.96f);
 	}
 
 	[Fact]
