@@ -3,6 +3,7 @@ using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
+using static Frames;
 
 public class DemoCTests
 {
@@ -105,5 +106,145 @@ public class DemoCTests
 		Assert.Equal(10, clips.Count);
 		// A pull of 0.61 holds the six clips whose threshold is 0.6 or less.
 		Assert.Equal(6, clips.Count(c => !c.GetComponent<Rigidbody>().useGravity));
+	}
+
+	static Text Label(string name) => new GameObject(name).AddComponent<Text>();
+
+	[Fact]
+	public void CoilPush_WithThePolesReversedFirst_TheHandReachesTheCoilAndItTurns()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		new GameObject("CenterEyeAnchor").AddComponent<Camera>();
+		GameObject root = new GameObject("rangxianquanzuanqilai");
+		root.SetActive(false);
+		GameObject hand = new GameObject("JT");
+		hand.transform.SetParent(root.transform);
+		hand.AddComponent<Hand_053>();
+		hand.SetActive(false);
+		new GameObject("dl").transform.SetParent(hand.transform);
+		new GameObject("FS").transform.SetParent(hand.transform);
+		rangxianquanzuanqilai coil = root.AddComponent<rangxianquanzuanqilai>();
+		coil.JT = hand;
+		coil.kaiguan = new GameObject("kaiguan").transform;
+		coil.dot1 = new GameObject("dot1").transform;
+		coil.dot2 = new GameObject("dot2").transform;
+		coil.dot1.position = new Vector3(-0.05f, 0.25f, 0f);
+		coil.dot2.position = new Vector3(0.05f, 0.25f, 0f);
+		coil.ct1 = new GameObject("ct1");
+		coil.ct2 = new GameObject("ct2");
+		coil.canKao1 = new GameObject("canKao1").transform;
+		coil.canKao2 = new GameObject("canKao2").transform;
+		coil.canKao1.position = new Vector3(0f, 0.3f, 0f);
+		coil.textTui = Label("textTui");
+		coil.showDianLiuText = Label("showDianLiuText");
+		coil.textPlaySpeed = Label("textPlaySpeed");
+		coil.textOpenOff = Label("textOpenOff");
+		coil.textChangeDir1 = Label("textChangeDir1");
+		coil.textChangeDir2 = Label("textChangeDir2");
+		coil.textShowDir = Label("textShowDir");
+		coil.textBtnReset = Label("textBtnReset");
+		coil.sliderSpeed = new GameObject("sliderSpeed").AddComponent<Slider>();
+		coil.sliderSpeed.value = 1f;
+		// The scene's spin-up per frame and starting direction.
+		coil.speed = 45f;
+		coil.flg = -1f;
+		root.SetActive(true);
+		PlayerLoop.Step();
+
+		// Reverse the poles, then push: the hand starts at z -0.51 on the near side and must pass -0.49.
+		coil.buttonclick3();
+		Assert.Equal(-0.51f, hand.transform.position.z, 4);
+		coil.buttonclick1();
+		Assert.True(hand.activeSelf);
+		Assert.True(RunUntil(() => coil.currentSpeed != 0f, 60));
+		Assert.True(hand.transform.position.z > -0.49f);
+		PlayerLoop.Run(10);
+		Assert.NotEqual(0f, root.transform.eulerAngles.x, 1);
+	}
+
+	[Fact]
+	public void JouleHeating_UnderCurrentTheAirColumnsRiseTheTenOhmPairFaster()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject rig = new GameObject("[CameraRig]");
+		new GameObject("Camera (eye)").AddComponent<Camera>().transform.SetParent(rig.transform);
+		GameObject root = new GameObject("dianliuchanshenreliangyudianzhudeguanxi");
+		root.SetActive(false);
+		dianliuchanshenreliangyudianzhudeguanxi demo = root.AddComponent<dianliuchanshenreliangyudianzhudeguanxi>();
+		demo.Z_Light = new GameObject("Z_Light");
+		demo.KaiGuan = new GameObject("KaiGuan").AddComponent<Scrollbar>();
+		demo.youzhu1 = new GameObject("youzhu1").transform;
+		demo.youzhu2 = new GameObject("youzhu2").transform;
+		demo.youzhu3 = new GameObject("youzhu3").transform;
+		demo.youzhu4 = new GameObject("youzhu4").transform;
+		foreach (Transform t in new[] { demo.youzhu1, demo.youzhu2, demo.youzhu3, demo.youzhu4 }) t.localScale = new Vector3(1f, 2f, 1f);
+		// The knife switch, standing closed as the scene sets it (its handle is driven by the mouse).
+		GameObject knife = new GameObject("OpenOff");
+		knife.SetActive(false);
+		demo.scriptOpenOff = knife.AddComponent<OpenOffCtrl>();
+		demo.scriptOpenOff.IsOpen = true;
+		demo.textPause = Label("textPause");
+		demo.textBtnOpenOff = Label("textBtnOpenOff");
+		demo.textBtnReset = Label("textBtnReset");
+		// The scene's rates of the 5 and 10 ohm pairs.
+		demo.speed5 = 0.5f;
+		demo.speed10 = 1f;
+		root.SetActive(true);
+		PlayerLoop.Step();
+
+		// One second under current: each pair moves by its rate times 1 - 2 / 125.
+		PlayerLoop.Run(60);
+		float k = 1f - 2f / 125f;
+		Assert.Equal(2f + 0.5f * k * 61 / 60f, demo.youzhu2.localScale.y, 3);
+		Assert.Equal(2f - 0.5f * k * 61 / 60f, demo.youzhu1.localScale.y, 3);
+		Assert.Equal(2f + 1f * k * 61 / 60f, demo.youzhu3.localScale.y, 3);
+	}
+
+	[Fact]
+	public void Commutator_LabelsComeFromTheLanguageFileAndTheCoilTurnsOnceACurrentIsChosen()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		new GameObject("Camera 1").AddComponent<Camera>();
+		GameObject root = new GameObject("zhuanxiangqi");
+		root.SetActive(false);
+		zhuanxiangqi motor = root.AddComponent<zhuanxiangqi>();
+		motor.xianquan = new GameObject("xianquan").transform;
+		motor.l1 = new GameObject("l1").transform;
+		motor.l2 = new GameObject("l2").transform;
+		motor.l1dot = new GameObject("l1dot").transform;
+		motor.l2dot = new GameObject("l2dot").transform;
+		motor.jt1 = new GameObject("jt1").transform;
+		motor.jt2 = new GameObject("jt2").transform;
+		motor.sd = new GameObject("sd").AddComponent<Slider>();
+		motor.sd.value = 1f;
+		motor.dl = new GameObject("dl");
+		motor.dot1 = new GameObject("dot1").transform;
+		motor.dot2 = new GameObject("dot2").transform;
+		motor.dot2.position = new Vector3(0.1f, 0f, 0f);
+		motor.showDianLiuText = Label("showDianLiuText");
+		motor.showLiText = Label("showLiText");
+		motor.textPause = Label("textPause");
+		motor.textPlaySpeed = Label("textPlaySpeed");
+		motor.textOpenOff = Label("textOpenOff");
+		motor.textChangeElectricity = Label("textChangeElectricity");
+		motor.textBtnReset = Label("textBtnReset");
+		// The scene's spin-up per frame.
+		motor.speed = 3f;
+		root.SetActive(true);
+		PlayerLoop.Step();
+		Assert.Equal("stop_experiment", motor.textPause.text);
+		Assert.Equal("electric_turn_direction", motor.showDianLiuText.text);
+		Assert.Equal("open_electricswitch", motor.textOpenOff.text);
+		Assert.Equal("复位", motor.textBtnReset.text);
+
+		// No current is chosen yet: the coil stands. The current switch sets one, and the coil spins up.
+		PlayerLoop.Run(30);
+		Assert.Equal(0f, motor.xianquan.eulerAngles.z, 3);
+		motor.buttonclick2();
+		PlayerLoop.Run(30);
+		Assert.NotEqual(0f, motor.xianquan.eulerAngles.z, 1);
 	}
 }
