@@ -63,6 +63,22 @@ namespace Lab.Tests
 		}
 
 		[Fact]
+		public void ForwardDiodeTakesItsForwardResistanceOnTheNextFrame()
+		{
+			UnityEngine.PlayerLoop.Reset();
+			// 5 V, 10 ohm and a diode of 0 ohm forward, 1 Mohm reverse: 0.5 A once it conducts.
+			var plus = new CircuitNode(); var minus = new CircuitNode(); var mid = new CircuitNode();
+			var diode = new CircuitCell(mid, minus, CircuitCellType.D, 0, 1e6f);
+			var circuit = new ElectricsCircuit();
+			circuit.AddCell(new CircuitCell(plus, minus, CircuitCellType.U, 0, 5), R(plus, mid, 10), diode);
+			circuit.Start();
+			Frame(circuit, 0.02f);
+			Frame(circuit, 0.02f);
+
+			Assert.Equal(0.5f, diode.i, 4);
+		}
+
+		[Fact]
 		public void CircuitWithoutSolutionKeepsItsLastValues()
 		{
 			UnityEngine.PlayerLoop.Reset();

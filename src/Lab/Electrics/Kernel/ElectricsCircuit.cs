@@ -581,6 +581,7 @@ namespace Lab.Electrics.Kernel
                             A[i, cell.xID] = -cell.value;
                         }
                         i++;
+                        ElectricsCommon.hasChanged = true;
                         break;
 
                     case CircuitCellType.U:
