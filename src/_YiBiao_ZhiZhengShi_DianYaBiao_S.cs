@@ -12,7 +12,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 	//指针
 	GameObject zhi_zhen;
 	//阻尼振动
-	DampedVibrationMotion motion;
+	DampedVibrationMotion motion = new DampedVibrationMotion();
 
 	float rg;
 	float fIMaxg;	// 满刻度电流
