@@ -298,7 +298,7 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         p = new PropertySet();
         p.strName = "名称";
         p.strEnd = "";
-        p.strType = "";
+        p.strType = "[S]";
         p.strPlaceholder = "";
         p.strProperty = this.labObj.showName;
 
@@ -308,8 +308,8 @@ public class _DianZu_DingZhi_S : ElectricsDevice
 
         p = new PropertySet();
         p.strName = "阻值";
-        p.strEnd = "";
-        p.strType = "Ω";
+        p.strEnd = "Ω";
+        p.strType = "[F]";
         p.strPlaceholder = "";
         p.fProperty = resistance;
 
@@ -323,8 +323,8 @@ public class _DianZu_DingZhi_S : ElectricsDevice
 
         p = new PropertySet();
         p.strName = "额定电流";
-        p.strEnd = "";
-        p.strType = "A";
+        p.strEnd = "A";
+        p.strType = "[F]";
         p.strPlaceholder = "";
         p.fProperty = over_i;
 
@@ -338,7 +338,7 @@ public class _DianZu_DingZhi_S : ElectricsDevice
 
         p = new PropertySet();
         p.strName = "参数";
-        p.strType = "";
+        p.strType = "[B]";
         p.bProperty = isShowParam;
         Lab3D.propertySets.Add(p);
     }

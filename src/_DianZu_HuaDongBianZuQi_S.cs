@@ -398,7 +398,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "清空";
         ps.strEnd = "";
-        ps.strType = "Text-Button";
+        ps.strType = "[S]";
         ps.strPlaceholder = "";
         ps.strProperty = labObj.showName;
         ps.isStrCannotEmpty = true;
@@ -407,7 +407,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "电阻";
         ps.strEnd = "(欧)";
-        ps.strType = "float32";
+        ps.strType = "[F]";
         ps.strPlaceholder = "";
         ps.fProperty = resistance;
         ps.isStrCannotEmpty = true;
@@ -420,7 +420,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "安全电流";
         ps.strEnd = "(安)";
-        ps.strType = "float32";
+        ps.strType = "[F]";
         ps.strPlaceholder = "";
         ps.fProperty = max_current;
         ps.isStrCannotEmpty = true;
@@ -433,7 +433,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "滑块位置";
         ps.strEnd = "(%)";
-        ps.strType = "float32";
+        ps.strType = "[F]";
         ps.strPlaceholder = "";
         ps.fProperty = position * 100;
         ps.isdMinMax = true;
@@ -444,7 +444,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         Lab3D.propertySets.Add(ps);
         ps = new PropertySet();
         ps.strName = "养护开关";
-        ps.strType = "bool";
+        ps.strType = "[B]";
         ps.bProperty = isShowParam;
         Lab3D.propertySets.Add(ps);
     }

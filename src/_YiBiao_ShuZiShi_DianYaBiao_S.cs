@@ -315,7 +315,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
         propertySet = new PropertySet();
         propertySet.strName = "_名称:";
         propertySet.strEnd = "";
-        propertySet.strType = "string";
+        propertySet.strType = "[S]";
         propertySet.strPlaceholder = "";
         propertySet.strProperty = labObj.showName;
         propertySet.isStrCannotEmpty = true;
@@ -324,7 +324,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
 
         propertySet = new PropertySet();
         propertySet.strName = "内阻R:";
-        propertySet.strType = "double";
+        propertySet.strType = "[F]";
         propertySet.strPlaceholder = "";
         propertySet.fProperty = resistance;
         // Both bounds are inclusive, so a value of 0 is accepted.
@@ -339,7 +339,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
 
         propertySet = new PropertySet();
         propertySet.strName = "过流 I:";
-        propertySet.strType = "double";
+        propertySet.strType = "[F]";
         propertySet.strPlaceholder = "";
         propertySet.fProperty = over_i;
         propertySet.isdMinMax = true;
@@ -353,7 +353,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
 
         propertySet = new PropertySet();
         propertySet.strName = "是否显示参数：";
-        propertySet.strType = "bool";
+        propertySet.strType = "[B]";
         propertySet.bProperty = isShowParam;
         Lab3D.propertySets.Add(propertySet);
     }
