@@ -337,11 +337,11 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
         // voltage, resistance, show flag. Both methods must change together.
         this.labObj.showName = Lab3D.propertySets[profilingItemNO++].strProperty;
         this.voltage = Lab3D.propertySets[profilingItemNO++].fProperty;
-        this.resistance = Lab3D.propertySets[profilingItemNO++].fProperty;
+        float r = Lab3D.propertySets[profilingItemNO++].fProperty;
         this.isShowParam = Lab3D.propertySets[profilingItemNO++].bProperty;
         this.SetShowParam(this.isShowParam);
         // Voltage is applied before resistance, and each call re-adds the cell.
         this.SetU(this.voltage, out msg);
-        this.SetR(this.resistance, out msg);
+        this.SetR(r, out msg);
     }
 }
