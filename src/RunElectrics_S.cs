@@ -78,6 +78,8 @@ public partial class RunElectrics_S : MonoBehaviour {
 
 		/// 初始化夹爪
 		LabProgram.Init();
+
+		ElectricsCommon.discoveryNotes.Init();
 	}
 
 	// Start is called before the first frame update
