@@ -48,7 +48,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
             {
                 GameObject gmeObj = Instantiate(gmeImageBtn, gmeElecObjs.transform);
                 gmeObj.SetActive(true);
-                (gmeObj.GetComponent<ImageObj_S>() ?? gmeObj.AddComponent<ImageObj_S>()).script = this;
+                gmeObj.GetComponent<ImageObj_S>().script = this;
                 gmeObj.transform.GetChild(0).gameObject.GetComponent<Image>().sprite = elecObj.sprImage != null ? elecObj.sprImage : Resources.Load<Sprite>("电路图标/" + elecObj.strType + "0_0");
                 SetImageObjSprite(gmeObj, elecObj.strType);
             }
@@ -56,7 +56,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
             {
                 GameObject gmeWire = Instantiate(gmePanelWire, gmeWireObjs.transform);
                 gmeWire.SetActive(true);
-                PanelWire_S panelWire = gmeWire.GetComponent<PanelWire_S>() ?? gmeWire.AddComponent<PanelWire_S>();
+                PanelWire_S panelWire = gmeWire.GetComponent<PanelWire_S>();
                 panelWire.script = this;
                 panelWire.wireObj = legWires[i];
             }
@@ -66,7 +66,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
                 {
                     GameObject gmeDot = Instantiate(gmePanelWireDot, gmeWireDots.transform);
                     gmeDot.SetActive(true);
-                    PanelWireDot_S panelWireDot = gmeDot.GetComponent<PanelWireDot_S>() ?? gmeDot.AddComponent<PanelWireDot_S>();
+                    PanelWireDot_S panelWireDot = gmeDot.GetComponent<PanelWireDot_S>();
                     panelWireDot.script = this;
                     panelWireDot.wireObj = wire;
                     panelWireDot.iWireDotIndex = i;
@@ -74,15 +74,15 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
             }
         }
 
-        // Grid cell (x, y) sits at (x * s, y * s) in gmePanelGrid; a part covers 3 x 3 cells and
-        // turns by iRotate eighths of a turn.
+        // Grid cell (x, y) sits at (x * s, y * s) in gmePanelGrid; a part covers the placing
+        // ghost's 4 x 4 cells and turns by iRotate eighths of a turn.
         for (int k = 0; k < labObjDianLuTu.elecObjs.Count; k++)
         {
             LabObjectDianLuTu.ElecObject elecObj = labObjDianLuTu.elecObjs[k];
             Transform tfObj = gmeElecObjs.transform.GetChild(k);
             tfObj.position = gmePanelGrid.transform.TransformPoint(new Vector3(elecObj.position.x * s, elecObj.position.y * s, 0));
             tfObj.localEulerAngles = new Vector3(0, 0, elecObj.iRotate * 45f);
-            tfObj.GetComponent<RectTransform>().sizeDelta = new Vector2(3 * s, 3 * s);
+            tfObj.GetComponent<RectTransform>().sizeDelta = new Vector2(4 * s, 4 * s);
             tfObj.GetComponent<Image>().color = tfObj.gameObject == gmeImageObjSelected ? new Color(0.5f, 1, 1, 0.627451f) : new Color(1, 1, 1, 0);
         }
         for (int i = 0; i < legWires.Count; i++)

@@ -37,8 +37,9 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
         {
             isCreating = true;
             gmeImageBtn.SetActive(true);
-            // Maps each button name to its icon under Resources; an unlisted name leaves
-            // strImageCreating as it was.
+            // Maps each button name to its icon under Resources; a palette name the switch does not
+            // list takes its symbol's icon, as the symbol list and the drawn parts look it up.
+            strImageCreating = "电路图标/" + strCreating + "0_0";
             switch (strCreating)
                 {
                     case "btnDownBus":
@@ -136,6 +137,33 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
                 SetImageObjSprite(gmeImageBtn, strCreating);
             }
         }
+    }
+
+    /// <summary>
+    /// The drag from a palette button ends: where the ghost may be placed, a part of the chosen
+    /// type is added at the ghost's cell, with a terminal on its left and right edge, and drawn.
+    /// </summary>
+    public void OnBtnEndDrag()
+    {
+        if (isCreating && isCanCreat)
+        {
+            LabObjectDianLuTu.ElecObject elecObj = new LabObjectDianLuTu.ElecObject();
+            elecObj.guid = System.Guid.NewGuid().ToString();
+            elecObj.strType = strCreating;
+            elecObj.strMark = "";
+            elecObj.strImageName = "";
+            elecObj.position = new Vector2(iGridX_ForCreat, iGridY_ForCreat);
+            elecObj.iJXZCount = 2;
+            elecObj.vctJXZ = new Vector2[] { new Vector2(-2, 0), new Vector2(2, 0) };
+            elecObj.vctJXZ_Position = new Vector2[] { new Vector2(-2, 0), new Vector2(2, 0) };
+            elecObj.vctJXZ_Enable = new bool[] { true, true };
+            // The part's instrument record stands on the diagram until it is made real.
+            elecObj.labObj = new LabObject();
+            elecObj.labObj.gmeObj = this.gameObject;
+            labObjDianLuTu.elecObjs.Add(elecObj);
+            ReFreshDianLuTu(0);
+        }
+        isCreating = false;
     }
 
 }
