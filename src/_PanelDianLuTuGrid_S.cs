@@ -177,6 +177,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
         labObjDianLuTu.position0 = this.transform.position;
         labObjDianLuTu.eulerAngles0 = this.transform.eulerAngles;
         labObjDianLuTu.scale0 = this.transform.localScale;
+        labObjDianLuTu.fScale = this.transform.localScale.x;
         labObjDianLuTu.isCastShadows = true;
         labObjDianLuTu.isRigidbody = false;
         labObjDianLuTu.isSeparateXZ = false;
