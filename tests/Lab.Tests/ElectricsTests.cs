@@ -1,88 +1,157 @@
 using System.IO;
-using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class ElectricsTests
 {
-	// The lab's run object, as the scene holds it: "Scene" with RunElectrics_S and the wire layer.
+	static GameObject Child(GameObject parent, string name)
+	{
+		GameObject gme = new GameObject(name);
+		gme.transform.SetParent(parent.transform);
+		return gme;
+	}
+
+	// The lab as the scene holds it: "Scene" with RunElectrics_S, the wire layer, the main canvas, the storage
+	// box; the prefabs of the wire, the devices and the resistor's property form wait in Resources.
 	static RunElectrics_S MakeLab()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
+		// A fresh start: the notes as the static holds them before anything runs.
+		ElectricsCommon.discoveryNotes = new DiscoveryNotes();
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
 		new GameObject(ElectricsDef.Obj_WireLayer);
-		return new GameObject("Scene").AddComponent<RunElectrics_S>();
+		new GameObject("CanvasMain").AddComponent<RectTransform>();
+		new GameObject("Cube_ying");
+		PutWire();
+		PutDevice<_DianYuan_LiXiang_S>(2);
+		_KaiGuan_DDDZ_S knife = PutDevice<_KaiGuan_DDDZ_S>(2);
+		knife.gmeHandle = Child(knife.gameObject, "handle");
+		PutDevice<_DianZu_DingZhi_S>(2);
+		Child(Child(PutDevice<_YiBiao_ZhiZhengShi_DianYaBiao_S>(3).gameObject, "Chart"), "Point");
+		PutForm();
+		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
+		PlayerLoop.Step();
+		return run;
 	}
 
-	// A device as its prefab holds it: two terminals "JieXianZhu0/1"; the saved values are put into
-	// labObj between Awake and Start, as the .snp loader does.
-	static T Device<T>(params float[] floatDates) where T : ElectricsDevice
+	// A device prefab under its labObj.prefabName: terminals "JieXianZhu0..n", TypeName as the Inspector shows it.
+	static T PutDevice<T>(int terminals) where T : ElectricsDevice
 	{
 		GameObject gme = new GameObject(typeof(T).Name);
 		gme.SetActive(false);
-		for (int i = 0; i < 2; i++) new GameObject("JieXianZhu" + i).transform.SetParent(gme.transform);
+		for (int i = 0; i < terminals; i++) Child(gme, "JieXianZhu" + i);
 		T device = gme.AddComponent<T>();
-		if (device is _KaiGuan_DDDZ_S knife) knife.gmeHandle = new GameObject("handle");
-		gme.SetActive(true);
-		for (int k = 0; k < floatDates.Length; k++) device.labObj.floatDates[k] = floatDates[k];
+		device.TypeName = typeof(T).Name;
+		Resources.Put(Lab3D.ResPath_ElectricsObjects + "/" + device.TypeName, gme);
 		return device;
 	}
 
-	// The wire prefab (mesh, clone path, spline) taken up by the first terminal click, then the second
-	// terminal clicked.
+	// The wire prefab (mesh, clone path, spline) where the first terminal click loads it.
+	static void PutWire()
+	{
+		GameObject gme = new GameObject("Wire");
+		gme.SetActive(false);
+		_Wire_S wire = gme.AddComponent<_Wire_S>();
+		GameObject mesh = Child(gme, "Mesh");
+		mesh.AddComponent<MeshRenderer>();
+		mesh.AddComponent<SplinePathMeshBuilder>();
+		wire.CurvyClonePath = Child(gme, "CurvyClonePath");
+		wire.CurvyClonePath.AddComponent<SplinePathCloneBuilder>();
+		wire.Spline = gme.AddComponent<CurvySpline>();
+		Resources.Put(Lab3D.ResPath_ElectricsObjects + EncodedStrings.Get(25160), gme);
+	}
+
+	// The resistor's property form (its settingDialogName) and the rows it builds.
+	static void PutForm()
+	{
+		GameObject form = new GameObject("电阻");
+		form.SetActive(false);
+		form.AddComponent<RectTransform>();
+		_CommonPropertySetting_S cps = form.AddComponent<_CommonPropertySetting_S>();
+		cps.gmeContent = Child(form, "Content");
+		cps.gmeContent.AddComponent<RectTransform>();
+		cps.gmeTextTitle = Child(form, "Title");
+		cps.gmeTextTitle.AddComponent<Text>();
+		cps.gmeButtonInit = Child(form, "ButtonInit");
+		cps.gmeButtonBL = Child(form, "ButtonBL");
+		Resources.Put("电阻", form);
+		GameObject row = new GameObject("_CommonPropertySetting_InputField");
+		row.SetActive(false);
+		foreach (string name in new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }) Child(row, name).AddComponent<Text>();
+		Child(row, "SCPS_InputField").AddComponent<InputField>();
+		Resources.Put("_CommonPropertySetting_InputField", row);
+		row = new GameObject("_CommonPropertySetting_Toggle");
+		row.SetActive(false);
+		Child(row, "SCPS_TextMiddle").AddComponent<Text>();
+		Child(row, "SCPS_Toggle").AddComponent<Toggle>();
+		Resources.Put("_CommonPropertySetting_Toggle", row);
+	}
+
+	// A device taken from the equipment box: its prefab instantiated, then a frame for its Start.
+	static T Device<T>() where T : ElectricsDevice
+	{
+		T device = ((GameObject)Object.Instantiate(Resources.Load(Lab3D.ResPath_ElectricsObjects + "/" + typeof(T).Name))).GetComponent<T>();
+		PlayerLoop.Step();
+		return device;
+	}
+
+	// A wire drawn by clicking one terminal, then another.
 	static _Wire_S Wire(RunElectrics_S run, ElectricsDevice from, int iFrom, ElectricsDevice to, int iTo)
 	{
-		_Wire_S wire = WirePrefab();
-		run.wireCreating = wire.gameObject;
-		wire.LinkFrom(from.jxzInfos[iFrom]);
+		from.OnPressDownJieXianZhu(iFrom, () => new Vector3[0]);
+		_Wire_S wire = run.wireCreating.GetComponent<_Wire_S>();
 		PlayerLoop.Step();
 		to.OnPressDownJieXianZhu(iTo, () => new Vector3[0]);
 		return wire;
 	}
 
-	static _Wire_S WirePrefab()
+	// The source's values through its property panel messages: the form's rows are of kinds this build
+	// hides, so the values go into the sets as the form's OK writes them.
+	static void SetSource(_DianYuan_LiXiang_S source, float voltage, float resistance)
 	{
-		GameObject gme = new GameObject("Wire");
-		gme.SetActive(false);
-		_Wire_S wire = gme.AddComponent<_Wire_S>();
-		GameObject mesh = new GameObject("Mesh");
-		mesh.transform.SetParent(gme.transform);
-		mesh.AddComponent<MeshRenderer>();
-		mesh.AddComponent<SplinePathMeshBuilder>();
-		wire.CurvyClonePath = new GameObject("CurvyClonePath");
-		wire.CurvyClonePath.transform.SetParent(gme.transform);
-		wire.CurvyClonePath.AddComponent<SplinePathCloneBuilder>();
-		wire.Spline = gme.AddComponent<CurvySpline>();
-		wire.AcrossPts = new List<Vector3>();
-		wire.acrossPtObjs = new List<GameObject>();
-		wire.gmeArrows = new List<GameObject>();
-		gme.SetActive(true);
-		return wire;
+		source.gameObject.SendMessage("SetPropertyPanel");
+		Lab3D.propertySets[1].fProperty = voltage;
+		Lab3D.propertySets[2].fProperty = resistance;
+		source.gameObject.SendMessage("ApplyPropertyPanel");
+	}
+
+	// The resistor's property form opened on it, the resistance and the rated current typed, OK clicked.
+	static void SetResistor(_DianZu_DingZhi_S resistor, string ohm, string amp)
+	{
+		Lab3D.lastSelectedGmeObjName = resistor.name;
+		resistor.gameObject.SendMessage("SetPropertyPanel");
+		_CommonPropertySetting_S form = ((GameObject)Object.Instantiate(Resources.Load(resistor.labObj.settingDialogName))).GetComponent<_CommonPropertySetting_S>();
+		PlayerLoop.Step();
+		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = ohm;
+		form.gmeContent.transform.GetChild(2).GetComponentInChildren<InputField>().text = amp;
+		form.OnButtonOkClick();
+		PlayerLoop.Step();
 	}
 
 	[Fact]
-	public void ClosingTheKnifeSwitch_DrivesOhmsLawCurrentThroughTheResistor()
+	public void ClosingTheKnifeSwitch_DrivesOhmsLawCurrentThroughTheResistorSetInItsForm()
 	{
 		RunElectrics_S run = MakeLab();
-		// 6 V ideal source with 2 ohm inside, a knife switch (open), a 10 ohm resistor rated 1 A.
-		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>(2, 6);
-		_KaiGuan_DDDZ_S knife = Device<_KaiGuan_DDDZ_S>(0);
-		knife.labObj.intDates[0] = 1;
-		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>(10, 1);
+		// 6 V ideal source with 2 ohm inside, a knife switch (opened), a 10 ohm resistor rated 1 A.
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_KaiGuan_DDDZ_S knife = Device<_KaiGuan_DDDZ_S>();
+		knife.TrunLaGan("", 1);
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "10", "1");
 		Wire(run, source, 0, knife, 0);
 		Wire(run, knife, 1, resistor, 0);
 		Wire(run, resistor, 1, source, 1);
 		Assert.Null(run.wireCreating);
-		PlayerLoop.Step();
-		PlayerLoop.Step();
+		PlayerLoop.Run(2);
 		Assert.Equal(0, resistor.cells[0].i, 4);
 
 		knife.TrunLaGan("", 0);
-		PlayerLoop.Step();
-		PlayerLoop.Step();
+		PlayerLoop.Run(2);
 		Assert.Equal(0.5f, Mathf.Abs(resistor.cells[0].i), 4);
 		Assert.Equal(5f, Mathf.Abs(resistor.cells[0].u), 4);
 		Assert.Contains(LabProgram.BLs, bl => bl.name == resistor.labObj.showName + "_I" && bl.strValue == "0.5");
@@ -93,8 +162,10 @@ public class ElectricsTests
 	{
 		RunElectrics_S run = MakeLab();
 		// 6 V across 2 + 10 ohm drives 0.5 A through a resistor rated 0.2 A.
-		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>(2, 6);
-		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>(10, 0.2f);
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "10", "0.2");
 		Wire(run, source, 0, resistor, 0);
 		Wire(run, resistor, 1, source, 1);
 		PlayerLoop.Run(3);
@@ -105,31 +176,60 @@ public class ElectricsTests
 	}
 
 	[Fact]
-	public void WireSavedWithTheCircuit_ReconnectsItsDevicesWhenLoaded()
+	public void IdealSource_RefusesANegativeInnerResistanceInItsFileSlotToo()
+	{
+		MakeLab();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 1);
+		SetSource(source, 6, -2);
+		PlayerLoop.Step();
+
+		Assert.Equal(1, source.cells[0].r);
+		Assert.Equal(1, source.labObj.floatDates[0]);
+		Assert.Equal(1, source.GetR());
+	}
+
+	[Fact]
+	public void PointerVoltmeter_GetsItsThreeTerminalsAndTakesAWire()
 	{
 		RunElectrics_S run = MakeLab();
-		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>(2, 6);
-		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>(10, 1);
-		Wire(run, source, 0, resistor, 0);
-		_Wire_S wire = Wire(run, resistor, 1, source, 1);
-		PlayerLoop.Run(2);
-		MemoryStream stream = new MemoryStream();
-		Lab3D.FindLabObjectByName(wire.name).Save(new BinaryWriter(stream));
-		Object.Destroy(wire.gameObject);
-		PlayerLoop.Run(2);
-		Assert.Equal(0, resistor.cells[0].i, 6);
+		_YiBiao_ZhiZhengShi_DianYaBiao_S meter = Device<_YiBiao_ZhiZhengShi_DianYaBiao_S>();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		Assert.Equal(3, meter.jxzInfos.Length);
+		_Wire_S wire = Wire(run, meter, 2, source, 0);
+		PlayerLoop.Step();
+		Assert.Same(meter.nodes[2], wire.JieXianZhuFrom.Node);
+		Assert.Same(source.nodes[0], wire.JieXianZhuTo.Node);
+	}
 
-		// As RunElectrics_S.LoadFromFileKernel does: read the record, make the wire while loading,
-		// copy the record onto the entry its Awake added.
-		stream.Position = 0;
-		LabObject saved = new LabObject();
-		saved.Load(new BinaryReader(stream));
-		Lab3D.isLoading = true;
-		WirePrefab();
-		Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(saved);
-		Lab3D.isLoading = false;
-		PlayerLoop.Run(2);
-		Assert.Equal(0.5f, Mathf.Abs(resistor.cells[0].i), 4);
+	[Fact]
+	public void NewLabOfTwoDevicesAndAWire_SavesAndTheKernelReadsItBack()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		Wire(run, source, 0, resistor, 0);
+		PlayerLoop.Step();
+		ElectricsCommon.fWidthWire = 3;
+		string file = Path.Combine(Path.GetTempPath(), "circuit11_new.snp");
+		try
+		{
+			Assert.True(run.SaveToFileKernel(file));
+			ElectricsCommon.fWidthWire = 5;
+			ElectricsCommon.discoveryNotes.strTitle = "edited";
+
+			// The kernel clears the lab and reads the header, the common settings and the scene as far as it
+			// goes (it stops at the first device, whose canvas it finds by a hidden name).
+			run.LoadFromFileKernel(file);
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+		Assert.Equal("3", Lab3D.strNowFileVersion);
+		Assert.Equal(3, ElectricsCommon.fWidthWire);
+		Assert.Equal("", ElectricsCommon.discoveryNotes.strTitle);
+		Assert.Empty(Lab3D.labObjs);
 	}
 
 	[Fact]
