@@ -114,14 +114,14 @@ public class _PlaneBlackboard_S : MonoBehaviour {
                     startMD = strNotes.IndexOf("\r");
                 }
 
-                // Each pass removes only the slash at the match, so every "/n" in the loaded text
-                // is left as a bare "n".
-                startMD = strNotes.IndexOf("/n");
+                // Every line feed is stripped as well, so each section is one run of text and the
+                // literal "/n" markers stay for the tag searches below.
+                startMD = strNotes.IndexOf("\n");
                 while (startMD != -1)
                 {
                     strNotes = strNotes.Substring(0, startMD)
                            + strNotes.Substring(startMD + 1, strNotes.Length - startMD - 1);
-                    startMD = strNotes.IndexOf("/n");
+                    startMD = strNotes.IndexOf("\n");
                 }
 
                 int strMDJudge = strNotes.IndexOf("<" + Lab3D.languageSYMDJudgeStr + ">/n");
@@ -165,12 +165,12 @@ public class _PlaneBlackboard_S : MonoBehaviour {
                     startYL = strNotes.IndexOf("\r");
                 }
 
-                startYL = strNotes.IndexOf("/n");
+                startYL = strNotes.IndexOf("\n");
                 while (startYL != -1)
                 {
                     strNotes = strNotes.Substring(0, startYL)
                            + strNotes.Substring(startYL + 1, strNotes.Length - startYL - 1);
-                    startYL = strNotes.IndexOf("/n");
+                    startYL = strNotes.IndexOf("\n");
                 }
 
                 int strYLJudge = strNotes.IndexOf("<" + Lab3D.languageSYYLJudgeStr + ">/n");
@@ -210,12 +210,12 @@ public class _PlaneBlackboard_S : MonoBehaviour {
                     startYL = strNotes.IndexOf("\r");
                 }
 
-                startYL = strNotes.IndexOf("/n");
+                startYL = strNotes.IndexOf("\n");
                 while (startYL != -1)
                 {
                     strNotes = strNotes.Substring(0, startYL)
                            + strNotes.Substring(startYL + 1, strNotes.Length - startYL - 1);
-                    startYL = strNotes.IndexOf("/n");
+                    startYL = strNotes.IndexOf("\n");
                 }
 
                 int strYLJudge = strNotes.IndexOf("<" + Lab3D.languageSYQCJudgeStr + ">/n");
@@ -254,12 +254,12 @@ public class _PlaneBlackboard_S : MonoBehaviour {
                     startSM = strNotes.IndexOf("\r");
                 }
 
-                startSM = strNotes.IndexOf("/n");
+                startSM = strNotes.IndexOf("\n");
                 while (startSM != -1)
                 {
                     strNotes = strNotes.Substring(0, startSM)
                            + strNotes.Substring(startSM + 1, strNotes.Length - startSM - 1);
-                    startSM = strNotes.IndexOf("/n");
+                    startSM = strNotes.IndexOf("\n");
                 }
 
                 int strSMJudge = strNotes.IndexOf("<" + Lab3D.languageSYBZJudgeStr + ">/n");
@@ -298,12 +298,12 @@ public class _PlaneBlackboard_S : MonoBehaviour {
                     startYL = strNotes.IndexOf("\r");
                 }
 
-                startYL = strNotes.IndexOf("/n");
+                startYL = strNotes.IndexOf("\n");
                 while (startYL != -1)
                 {
                     strNotes = strNotes.Substring(0, startYL)
                            + strNotes.Substring(startYL + 1, strNotes.Length - startYL - 1);
-                    startYL = strNotes.IndexOf("/n");
+                    startYL = strNotes.IndexOf("\n");
                 }
 
                 int strYLJudge = strNotes.IndexOf("<" + Lab3D.languageSYJLJudgeStr + ">/n");

@@ -239,6 +239,8 @@ public class EditorTests
 		GameObject camera = new GameObject("Main Camera");
 		camera.tag = "MainCamera";
 		camera.AddComponent<Camera>();
+		// The main camera's script loads the scene's language table when it wakes.
+		camera.AddComponent<CameraMain_S>();
 		// The match-burning scene names its notes when it starts.
 		GameObject root = new GameObject("huocairanshaotexiao");
 		root.SetActive(false);
@@ -283,5 +285,27 @@ public class EditorTests
 		Assert.Equal("实验步骤：\nhuocairanshaotexiao", boardNote.text);
 		board.Btn_blackboard("器材");
 		Assert.Equal("实验器材：\nhuocairanshaotexiao", boardNote.text);
+
+		// The plane blackboard opens on the purpose, read from its "/n"-marked section.
+		GameObject gmePlane = new GameObject("PlaneBlackboard");
+		gmePlane.SetActive(false);
+		_PlaneBlackboard_S plane = gmePlane.AddComponent<_PlaneBlackboard_S>();
+		plane.gme3DTextNameOfShiYan = new GameObject("3DTextNameOfShiYan");
+		plane.gme3DTextNameOfShiYan.AddComponent<TextMesh>();
+		plane.BackTongBu = new GameObject("BackTongBu");
+		plane.gmeSYMD = new GameObject("SYMD");
+		plane.gmeSYYL = new GameObject("SYYL");
+		plane.gmeSYQC = new GameObject("SYQC");
+		plane.gmeSYBZ = new GameObject("SYBZ");
+		plane.gmeSYJL = new GameObject("SYJL");
+		plane.gmeQuit = new GameObject("Quit");
+		foreach (GameObject button in new[] { plane.gmeSYMD, plane.gmeSYYL, plane.gmeSYQC, plane.gmeSYBZ, plane.gmeSYJL })
+			button.AddComponent<MeshRenderer>();
+		plane.gmeRawImageMask = Ui<Image>("RawImageMask").gameObject;
+		plane.gmeTextNote = Ui<Text>("TextNote").gameObject;
+		plane.gmeScrollBar = Ui<Scrollbar>("ScrollBar").gameObject;
+		gmePlane.SetActive(true);
+		PlayerLoop.Step();
+		Assert.Equal("实验目的/nhuocairanshaotexiao", plane.gmeTextNote.GetComponent<Text>().text);
 	}
 }
