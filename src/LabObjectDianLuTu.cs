@@ -410,12 +410,14 @@ public class LabObjectDianLuTu : LabObject
             }
 
             // Every component is loaded with an instrument block, because SubSave always writes
-            // one. A plain LabObject is created here to receive that data.
+            // one. A plain LabObject is created here to receive that data; like a placed part's, it
+            // stands on the diagram's own object, whose transform Save reads.
             if (elecObj.labObj == null)
             {
                 elecObj.labObj = new LabObject();
             }
             elecObj.labObj.Load(br);
+            elecObj.labObj.gmeObj = gmeObj;
 
             elecObj.islabObjDataFromReal = br.ReadBoolean();
 

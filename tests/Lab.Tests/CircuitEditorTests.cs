@@ -122,7 +122,7 @@ public class CircuitEditorTests
 	}
 
 	[Fact]
-	public void DraggedPartsJoinedByAWire_SaveToAPizAndLoadBackThroughTheSymbolList()
+	public void DraggedPartsJoinedByAWire_SaveToAPizLoadBackThroughTheSymbolListAndSaveAgain()
 	{
 		_PanelDianLuTuGrid_S editor = OpenEditor(out GameObject button);
 		Assert.Equal(20, editor.gmeContentDLT.transform.childCount);
@@ -159,6 +159,9 @@ public class CircuitEditorTests
 			GameObject entry = editor.gmeContentDLT.transform.GetChild(7).gameObject;
 			Assert.Equal("var_class_string_dingzhi", entry.transform.GetChild(1).GetComponent<Text>().text);
 			entry.GetComponent<PanelDLT_S>().OnButtonClick();
+			// The loaded board saves again.
+			Console.SetIn(new StringReader(file + "\n"));
+			editor.SaveDLTToFile();
 		}
 		finally
 		{
