@@ -399,7 +399,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		PropertySet ps;
 
 		ps = new PropertySet ();
-		ps.strType = "text";
+		ps.strType = "[S]";
 		ps.strName = "组件名称";
 		ps.strEnd = "";
 		ps.strProperty = labObj.showName;
@@ -409,7 +409,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		Lab3D.propertySets.Add(ps);
 
 		ps = new PropertySet();
-		ps.strType = "float";
+		ps.strType = "[F]";
 		ps.strName = "满偏电流i";
 		ps.fProperty = fIMaxg * 1000;
 		ps.strEnd = "mA";
@@ -425,7 +425,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		Lab3D.propertySets.Add(ps);
 
 		ps = new PropertySet();
-		ps.strType = "float";
+		ps.strType = "[F]";
 		ps.strName = "电阻";
 		ps.fProperty = rg;
 		ps.strEnd = "Ω";
@@ -441,7 +441,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		Lab3D.propertySets.Add(ps);
 
 		ps = new PropertySet();
-		ps.strType = "float";
+		ps.strType = "[F]";
 		ps.strName = "电阻";
 		ps.fProperty = r1;
 		ps.strEnd = "Ω";
@@ -457,7 +457,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		Lab3D.propertySets.Add(ps);
 
 		ps = new PropertySet ();
-		ps.strType = "float";
+		ps.strType = "[F]";
 		ps.strName = "电阻";
 		ps.fProperty = r2;
 		ps.strEnd = "Ω";
@@ -473,7 +473,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		Lab3D.propertySets.Add(ps);
 
 		ps = new PropertySet();
-		ps.strType = "float";
+		ps.strType = "[F]";
 		ps.strName = "大量程电流";
 		ps.fProperty = over_i;
 		ps.strEnd = "A";
@@ -489,7 +489,7 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		Lab3D.propertySets.Add(ps);
 
 		ps = new PropertySet ();
-		ps.strType = "all";
+		ps.strType = "[B]";
 		ps.strName = "是否显示参数";
 		ps.isCanInit = true;
 		ps.bInitProperty = false;

@@ -65,20 +65,11 @@ public class ElectricsTests
 		Resources.Put(Lab3D.ResPath_ElectricsObjects + EncodedStrings.Get(25160), gme);
 	}
 
-	// The resistor's property form (its settingDialogName) and the rows it builds.
+	// The property forms of the resistor and the pointer voltmeter (their settingDialogName) and the rows they build.
 	static void PutForm()
 	{
-		GameObject form = new GameObject("电阻");
-		form.SetActive(false);
-		form.AddComponent<RectTransform>();
-		_CommonPropertySetting_S cps = form.AddComponent<_CommonPropertySetting_S>();
-		cps.gmeContent = Child(form, "Content");
-		cps.gmeContent.AddComponent<RectTransform>();
-		cps.gmeTextTitle = Child(form, "Title");
-		cps.gmeTextTitle.AddComponent<Text>();
-		cps.gmeButtonInit = Child(form, "ButtonInit");
-		cps.gmeButtonBL = Child(form, "ButtonBL");
-		Resources.Put("电阻", form);
+		PutForm("电阻");
+		PutForm("YiBiao_ZhiZhengShi_ZhiZhengShi_DC_Setting");
 		GameObject row = new GameObject("_CommonPropertySetting_InputField");
 		row.SetActive(false);
 		foreach (string name in new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }) Child(row, name).AddComponent<Text>();
@@ -89,6 +80,21 @@ public class ElectricsTests
 		Child(row, "SCPS_TextMiddle").AddComponent<Text>();
 		Child(row, "SCPS_Toggle").AddComponent<Toggle>();
 		Resources.Put("_CommonPropertySetting_Toggle", row);
+	}
+
+	static void PutForm(string dialog)
+	{
+		GameObject form = new GameObject(dialog);
+		form.SetActive(false);
+		form.AddComponent<RectTransform>();
+		_CommonPropertySetting_S cps = form.AddComponent<_CommonPropertySetting_S>();
+		cps.gmeContent = Child(form, "Content");
+		cps.gmeContent.AddComponent<RectTransform>();
+		cps.gmeTextTitle = Child(form, "Title");
+		cps.gmeTextTitle.AddComponent<Text>();
+		cps.gmeButtonInit = Child(form, "ButtonInit");
+		cps.gmeButtonBL = Child(form, "ButtonBL");
+		Resources.Put(dialog, form);
 	}
 
 	// A device taken from the equipment box: its prefab instantiated, then a frame for its Start.
@@ -119,13 +125,20 @@ public class ElectricsTests
 		source.gameObject.SendMessage("ApplyPropertyPanel");
 	}
 
+	// A device's property form opened on it: its sets filled, its form instantiated, a frame for the form's Start.
+	static _CommonPropertySetting_S OpenForm(ElectricsDevice device)
+	{
+		Lab3D.lastSelectedGmeObjName = device.name;
+		device.gameObject.SendMessage("SetPropertyPanel");
+		_CommonPropertySetting_S form = ((GameObject)Object.Instantiate(Resources.Load(device.labObj.settingDialogName))).GetComponent<_CommonPropertySetting_S>();
+		PlayerLoop.Step();
+		return form;
+	}
+
 	// The resistor's property form opened on it, the resistance and the rated current typed, OK clicked.
 	static void SetResistor(_DianZu_DingZhi_S resistor, string ohm, string amp)
 	{
-		Lab3D.lastSelectedGmeObjName = resistor.name;
-		resistor.gameObject.SendMessage("SetPropertyPanel");
-		_CommonPropertySetting_S form = ((GameObject)Object.Instantiate(Resources.Load(resistor.labObj.settingDialogName))).GetComponent<_CommonPropertySetting_S>();
-		PlayerLoop.Step();
+		_CommonPropertySetting_S form = OpenForm(resistor);
 		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = ohm;
 		form.gmeContent.transform.GetChild(2).GetComponentInChildren<InputField>().text = amp;
 		form.OnButtonOkClick();
@@ -200,6 +213,19 @@ public class ElectricsTests
 		PlayerLoop.Step();
 		Assert.Same(meter.nodes[2], wire.JieXianZhuFrom.Node);
 		Assert.Same(source.nodes[0], wire.JieXianZhuTo.Node);
+	}
+
+	[Fact]
+	public void PointerVoltmeter_ItsFormBuildsARowForEachSetAndOkAppliesTheSeriesResistance()
+	{
+		MakeLab();
+		_YiBiao_ZhiZhengShi_DianYaBiao_S meter = Device<_YiBiao_ZhiZhengShi_DianYaBiao_S>();
+		_CommonPropertySetting_S form = OpenForm(meter);
+		Assert.Equal(7, form.gmeContent.transform.childCount);
+		form.gmeContent.transform.GetChild(4).GetComponentInChildren<InputField>().text = "12000";
+		form.OnButtonOkClick();
+		PlayerLoop.Step();
+		Assert.Equal(12000, meter.cells[1].r);
 	}
 
 	[Fact]
