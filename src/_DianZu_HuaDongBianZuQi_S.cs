@@ -435,6 +435,7 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         ps.strEnd = "(%)";
         ps.strType = "[F]";
         ps.strPlaceholder = "";
+        ps.isStrCannotEmpty = true;
         ps.fProperty = position * 100;
         ps.isdMinMax = true;
         ps.dmin = 0;

@@ -21,7 +21,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
     private float r_A;
     private float r_V;
     private float fIMaxg;
-    private float fTiaoLing;
+    private float fTiaoLing = 1f;
     private float over_i;
     private float offset;
     private float angle_current;
@@ -669,7 +669,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         _property = new PropertySet();
         _property.strName = "设备名";
         _property.strEnd = "";
-        _property.strType = "STR";
+        _property.strType = "[S]";
         _property.strPlaceholder = "";
         _property.strProperty = labObj.showName;
         _property.isStrCannotEmpty = true;
@@ -679,7 +679,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         _property = new PropertySet();
         _property.strName = "挡位";
         _property.strEnd = "";
-        _property.strType = "F";
+        _property.strType = "[S_D]";
         _property.strPlaceholder = "";
         // The dropdown strings must match exactly those matched in ApplyPropertyPanel, including
         // the △ and ▽ prefixes.
@@ -765,7 +765,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         _property = new PropertySet();
         _property.strName = "A_Rg";
         _property.strEnd = "Ω";
-        _property.strType = "F";
+        _property.strType = "[F]";
         _property.strPlaceholder = "";
         _property.isCanInit = true;
         // The default values applied when a property is reset are 0.1 Ω for the current ranges and
@@ -783,7 +783,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         _property = new PropertySet();
         _property.strName = "V_Rg";
         _property.strEnd = "Ω";
-        _property.strType = "F";
+        _property.strType = "[F]";
         _property.strPlaceholder = "";
         _property.isCanInit = true;
         _property.fInitProperty = 100000f;
@@ -799,8 +799,9 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
         _property = new PropertySet();
         _property.strName = "调零";
         _property.strEnd = "";
-        _property.strType = "F";
+        _property.strType = "[F]";
         _property.strPlaceholder = "";
+        _property.isStrCannotEmpty = true;
         _property.isCanInit = true;
         _property.fInitProperty = 1f;
         _property.fProperty = fTiaoLing;
@@ -814,7 +815,7 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
 
         _property = new PropertySet();
         _property.strName = "是否显示内阻值";
-        _property.strType = "BOOL";
+        _property.strType = "[B]";
         _property.bProperty = isShowParam;
         Lab3D.propertySets.Add(_property);
     }

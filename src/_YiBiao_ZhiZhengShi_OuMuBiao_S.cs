@@ -31,7 +31,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice
     //物理参数
     private float r;
     private float u;//当前表内电池电动势
-    private float fTiaoLing;
+    private float fTiaoLing = 1f;
     private float over_i;//过载电流
     private float offset;
     private float angle_current;//当前表针角度
@@ -368,7 +368,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice
         set = new PropertySet();
         set.strName = "名称标注";
         set.strEnd = "";
-        set.strType = "string";
+        set.strType = "[S]";
         set.strPlaceholder = "";
         set.strProperty = labObj.showName;
         set.isStrCannotEmpty = true;
@@ -378,7 +378,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice
         set = new PropertySet();
         set.strName = "挡位";
         set.strEnd = "";
-        set.strType = "com";
+        set.strType = "[S_D]";
         set.strPlaceholder = "";
         set.dropdownLists.Add("Rx1");
         set.dropdownLists.Add("Rx10");
@@ -412,8 +412,9 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice
         set = new PropertySet();
         set.strName = "欧姆调零";
         set.strEnd = "";
-        set.strType = "double";
+        set.strType = "[F]";
         set.strPlaceholder = "";
+        set.isStrCannotEmpty = true;
         set.isCanInit = true;
         set.fInitProperty = 1;
         set.fProperty = fTiaoLing;
@@ -427,7 +428,7 @@ public class _YiBiao_ZhiZhengShi_OuMuBiao_S : ElectricsDevice
 
         set = new PropertySet();
         set.strName = "显示参数";
-        set.strType = "bool";
+        set.strType = "[B]";
         set.bProperty = isShowParam;
         Lab3D.propertySets.Add(set);
     }

@@ -255,7 +255,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
         psheader = new PropertySet();
         psheader.strName = "脎QX";
         psheader.strEnd = "";
-        psheader.strType = "string";
+        psheader.strType = "[S]";
         psheader.strPlaceholder = "脎！뛱角괩륩！";
         psheader.strProperty = labObj.showName;
         psheader.isStrCannotEmpty = true;
@@ -267,7 +267,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "畇넋";
         ps.strEnd = "uA";
-        ps.strType = "float";
+        ps.strType = "[F]";
         ps.strPlaceholder = "";
         ps.isCanInit = true;
         ps.fInitProperty = 0.19999999f;
@@ -283,7 +283,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "쎠袒";
         ps.strEnd = "立";
-        ps.strType = "float";
+        ps.strType = "[F]";
         ps.strPlaceholder = "";
         ps.isCanInit = true;
         ps.fInitProperty = 100;
@@ -299,7 +299,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "鈴渴댕珂";
         ps.strEnd = "uA";
-        ps.strType = "float";
+        ps.strType = "[F]";
         ps.strPlaceholder = "";
         ps.isCanInit = true;
         ps.fInitProperty = 0.0005f;
@@ -314,7 +314,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
 
         ps = new PropertySet();
         ps.strName = "珂鞫刻죗깊";
-        ps.strType = "boolean";
+        ps.strType = "[B]";
         ps.isCanInit = true;
         ps.bInitProperty = false;
         ps.bProperty = isShowParam;

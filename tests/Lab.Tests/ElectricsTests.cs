@@ -32,6 +32,9 @@ public class ElectricsTests
 		knife.gmeHandle = Child(knife.gameObject, "handle");
 		PutDevice<_DianZu_DingZhi_S>(2);
 		Child(Child(PutDevice<_YiBiao_ZhiZhengShi_DianYaBiao_S>(3).gameObject, "Chart"), "Point");
+		GameObject ohmmeter = PutDevice<_YiBiao_ZhiZhengShi_OuMuBiao_S>(2).gameObject;
+		Child(Child(ohmmeter, "BiaoPan"), "zhi_zhen");
+		Child(ohmmeter, "xuan_niu");
 		PutForm();
 		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
 		PlayerLoop.Step();
@@ -65,11 +68,12 @@ public class ElectricsTests
 		Resources.Put(Lab3D.ResPath_ElectricsObjects + EncodedStrings.Get(25160), gme);
 	}
 
-	// The property forms of the resistor and the pointer voltmeter (their settingDialogName) and the rows they build.
+	// The property forms of the resistor and the pointer meters (their settingDialogName) and the rows they build.
 	static void PutForm()
 	{
 		PutForm("电阻");
 		PutForm("YiBiao_ZhiZhengShi_ZhiZhengShi_DC_Setting");
+		PutForm("欧姆表设置");
 		GameObject row = new GameObject("_CommonPropertySetting_InputField");
 		row.SetActive(false);
 		foreach (string name in new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }) Child(row, name).AddComponent<Text>();
@@ -80,6 +84,12 @@ public class ElectricsTests
 		Child(row, "SCPS_TextMiddle").AddComponent<Text>();
 		Child(row, "SCPS_Toggle").AddComponent<Toggle>();
 		Resources.Put("_CommonPropertySetting_Toggle", row);
+		row = new GameObject("_CommonPropertySetting_Dropdown");
+		row.SetActive(false);
+		Child(row, "SCPS_TextMiddle").AddComponent<Text>();
+		Child(row, "SCPS_TextEnd").AddComponent<Text>();
+		Child(row, "SCPS_Dropdown").AddComponent<Dropdown>();
+		Resources.Put("_CommonPropertySetting_Dropdown", row);
 	}
 
 	static void PutForm(string dialog)
@@ -226,6 +236,19 @@ public class ElectricsTests
 		form.OnButtonOkClick();
 		PlayerLoop.Step();
 		Assert.Equal(12000, meter.cells[1].r);
+	}
+
+	[Fact]
+	public void Ohmmeter_ItsFormChoosesTheRangeFromTheGearDropdown()
+	{
+		MakeLab();
+		_YiBiao_ZhiZhengShi_OuMuBiao_S meter = Device<_YiBiao_ZhiZhengShi_OuMuBiao_S>();
+		_CommonPropertySetting_S form = OpenForm(meter);
+		Assert.Equal(4, form.gmeContent.transform.childCount);
+		form.gmeContent.transform.GetChild(1).GetComponentInChildren<Dropdown>().value = 1;
+		form.OnButtonOkClick();
+		PlayerLoop.Step();
+		Assert.Equal(_YiBiao_ZhiZhengShi_OuMuBiao_S.OhmGear.Rx10, meter.Gear);
 	}
 
 	[Fact]
