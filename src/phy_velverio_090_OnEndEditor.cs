@@ -58,11 +58,12 @@ public class phy_velverio_090_OnEndEditor : MonoBehaviour
             if (transform.parent.parent.parent.GetChild(3).GetChild(i).GetChild(0).GetChild(1).GetComponent<Text>().text == "")
             {
                 phy_velverio_090.instance.ceLiangNum = kk;
-                return;
+                break;
             }
             else kk = i + 1;
         }
-        // Every row filled: the next reading goes after the last one, as phy_velverio_090 does.
+        // kk is the row of the first empty result, or the row count when the table is full: the
+        // next reading goes there, as phy_velverio_090 does.
         phy_velverio_090.instance.ceLiangNum = kk;
     }
     #endregion
