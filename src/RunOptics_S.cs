@@ -64,8 +64,8 @@ public class RunOptics_S : MonoBehaviour
 
 
     /// <summary>
-    /// Sets the shared LightState and the LightBool that OpticCommon saves first, so SetOpticState,
-    /// the light toggle and a saved scene read the same value even if a later step throws.
+    /// Sets the shared LightState first, so SetOpticState and the light toggle read the same value
+    /// even if a later step throws.
     /// </summary>
     public void LightSwittch(bool OnOff)
     {
