@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The hand that pushes the coil in the spinning-coil scene (rangxianquanzuanqilai): it steps along
 /// z from vecAwake toward targetZ and, once there, starts again at vecAwake. ChangeDir sets it up
-/// on either side of the coil; z is the axis both set-ups share, and direction is the way the hand
-/// points in its own axes.
+/// on either side of the coil; z is the axis both set-ups share. ChangeDir also sets direction,
+/// which the step does not read.
 /// </summary>
 public class Hand_053 : MonoBehaviour
 {
