@@ -53,7 +53,7 @@ namespace UnityEngine
 		{
 			Type t = systemTypeInstance ?? typeof(Object);
 			if (s_Prefabs.TryGetValue(path.Replace('\\', '/'), out GameObject prefab) && prefab)
-				return t.IsInstanceOfType(prefab) ? prefab : typeof(Component).IsAssignableFrom(t) ? prefab.GetComponent(t) : null;
+				return t.IsInstanceOfType(prefab) ? prefab : null;
 			string file = FindFile(path);
 			if (file != null && s_ArtTypes.TryGetValue(Path.GetExtension(file).ToLowerInvariant(), out Type art) && t.IsAssignableFrom(art)) t = art;
 			else if (file != null && t.IsAssignableFrom(typeof(TextAsset)))
