@@ -14,7 +14,6 @@ namespace StandIn
 
 		readonly TcpListener listener;
 		readonly List<Socket> clients = new List<Socket>();
-		public Action<string> Log = Console.WriteLine;
 
 		public HomeServer(int port)
 		{
@@ -82,7 +81,7 @@ namespace StandIn
 				int len = client.Receive(buffer);
 				if (len == 0) return;
 				// The handshake: 0, then "userlab", client, key, encrypt and user, each name and value between separators.
-				Log("client: " + Encoding.UTF8.GetString(buffer, 1, len - 1).Replace(Separator, '|'));
+				Console.WriteLine("client: " + Encoding.UTF8.GetString(buffer, 1, len - 1).Replace(Separator, '|'));
 				lock (clients) clients.Add(client);
 				while (client.Receive(buffer) > 0) { }
 			}

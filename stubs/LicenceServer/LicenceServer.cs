@@ -20,7 +20,6 @@ namespace StandIn
 		const int RequestWaitMicroseconds = 1000000;
 
 		readonly TcpListener listener;
-		public Action<string> Log = Console.WriteLine;
 
 		public LicenceServer(int port)
 		{
@@ -67,7 +66,7 @@ namespace StandIn
 				}
 				if (len == 0)
 				{
-					Log("network unlock: refused");
+					Console.WriteLine("network unlock: refused");
 					client.Send(Locked("REFUSED", Encoding.UTF8.GetBytes(NetworkPassword)));
 				}
 				else if (len >= 9 && request[0] == 0)
@@ -75,7 +74,7 @@ namespace StandIn
 					// The serial request: 0, the client's 8-digit password, then its locked message.
 					byte[] password = new byte[8];
 					Buffer.BlockCopy(request, 1, password, 0, 8);
-					Log("serial activation: refused (" + SerialRefusal + ")");
+					Console.WriteLine("serial activation: refused (" + SerialRefusal + ")");
 					client.Send(Locked(SerialReply(SerialRefusal), password));
 				}
 				// The connection stays open until the client closes it.
