@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -13,7 +14,7 @@ public class OpticsTests
 	}
 
 	[Fact]
-	public void SavedOpticsScene_LoadsBackItsObjectsCounterLightSwitchAndView()
+	public void SavedOpticsScene_OpenedThroughTheDialog_LoadsBackItsObjectsCounterLightSwitchAndView_AndCancelLoadsNothing()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
@@ -46,7 +47,10 @@ public class OpticsTests
 		Assert.True(run.SaveToFileKernel(file));
 		Lab3D.labObjs.Clear();
 		light.isOn = true;
-		Assert.True(run.LoadFromFileKernel(file));
+		// The open dialog reads the path typed on standard input.
+		TextReader stdin = Console.In;
+		Console.SetIn(new StringReader(file + "\n"));
+		try { run.LoadFromFile(); } finally { Console.SetIn(stdin); }
 
 		LabObjectOptics loaded = Assert.IsType<LabObjectOptics>(Assert.Single(Lab3D.labObjs));
 		Assert.Equal("TuTouJing3", loaded.name);
@@ -60,6 +64,11 @@ public class OpticsTests
 		Assert.Equal(new Vector3(0, 2, -3), Camera.main.transform.position);
 		// A name without the .sec extension is refused.
 		Assert.False(run.SaveToFileKernel(Path.ChangeExtension(file, ".txt")));
+		// An empty line, then the end of the input, cancels the dialog: nothing is loaded.
+		Lab3D.labObjs.Clear();
+		Console.SetIn(new StringReader("\n"));
+		try { run.LoadFromFile(); run.LoadFromFile(); } finally { Console.SetIn(stdin); }
+		Assert.Empty(Lab3D.labObjs);
 		File.Delete(file);
 	}
 
