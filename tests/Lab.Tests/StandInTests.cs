@@ -1,9 +1,7 @@
 using System;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
-using System.Text;
 using System.Threading;
+using StandIn;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;
@@ -18,21 +16,18 @@ namespace Lab.Tests
 		public void AClientQuitWhileItsReceiveThreadIsBlockedIsLoggedAndTheProgramGoesOn()
 		{
 			PlayerLoop.Reset();
-			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
-			listener.Start();
+			LicenceServer server = new LicenceServer(0);
+			server.Start();
 			TextWriter console = Console.Out;
 			StringWriter log = new StringWriter();
-			Socket server = null;
 			try
 			{
 				GameObject go = new GameObject("TcpClient");
 				TcpClient_S client = go.AddComponent<TcpClient_S>();
 				client.strIP = "127.0.0.1";
-				client.strPort = ((IPEndPoint)listener.LocalEndpoint).Port.ToString();
+				client.strPort = server.Port.ToString();
 				PlayerLoop.Step();
 				client.InitSocket();
-				server = listener.AcceptSocket();
-				server.Send(Encoding.UTF8.GetBytes("hello"));
 				for (int i = 0; i < 500 && !client.bSocketConnected; i++) Thread.Sleep(10);
 				Assert.True(client.bSocketConnected);
 				Thread.Sleep(100); // the receive thread waits for the next message
@@ -51,8 +46,7 @@ namespace Lab.Tests
 			finally
 			{
 				Console.SetOut(console);
-				server?.Close();
-				listener.Stop();
+				server.Stop();
 			}
 			Assert.Contains("at TcpClient_S.SocketReceive()", log.ToString());
 		}
