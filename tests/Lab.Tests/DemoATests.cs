@@ -6,14 +6,6 @@ using static Frames;
 
 public class DemoATests
 {
-	static T Ui<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<RectTransform>();
-		if (parent != null) go.transform.SetParent(parent);
-		return go.GetComponent<T>() != null ? go.GetComponent<T>() : go.AddComponent<T>();
-	}
-
 	static Transform Marker(string name)
 	{
 		Transform t = new GameObject(name).transform;

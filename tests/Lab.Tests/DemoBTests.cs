@@ -16,13 +16,6 @@ public class DemoBTests
 
 	static float Run01(Transform t) => t.GetComponent<Renderer>().material.GetFloat("_run01");
 
-	static T Ui<T>(string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<RectTransform>();
-		return go.GetComponent<T>() != null ? go.GetComponent<T>() : go.AddComponent<T>();
-	}
-
 	// The hint box of the scene (TiShiCtrl): body, three icons and the message text.
 	static TiShiCtrl HintBox()
 	{

@@ -15,6 +15,15 @@ static class Frames
 		return done();
 	}
 
+	// A UI object: its RectTransform and a T, under parent where one is given.
+	public static T Ui<T>(string name, Transform parent = null) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.AddComponent<RectTransform>();
+		if (parent != null) go.transform.SetParent(parent);
+		return go.GetComponent<T>() != null ? go.GetComponent<T>() : go.AddComponent<T>();
+	}
+
 	// An iTweenPath object, as a scene would hold it.
 	public static void Path(string name, params Vector3[] nodes)
 	{
