@@ -52,9 +52,7 @@ public class AnHeTests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		Frames.MainCamera();
 		new GameObject("EmptyGam");
 		Resources.Put("DX5LabObj", MakeBox());
 		if (withTopLine)

@@ -8,9 +8,7 @@ public class ArtTests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		Frames.MainCamera();
 		// The mirror as its prefab holds it: a child camera and the surface plane (first child named "2...").
 		GameObject mirror = new GameObject("XB_PingMianJing");
 		mirror.SetActive(false);

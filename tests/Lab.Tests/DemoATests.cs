@@ -20,9 +20,7 @@ public class DemoATests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera();
 
 		GameObject scene = new GameObject("celiangzizuixialuodesudu");
 		scene.SetActive(false);
@@ -164,9 +162,7 @@ public class DemoATests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		GameObject camera = new GameObject("GmeCamera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera("GmeCamera");
 
 		GameObject scene = new GameObject("yanjiuqipaodeyundongguilv");
 		scene.SetActive(false);

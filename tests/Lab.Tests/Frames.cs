@@ -15,6 +15,14 @@ static class Frames
 		return done();
 	}
 
+	// The scene's main camera, tagged MainCamera.
+	public static Camera MainCamera(string name = "Main Camera")
+	{
+		GameObject camera = new GameObject(name);
+		camera.tag = "MainCamera";
+		return camera.AddComponent<Camera>();
+	}
+
 	// A UI object: its RectTransform and a T, under parent where one is given.
 	public static T Ui<T>(string name, Transform parent = null) where T : Component
 	{

@@ -3,19 +3,12 @@ using Xunit;
 
 public class Optics2Tests
 {
-	static void MakeCamera()
-	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-	}
-
 	[Fact]
 	public void Prism_BuildsItsGlassFromTheCornerHandles()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		MakeCamera();
+		Frames.MainCamera();
 		new GameObject("EmptyGam");
 		// The prism as its prefab holds it: five glass faces and a selection hull with meshes, six corner
 		// handles.
@@ -50,7 +43,7 @@ public class Optics2Tests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		MakeCamera();
+		Frames.MainCamera();
 		// The beam prefab: a mesh whose material carries the beam colour as its tint, under its light
 		// source.
 		GameObject beam = new GameObject("GuangXian");
@@ -71,7 +64,7 @@ public class Optics2Tests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		MakeCamera();
+		Frames.MainCamera();
 		Lab3D.labScene.desktopMin = new Vector3(-5, -2, -5);
 		Lab3D.labScene.desktopMax = new Vector3(5, 5, 5);
 		// The prefabs: the arrow "Shift" and the beam "GuangXian", a mesh tinted with the beam colour.
@@ -126,7 +119,7 @@ public class Optics2Tests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		MakeCamera();
+		Frames.MainCamera();
 		GameObject arrow = new GameObject("JianTou");
 		arrow.SetActive(false);
 		arrow.AddComponent<MeshRenderer>();

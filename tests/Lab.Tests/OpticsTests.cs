@@ -6,19 +6,12 @@ using Xunit;
 
 public class OpticsTests
 {
-	static void MakeCamera()
-	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-	}
-
 	[Fact]
 	public void SavedOpticsScene_OpenedThroughTheDialog_LoadsBackItsObjectsCounterLightSwitchAndView_AndCancelLoadsNothing()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		MakeCamera();
+		Frames.MainCamera();
 		new GameObject("LabObjects");
 		new GameObject("Directional Light");
 		new GameObject("BOXES");
@@ -77,7 +70,7 @@ public class OpticsTests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		MakeCamera();
+		Frames.MainCamera();
 		GameObject ball = new GameObject("Ball");
 		ball.transform.position = new Vector3(0.2f, 0.5f, 0);
 		ball.AddComponent<_CaiSeQiu_S>();
