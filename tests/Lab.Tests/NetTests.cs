@@ -16,12 +16,6 @@ namespace Lab.Tests
 			return field;
 		}
 
-		static void WaitFor(Func<bool> done)
-		{
-			for (int i = 0; i < 500 && !done(); i++) Thread.Sleep(10);
-			Assert.True(done());
-		}
-
 		// Steps frames, letting the client's thread work between them, until done() holds.
 		static bool StepUntil(Func<bool> done, int maxFrames = 600)
 		{
@@ -52,7 +46,7 @@ namespace Lab.Tests
 				setting.InputFieldPort.text = server.Port.ToString();
 				setting.OnButtonOKClick();
 
-				WaitFor(() => client.iState >= 3);
+				Assert.True(StepUntil(() => client.iState >= 3));
 				Assert.Equal(4, client.iState);
 				Assert.False(Lab3D.isUnlocked);
 			}
