@@ -6,14 +6,6 @@ using static Frames;
 
 public class DemoATests
 {
-	static T Ui<T>(string name, Transform parent = null) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.AddComponent<RectTransform>();
-		if (parent != null) go.transform.SetParent(parent);
-		return go.GetComponent<T>() != null ? go.GetComponent<T>() : go.AddComponent<T>();
-	}
-
 	static Transform Marker(string name)
 	{
 		Transform t = new GameObject(name).transform;
@@ -28,9 +20,7 @@ public class DemoATests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera();
 
 		GameObject scene = new GameObject("celiangzizuixialuodesudu");
 		scene.SetActive(false);
@@ -172,9 +162,7 @@ public class DemoATests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		GameObject camera = new GameObject("GmeCamera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
+		MainCamera("GmeCamera");
 
 		GameObject scene = new GameObject("yanjiuqipaodeyundongguilv");
 		scene.SetActive(false);

@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
@@ -5,19 +6,12 @@ using Xunit;
 
 public class OpticsTests
 {
-	static void MakeCamera()
-	{
-		GameObject camera = new GameObject("Main Camera");
-		camera.tag = "MainCamera";
-		camera.AddComponent<Camera>();
-	}
-
 	[Fact]
-	public void SavedOpticsScene_LoadsBackItsObjectsCounterLightSwitchAndView()
+	public void SavedOpticsScene_OpenedThroughTheDialog_LoadsBackItsObjectsCounterLightSwitchAndView_AndCancelLoadsNothing()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		MakeCamera();
+		Frames.MainCamera();
 		new GameObject("LabObjects");
 		new GameObject("Directional Light");
 		new GameObject("BOXES");
@@ -46,7 +40,10 @@ public class OpticsTests
 		Assert.True(run.SaveToFileKernel(file));
 		Lab3D.labObjs.Clear();
 		light.isOn = true;
-		Assert.True(run.LoadFromFileKernel(file));
+		// The open dialog reads the path typed on standard input.
+		TextReader stdin = Console.In;
+		Console.SetIn(new StringReader(file + "\n"));
+		try { run.LoadFromFile(); } finally { Console.SetIn(stdin); }
 
 		LabObjectOptics loaded = Assert.IsType<LabObjectOptics>(Assert.Single(Lab3D.labObjs));
 		Assert.Equal("TuTouJing3", loaded.name);
@@ -60,6 +57,11 @@ public class OpticsTests
 		Assert.Equal(new Vector3(0, 2, -3), Camera.main.transform.position);
 		// A name without the .sec extension is refused.
 		Assert.False(run.SaveToFileKernel(Path.ChangeExtension(file, ".txt")));
+		// An empty line, then the end of the input, cancels the dialog: nothing is loaded.
+		Lab3D.labObjs.Clear();
+		Console.SetIn(new StringReader("\n"));
+		try { run.LoadFromFile(); run.LoadFromFile(); } finally { Console.SetIn(stdin); }
+		Assert.Empty(Lab3D.labObjs);
 		File.Delete(file);
 	}
 
@@ -68,7 +70,7 @@ public class OpticsTests
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		MakeCamera();
+		Frames.MainCamera();
 		GameObject ball = new GameObject("Ball");
 		ball.transform.position = new Vector3(0.2f, 0.5f, 0);
 		ball.AddComponent<_CaiSeQiu_S>();
