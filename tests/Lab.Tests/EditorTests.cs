@@ -6,12 +6,7 @@ using Xunit;
 
 public class EditorTests
 {
-	static T Ui<T>(string name) where T : Component
-	{
-		GameObject gme = new GameObject(name);
-		gme.AddComponent<RectTransform>();
-		return gme.AddComponent<T>();
-	}
+	static T Ui<T>(string name) where T : Component => Frames.Ui<T>(name);
 
 	[Fact]
 	public void CurveSettings_OfferTheTableColumnsAndApplyRenamesAndResizesTheChart()
@@ -130,6 +125,7 @@ public class EditorTests
 		Lab3D.Init();
 		// A new electrics lab, with the program's default variable.
 		new GameObject("Cube_ying");
+		new GameObject(ElectricsDef.Obj_WireLayer);
 		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
 		run.ClearAll();
 		GameObject fonts = new GameObject("TextTiShi");
@@ -162,6 +158,12 @@ public class EditorTests
 		_Panel2DRawImageObject_S picture = gmePicture.AddComponent<_Panel2DRawImageObject_S>();
 		picture.rawImage = Ui<RawImage>("RawImage");
 		picture.textTiShi = Ui<Text>("TextTiShi");
+		picture.ImageBK1 = Ui<Image>("ImageBK1");
+		picture.ImageBK2 = Ui<Image>("ImageBK2");
+		picture.ImageBK3 = Ui<Image>("ImageBK3");
+		picture.ImageBK4 = Ui<Image>("ImageBK4");
+		picture.panelZhanKai = new GameObject("PanelZhanKai");
+		picture.panelShouQi = new GameObject("PanelShouQi");
 		gmePicture.SetActive(true);
 		PlayerLoop.Step();
 		PlayerLoop.Step();
@@ -170,7 +172,7 @@ public class EditorTests
 		Assert.False(slider.labObj2DSlider.isChanged);
 		Assert.Equal("", slider.textHandle.text);
 
-		string file = Path.Combine(Path.GetTempPath(), "editor_slider_picture.snp");
+		string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".snp");
 		Assert.True(run.SaveToFileKernel(file));
 		File.Delete(file);
 		// Each record reads back whole what it wrote.

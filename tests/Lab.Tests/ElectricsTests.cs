@@ -260,7 +260,7 @@ public class ElectricsTests
 		Wire(run, source, 0, resistor, 0);
 		PlayerLoop.Step();
 		ElectricsCommon.fWidthWire = 3;
-		string file = Path.Combine(Path.GetTempPath(), "circuit11_new.snp");
+		string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".snp");
 		try
 		{
 			Assert.True(run.SaveToFileKernel(file));

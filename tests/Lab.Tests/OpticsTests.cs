@@ -35,7 +35,7 @@ public class OpticsTests
 		light.OnPointerClick(null);
 		canvasMain.On2DCoordinateClick();
 		run.SetTo3DCoordinate();
-		string file = Path.Combine(Path.GetTempPath(), "optics_test.sec");
+		string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".sec");
 
 		Assert.True(run.SaveToFileKernel(file));
 		Lab3D.labObjs.Clear();
