@@ -16,7 +16,7 @@ public class DemoATests
 	}
 
 	[Fact]
-	public void FreeFallDrop_RecordsTheClockAndPutsTheLandingTimeIntoTheResultsTable()
+	public void FreeFallDrop_RecordsTheClockAndPutsTheLandingTimeIntoTheResultsTable_ATypedColumnIsNotOverwritten()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();

@@ -81,6 +81,52 @@ public class DemoBTests
 	}
 
 	[Fact]
+	public void MeltingWax_StartRecordsEveryCubeAndTheMatchHeatsAtTheScenesFirstRate()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		HintBox();
+		new GameObject("Camera").AddComponent<Camera>();
+		GameObject root = Hidden("tanjiulazhuderonghuatedian");
+		tanjiulazhuderonghuatedian demo = root.AddComponent<tanjiulazhuderonghuatedian>();
+		// More cubes than the 32 a guessed array held.
+		demo.ices = new Transform[40];
+		for (int i = 0; i < demo.ices.Length; i++) demo.ices[i] = new GameObject("ice" + i).AddComponent<Rigidbody>().transform;
+		demo.shui = new GameObject("shui").AddComponent<MeshRenderer>().transform;
+		demo.qipao = Particles("qipao");
+		demo.huomiao = Particles("huomiao");
+		demo.hotGas = Particles("hotGas");
+		demo.ShuiWei = new GameObject("ShuiWei").transform;
+		demo.kedu = new GameObject("kedu").transform;
+		demo.kedu.localScale = new Vector3(1f, 5f, 1f);
+		demo.yuandian = new GameObject("yuandian").AddComponent<LineRenderer>().transform;
+		demo.gmeHuoChai = new GameObject("huochai");
+		demo.gmeCanvasRawImage = new GameObject("RawImage");
+		new GameObject("Image").transform.SetParent(demo.gmeCanvasRawImage.transform);
+		demo.gmeRawImageFollow = new GameObject("follow");
+		demo.txtBtnStart = Ui<Text>("txtBtnStart");
+		demo.txtBtnReset = Ui<Text>("txtBtnReset");
+		demo.text_X = Ui<Text>("text_X");
+		demo.text_X.text = "Start";
+		demo.text_Y = Ui<Text>("text_Y");
+		demo.text_Y.text = "Start";
+		// The scene's heating rates and boiling scale.
+		demo.speed1 = 0.3f;
+		demo.speed2 = 0.5f;
+		demo.maxscaley = 10.27f;
+		root.SetActive(true);
+		PlayerLoop.Step();
+		// Start ran to its end: the match waits hidden and the labels are read.
+		Assert.False(demo.gmeHuoChai.activeSelf);
+		Assert.Equal("txtBtnReset", demo.txtBtnReset.text);
+
+		// The match reaches the burner in 1 s; the wax then warms from 20 degrees.
+		demo.buttonclick();
+		PlayerLoop.Run(60 * 11);
+		Assert.InRange(demo.fWenDu, 30f, 100f);
+	}
+
+	[Fact]
 	public void DiffusionLessonRunsEveryStepInOrderToTheLastColourChange()
 	{
 		PlayerLoop.Reset();
