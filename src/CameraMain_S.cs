@@ -38,7 +38,7 @@ public partial class CameraMain_S : MonoBehaviour {
 		public bool isMengTaiQiing;
 		private float fMTQStartTime;
 		private GameObject TCControlPlane;
-		private GameObject gmeCanvas;
+		public GameObject gmeCanvas;
 		private GameObject gme_CanvasMain;
 		private Transform panelCommonButtons;
 		private GameObject gme_CanvasNotes;
