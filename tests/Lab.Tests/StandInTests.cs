@@ -51,6 +51,22 @@ namespace Lab.Tests
 			Assert.Contains("at TcpClient_S.SocketReceive()", log.ToString());
 		}
 
+		// The VR controller on an inactive rig, with its tips and its actions as the Inspector binds them.
+		static JD_VR_Ctr Controller(GameObject rig)
+		{
+			JD_VR_Ctr ctr = rig.AddComponent<JD_VR_Ctr>();
+			ctr.HandModel = new GameObject("Controller");
+			ctr.Tips = new GameObject("Tips");
+			new GameObject("TipView").transform.SetParent(ctr.Tips.transform);
+			new GameObject("TipText").AddComponent<TextMesh>().transform.SetParent(ctr.Tips.transform);
+			ctr.uiInteractAction = new SteamVR_Action_Boolean();
+			ctr.hapticAction = new SteamVR_Action_Boolean();
+			ctr.touch = new SteamVR_Action_Boolean();
+			ctr.menu = new SteamVR_Action_Boolean();
+			ctr.touchPos = new SteamVR_Action_Vector2();
+			return ctr;
+		}
+
 		[Fact]
 		public void ATriggerPullOnTheVRControllerClicksTheButtonItPointsAt()
 		{
@@ -75,20 +91,11 @@ namespace Lab.Tests
 				eventSystem.AddComponent<VRInputModule>();
 				eventSystem.AddComponent<VRPointer>();
 
-				// The controller, held at the canvas's height, points at the button; its actions as the Inspector binds them.
+				// The controller, held at the canvas's height, points at the button.
 				GameObject rig = new GameObject("VRRig");
 				rig.SetActive(false);
-				JD_VR_Ctr ctr = rig.AddComponent<JD_VR_Ctr>();
-				ctr.HandModel = new GameObject("Controller");
+				JD_VR_Ctr ctr = Controller(rig);
 				ctr.HandModel.transform.position = new Vector3(0, 0.781f, 0);
-				ctr.Tips = new GameObject("Tips");
-				new GameObject("TipView").transform.SetParent(ctr.Tips.transform);
-				new GameObject("TipText").AddComponent<TextMesh>().transform.SetParent(ctr.Tips.transform);
-				ctr.uiInteractAction = new SteamVR_Action_Boolean();
-				ctr.hapticAction = new SteamVR_Action_Boolean();
-				ctr.touch = new SteamVR_Action_Boolean();
-				ctr.menu = new SteamVR_Action_Boolean();
-				ctr.touchPos = new SteamVR_Action_Vector2();
 				rig.SetActive(true);
 				for (int i = 0; i < 3; i++) PlayerLoop.Step();
 				Assert.Equal(0, clicks);
@@ -102,6 +109,42 @@ namespace Lab.Tests
 				Assert.Equal(1, clicks);
 			}
 			finally { CameraMain_S.IsChange = false; }
+		}
+
+		[Fact]
+		public void TheTouchpadHeldForwardInTheDebugModeRaisesTheHeadAndItsShownHeight()
+		{
+			PlayerLoop.Reset();
+			GameObject rig = new GameObject("VRRig");
+			rig.SetActive(false);
+			JD_VR_Ctr ctr = Controller(rig);
+			ctr.HeadCamer = new GameObject("Camera (head)");
+			ctr.HeadCamer.transform.SetParent(rig.transform, false);
+			ctr.HeadCamer.transform.localPosition = new Vector3(0, 1.6f, 0);
+			rig.SetActive(true);
+			try
+			{
+				// P switches the debug mode on: the tips show the head's height above the ground.
+				Input.SetKey(KeyCode.P, true);
+				PlayerLoop.Step();
+				Input.SetKey(KeyCode.P, false);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+				Assert.Equal(1.6f, ctr.HeadCamer.transform.position.y, 3);
+
+				// A finger on the pad's upper half, for one second.
+				ctr.touchPos.SetAxis(new Vector2(0, 1));
+				ctr.touch.SetState(true);
+				for (int i = 0; i < 60; i++) PlayerLoop.Step();
+
+				Assert.Equal(2.1f, ctr.HeadCamer.transform.position.y, 1);
+				Assert.Equal("身高 " + ctr.HeadCamer.transform.position.y.ToString("#0.00") + " 米", ctr.Tips.GetComponentInChildren<TextMesh>().text);
+			}
+			finally
+			{
+				ShowLine.DeBugging = false;
+				ShowLine.isAxisTouch = false;
+				ShowLine.TouchInt = 0;
+			}
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the SteamVR plugin and OpenVR: no headset is present, so device properties are not found and the touchpad reads zero; button actions hold the state the host or a test sets (none: all false).
+// Stand-in for the SteamVR plugin and OpenVR: no headset is present, so device properties are not found; actions hold the state the host or a test sets (none: all false, the touchpad at zero).
 using System.Text;
 using UnityEngine;
 
@@ -28,7 +28,9 @@ namespace Valve.VR
 
 	public class SteamVR_Action_Vector2
 	{
-		public Vector2 GetAxis(SteamVR_Input_Sources inputSource) { return Vector2.zero; }
+		Vector2 m_Axis;
+		public void SetAxis(Vector2 axis) { m_Axis = axis; } // stand-in control, not the plugin's API
+		public Vector2 GetAxis(SteamVR_Input_Sources inputSource) { return m_Axis; }
 	}
 
 	public class CVRSystem
