@@ -22,7 +22,7 @@ public class _LvZhiPian_S : MonoBehaviour
     //私有變數區
     private string mlType = "";
 
-    private float halfR;
+    public float halfR;
 
     private GameObject gmeMainBody, gmeWQBody;
 

@@ -26,7 +26,7 @@ public partial class tanjiulazhuderonghuatedian : MonoBehaviour
     public float maxscaley;
     public float fWenDu;
     float feiTeng;
-    float speedHight;
+    public float speedHight;
     float height;
     public Transform kedu;
     public Transform yuandian;
