@@ -39,7 +39,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
     private float currentTime = 0.0f;//当前曲线时间
     private float currentTimeOffset = 0.0f;//当前曲线偏移时间
     private float hitTime;//射线碰撞点的时间
-    private float arcDuration;//模拟抛物轨迹时的周期时间
+    public float arcDuration;//模拟抛物轨迹时的周期时间
     private float arcTimeOffset = 0;//模拟抛物轨迹时的偏移时间
     private bool IsUseGravity = true;
     private int segmentCount = 20;//线段数量
@@ -978,8 +978,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
         {
             Line_Parent.SetActive(true);
         }
-        // arcDuration is never assigned in this file, so segmentTime depends on a value set
-        // elsewhere in the partial class or stays zero.
+        // The scene sets arcDuration, the arc's whole time; each segment covers an equal share.
         segmentTime = arcDuration / segmentCount;
         arcSpeed = (HandModel.transform.forward) * startVelocity;//手柄前进速度
         // The dash pattern scrolls at one fifth of real time and wraps once it has moved one

@@ -146,5 +146,41 @@ namespace Lab.Tests
 				ShowLine.TouchInt = 0;
 			}
 		}
+
+		[Fact]
+		public void APadClickAndReleaseTeleportsThePlayerToWhereTheArcMeetsTheFloorAhead()
+		{
+			PlayerLoop.Reset();
+			GameObject floor = new GameObject("Floor");
+			floor.AddComponent<BoxCollider>().size = new Vector3(20, 1, 20);
+			floor.transform.position = new Vector3(0, -0.5f, 0);
+			GameObject rig = new GameObject("VRRig");
+			rig.SetActive(false);
+			JD_VR_Ctr ctr = Controller(rig);
+			ctr.arcDuration = 1;
+			ctr.Line_Parent = new GameObject("Line_Parent");
+			ctr.BiaoDian = new GameObject("BiaoDian");
+			ctr.HeadCamer = new GameObject("Camera (head)");
+			ctr.HeadCamer.transform.SetParent(rig.transform, false);
+			ctr.HeadCamer.transform.localPosition = new Vector3(0, 1.6f, 0);
+			// The controller held level at 1.2 m, pointing ahead (+z): the arc falls to the floor about 2 m ahead.
+			ctr.HandModel.transform.position = new Vector3(0, 1.2f, 0);
+			rig.SetActive(true);
+			PlayerLoop.Step();
+			Assert.Equal(-0.5f, rig.transform.position.z, 3);
+
+			// A finger on the pad's upper half clicks it, holds, then lets go.
+			ctr.touchPos.SetAxis(new Vector2(0, 1));
+			ctr.touch.SetState(true);
+			ctr.hapticAction.SetState(true);
+			for (int i = 0; i < 5; i++) PlayerLoop.Step();
+			ctr.hapticAction.SetState(false);
+			ctr.touch.SetState(false);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+
+			// Lifted 0.1 m above the floor, the head over the landing point.
+			Assert.Equal(0.1f, rig.transform.position.y, 3);
+			Assert.Equal(2f, rig.transform.position.z, 1);
+		}
 	}
 }
