@@ -67,6 +67,22 @@ namespace Lab.Tests
 			return ctr;
 		}
 
+		// The VR mode's layout (BeforeStart.Switch2VRMode): a world-space canvas, the VR input module and pointer.
+		static GameObject VRCanvas()
+		{
+			GameObject canvas = new GameObject("CanvasMain");
+			canvas.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
+			canvas.AddComponent<WorldCanvasRaycast>();
+			canvas.transform.position = new Vector3(0, 0.781f, 0.672f);
+			canvas.transform.localScale = new Vector3(0.0035f, 0.0035f, 1);
+			GameObject eventSystem = new GameObject("EventSystem");
+			eventSystem.AddComponent<EventSystem>();
+			eventSystem.AddComponent<StandaloneInputModule>().enabled = false;
+			eventSystem.AddComponent<VRInputModule>();
+			eventSystem.AddComponent<VRPointer>();
+			return canvas;
+		}
+
 		[Fact]
 		public void ATriggerPullOnTheVRControllerClicksTheButtonItPointsAt()
 		{
@@ -74,22 +90,12 @@ namespace Lab.Tests
 			CameraMain_S.IsChange = false;
 			try
 			{
-				// The VR mode's layout (BeforeStart.Switch2VRMode): a world-space canvas, the VR input module and pointer.
-				GameObject canvas = new GameObject("CanvasMain");
-				canvas.AddComponent<Canvas>().renderMode = RenderMode.WorldSpace;
-				canvas.AddComponent<WorldCanvasRaycast>();
-				canvas.transform.position = new Vector3(0, 0.781f, 0.672f);
-				canvas.transform.localScale = new Vector3(0.0035f, 0.0035f, 1);
+				GameObject canvas = VRCanvas();
 				GameObject buttonObject = new GameObject("Button");
 				buttonObject.AddComponent<Image>();
 				buttonObject.transform.SetParent(canvas.transform, false);
 				int clicks = 0;
 				buttonObject.AddComponent<Button>().onClick.AddListener(() => clicks++);
-				GameObject eventSystem = new GameObject("EventSystem");
-				eventSystem.AddComponent<EventSystem>();
-				eventSystem.AddComponent<StandaloneInputModule>().enabled = false;
-				eventSystem.AddComponent<VRInputModule>();
-				eventSystem.AddComponent<VRPointer>();
 
 				// The controller, held at the canvas's height, points at the button.
 				GameObject rig = new GameObject("VRRig");
@@ -181,6 +187,46 @@ namespace Lab.Tests
 			// Lifted 0.1 m above the floor, the head over the landing point.
 			Assert.Equal(0.1f, rig.transform.position.y, 3);
 			Assert.Equal(2f, rig.transform.position.z, 1);
+		}
+
+		[Fact]
+		public void TheTriggerHeldWhileThePointerSweepsAcrossAPanelsHandleDragsThePanelAlong()
+		{
+			PlayerLoop.Reset();
+			CameraMain_S.IsChange = false;
+			try
+			{
+				// A panel on the canvas, moved by its handle: an image with PanelMove (internal to the scripts, so named).
+				GameObject canvas = VRCanvas();
+				RectTransform panel = new GameObject("Panel").AddComponent<RectTransform>();
+				panel.SetParent(canvas.transform, false);
+				GameObject handle = new GameObject("Handle");
+				handle.AddComponent<Image>();
+				handle.AddComponent(typeof(JD_VR_Ctr).Assembly.GetType("PanelMove"));
+				handle.transform.SetParent(panel, false);
+				GameObject rig = new GameObject("VRRig");
+				rig.SetActive(false);
+				JD_VR_Ctr ctr = Controller(rig);
+				ctr.HandModel.transform.position = new Vector3(0, 0.781f, 0);
+				rig.SetActive(true);
+				ctr.uiInteractAction.SetState(true);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+
+				// The pointer sweeps 0.1 m (29 canvas units) to the right, 1 cm a frame. Nothing fills the pointer's hovered
+				// list, so each drag ends the next frame and begins again the one after: the panel lags a frame at most.
+				for (int i = 0; i < 10; i++)
+				{
+					ctr.HandModel.transform.position += new Vector3(0.01f, 0, 0);
+					PlayerLoop.Step();
+				}
+				Assert.InRange(panel.anchoredPosition.x, 25f, 29f);
+				Assert.Equal(0f, panel.anchoredPosition.y, 3);
+			}
+			finally
+			{
+				CameraMain_S.IsChange = false;
+				ShowLine.isTriggerPressed = false;
+			}
 		}
 	}
 }

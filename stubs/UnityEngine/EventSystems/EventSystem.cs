@@ -35,7 +35,9 @@ namespace UnityEngine.EventSystems
 		public bool IsPointerOverGameObject() => m_PointerOver;
 		public void SetPointerOverGameObject(bool over) => m_PointerOver = over; // stand-in control, not Unity API
 		// The VR pointer's ray (origin in worldPosition, direction in worldNormal, as VRPointer sends it) meets the raycast
-		// targets of world-space canvases, nearest first.
+		// targets of world-space canvases, nearest first. As a raycaster and input module do, the pointer takes the nearest
+		// hit's point as its position and the change since the last frame as its delta; with no camera for the press, a
+		// position is read straight into the screen (RectTransformUtility), so it is the hit's world x and y.
 		public void RaycastAll(PointerEventData eventData, List<RaycastResult> raycastResults)
 		{
 			raycastResults.Clear();
@@ -52,6 +54,9 @@ namespace UnityEngine.EventSystems
 				if (p.x >= r.xMin && p.x <= r.xMax && p.y >= r.yMin && p.y <= r.yMax) hits.Add((d, g.gameObject));
 			}
 			foreach (var h in hits.OrderBy(h => h.d)) raycastResults.Add(new RaycastResult { gameObject = h.go, worldPosition = ray.GetPoint(h.d) });
+			Vector2 position = raycastResults.Count > 0 ? (Vector2)raycastResults[0].worldPosition : eventData.position;
+			eventData.delta = position - eventData.position;
+			eventData.position = position;
 		}
 
 		protected virtual void OnEnable() { if (!s_Systems.Contains(this)) s_Systems.Add(this); }
