@@ -31,7 +31,8 @@ public partial class LabScene
 
     /// <summary>
     /// Load and Save read and write both panel properties, so they exist from the start. The lab
-    /// camera starts at the 60 degrees CameraMain_S.Awake sets, in the box celiangzizuixialuodesudu
+    /// camera starts at the 60 degrees CameraMain_S.Awake sets, clipped from the 0.01 its eye cameras
+    /// take to the engine's 1000, in the box celiangzizuixialuodesudu
     /// gives as its maximum and mirrored below, free to pan, zoom, orbit and pitch up to straight
     /// above or below the focus.
     /// </summary>
@@ -41,6 +42,8 @@ public partial class LabScene
         panelTopProperty = new PanelProperty();
         panelBottomProperty = new PanelProperty();
         initFieldOfView1Value = 60;
+        near1 = 0.01f;
+        far1 = 1000;
         minCameraPosition1 = new Vector3(-3, -2, -4);
         maxCameraPosition1 = new Vector3(3, 2, 4);
         isCanTranslate1 = isCanFocus1 = isCanRound1 = isCanFY1 = true;

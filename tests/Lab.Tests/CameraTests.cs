@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 public class CameraTests
@@ -61,5 +62,57 @@ public class CameraTests
 			Lab3D.isUnlocked = false;
 		}
 		Assert.DoesNotContain("Exception", log.ToString());
+	}
+
+	[Fact]
+	public void LabCamera_SetUpByTheScene_AClickMeetsTheTubeUnderThePointer()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Frames.MainCamera("MainCamera");
+		GameObject Part(string name)
+		{
+			GameObject part = new GameObject(name);
+			part.AddComponent<MeshRenderer>();
+			return part;
+		}
+		// The scene: the tube at the camera's focus, the water, the beams, the markers and the panel.
+		GameObject lab = new GameObject("guangshizhengyangchuanbode");
+		lab.SetActive(false);
+		lab.AddComponent<Lab3D.titleCorrType>();
+		lab.AddComponent<Lab3D.notesCorrType>();
+		guangshizhengyangchuanbode scene = lab.AddComponent<guangshizhengyangchuanbode>();
+		scene.CanMoveDiGuan = Part("CanMoveDiGuan");
+		scene.CanMoveDiGuan.transform.position = new Vector3(0, 0.3f, 0);
+		scene.CanMoveDiGuan.AddComponent<BoxCollider>().size = new Vector3(0.03f, 0.2f, 0.03f);
+		scene.QieMian = Part("QieMian");
+		scene.ShuiMian = Part("ShuiMian");
+		scene.line = Part("line");
+		scene.jiGuangBiXin = Part("jiGuangBiXin");
+		scene.shui = Part("shui").transform;
+		scene.guang = Part("guang").transform;
+		scene.matLightLine = Part("LightLine").GetComponent<MeshRenderer>();
+		scene.dot = Part("dot").transform;
+		scene.dot1 = Part("dot1").transform;
+		scene.dot2 = Part("dot2").transform;
+		scene.dot3 = Part("dot3").transform;
+		scene.Point1 = Part("Point1").transform;
+		scene.Point2 = Part("Point2").transform;
+		scene.Point3 = Part("Point3").transform;
+		scene.Point4 = Part("Point4").transform;
+		scene.scrbar = Frames.Ui<Scrollbar>("Scrollbar");
+		scene.textLight = Frames.Ui<Text>("TextLight");
+		scene.textBtnOpenOff = Frames.Ui<Text>("TextOpenOff");
+		scene.textBtnReset = Frames.Ui<Text>("TextReset");
+		lab.SetActive(true);
+		PlayerLoop.Step();
+
+		// A click at the middle of the screen, where the lab camera looks at the tube.
+		Input.SetMousePosition(new Vector3(Screen.width / 2, Screen.height / 2, 0));
+		Input.SetMouseButton(0, true);
+		PlayerLoop.Step();
+		Input.SetMouseButton(0, false);
+		PlayerLoop.Step();
+		Assert.Equal(1f, scene.scrbar.value);
 	}
 }
