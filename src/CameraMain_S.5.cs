@@ -126,6 +126,7 @@ public partial class CameraMain_S : MonoBehaviour {
         // The main camera stops drawing the UI, Default and Plane layers, and the canvases below
         // are moved to Plane, so only the Camera_N3D rig renders the interface.
         cameraMain.cullingMask = ~((1 << LayerMask.NameToLayer("UI")) | (1 << LayerMask.NameToLayer("Default")) | (1 << LayerMask.NameToLayer("Plane")));
+        gme_CanvasMain = GameObject.Find("CanvasMain");
         gme_CanvasMain.GetComponent<Canvas>().renderMode = RenderMode.ScreenSpaceCamera;
         gme_CanvasMain.GetComponent<Canvas>().worldCamera = Eyes.GetComponent<Camera>();
         gme_CanvasMain.layer = LayerMask.NameToLayer("Plane");

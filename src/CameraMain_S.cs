@@ -76,7 +76,7 @@ public partial class CameraMain_S : MonoBehaviour {
 		private GameObject Cl_UICamera;
 		private GameObject L_UI;
 		private GameObject R_UI;
-		private GameObject EnveManger;
+		public GameObject EnveManger;
 		public static bool IsChange;
 		private float d1;
 		private float s1;
@@ -85,7 +85,7 @@ public partial class CameraMain_S : MonoBehaviour {
 		private GameObject gmeOutSide;
 		private GameObject gmePlaneBlackboard;
 		private GameObject PlaneBackUI;
-		private Vector2 _canvasScl;
+		public Vector2 _canvasScl;
 		private float relativeX;
 		private float relativeY;
 		private float scrollCurrentValueQJX;

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -114,5 +115,66 @@ public class CameraTests
 		Input.SetMouseButton(0, false);
 		PlayerLoop.Step();
 		Assert.Equal(1f, scene.scrbar.value);
+	}
+
+	[Fact]
+	public void DisplayButtons_3DThenVR_TurnTheCanvasesToTheirCamerasAndAClickGivesTheUiBackToTheMouse()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		// The prefabs: the 3D eye rig, and the VR mode's UI camera and canvas camera.
+		GameObject eyes = new GameObject("Camera_N3D");
+		eyes.AddComponent<Camera>();
+		Resources.Put("Camera_N3D", eyes);
+		GameObject uiCamera = new GameObject("UICamera");
+		uiCamera.AddComponent<Camera>();
+		Resources.Put("Prefab/UICamera", uiCamera);
+		Resources.Put("Prefab/CavMainCamer", new GameObject("CavMainCamer"));
+		// The scene: the main canvas, the lab canvas, the event system with mouse input, and the camera.
+		Canvas canvasMain = new GameObject("CanvasMain").AddComponent<Canvas>();
+		GameObject labCanvas = new GameObject("CanvasLab");
+		labCanvas.AddComponent<RectTransform>();
+		labCanvas.AddComponent<Canvas>();
+		labCanvas.AddComponent<GraphicRaycaster>();
+		GameObject events = new GameObject("VRRemote");
+		StandaloneInputModule mouseInput = events.AddComponent<StandaloneInputModule>();
+		GameObject camera = new GameObject("CameraWorldMain");
+		camera.SetActive(false);
+		camera.AddComponent<Camera>();
+		CameraMain_S cameraMain = camera.AddComponent<CameraMain_S>();
+		cameraMain.gmeCanvas = labCanvas;
+		cameraMain.EnveManger = events;
+		cameraMain._canvasScl = new Vector2(1600, 1000);
+		camera.SetActive(true);
+		_CanvasMain_S toolbar = ShellTests.Toolbar();
+		PlayerLoop.Run(2);
+		try
+		{
+			toolbar.SetShowModel_3D();
+			Assert.True(CameraMain_S.Is3D);
+			Camera eyeCamera = camera.transform.GetChild(0).GetComponent<Camera>();
+			Assert.Same(eyeCamera, canvasMain.worldCamera);
+			Assert.Same(eyeCamera, labCanvas.GetComponent<Canvas>().worldCamera);
+
+			toolbar.SetShowModel_VR();
+			Assert.True(CameraMain_S.IsVR);
+			Assert.False(mouseInput.enabled);
+			// The UI camera stands back from the 1000-high canvas so that it fills a 60 degree view.
+			GameObject ui = GameObject.Find("UICamera(Clone)");
+			Assert.Equal(-1.75f / Mathf.Tan(30 * Mathf.Deg2Rad), ui.transform.position.z - labCanvas.transform.position.z, 3);
+
+			// A mouse click in the VR mode gives the UI back to the mouse.
+			Input.SetMouseButton(0, true);
+			PlayerLoop.Step();
+			Input.SetMouseButton(0, false);
+			Assert.True(mouseInput.enabled);
+			Assert.False(events.GetComponent<VRInputModule>().enabled);
+			Assert.True(labCanvas.GetComponent<GraphicRaycaster>().enabled);
+		}
+		finally
+		{
+			CameraMain_S.Is3D = CameraMain_S.IsVR = CameraMain_S.IsChange = false;
+			Lab3D.showModel = "LED";
+		}
 	}
 }

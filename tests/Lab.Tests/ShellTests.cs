@@ -14,18 +14,9 @@ public class ShellTests
 		return hint;
 	}
 
-	[Fact]
-	public void Toolbar_AfterStart_OpensTheDisplayModePanelSwitchesTheCameraTo3DAndResetsIt()
+	// The toolbar on its canvas, as the scene holds it; it starts with the next frame.
+	internal static _CanvasMain_S Toolbar()
 	{
-		PlayerLoop.Reset();
-		Lab3D.Init();
-		// The 3D setup that the 3D configuration file names.
-		Lab3D.typeOf3D = "3DType_2";
-		GameObject camera = new GameObject("CameraWorldMain");
-		camera.SetActive(false);
-		camera.AddComponent<Camera>();
-		camera.AddComponent<CameraMain_S>();
-		camera.SetActive(true);
 		GameObject canvas = new GameObject("CanvasMain");
 		canvas.SetActive(false);
 		canvas.AddComponent<RectTransform>().sizeDelta = new Vector2(1600, 900);
@@ -53,6 +44,22 @@ public class ShellTests
 		toolbar.gmeBlackBoard.AddComponent<RectTransform>().sizeDelta = new Vector2(400, 300);
 		toolbar.gmeBlackBoard.transform.SetParent(canvas.transform);
 		canvas.SetActive(true);
+		return toolbar;
+	}
+
+	[Fact]
+	public void Toolbar_AfterStart_OpensTheDisplayModePanelSwitchesTheCameraTo3DAndResetsIt()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		// The 3D setup that the 3D configuration file names.
+		Lab3D.typeOf3D = "3DType_2";
+		GameObject camera = new GameObject("CameraWorldMain");
+		camera.SetActive(false);
+		camera.AddComponent<Camera>();
+		camera.AddComponent<CameraMain_S>();
+		camera.SetActive(true);
+		_CanvasMain_S toolbar = Toolbar();
 		PlayerLoop.Run(2);
 
 		Assert.False(toolbar.gmeHintQuit.activeSelf);
