@@ -13,8 +13,8 @@ public class LabObjectCurve : LabObject
 	public float		fHeight;
 	public float		fCenterX;
 	public float		fCenterY;
-	public string		strX;
-	public string		strY;
+	public string		strX = "";
+	public string		strY = "";
 	public double		dScaleX;
 	public double		dScaleY;
 	public double		dScalePixelX;
@@ -23,7 +23,7 @@ public class LabObjectCurve : LabObject
 	public Color		colFront;
 	public bool			isShowGrid;
 	public bool			isShowSubGrid;
-	public string		strShowWhere;
+	public string		strShowWhere = "";
 	public Vector2		anchoredPosition;
 	public float		fScale;
 
@@ -92,7 +92,7 @@ public class LabObjectCurve : LabObject
 	/// <summary>
 	/// Layout: the scalar settings come first, then an Int32 curve count, then each curve followed
 	/// by its own Int32 point count and its points. BinaryWriter.Write(string) throws on null, so
-	/// strX, strY, strShowWhere and the curve name strings must be set before saving.
+	/// the curve name strings must be set before saving.
 	/// </summary>
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]public override void SubSave(BinaryWriter bw)
 	{
