@@ -8,20 +8,26 @@ public class EditorTests
 {
 	static T Ui<T>(string name) where T : Component => Frames.Ui<T>(name);
 
-	[Fact]
-	public void CurveSettings_OfferTheTableColumnsAndApplyRenamesAndResizesTheChart()
+	// The curve chart as it stands on the canvas, with its image; its script registers the chart's record when it wakes.
+	static _PanelCurveObject_S Chart()
 	{
-		PlayerLoop.Reset();
-		Lab3D.Init();
-		LabObjectTable table = new LabObjectTable { name = "Table_1", showName = "表1" };
-		table.columns.Add(new LabObjectTable.Column { strShowName = "电压" });
-		Lab3D.labObjs.Add(table);
-		// The chart as it stands on the canvas; its script registers the chart's record when it wakes.
 		GameObject chart = new GameObject("LabObjectCurve1");
+		chart.SetActive(false);
 		chart.AddComponent<RectTransform>().sizeDelta = new Vector2(320, 240);
 		_PanelCurveObject_S chartScript = chart.AddComponent<_PanelCurveObject_S>();
-		Lab3D.lastSelectedGmeObjName = "LabObjectCurve1";
+		chartScript.rawImage = Frames.Ui<RawImage>("RawImage", chart.transform);
+		chart.SetActive(true);
+		return chartScript;
+	}
 
+	// The chart's settings panel as its prefab holds it, opened on the selected chart; its Start runs on the next frame.
+	static _PanelCurveObjectSetting_S CurveSettings()
+	{
+		Lab3D.lastSelectedGmeObjName = "LabObjectCurve1";
+		GameObject line = Ui<Image>("_PanelCurveObjectSettingLine").gameObject;
+		line.AddComponent<_PanelCurveObjectSettingLine_S>();
+		Frames.Ui<Text>("Text", line.transform);
+		Resources.Put("_PanelCurveObjectSettingLine", line);
 		GameObject panel = new GameObject("PanelCurveObjectSetting");
 		panel.SetActive(false);
 		_PanelCurveObjectSetting_S setting = panel.AddComponent<_PanelCurveObjectSetting_S>();
@@ -38,24 +44,118 @@ public class EditorTests
 		setting.toggleIsAutoRecord = Ui<Toggle>("ToggleAuto");
 		setting.sliderScale = Ui<Slider>("SliderScale");
 		setting.dropdownListShow = Ui<Dropdown>("DropdownShow");
+		setting.inputFieldOneName = Ui<InputField>("InputOneName");
 		setting.dropdownDataSource = Ui<Dropdown>("DropdownSource");
+		setting.dropdownDataSource.options.Add(new Dropdown.OptionData("MainProgram"));
+		setting.dropdownDataSource.options.Add(new Dropdown.OptionData("LabObject"));
 		setting.dropdownLinkX = Ui<Dropdown>("DropdownX");
 		setting.dropdownLinkY = Ui<Dropdown>("DropdownY");
+		setting.toggleIsAbsX = Ui<Toggle>("ToggleAbsX");
+		setting.toggleIsAbsY = Ui<Toggle>("ToggleAbsY");
+		setting.dropdownDrawType = Ui<Dropdown>("DropdownDrawType");
+		foreach (string drawType in new[] { "Dots", "Line", "Bar" })
+			setting.dropdownDrawType.options.Add(new Dropdown.OptionData(drawType));
+		setting.imageDrawColor = Ui<Image>("ImageDrawColor");
 		setting.gmeContent = Ui<Image>("Content").gameObject;
 		panel.SetActive(true);
+		return setting;
+	}
+
+	// A new electrics lab, with the program's default variable.
+	static RunElectrics_S ElectricsLab()
+	{
+		new GameObject("Cube_ying");
+		new GameObject(ElectricsDef.Obj_WireLayer);
+		new GameObject("CanvasMain").AddComponent<RectTransform>();
+		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
+		run.ClearAll();
+		return run;
+	}
+
+	[Fact]
+	public void CurveSettings_OfferTheTableColumnsAndApplyRenamesAndResizesTheChart_WhichTakesTheColumnsRows()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		LabObjectTable table = new LabObjectTable { name = "Table_1", showName = "表1" };
+		table.columns.Add(new LabObjectTable.Column { strShowName = "电压" });
+		table.columns[0].recordDatas.Add(new LabObjectTable.Column.RecordData { fData = 1.5f });
+		table.columns[0].recordDatas.Add(new LabObjectTable.Column.RecordData { fData = 2.5f });
+		Lab3D.labObjs.Add(table);
+		_PanelCurveObject_S chartScript = Chart();
+		_PanelCurveObjectSetting_S setting = CurveSettings();
 		PlayerLoop.Step();
 
 		// A chart with no curves yet offers every column of every table as a link.
 		Assert.Equal(new[] { "无", "表1/电压" }, setting.dropdownLinkX.options.ConvertAll(o => o.text).ToArray());
 
+		// A curve of the column against the row (X left at 无).
+		setting.dropdownLinkY.value = 1;
+		setting.OnButtonAddClick();
 		setting.inputCurveName.text = "位移图";
 		setting.OnButtonApply();
+		PlayerLoop.Step();
 
 		LabObjectCurve curve = Lab3D.FindLabObjectByName("LabObjectCurve1") as LabObjectCurve;
 		Assert.Equal("位移图", curve.showName);
-		Assert.Equal(new Vector2(320, 240), chart.GetComponent<RectTransform>().sizeDelta);
+		Assert.Equal(new Vector2(320, 240), chartScript.GetComponent<RectTransform>().sizeDelta);
 		Assert.Same(curve, chartScript.labObjCurve);
+		// The chart takes the column's rows.
+		Assert.Equal(new[] { 1.0, 2.0 }, curve.curves[0].curveDatas.ConvertAll(p => p.dDataX).ToArray());
+		Assert.Equal(new[] { 1.5, 2.5 }, curve.curves[0].curveDatas.ConvertAll(p => p.dDataY).ToArray());
 	}
+
+	[Fact]
+	public void CurveChart_RecordsAProgramVariableWhileTheLabRuns_AndDrawsItOnItsImage()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		ElectricsLab();
+		// The lab's program as its file holds it: t, which the lab sets to the time, and y = 10 t.
+		MemoryStream program = new MemoryStream();
+		BinaryWriter bw = new BinaryWriter(program);
+		bw.Write(2);
+		foreach (string name in new[] { "t", "y" })
+		{
+			bw.Write(name); bw.Write(LabProgram.strType_Common); bw.Write(""); bw.Write("0"); bw.Write("0");
+		}
+		bw.Write(1);
+		bw.Write(0); bw.Write(0); bw.Write(0);
+		bw.Write(1); bw.Write("y=10*t");
+		program.Position = 0;
+		LabProgram.Load(new BinaryReader(program));
+		_PanelCurveObject_S chart = Chart();
+		_PanelCurveObjectSetting_S setting = CurveSettings();
+		PlayerLoop.Step();
+
+		// A red curve of y against the time (X left at 无), auto record, a white ground with a blue grid.
+		setting.dropdownDataSource.value = 1;
+		setting.OnDataSourceTypeChanged();
+		setting.dropdownLinkY.value = setting.dropdownLinkY.options.FindIndex(o => o.text == "y");
+		setting.imageDrawColor.color = Color.red;
+		setting.OnButtonAddClick();
+		setting.inputFieldScaleX.text = "100";
+		setting.inputFieldScaleY.text = "10";
+		setting.imageBGColor.color = Color.white;
+		setting.imageFrontColor.color = Color.blue;
+		setting.toggleIsDrawLine.isOn = true;
+		setting.toggleIsAutoRecord.isOn = true;
+		setting.OnButtonOKClick();
+		for (int i = 0; i < 50; i++)
+			PlayerLoop.Step();
+
+		// One point a frame: the time and y.
+		var points = chart.labObjCurve.curves[0].curveDatas;
+		Assert.Equal(50, points.Count);
+		Assert.All(points, p => Assert.Equal(10 * p.dDataX, p.dDataY, 3));
+		// Drawn 100 and 10 pixels a unit from the image's centre (160, 120): the last point, the Y axis, the ground.
+		Color[] pixels = ((Texture2D)chart.rawImage.texture).GetPixels();
+		var last = points[49];
+		Assert.Equal(Color.red, pixels[(int)Math.Round(120 + 10 * last.dDataY) * 320 + (int)Math.Round(160 + 100 * last.dDataX)]);
+		Assert.Equal(Color.blue, pixels[5 * 320 + 160]);
+		Assert.Equal(Color.white, pixels[5 * 320 + 150]);
+	}
+
 	// A row prefab: its texts, and the input field where the row has one.
 	static GameObject Row(params string[] texts)
 	{
@@ -119,23 +219,18 @@ public class EditorTests
 	}
 
 	[Fact]
-	public void NewSliderAndPicture_RefreshEveryFrameAndAreSavedWithTheLab()
+	public void NewSliderPictureAndChart_RefreshEveryFrameAndAreSavedWithTheLab()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
-		// A new electrics lab, with the program's default variable.
-		new GameObject("Cube_ying");
-		new GameObject(ElectricsDef.Obj_WireLayer);
-		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
-		run.ClearAll();
+		RunElectrics_S run = ElectricsLab();
 		GameObject fonts = new GameObject("TextTiShi");
 		foreach (string name in new[] { "Text_Arial", "Text_simhei", "Text_simkai" })
 			Ui<Text>(name).transform.SetParent(fonts.transform);
 		new GameObject("Cameramain");
 		new GameObject("PanelVRMenu");
-		new GameObject("CanvasMain").AddComponent<RectTransform>();
 
-		// A new slider and a new picture as their prefabs hold them, dropped into the lab.
+		// A new slider, picture and curve chart as their prefabs hold them, dropped into the lab.
 		GameObject gmeSlider = Ui<Image>("Panel2DSliderObject").gameObject;
 		gmeSlider.SetActive(false);
 		_Panel2DSliderObject_S slider = gmeSlider.AddComponent<_Panel2DSliderObject_S>();
@@ -165,6 +260,7 @@ public class EditorTests
 		picture.panelZhanKai = new GameObject("PanelZhanKai");
 		picture.panelShouQi = new GameObject("PanelShouQi");
 		gmePicture.SetActive(true);
+		Chart();
 		PlayerLoop.Step();
 		PlayerLoop.Step();
 
@@ -176,7 +272,7 @@ public class EditorTests
 		Assert.True(run.SaveToFileKernel(file));
 		File.Delete(file);
 		// Each record reads back whole what it wrote.
-		Assert.Equal(2, Lab3D.labObjs.Count);
+		Assert.Equal(3, Lab3D.labObjs.Count);
 		foreach (LabObject labObj in Lab3D.labObjs)
 		{
 			MemoryStream stream = new MemoryStream();
