@@ -13,7 +13,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
     GameObject ZhiZhen;
 
     private DampedVibrationMotion motion = new DampedVibrationMotion();
-    float rg, fIMaxg,r1,r2,r3,over_i;
+    float rg = 10, fIMaxg = 4.367968f / 1000f,r1 = 65,r2 = 0.44f,r3 = 0.11f,over_i;
     float offset = 0.0f;
     float angle_current, angle_stable, fSpeed;
 

@@ -9,9 +9,9 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
 
     private DampedVibrationMotion motion;
 
-    private float g0r;
-    private float fIMaxg;           // 量程
-    private float g1r;				// 分压电阻
+    private float g0r = 100f;
+    private float fIMaxg = 0.3f / 1000;           // 量程
+    private float g1r = 2400f;				// 分压电阻
     private float over_i;           // 过载电流
     private float offset;           // 零刻度偏离对应的电流
     private float angle_current;

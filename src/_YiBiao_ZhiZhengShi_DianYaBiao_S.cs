@@ -14,9 +14,9 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 	//阻尼振动
 	DampedVibrationMotion motion = new DampedVibrationMotion();
 
-	float rg;
-	float fIMaxg;	// 满刻度电流
-	float r1, r2;		// 电压表内阻
+	float rg = 100;
+	float fIMaxg = 1f / 1000;	// 满刻度电流
+	float r1 = 2900, r2 = 12000;		// 电压表内阻
 	float over_i;	// 表示量程大于最大刻度后的电流值
 	float offset;	// 为了读取准确的偏移补偿
 	float angle_current;	// 指针当前角度
@@ -268,7 +268,8 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		float fCurrent = -cells [0].i;
 		// Needle angle is 22.2 degrees at zero current and moves 66.6 degrees (3 x 22.2) toward
 		// the negative side at full-scale current; e.g. i = fIMaxg gives 22.2 - 66.6 = -44.4.
-		// fIMaxg of 0 divides by zero here, and the settings panel allows 0.
+		// fIMaxg starts at its form's 1 mA; the settings panel still allows 0, which divides by
+		// zero here.
 		float fDelta = 22.2f - fCurrent / fIMaxg * 22.2f * 3 - angle_current;
 		float fAccel;
 		// The speed term is subtracted with the sign of the motion, so it always opposes the

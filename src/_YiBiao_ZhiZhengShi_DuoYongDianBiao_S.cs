@@ -18,8 +18,8 @@ public class _YiBiao_ZhiZhengShi_DuoYongDianBiao_S : ElectricsDevice
     private DampedVibrationMotion motion;
     private float r;
     private float u;
-    private float r_A;
-    private float r_V;
+    private float r_A = 0.1f;
+    private float r_V = 100000f;
     private float fIMaxg;
     private float fTiaoLing = 1f;
     private float over_i;

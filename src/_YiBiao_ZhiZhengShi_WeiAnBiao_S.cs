@@ -11,8 +11,8 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
     GameObject zhi_zhen;
     DampedVibrationMotion motion;
 
-    float gr;
-    float fIMaxg;
+    float gr = 100;
+    float fIMaxg = 0.19999999f / 1000;
 
     float over_i;      //量程流过的电流（微安）
     float offset;

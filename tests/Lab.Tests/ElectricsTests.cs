@@ -226,6 +226,23 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void PointerVoltmeter_PlacedInACircuit_PointsWhereItsCurrentSays()
+	{
+		RunElectrics_S run = MakeLab();
+		// 6 V with 2 ohm inside across the meter's outer terminals: 100 + 2900 + 12000 ohm, 0.4 of its 1 mA.
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_YiBiao_ZhiZhengShi_DianYaBiao_S meter = Device<_YiBiao_ZhiZhengShi_DianYaBiao_S>();
+		Wire(run, source, 0, meter, 0);
+		Wire(run, meter, 2, source, 1);
+		PlayerLoop.Run(300);
+
+		// The needle leans 66.6 degrees from its 22.2 for a full 1 mA.
+		float angle = meter.transform.Find("Chart/Point").localEulerAngles.z;
+		Assert.Equal(360f + 22.2f - 6f / 15002f / 0.001f * 66.6f, angle, 1);
+	}
+
+	[Fact]
 	public void PointerVoltmeter_ItsFormBuildsARowForEachSetAndOkAppliesTheSeriesResistance()
 	{
 		MakeLab();
