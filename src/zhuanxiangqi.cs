@@ -226,11 +226,11 @@ public class zhuanxiangqi : MonoBehaviour
 
     public void buttonclick2()
     {
-        // This swaps the dot1 and dot2 positions. The direction is taken from whether dot1
-        // actually moved: +1 if it did, -1 if the two positions already coincide.
+        // This swaps the dot1 and dot2 positions and turns the current over: +1 on the first
+        // press (none was chosen yet), then -1, +1 and so on.
         Vector3 v1 = dot2.position;
         Vector3 v2 = dot1.position;
-        if (Vector3.Distance(v1, dot1.position) > 0.001f)
+        if (fDirectOfDianLiu <= 0f)
         {
             fDirectOfDianLiu = 1f;
             dot1.position = v1;
@@ -239,8 +239,8 @@ public class zhuanxiangqi : MonoBehaviour
         else
         {
             fDirectOfDianLiu = -1f;
-            dot1.position = v2;
-            dot2.position = v1;
+            dot1.position = v1;
+            dot2.position = v2;
         }
 
         // This adds 180° to the arrows' current rotation. Update then overwrites these rotations

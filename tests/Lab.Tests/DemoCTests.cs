@@ -203,7 +203,7 @@ public class DemoCTests
 	}
 
 	[Fact]
-	public void Commutator_LabelsComeFromTheLanguageFileAndTheCoilTurnsOnceACurrentIsChosen()
+	public void Commutator_LabelsComeFromTheLanguageFileAndEachPressTurnsTheCurrentAndTheCoilOver()
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
@@ -246,5 +246,21 @@ public class DemoCTests
 		motor.buttonclick2();
 		PlayerLoop.Run(30);
 		Assert.NotEqual(0f, motor.xianquan.eulerAngles.z, 1);
+		Assert.True(CoilTurn(motor) > 0f);
+		Assert.Equal(0.1f, motor.dot1.position.x, 3);
+
+		// The second press turns the current over: the coil slows, stops and turns the other way.
+		motor.buttonclick2();
+		PlayerLoop.Run(60);
+		Assert.True(CoilTurn(motor) < 0f);
+		Assert.Equal(0f, motor.dot1.position.x, 3);
+	}
+
+	// The coil's turn over one frame, in degrees.
+	static float CoilTurn(zhuanxiangqi motor)
+	{
+		float z = motor.xianquan.eulerAngles.z;
+		PlayerLoop.Step();
+		return (motor.xianquan.eulerAngles.z - z + 540f) % 360f - 180f;
 	}
 }
