@@ -48,7 +48,7 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
 
     private float ssHigh;
 
-    private bool IsShowIce;
+    private bool IsShowIce = true;
 
     public float dTime;
 

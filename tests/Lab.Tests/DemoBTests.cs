@@ -35,6 +35,26 @@ public class DemoBTests
 
 	static ParticleSystem Particles(string name) => new GameObject(name).AddComponent<ParticleSystem>();
 
+	// What the ice and wax melting scenes share: the water and its mark, the thermometer at scale y, the
+	// graph's line and canvas, the labels of the buttons and of the axes (these hold their keys).
+	static void Beaker(dynamic demo, float y)
+	{
+		demo.shui = new GameObject("shui").AddComponent<MeshRenderer>().transform;
+		demo.ShuiWei = new GameObject("ShuiWei").transform;
+		demo.kedu = new GameObject("kedu").transform;
+		demo.kedu.localScale = new Vector3(1f, y, 1f);
+		demo.yuandian = new GameObject("yuandian").AddComponent<LineRenderer>().transform;
+		demo.gmeCanvasRawImage = new GameObject("RawImage");
+		new GameObject("Image").transform.SetParent(demo.gmeCanvasRawImage.transform);
+		demo.gmeRawImageFollow = new GameObject("follow");
+		demo.txtBtnStart = Ui<Text>("txtBtnStart");
+		demo.txtBtnReset = Ui<Text>("txtBtnReset");
+		demo.text_X = Ui<Text>("text_X");
+		demo.text_X.text = "Start";
+		demo.text_Y = Ui<Text>("text_Y");
+		demo.text_Y.text = "Start";
+	}
+
 	[Fact]
 	public void LightingTheTwoLamps_HeatsBothLiquidsTheSecondFaster()
 	{
@@ -92,24 +112,11 @@ public class DemoBTests
 		// More cubes than the 32 a guessed array held.
 		demo.ices = new Transform[40];
 		for (int i = 0; i < demo.ices.Length; i++) demo.ices[i] = new GameObject("ice" + i).AddComponent<Rigidbody>().transform;
-		demo.shui = new GameObject("shui").AddComponent<MeshRenderer>().transform;
+		Beaker(demo, 5f);
 		demo.qipao = Particles("qipao");
 		demo.huomiao = Particles("huomiao");
 		demo.hotGas = Particles("hotGas");
-		demo.ShuiWei = new GameObject("ShuiWei").transform;
-		demo.kedu = new GameObject("kedu").transform;
-		demo.kedu.localScale = new Vector3(1f, 5f, 1f);
-		demo.yuandian = new GameObject("yuandian").AddComponent<LineRenderer>().transform;
 		demo.gmeHuoChai = new GameObject("huochai");
-		demo.gmeCanvasRawImage = new GameObject("RawImage");
-		new GameObject("Image").transform.SetParent(demo.gmeCanvasRawImage.transform);
-		demo.gmeRawImageFollow = new GameObject("follow");
-		demo.txtBtnStart = Ui<Text>("txtBtnStart");
-		demo.txtBtnReset = Ui<Text>("txtBtnReset");
-		demo.text_X = Ui<Text>("text_X");
-		demo.text_X.text = "Start";
-		demo.text_Y = Ui<Text>("text_Y");
-		demo.text_Y.text = "Start";
 		// The scene's heating rates and boiling scale.
 		demo.speed1 = 0.3f;
 		demo.speed2 = 0.5f;
@@ -124,6 +131,40 @@ public class DemoBTests
 		demo.buttonclick();
 		PlayerLoop.Run(60 * 11);
 		Assert.InRange(demo.fWenDu, 30f, 100f);
+	}
+
+	[Fact]
+	public void MeltingIce_TheReadingHoldsAtZeroWhileIceRemains()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		HintBox();
+		GameObject root = Hidden("tanjiubingderonghuatedian");
+		tanjiubingderonghuatedian demo = root.AddComponent<tanjiubingderonghuatedian>();
+		demo.ices = new Transform[2];
+		for (int i = 0; i < demo.ices.Length; i++)
+		{
+			demo.ices[i] = new GameObject("ice" + i).transform;
+			demo.ices[i].localScale = new Vector3(0.009f, 0.009f, 0.009f);
+		}
+		// The thermometer starts at -5 degrees.
+		Beaker(demo, 3.32f);
+		// The scene's warming rate and the size at which a cube has melted.
+		demo.speed = 0.1f;
+		demo.dTime = 1f;
+		demo.f1 = 0.008f;
+		root.SetActive(true);
+		PlayerLoop.Step();
+
+		demo.buttonclick();
+		Assert.True(RunUntil(() => demo.WenDu == 0f, 60 * 20));
+		PlayerLoop.Run(60 * 5);
+		Assert.Equal(0f, demo.WenDu);
+		Assert.True(demo.ices[0].gameObject.activeSelf);
+		Assert.InRange(demo.ices[0].localScale.x, 0.008f, 0.00895f);
+		// Once the ice has melted the reading rises again.
+		Assert.True(RunUntil(() => demo.WenDu > 0f, 60 * 30));
+		Assert.False(demo.ices[0].gameObject.activeSelf);
 	}
 
 	[Fact]
