@@ -38,7 +38,7 @@ public partial class tanjiulazhuderonghuatedian : MonoBehaviour
     private float delt;
     private bool isFirstUpdate;
     private float Lerp_Height;
-    private float Max_Height;
+    public float Max_Height;
     public GameObject gmeCanvasRawImage;
     public GameObject gmeRawImageFollow;
     private GameObject gmeImage;
