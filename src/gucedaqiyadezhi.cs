@@ -106,13 +106,13 @@ public partial class gucedaqiyadezhi : MonoBehaviour
             }
 
             // The pointer has reached its stop at dlt − 0.0197·scale, which is 0.0311 at scale 1.
-            // It is clamped there. Once the fingertip x drops below 0.1, bbbb latches and the
+            // It is clamped there. Once the fingertip x drops below 0.1·scale, bbbb latches and the
             // fingertip is pinned to the last position saved in t0.
             if (transZhiZhen.position.x <= dlt - 0.0197f * scale)
             {
                 bbb = true;
                 transZhiZhen.position = new Vector3(dlt - 0.0197f * scale, transZhiZhen.position.y, transZhiZhen.position.z);
-                if (transZhenTou.position.x < 0.1f)
+                if (transZhenTou.position.x < 0.1f * scale)
                 {
                     bbbb = true;
                     transZhenTou.position = t0;
@@ -126,11 +126,11 @@ public partial class gucedaqiyadezhi : MonoBehaviour
             {
                 t0 = transZhenTou.position;
                 // The pointer follows only leftward movement while it is off the stop. A rightward
-                // move moves it back only when the pull handle has returned past −0.116325.
+                // move moves it back only when the pull handle has returned past −0.116325·scale.
                 if (tmp.x < 0)
                     transZhiZhen.Translate(new Vector3(tmp.x, 0, 0), Space.World);
 
-                if (base.transform.position.x <= -0.116325f)//按钮复位
+                if (base.transform.position.x <= -0.116325f * scale)//按钮复位
                 {
                     if (tmp.x > 0)
                         transZhiZhen.Translate(new Vector3(-tmp.x, 0, 0), Space.World);
