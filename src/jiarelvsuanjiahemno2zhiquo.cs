@@ -102,7 +102,7 @@ public class jiarelvsuanjiahemno2zhiquo : MonoBehaviour
     }
     void jr1()
     {
-        iTween.MoveTo(jiujingden.gameObject, iTween.Hash("path", iTweenPath.GetPath("jiare2"), "time", 4, "oncomplete", "jr2", "oncompletetarget", this.gameObject, "orienttopath",iTween.EaseType.linear));
+        iTween.MoveTo(jiujingden.gameObject, iTween.Hash("path", iTweenPath.GetPath("jiare2"), "time", 4, "oncomplete", "jr2", "oncompletetarget", this.gameObject, "easetype",iTween.EaseType.linear));
     }
     void jr2()
     {
