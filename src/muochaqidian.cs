@@ -139,11 +139,11 @@ public partial class muochaqidian : MonoBehaviour
 		{
 			if (!ListRenderFu2[i].transform.parent)
 			{
-				ListRenderFu[i].enabled = false;
+				ListRenderFu2[i].enabled = false;
 			}
 			else
 			{
-				ListRenderFu[i].enabled = ListRenderFu2[i].GetComponent<Movedianhe>().IsShow;
+				ListRenderFu2[i].enabled = ListRenderFu2[i].GetComponent<Movedianhe>().IsShow;
 				ListGmeText2[i].SetActive(ListRenderFu2[i].GetComponent<Movedianhe>().IsShow);
 			}
 		}
