@@ -57,7 +57,7 @@ public partial class na2co3hclfanying : MonoBehaviour {
 	//取分墨管
 	public void qufenmo()
 	{
-		iTween.RotateTo (shiguan, iTween.Hash ("amount", new Vector3 (0f, 0f, -75f), "time", 1, "oncomplete", "qfm1", "oncompletetarget", gameObject));
+		iTween.RotateTo (shiguan, iTween.Hash ("rotation", new Vector3 (0f, 0f, -75f), "time", 1, "oncomplete", "qfm1", "oncompletetarget", gameObject));
 
 	}
 	//取分墨管后
@@ -77,7 +77,7 @@ public partial class na2co3hclfanying : MonoBehaviour {
 	}
 	void qfm4()
 	{
-		iTween.RotateTo (yaoshi, iTween.Hash ("amount", new Vector3 (0f, 180f, 15), "time", 0.2f, "oncomplete", "qfm5", "oncompletetarget", gameObject));
+		iTween.RotateTo (yaoshi, iTween.Hash ("rotation", new Vector3 (0f, 180f, 15), "time", 0.2f, "oncomplete", "qfm5", "oncompletetarget", gameObject));
 	}
 	void qfm5()
 	{
@@ -87,7 +87,7 @@ public partial class na2co3hclfanying : MonoBehaviour {
 	{
 		// Parenting lets the spoon follow the tube as it rotates back upright.
 		yaoshi.transform.parent = shiguan.transform;
-		iTween.RotateTo (shiguan, iTween.Hash ("amount", new Vector3 (0f, 0f, 0f), "time", 0.2f, "oncomplete", "qfm7", "oncompletetarget", gameObject));
+		iTween.RotateTo (shiguan, iTween.Hash ("rotation", new Vector3 (0f, 0f, 0f), "time", 0.2f, "oncomplete", "qfm7", "oncompletetarget", gameObject));
 	}
 	void qfm7()
 	{

@@ -46,13 +46,18 @@ public class PluginTests
 		PlayerLoop.Step();
 		Near(Vector3.zero, demo.dg_fengtai.position);
 
-		// Powder button: tube turns (qfm1), lid follows gz1 (qfm2), spoon goes down and up (qfm3..qfm5), back to the tube (qfm6, qfm7).
+		// Powder button: tube tilts to -75 (qfm1), lid follows gz1 (qfm2), spoon goes down, up and turns over (qfm3..qfm5), tube back upright (qfm6, qfm7).
 		demo.qufenmo();
+		Assert.True(RunUntil(() => demo.gaizi.GetComponent<iTween>() != null));
+		Assert.Equal(285f, demo.shiguan.transform.eulerAngles.z, 1);
 		Assert.True(RunUntil(() => demo.yaoshi.activeSelf));
 		Near(gz1End, demo.gaizi.transform.position);
 		Assert.True(RunUntil(() => demo.yaoshifenmo.activeSelf));
 		Assert.Equal(0.057f, demo.yaoshi.transform.position.y, 4);
+		Assert.True(RunUntil(() => demo.yaoshi.transform.parent != null));
+		Assert.True(Quaternion.Angle(Quaternion.Euler(0f, 180f, 15f), demo.yaoshi.transform.rotation) < 0.1f);
 		Assert.True(RunUntil(() => demo.shiguanfenmo.activeSelf));
+		Assert.True(Quaternion.Angle(Quaternion.identity, demo.shiguan.transform.rotation) < 0.1f);
 		Assert.False(demo.yaoshi.activeSelf);
 		Assert.False(demo.yaoshifenmo.activeSelf);
 		Near(new Vector3(0.2f, 0f, 0f), demo.yaoshi.transform.position);
