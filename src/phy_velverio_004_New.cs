@@ -114,6 +114,7 @@ public partial class phy_velverio_004_New : MonoBehaviour {
 
 
         particleMainShuiLiu = particleShuiLiu.main;
+        startTime = particleMainShuiLiu.startLifetime.constant;
 
         yanResetPos = shiYanTra.position;
     

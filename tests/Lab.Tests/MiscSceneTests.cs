@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 using static Frames;
 
@@ -55,5 +56,43 @@ public class MiscSceneTests
 		Lab3D.mouseState = 1;
 		Assert.True(RunUntil(() => !table.CheckText, 100));
 		Lab3D.mouseState = 0;
+	}
+
+	[Fact]
+	public void PouringWater_TheStreamStartsFromItsOwnLifetimeAndThins()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Transform stage = new GameObject("CameraStage").transform;
+		stage.SetParent(new GameObject("Main").transform);
+		new GameObject("OperationCamera").AddComponent<Camera>().transform.SetParent(stage);
+		GameObject root = new GameObject("phy_velverio_004_New");
+		root.SetActive(false);
+		phy_velverio_004_New demo = root.AddComponent<phy_velverio_004_New>();
+		demo.yanDai = new GameObject("yanDai").transform;
+		demo.particle = new GameObject("particle").AddComponent<ParticleSystem>();
+		demo.particleShuiLiu = new GameObject("shuiLiu").AddComponent<ParticleSystem>();
+		ParticleSystem.MainModule stream = demo.particleShuiLiu.main;
+		stream.startLifetime = 1.5f;
+		demo.jiDan = new GameObject("jiDan").transform;
+		demo.jiDan.gameObject.AddComponent<CapsuleCollider>();
+		demo.rigidJiDan = demo.jiDan.gameObject.AddComponent<Rigidbody>();
+		demo.shiYanTra = new GameObject("shiYan").transform;
+		demo.shuiScale = new GameObject("shui").transform;
+		demo.shuiBeiTra = new GameObject("shuiBei").transform;
+		demo.shuiBeiTra.gameObject.AddComponent<BoxCollider>();
+		new GameObject("full").transform.SetParent(demo.shuiBeiTra);
+		new GameObject("pouring").transform.SetParent(demo.shuiBeiTra);
+		demo.shuiBeiScale = new GameObject("shuiBeiScale").transform;
+		demo.jiaYanButtonText = new GameObject("jiaYanButtonText").AddComponent<Text>();
+		demo.textAddWater = new GameObject("textAddWater").AddComponent<Text>();
+		demo.textBtnReset = new GameObject("textBtnReset").AddComponent<Text>();
+		root.SetActive(true);
+		PlayerLoop.Step();
+
+		// The stream shows 0.2 s into the pour; half a second in, its lifetime has only begun to fall from the scene's 1.5 s.
+		demo.OnClickJiaShuiButton();
+		PlayerLoop.Run(30);
+		Assert.InRange(demo.particleShuiLiu.main.startLifetime.constant, 1.4f, 1.49f);
 	}
 }
