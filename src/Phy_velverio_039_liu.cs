@@ -282,13 +282,11 @@ public class Phy_velverio_039_liu : MonoBehaviour
             walker2.transform.localScale = Vector3.MoveTowards(walker2.transform.localScale, listPos[1].transform.localScale, 0.003f);
             walker3.transform.localScale = Vector3.MoveTowards(walker3.transform.localScale, listPos[2].transform.localScale, 0.003f);
             walker4.transform.localScale = Vector3.MoveTowards(walker4.transform.localScale, listPos[3].transform.localScale, 0.003f);
-            // Arrival is tested against listPos 0, 2, 4 and 6 while the moves above aim at listPos
-            // 0 to 3, so isAllowMove only turns true if those index pairs share positions; the
-            // list needs at least seven entries or this line throws.
+            // Arrival is tested against listPos 0 to 3, the same targets as the moves above.
             if (walker1.transform.position == listPos[0].transform.position
-                && walker2.transform.position == listPos[2].transform.position
-                && walker3.transform.position == listPos[4].transform.position
-                && walker4.transform.position == listPos[6].transform.position)
+                && walker2.transform.position == listPos[1].transform.position
+                && walker3.transform.position == listPos[2].transform.position
+                && walker4.transform.position == listPos[3].transform.position)
             {
                 isAllowMove = true;
             }

@@ -182,13 +182,12 @@ public partial class phy_velverio_038 : MonoBehaviour
             walker3.transform.localScale = Vector3.MoveTowards(walker3.transform.localScale, listPos[2].transform.localScale, 0.005f);
             walker4.transform.localScale = Vector3.MoveTowards(walker4.transform.localScale, listPos[3].transform.localScale, 0.005f);
 
-            // Checks listPos indices 0, 2, 4 and 6, while the moves above target indices 0 to 3,
-            // so isAllowMove is set only once the walkers sit where both index sets give the same
-            // positions.
+            // Checks listPos indices 0 to 3, the same targets as the moves above, so isAllowMove
+            // is set once every walker has reached its resting position.
             if (walker1.transform.position == listPos[0].transform.position
-                && walker2.transform.position == listPos[2].transform.position
-                && walker3.transform.position == listPos[4].transform.position
-                && walker4.transform.position == listPos[6].transform.position)
+                && walker2.transform.position == listPos[1].transform.position
+                && walker3.transform.position == listPos[2].transform.position
+                && walker4.transform.position == listPos[3].transform.position)
             {
                 isAllowMove = true;
             }
