@@ -838,7 +838,7 @@ public class phy_velverio_112 : MonoBehaviour
 
 		if (isClickOrState)
 		{
-			this.transform.GetChild(0).localEulerAngles = new Vector3(0, 0, 300);
+			gmeShaoBei.transform.GetChild(0).localEulerAngles = new Vector3(0, 0, 300);
 			gmeShaoBeiNeiDan.SetActive(false);
 			gmeShaoBeiQingXieNeiDan.SetActive(true);
 		}
