@@ -265,6 +265,7 @@ public partial class rangxianquanzuanqilai : MonoBehaviour
     public void buttonclick2()
     {
         // Reloading the active scene resets the whole experiment state.
+        Time.timeScale = 1;
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
 

@@ -161,6 +161,12 @@ public class DemoCTests
 		Assert.True(hand.transform.position.z > -0.49f);
 		PlayerLoop.Run(10);
 		Assert.NotEqual(0f, root.transform.eulerAngles.x, 1);
+
+		// Pause, then reset: the reload must not leave the time scale at 0 (LoadScene itself does not touch it).
+		coil.buttonclick1();
+		Assert.Equal(0f, Time.timeScale);
+		coil.buttonclick2();
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	[Fact]
