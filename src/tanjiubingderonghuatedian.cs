@@ -135,9 +135,9 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
             {
                 float waterHeight = shui.GetComponent<Renderer>().material.GetFloat("_Height");
                 // waterChangeSpeed grows every frame and divides the increment, so the rise slows
-                // over time; it starts at 0, giving one large first step before the clamp to 1.8.
+                // over time; the offset of 1 keeps the first steps small before the clamp to 1.8.
                 waterChangeSpeed += Time.deltaTime / 8f;
-                ss += Time.deltaTime / waterChangeSpeed;
+                ss += Time.deltaTime / (1f + waterChangeSpeed);
                 ss = Mathf.Clamp(ss, 0f, 1.8f);
                 shui.GetComponent<Renderer>().material.SetFloat("_Height", ss);
                 for (int i = 0; i < ices.Length; i++)
