@@ -184,7 +184,7 @@ public partial class tanjiuxzztduizhiliangshifouyouyingxiang_taldano : MonoBehav
                 }
                 else
                 {
-                    tiShiTextPC.gameObject.SetActive(false);
+                    tiShiPC.gameObject.SetActive(false);
                 }
             }
             else

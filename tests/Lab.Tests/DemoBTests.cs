@@ -336,4 +336,59 @@ public class DemoBTests
 		Assert.False(demo.yaoshao.gameObject.activeSelf);
 		Assert.False(demo.daoyan.activeSelf);
 	}
+
+	[Fact]
+	public void BalanceHints_AnUnhintedItemBesideTheWeightBoxHidesThePanel_TheNextHintShowsItsText()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		// The lab's camera, placed at the scene's view by its first update, and the view camera the scene sets up.
+		GameObject cameraMain = new GameObject("CameraMain");
+		cameraMain.tag = "MainCamera";
+		cameraMain.AddComponent<Camera>();
+		cameraMain.AddComponent<CameraMain_S>().isFirstUpdate = true;
+		new GameObject("Main Camera").AddComponent<Camera>();
+		// On the table beside the weight box: its slider, which has a hint, and a carton, which has none.
+		Transform box = new GameObject("famaxiang").transform;
+		box.position = new Vector3(-0.1f, 0f, 0f);
+		GameObject slider = new GameObject("mubancalfcontroller");
+		slider.transform.SetParent(box);
+		slider.transform.position = new Vector3(-0.1f, 0.02f, 0f);
+		slider.AddComponent<BoxCollider>().size = new Vector3(0.02f, 0.02f, 0.02f);
+		GameObject carton = new GameObject("jsnaiyouka200g");
+		carton.transform.position = new Vector3(-0.07f, 0.02f, 0f);
+		carton.AddComponent<BoxCollider>().size = new Vector3(0.02f, 0.02f, 0.02f);
+
+		GameObject root = Hidden("tanjiuxzztduizhiliangshifouyouyingxiang_taldano");
+		tanjiuxzztduizhiliangshifouyouyingxiang_taldano demo = root.AddComponent<tanjiuxzztduizhiliangshifouyouyingxiang_taldano>();
+		demo.ice = new GameObject("ice").transform;
+		demo.shui = new GameObject("shui").AddComponent<MeshRenderer>().transform;
+		demo.xpn = new GameObject("xpn").transform;
+		demo.shaoBei = new GameObject("shaoBei").transform;
+		demo.tm = new GameObject("tm").AddComponent<TextMesh>();
+		demo.gmeNieZi = new GameObject("niezi");
+		demo.tiShiPC = Hidden("tiShiPC").transform;
+		demo.tiShiTextPC = Ui<Text>("tiShiTextPC", demo.tiShiPC);
+		demo.tiShiVR = Hidden("tiShiVR").transform;
+		demo.tiShiTextVR = new GameObject("tiShiTextVR").AddComponent<TextMesh>();
+		demo.tiShiTextVR.transform.SetParent(demo.tiShiVR);
+		demo.viewText = Ui<Text>("viewText");
+		demo.textBtnChangeShape = Ui<Text>("textBtnChangeShape");
+		demo.textBtnRunIce = Ui<Text>("textBtnRunIce");
+		demo.textBtnReset = Ui<Text>("textBtnReset");
+		root.SetActive(true);
+		PlayerLoop.Step();
+
+		Input.SetMousePosition(Camera.main.WorldToScreenPoint(slider.transform.position));
+		PlayerLoop.Step();
+		Assert.True(demo.tiShiPC.gameObject.activeSelf);
+		Assert.Equal("hintText2", demo.tiShiTextPC.text);
+		Input.SetMousePosition(Camera.main.WorldToScreenPoint(carton.transform.position));
+		PlayerLoop.Step();
+		Assert.False(demo.tiShiPC.gameObject.activeSelf);
+		Input.SetMousePosition(Camera.main.WorldToScreenPoint(slider.transform.position));
+		PlayerLoop.Step();
+		Assert.True(demo.tiShiPC.gameObject.activeSelf);
+		Assert.True(demo.tiShiTextPC.gameObject.activeSelf);
+	}
 }
