@@ -47,6 +47,7 @@ public class tedeshengxiutiaojiandetanjiu : MonoBehaviour
             if (t2 > 0.11f)
             {
                 t2 = 0.11f;
+                b2 = false;
                 bb2 = true;
                 bb1 = true;
             }

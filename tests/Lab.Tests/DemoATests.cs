@@ -212,4 +212,31 @@ public class DemoATests
 		// Uniform rise: equal spacing between marks gives equal intervals.
 		Assert.InRange(d1 - d0, -0.03f, 0.03f);
 	}
+
+	[Fact]
+	public void SpecialRust_OilOnTheWaterFadesTheNailToBlackOnce()
+	{
+		PlayerLoop.Reset();
+		tedeshengxiutiaojiandetanjiu demo = new GameObject("tedeshengxiutiaojiandetanjiu").AddComponent<tedeshengxiutiaojiandetanjiu>();
+		demo.shui1 = new GameObject("shui1").AddComponent<MeshRenderer>().transform;
+		demo.shui2 = new GameObject("shui2").AddComponent<MeshRenderer>().transform;
+		demo.ding1 = new GameObject("ding1").AddComponent<MeshRenderer>().transform;
+		demo.ding2 = new GameObject("ding2").transform;
+		demo.ding3 = new GameObject("ding3").transform;
+		demo.mianhua = new GameObject("mianhua");
+		demo.saizi = new GameObject("saizi");
+		demo.mat = new Material(Shader.Find("Standard")) { color = new Color(0.8f, 0.7f, 0.2f, 1f) };
+		PlayerLoop.Step();
+		Material water = demo.shui2.GetComponent<Renderer>().material, nail = demo.ding1.GetComponent<Renderer>().material;
+
+		// Water rises to 0.08, then the oil layer on it to 0.11; from then the nail and the water take 20 s to change colour.
+		demo.jashui();
+		Assert.True(RunUntil(() => water.GetFloat("_HeightFactor") >= 0.08f));
+		demo.jiayou();
+		Assert.True(RunUntil(() => water.GetFloat("_HeightFactor") >= 0.11f));
+		Assert.True(RunUntil(() => nail.color.Equals(Color.black), 1300));
+		// The fade is started once: no new colour tween is put on the nail after it.
+		Assert.Null(demo.ding1.GetComponent<iTween>());
+		Assert.Equal(0.7f, demo.shui1.GetComponent<Renderer>().material.color.g, 4);
+	}
 }
