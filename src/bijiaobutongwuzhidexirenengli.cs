@@ -264,12 +264,17 @@ public partial class bijiaobutongwuzhidexirenengli : MonoBehaviour
         strWord7 = Lab3D.languagesDic["暂停"];
         strWord8 = Lab3D.languagesDic["继续"];
         textPauseBtn.text = strWord7;
+        if (listCountKey == null)
+        {
+            listCountKey = new List<string>();
+            for (int i = 0; i < ListGmeTag.Count; i++)
+                listCountKey.Add(ListGmeTag[i].transform.Find("count").GetComponent<Text>().text);
+        }
         for (int i = 0; i < ListGmeTag.Count; i++)
         {
             Text countText = ListGmeTag[i].transform.Find("count").GetComponent<Text>();
-            // Each tag's count text is used as its own lookup key, so this works only once;
-            // running it again looks up the translated text.
-            countText.text = Lab3D.languagesDic[countText.text];
+            // Each tag's original count text, captured on the first call, is its lookup key.
+            countText.text = Lab3D.languagesDic[listCountKey[i]];
         }
     }
 
@@ -321,6 +326,7 @@ public partial class bijiaobutongwuzhidexirenengli : MonoBehaviour
     public GameObject gmeCanvas2;//canvas2
 
     public List<GameObject> ListGmeTag;//标签
+    List<string> listCountKey;
 
     // List集合，存储mesh
     public List<GameObject> ListGmeMesh;

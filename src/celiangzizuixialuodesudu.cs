@@ -42,6 +42,7 @@ public class celiangzizuixialuodesudu : MonoBehaviour
 
     public TextMesh downRightText;
     public List<Text> listText = new List<Text>();
+    List<string> listTextKey;
 
     void Start()
     {
@@ -276,15 +277,21 @@ public class celiangzizuixialuodesudu : MonoBehaviour
     }
 
     /// <summary>
-    /// Each Text holds a key that is replaced by its localised value; a second call would look up
-    /// the already translated text.
+    /// Each Text holds a key that is replaced by its localised value; the keys are captured on the
+    /// first call.
     /// </summary>
     public void ChangeLanguage()
     {
         Lab3D.LoadLanguages(Lab3D.currentSceneName);
+        if (listTextKey == null)
+        {
+            listTextKey = new List<string>();
+            for (int i = 0; i < listText.Count; i++)
+                listTextKey.Add(listText[i].text);
+        }
         for (int i = 0; i < listText.Count; i++)
         {
-            listText[i].text = Lab3D.languagesDic[listText[i].text];
+            listText[i].text = Lab3D.languagesDic[listTextKey[i]];
         }
     }
 

@@ -26,6 +26,7 @@ public class diandeshenhuahelinghua : MonoBehaviour
     public Text textBtnReset;
 
     public List<Text> listTag;
+    List<string> listTagKey;
     #endregion
 
     // Awake is called when the script instance is being loaded.
@@ -237,11 +238,17 @@ public class diandeshenhuahelinghua : MonoBehaviour
         int i = 0;
         Lab3D.LoadLanguages(Lab3D.currentSceneName);
         textBtnReset.text = Lab3D.languagesDic["Reset"];
+        if (listTagKey == null)
+        {
+            listTagKey = new List<string>();
+            for (i = 0; i < listTag.Count; i++)
+                listTagKey.Add(listTag[i].text);
+        }
         for (i = 0; i < listTag.Count; i++)
         {
-            // Each tag's current text is used as the dictionary key, so the label must hold its
-            // key when this runs, and a text missing from the dictionary throws.
-            listTag[i].text = Lab3D.languagesDic[listTag[i].text];
+            // Each tag's original text, captured on the first call, is used as the dictionary key,
+            // and a text missing from the dictionary throws.
+            listTag[i].text = Lab3D.languagesDic[listTagKey[i]];
         }
     }
     #endregion

@@ -25,6 +25,7 @@ public class guanchabaoxianshidezhuoyong : MonoBehaviour
     public Text textBtnOpenOff;
     public Text textBtnReset;
     public GameObject[] obj;
+    string[] objKey;
     public Transform zhishideng;
 
     void Start()
@@ -94,12 +95,19 @@ public class guanchabaoxianshidezhuoyong : MonoBehaviour
         textBtnOpenOff.text = Lab3D.languagesDic["开"];
         textBtnReset.text = Lab3D.languagesDic["复位"];
 
+        if (objKey == null)
+        {
+            objKey = new string[3];
+            for (int i = 0; i < 3; i++)
+                objKey[i] = obj[i + 4].GetComponent<TextMesh>().text;
+        }
+
         //更改三维标签语言
         for (int i = 0; i < 3; i++)
         {
-            // Labels at obj[4] to obj[6] are translated using their current text as the key, so
-            // obj needs at least 7 entries.
-            obj[i + 4].GetComponent<TextMesh>().text = Lab3D.languagesDic[obj[i + 4].GetComponent<TextMesh>().text];
+            // Labels at obj[4] to obj[6] are translated using their original text, captured on the
+            // first call, as the key, so obj needs at least 7 entries.
+            obj[i + 4].GetComponent<TextMesh>().text = Lab3D.languagesDic[objKey[i]];
         }
     }
 }

@@ -19,6 +19,7 @@ public class phy_velverio_076 : MonoBehaviour {
     public UnityEngine.UI.Text txtBtnReset;//“重新开始”按钮文本
     public UnityEngine.UI.Text txtXiao;//“销毁”文本，即“销毁”按钮上的文本
     public UnityEngine.UI.Text txtBtnJiYa;//“还原底盖”按钮上的文本
+    string txtBtnJiYaKey, txtXiaoKey;
 
     void Start () {
         isShow = false;
@@ -76,7 +77,12 @@ public class phy_velverio_076 : MonoBehaviour {
 
         //解决运行时语言显示不正常问题
 
-        txtBtnJiYa.text = Lab3D.languagesDic[txtBtnJiYa.text];
-        txtXiao.text = Lab3D.languagesDic[txtXiao.text];
+        if (txtBtnJiYaKey == null)
+        {
+            txtBtnJiYaKey = txtBtnJiYa.text;
+            txtXiaoKey = txtXiao.text;
+        }
+        txtBtnJiYa.text = Lab3D.languagesDic[txtBtnJiYaKey];
+        txtXiao.text = Lab3D.languagesDic[txtXiaoKey];
     }
 }

@@ -107,6 +107,7 @@ public class phy_velverio_112 : MonoBehaviour
 	public Text textBtnReset;
 	//Multi-language
 	public List<Text> listText;
+	List<string> listTextKey;
 	public GameObject gmeNeiDan;
 
 	public Transform yeMianPos;
@@ -997,12 +998,19 @@ public class phy_velverio_112 : MonoBehaviour
 		// 新建
 		textBtnReset.text = Lab3D.languagesDic["新 建"];
 
+		if (listTextKey == null)
+		{
+			listTextKey = new List<string>();
+			for (int i = 0; i < listText.Count; i++)
+				listTextKey.Add(listText[i].text);
+		}
+
 		//Multi-language
 		for (int i = 0; i < listText.Count; i++)
 		{
-			// Each text's current content is used as its dictionary key. A text with no entry
-			// throws KeyNotFoundException.
-			listText[i].text = Lab3D.languagesDic[listText[i].text];
+			// Each text's original content, captured on the first call, is used as its dictionary
+			// key. A text with no entry throws KeyNotFoundException.
+			listText[i].text = Lab3D.languagesDic[listTextKey[i]];
 		}
 	}
 }

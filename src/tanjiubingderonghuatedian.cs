@@ -70,6 +70,8 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
 
     public Text text_Y;
 
+    private string textXKey, textYKey;
+
     public GameObject Tishi;
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Start()
@@ -250,9 +252,13 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
         txtBtnStart.text = Lab3D.languagesDic["Start"];
         txtBtnReset.text = Lab3D.languagesDic["Reset"];
         strWords = Lab3D.languagesDic["则大约有"];
-        // The axis labels hold their lookup keys in the scene, so this works once; a second call
-        // would use the translated text as a key.
-        text_X.text = Lab3D.languagesDic[text_X.text];
-        text_Y.text = Lab3D.languagesDic[text_Y.text];
+        // The axis labels hold their lookup keys in the scene; they are captured on the first call.
+        if (textXKey == null)
+        {
+            textXKey = text_X.text;
+            textYKey = text_Y.text;
+        }
+        text_X.text = Lab3D.languagesDic[textXKey];
+        text_Y.text = Lab3D.languagesDic[textYKey];
     }
 }

@@ -54,6 +54,7 @@ public partial class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 	public Text txtFire;
 	public Text txtBtnReset;
 	public List<Text> listTag;
+	List<string> listTagKey;
 
 
 	private void Start()
@@ -244,11 +245,17 @@ public partial class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 
 		txtBtnReset.text = Lab3D.languagesDic["chongzhishiyan_b"];
 
+		if (listTagKey == null)
+		{
+			listTagKey = new List<string>();
+			for (int i = 0; i < listTag.Count; i++)
+				listTagKey.Add(listTag[i].text);
+		}
+
 		for (int i = 0; i < listTag.Count; i++)
 		{
-			// Each tag's current text is used as its language key, so the tag must still hold the
-			// key when this runs, and a second call looks up translated text instead.
-			listTag[i].text = Lab3D.languagesDic[listTag[i].text];
+			// Each tag's original text, captured on the first call, is used as its language key.
+			listTag[i].text = Lab3D.languagesDic[listTagKey[i]];
 		}
 	}
 }

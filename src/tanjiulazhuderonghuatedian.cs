@@ -47,6 +47,7 @@ public partial class tanjiulazhuderonghuatedian : MonoBehaviour
     private string strWords;
     public Text text_X;
     public Text text_Y;
+    private string textXKey, textYKey;
     public GameObject Tishi;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
@@ -263,9 +264,13 @@ public partial class tanjiulazhuderonghuatedian : MonoBehaviour
         txtBtnReset.text = Lab3D.languagesDic["txtBtnReset"];
         strWords = Lab3D.languagesDic["logTitle_Y"];
 
-        // These labels hold their lookup key in the text itself, so calling this a second time
-        // would look up the translated text as a key.
-        text_X.text = Lab3D.languagesDic[text_X.text];
-        text_Y.text = Lab3D.languagesDic[text_Y.text];
+        // These labels hold their lookup key in the text itself; it is captured on the first call.
+        if (textXKey == null)
+        {
+            textXKey = text_X.text;
+            textYKey = text_Y.text;
+        }
+        text_X.text = Lab3D.languagesDic[textXKey];
+        text_Y.text = Lab3D.languagesDic[textYKey];
     }
 }

@@ -43,6 +43,7 @@ public partial class tanjiuyingxiangdianliurexiaoyingdeyingsu : MonoBehaviour
     public Text txtReset;
     string strWord1, strWord2, strWord3, strWord4;
     public List<Text> listTags;
+    List<string> listTagsKey;
     void Awake()
     {
         // Initial x is the zero point for the current calculation in Update.
@@ -203,11 +204,16 @@ public partial class tanjiuyingxiangdianliurexiaoyingdeyingsu : MonoBehaviour
         strWord2 = Lab3D.languagesDic["倍率："];
         strWord3 = Lab3D.languagesDic["继续"];
         PauseText.text = strWord4 = Lab3D.languagesDic["暂停"];
+        if (listTagsKey == null)
+        {
+            listTagsKey = new List<string>();
+            for (int i = 0; i < listTags.Count; i++)
+                listTagsKey.Add(listTags[i].text);
+        }
         for (int i = 0; i < listTags.Count; i++)
         {
-            // Each tag's current text is used as the lookup key, so calling this twice needs keys
-            // that translate to themselves.
-            listTags[i].text = Lab3D.languagesDic[listTags[i].text];
+            // Each tag's original text, captured on the first call, is used as the lookup key.
+            listTags[i].text = Lab3D.languagesDic[listTagsKey[i]];
         }
     }
 }

@@ -49,6 +49,7 @@ public class yehuayimi : MonoBehaviour
     public Text txtBtnOver;
     public Text txtBtnReset;
     public Text txtTag;
+    string txtTagKey;
 
     #region Initial
     // Use this for initialization.
@@ -318,8 +319,11 @@ public class yehuayimi : MonoBehaviour
         Lab3D.LoadLanguages(Lab3D.currentSceneName);
         this.txtBtnReset.text = Lab3D.languagesDic["重置"];
         this.txtBtnOver.text = Lab3D.languagesDic["确认使用"];
-        // The tag text is itself used as the lookup key. A second call would look up the already
-        // translated text, which may not be a key in languagesDic.
-        this.txtTag.text = Lab3D.languagesDic[this.txtTag.text];
+        // The tag's original text, captured on the first call, is used as the lookup key.
+        if (this.txtTagKey == null)
+        {
+            this.txtTagKey = this.txtTag.text;
+        }
+        this.txtTag.text = Lab3D.languagesDic[this.txtTagKey];
     }
 }

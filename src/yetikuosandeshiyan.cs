@@ -42,6 +42,7 @@ public class yetikuosandeshiyan : MonoBehaviour
     private string strWords5;
 
     public List<Text> listTag;
+    List<string> listTagKey;
     // Use this for initialization
     void Start()
     {
@@ -294,11 +295,16 @@ public class yetikuosandeshiyan : MonoBehaviour
         strWords3 = Lab3D.languagesDic["todd_002_text_136"];
         strWords4 = Lab3D.languagesDic["todd_002_text_130"];
         strWords5 = Lab3D.languagesDic["todd_002_text_165"];
+        if (listTagKey == null)
+        {
+            listTagKey = new List<string>();
+            for (int i = 0; i < listTag.Count; i++)
+                listTagKey.Add(listTag[i].text);
+        }
         for (int i = 0; i < listTag.Count; i++)
         {
-            // Each tag's current text is used as its dictionary key. Calling this a second time
-            // would look up translated text as a key.
-            listTag[i].text = Lab3D.languagesDic[listTag[i].text];
+            // Each tag's original text, captured on the first call, is used as its dictionary key.
+            listTag[i].text = Lab3D.languagesDic[listTagKey[i]];
         }
     }
 }

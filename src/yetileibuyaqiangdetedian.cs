@@ -52,6 +52,7 @@ public class yetileibuyaqiangdetedian : MonoBehaviour
     public Text txtBtnReset;
     public string strLanguage1, strLanguage2;
     public List<Text> listTag = new List<Text>();
+    List<string> listTagKey;
 
 	private void Awake()
 	{
@@ -197,11 +198,16 @@ public class yetileibuyaqiangdetedian : MonoBehaviour
         strLanguage1 = Lab3D.languagesDic["Language1"];
         strLanguage2 = Lab3D.languagesDic["Language2"];
         textAssistLine.text = strLanguage1;
-        // Each tag's current text serves as its dictionary key, so a second call fails unless the
-        // translated text is also a key.
+        if (listTagKey == null)
+        {
+            listTagKey = new List<string>();
+            for (int i = 0; i < listTag.Count; i++)
+                listTagKey.Add(listTag[i].text);
+        }
+        // Each tag's original text, captured on the first call, serves as its dictionary key.
         for (int i = 0; i < listTag.Count; i++)
         {
-            listTag[i].text = Lab3D.languagesDic[listTag[i].text];
+            listTag[i].text = Lab3D.languagesDic[listTagKey[i]];
         }
     }
 }

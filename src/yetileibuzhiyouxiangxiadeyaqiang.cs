@@ -90,6 +90,7 @@ public partial class yetileibuzhiyouxiangxiadeyaqiang : MonoBehaviour
 	private GameObject gmeMySystemClone;
 
 	public List<Text> listText;
+	List<string> listTextKey;
 
 	private void Start()
 	{
@@ -354,11 +355,17 @@ public partial class yetileibuzhiyouxiangxiadeyaqiang : MonoBehaviour
 	public void ChangeLanguage()
 	{
 		Lab3D.LoadLanguages(Lab3D.currentSceneName);
+		if (listTextKey == null)
+		{
+			listTextKey = new List<string>();
+			for (int i = 0; i < listText.Count; i++)
+				listTextKey.Add(listText[i].text);
+		}
 		for (int i = 0; i < listText.Count; i++)
 		{
-			// Each label's current text is used as the lookup key. A second call would use already
-			// translated text as the key, and a missing key throws.
-			listText[i].text = Lab3D.languagesDic[listText[i].text];
+			// Each label's original text, captured on the first call, is used as the lookup key,
+			// and a missing key throws.
+			listText[i].text = Lab3D.languagesDic[listTextKey[i]];
 		}
 	}
 

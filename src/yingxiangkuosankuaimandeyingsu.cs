@@ -235,11 +235,17 @@ public class yingxiangkuosankuaimandeyingsu : MonoBehaviour
         textBtnReset.text = Lab3D.languagesDic["重置"];
 
 
+        if (listTagKey == null)
+        {
+            listTagKey = new List<string>();
+            for (int i = 0; i < listTag.Count; i++)
+                listTagKey.Add(listTag[i].text);
+        }
+
         for (int i = 0; i < listTag.Count; i++)
         {
-            // Each tag's current text is used as the dictionary key. The tags must therefore still
-            // hold their keys whenever this runs.
-            listTag[i].text = Lab3D.languagesDic[listTag[i].text];
+            // Each tag's original text, captured on the first call, is used as the dictionary key.
+            listTag[i].text = Lab3D.languagesDic[listTagKey[i]];
         }
     }
     #endregion
@@ -259,6 +265,7 @@ public class yingxiangkuosankuaimandeyingsu : MonoBehaviour
     #endregion
 
     public List<Text> listTag;
+    List<string> listTagKey;
 
     IEnumerator ChangeViewPos()
     {
