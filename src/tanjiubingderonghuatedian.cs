@@ -70,6 +70,8 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
 
     public Text text_Y;
 
+    private string textXKey, textYKey;
+
     public GameObject Tishi;
     [MethodImpl(MethodImplOptions.NoInlining)]
     private void Start()
@@ -135,9 +137,9 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
             {
                 float waterHeight = shui.GetComponent<Renderer>().material.GetFloat("_Height");
                 // waterChangeSpeed grows every frame and divides the increment, so the rise slows
-                // over time; it starts at 0, giving one large first step before the clamp to 1.8.
+                // over time; the offset of 1 keeps the first steps small before the clamp to 1.8.
                 waterChangeSpeed += Time.deltaTime / 8f;
-                ss += Time.deltaTime / waterChangeSpeed;
+                ss += Time.deltaTime / (1f + waterChangeSpeed);
                 ss = Mathf.Clamp(ss, 0f, 1.8f);
                 shui.GetComponent<Renderer>().material.SetFloat("_Height", ss);
                 for (int i = 0; i < ices.Length; i++)
@@ -250,9 +252,13 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
         txtBtnStart.text = Lab3D.languagesDic["Start"];
         txtBtnReset.text = Lab3D.languagesDic["Reset"];
         strWords = Lab3D.languagesDic["则大约有"];
-        // The axis labels hold their lookup keys in the scene, so this works once; a second call
-        // would use the translated text as a key.
-        text_X.text = Lab3D.languagesDic[text_X.text];
-        text_Y.text = Lab3D.languagesDic[text_Y.text];
+        // The axis labels hold their lookup keys in the scene; they are captured on the first call.
+        if (textXKey == null)
+        {
+            textXKey = text_X.text;
+            textYKey = text_Y.text;
+        }
+        text_X.text = Lab3D.languagesDic[textXKey];
+        text_Y.text = Lab3D.languagesDic[textYKey];
     }
 }
