@@ -10,7 +10,6 @@ public class BaiDu_SellaViaListener : MonoBehaviour
     private void Start()
     {
         vrxPause = GetComponent<VRXPauseBase>();
-        DestroyImmediate(gameObject);
     }
 
     private void Update()
