@@ -65,7 +65,7 @@ public partial class CameraMain_S : MonoBehaviour {
 				// For a non-local control on the first move, snap the object onto the control
 				// plane, then shift RayCastPointToPosition by the same offset so the next raycast
 				// keeps the grab point under the cursor.
-				tmpGmeObj.transform.position = Math3D.GetFootOfPlane3D(tmpGmeObj.transform.position, TCControlPlane.transform.TransformDirection(0, 1, 0), TCControlPlane.transform.TransformPoint(tranCtrl.position));
+				tmpGmeObj.transform.position = Math3D.GetFootOfPlane3D(tmpGmeObj.transform.position, TCControlPlane.transform.TransformDirection(0, 1, 0), TCControlPlane.transform.position);
 				RayCastPointToPosition -= tmpGmeObj.transform.position - bfrMove;
 			}
 			// The plane is moved to the grab point after the snap, so the raycast below hits a
