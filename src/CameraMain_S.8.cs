@@ -103,7 +103,7 @@ public partial class CameraMain_S : MonoBehaviour
 			PlaneBackUI.GetComponent<GraphicRaycaster>().enabled = false;
 		}
 
-		if (GameObject.Find("UICameraRoot") == null && Cl_UICamera == null) {
+		if (Cl_UICamera == null) {
 			// Places the camera behind the canvas at half its world height divided by tan(30°), so
 			// the canvas just fills a 60° vertical view. For example, height 1000 gives 500 ×
 			// 0.0035 = 1.75, and 1.75 / 0.577 ≈ 3.03 units back.
@@ -128,7 +128,7 @@ public partial class CameraMain_S : MonoBehaviour
 			}
 		}
 
-		// Needs Cl_UICamera. If a UICameraRoot exists but Cl_UICamera is null, this throws.
+		// Needs Cl_UICamera, which the block above creates when it is still null.
 		Cl_CavMainCamer = Instantiate(Resources.Load<GameObject>("Prefab/CavMainCamer"), Cl_UICamera.transform.position, Quaternion.identity);
 
 		if (gme_CanvasMain != null) {
