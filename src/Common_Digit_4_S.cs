@@ -173,7 +173,7 @@ public class Common_Digit_4_S : MonoBehaviour {
 			valStr = Value.ToString("0.000");
         }
 		else if (Value < 0.001){
-		    valStr = "-000.0001";
+		    valStr = "0.0000";
         }
         else if (Value < 10f) {
 			valStr = Value.ToString("0.0000");
