@@ -16,7 +16,7 @@ public class DataCtrl112 : MonoBehaviour
     public GameObject gmeLine1;
     public GameObject gmeLine2;
     public GameObject gmeLine3;
-    float numLine;
+    float numLine = 3;
     bool isFirstAdd;
     bool IsRecordData;
     public bool isFirstFrameDown;
@@ -110,6 +110,10 @@ public class DataCtrl112 : MonoBehaviour
         theRealyIndex = 0;
         theMaxIndex = 0;
         recordGme = 0;
+        listIndex.Clear();
+        CheckText = false;
+        isClickText = false;
+        IsRecordData = false;
     }
 
     public void Add()
@@ -196,8 +200,6 @@ public class DataCtrl112 : MonoBehaviour
             // Reading a queued row here does not drop it from the queue; the removal happens
             // further down.
             index = listIndex[0];
-            listIndex.RemoveAt(0);
-            listIndex.Sort();
         }
         else
         {
@@ -230,8 +232,8 @@ public class DataCtrl112 : MonoBehaviour
             {
                 listTextAll[index * 6].text = (phy_velverio_112.instance.force / 10).ToString("0.0");
             }
-            wordOutUpForce();
             IsRecordData = true;
+            wordOutUpForce();
         }
 
         if (phy_velverio_112.instance.isXiaoTong)
@@ -250,8 +252,8 @@ public class DataCtrl112 : MonoBehaviour
             {
                 listTextAll[index * 6 + 3].text = (phy_velverio_112.instance.force / 10).ToString("0.0");
             }
-            workOutDeleWaterForce();
             IsRecordData = true;
+            workOutDeleWaterForce();
         }
     }
 
@@ -266,6 +268,10 @@ public class DataCtrl112 : MonoBehaviour
         if (CheckText)
         {
             index = theClickTextIndex - 1;
+        }
+        else if (listIndex.Count != 0)
+        {
+            index = listIndex[0];
         }
         else
         {
@@ -309,6 +315,10 @@ public class DataCtrl112 : MonoBehaviour
         if (CheckText)
         {
             index = theClickTextIndex - 1;
+        }
+        else if (listIndex.Count != 0)
+        {
+            index = listIndex[0];
         }
         else
         {
