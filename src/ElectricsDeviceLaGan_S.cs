@@ -196,7 +196,7 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour
             angle = CalRotateAngleforRay();
             // CalRotateAngleforRay returns 180 for ray hits outside its usable half-plane; such
             // frames are ignored without grabbing.
-            if (angle > 180)
+            if (angle >= 180)
             {
                 return;
             }
@@ -209,7 +209,7 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour
             if (ShowLine.TriggerByVR == 2)
             {
                 angle = CalRotateAngleforRay();
-                if (angle > 180)
+                if (angle >= 180)
                 {
                     return;
                 }
@@ -243,7 +243,7 @@ public class ElectricsDeviceLaGan_S : MonoBehaviour
                 Lab3D.isFreeze = saved;
                 ShowLine.TriggerByVR = 0;
                 angle = CalRotateAngleforRay();
-                if (angle > 180)
+                if (angle >= 180)
                 {
                     return;
                 }
