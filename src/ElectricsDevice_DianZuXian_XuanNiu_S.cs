@@ -37,7 +37,7 @@ public class ElectricsDevice_DianZuXian_XuanNiu_S : MonoBehaviour {
 
     public void SetGear(int gear)
     {
-        if (gear >= -1 && gear <= GearAngle.Length)
+        if (gear >= 0 && gear < GearAngle.Length)
         {
             Gear = gear;
 
@@ -53,7 +53,7 @@ public class ElectricsDevice_DianZuXian_XuanNiu_S : MonoBehaviour {
         Gear--;
 
         if (Gear == -1)
-            Gear = 9;
+            Gear = GearAngle.Length - 1;
 
         UpdateGearModel();
 
