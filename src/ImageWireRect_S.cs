@@ -70,8 +70,8 @@ public class ImageWireRect_S : MonoBehaviour {
                     }
                 }
             }
-            // Pressing where no connector lies leaves isWireCreating true with no wire added, so
-            // later presses take the last existing wire.
+            // Pressing where no connector lies adds no wire, so isWireCreating is cleared again.
+            script.isWireCreating = false;
             return;
         }
         if (script.labObjDianLuTu.wireObjs.Count == 0)
