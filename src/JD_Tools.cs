@@ -10,8 +10,9 @@ public class JD_Tools
    [MethodImpl(MethodImplOptions.NoInlining)] public static void CameraMove(Vector3 endPos , Vector3 lookAtEndPos, MoveEnd endFun = null , float posSpeed=5 , float rotSpeed =5 ){
 		while (true)
         {
-            if ((Camera.main.transform.position - endPos).magnitude < 0.001f)
+            if ((Camera.main.transform.position - endPos).magnitude < 0.001f || Time.deltaTime <= 0f)
             {
+               Camera.main.transform.position = endPos;
                break;
             }
 		Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position ,endPos ,posSpeed * Time.deltaTime);
@@ -19,8 +20,9 @@ public class JD_Tools
         }
 		while(true)
         {
-			if((Lab3D.labScene.lookAtPositionNow1 - lookAtEndPos).magnitude < 0.001f)
+			if((Lab3D.labScene.lookAtPositionNow1 - lookAtEndPos).magnitude < 0.001f || Time.deltaTime <= 0f)
 			{
+				Lab3D.labScene.lookAtPositionNow1 = lookAtEndPos;
 				// The flag is true while endFun runs and is cleared only after the loop.
 				Lab3D.isMouseCtrlButton = true;
 				if (endFun != null)
@@ -59,7 +61,7 @@ public class JD_Tools
 		// everything jumps to the end.
 		while(true)
 		{
-			if(time < endTime)
+			if(time < endTime && Time.deltaTime > 0f)
 			{
 				Lab3D.labScene.lookAtPositionNow1 = Vector3.Lerp(lookAtStartPos, lookAtEndPos, time/endTime);
 				Camera.main.transform.position = Vector3.Lerp(startPos, endPos, time / endTime);
@@ -68,6 +70,7 @@ public class JD_Tools
 			else
 			{
 				Camera.main.transform.position = endPos;
+				if (time < endTime) time = endTime;
 				break;
 			}
 		}
@@ -95,7 +98,7 @@ public class JD_Tools
 
 		while(true)
 		{	
-			if((tra.position - endPos).magnitude > 0.005f)
+			if((tra.position - endPos).magnitude > 0.005f && Time.deltaTime > 0f)
 			{
 				tra.position = Vector3.Lerp(tra.position , endPos , moveSpeed * Time.deltaTime);
 				
@@ -238,11 +241,11 @@ public class JD_Tools
 		while(true)
         {
 
-            // localEulerAngles reads back in 0 to 360 degrees, so a target of -90 only matches as
-            // 270.
-            var wheelLastEulerAngle = targetlocalEuler - tra.localEulerAngles;
+            // localEulerAngles reads back in 0 to 360 degrees, so the rotations are compared
+            // instead.
+            var wheelLastEulerAngle = Quaternion.Angle(tra.localRotation, Quaternion.Euler(targetlocalEuler));
 
-            if (wheelLastEulerAngle.magnitude < 0.1f)
+            if (wheelLastEulerAngle < 0.1f || Time.deltaTime <= 0f)
             {
                 if (endFun != null)
                     endFun();  
