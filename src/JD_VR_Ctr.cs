@@ -615,6 +615,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
                 ShowLine.relativeVector3 = ShowLine.VRcontroller_pos - ShowLine.UseObj.transform.position;
             }
 
+            isHasTCBoxA = false;
             labObj = Lab3D.FindLabObjectByGameObject(ShowLine.UseObj);
             if (labObj != null)
             {
@@ -799,7 +800,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
                 }
                 else if (ShowLine.UsedByTrigger)
                 {
-                    fixPoint = Math3D.GetFootOfPlane3D(ShowLine.VRcontroller_pos, TCControlPlane.transform.TransformDirection(0, 1, 0), TCControlPlane.transform.TransformPoint(item.position));
+                    fixPoint = Math3D.GetFootOfPlane3D(ShowLine.VRcontroller_pos, TCControlPlane.transform.TransformDirection(0, 1, 0), TCControlPlane.transform.position);
                     tmpGmeObj.transform.position = fixPoint - ShowLine.relativeVector3;
                 }
 
@@ -1002,13 +1003,13 @@ public partial class JD_VR_Ctr : MonoBehaviour
             // Each dash covers segmentTime and is followed by a gap of segmentBreak, so with a
             // break of 0.5 fewer dashes than segmentCount may fit before the hit time.
             startTime += segmentTime + segmentBreak;
+            index++;
             // Dashes that would start past the landing point are not drawn, and the loop leaves
             // index at the first unused renderer.
             if (startTime > hitTime)
             {
                 break;
             }
-            index++;
         }
         //将剩余的线段隐藏。
         HideLine(index);
