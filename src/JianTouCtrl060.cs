@@ -27,6 +27,8 @@ public class JianTouCtrl060 : MonoBehaviour
         selfMaterial0.EnableKeyword("_EMISSION");
         selfMaterial1.EnableKeyword("_EMISSION");
         Color_g = 0;
+        speedAdd = Mathf.Abs(speed);
+        speedDele = Mathf.Abs(speed);
     }
 
     public void Update()
