@@ -144,28 +144,34 @@ public class LabObjectOptics : LabObject
         ry0 = from_.ry0;
         rz0 = from_.rz0;
         // opt params
+        optIntDates.Clear();
         for (int i = 0; i < from_.optIntDates.Count; i++)
-            optIntDates[i] = from_.optIntDates[i];
+            optIntDates.Add(from_.optIntDates[i]);
+        optFloatDates.Clear();
         for (int i = 0; i < from_.optFloatDates.Count; i++)
-            optFloatDates[i] = from_.optFloatDates[i];
+            optFloatDates.Add(from_.optFloatDates[i]);
+        optStrDates.Clear();
         for (int i = 0; i < from_.optStrDates.Count; i++)
-            optStrDates[i] = from_.optStrDates[i];
+            optStrDates.Add(from_.optStrDates[i]);
+        optBoolDates.Clear();
         for (int i = 0; i < from_.optBoolDates.Count; i++)
-            optBoolDates[i] = from_.optBoolDates[i];
+            optBoolDates.Add(from_.optBoolDates[i]);
+        optVector3Dates.Clear();
         for (int i = 0; i < from_.optVector3Dates.Count; i++)
         {
             float nx = from_.optVector3Dates[i].x;
             float ny = from_.optVector3Dates[i].y;
             float nz = from_.optVector3Dates[i].z;
-            optVector3Dates[i] = new Vector3(nx, ny, nz);
+            optVector3Dates.Add(new Vector3(nx, ny, nz));
         }
+        optColorDates.Clear();
         for (int i = 0; i < from_.optColorDates.Count; i++)
         {
             float nr = from_.optColorDates[i].r;
             float ng = from_.optColorDates[i].g;
             float nb = from_.optColorDates[i].b;
             float na = from_.optColorDates[i].a;
-            optColorDates[i] = new Color(nr, ng, nb, na);
+            optColorDates.Add(new Color(nr, ng, nb, na));
         }
     }
 
