@@ -304,10 +304,15 @@ public static class LabProgram
                 }
             }
             // Only an exact match of the part before the first '.' renames. With old "Obj" and new
-            // "Box", "Obj.speed" becomes "Box.speed"; names without a '.' are untouched.
+            // "Box", "Obj.speed" becomes "Box.speed"; a name without a '.' is matched the same way
+            // on the part before its first BLNameMark, so "Obj_I" becomes "Box_I".
             if (gg != "" && gg == old_name)
             {
                 BLs[i].name = new_name + ggg;
+            }
+            else if (gg == "" && BLs[i].name.IndexOf(BLNameMark) == old_name.Length && BLs[i].name.StartsWith(old_name))
+            {
+                BLs[i].name = new_name + BLs[i].name.Substring(old_name.Length);
             }
         }
         // 备注: 对象名 说明
@@ -599,6 +604,7 @@ public static class LabProgram
                             catch
                             {
                                 Debug.Log("double.parse变量出错!");
+                                return false;
                             }
                         }
                         if (myallcaltree.mycaltree[j].cal == 201)
