@@ -53,6 +53,10 @@ public class LabQJX
         // A count of zero yields no buttons; the loop runs count times, and each pass reads a full
         // button record followed by its translate control data.
         int count = br.ReadInt32();
+        if (buttons == null)
+            buttons = new List<QJXButton>();
+        else
+            buttons.Clear();
         for (int i = 0; i < count; i++)
         {
             QJXButton b = new QJXButton();
