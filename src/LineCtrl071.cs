@@ -67,6 +67,7 @@ public class LineCtrl071 : MonoBehaviour
                 }
 
                 IsNeedRerfeshState = false;
+                IsSliderValueChange = true;
             }
         }
     }
