@@ -37,7 +37,7 @@ public partial class MegaCharacterFollow : MonoBehaviour
 				// points coincide, LookRotation gets a zero vector.
 				Vector3 nnpos = path.splines[0].InterpCurve3D(percent + 0.001f, true, ref knot);
 				Quaternion look = Quaternion.Euler(rotate);
-				Quaternion look1 = Quaternion.LookRotation(nnpos - npos);
+				Quaternion look1 = Quaternion.LookRotation(nnpos - path.transform.InverseTransformPoint(npos));
 				transform.rotation = path.transform.rotation * look1 * look;
 			}
 
