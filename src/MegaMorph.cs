@@ -435,7 +435,9 @@ public class MegaMorph : MegaMorphBase
 			chan.UpdatePercent();
 
 			float p;
-			if ( chan.mUseLimit )
+			if ( UseLimit )
+				p = Mathf.Clamp(chan.Percent, Min, Max);
+			else if ( chan.mUseLimit )
 				p = Mathf.Clamp(chan.Percent, chan.mSpinmin, chan.mSpinmax);
 			else
 				p = Mathf.Clamp(chan.Percent, 0.0f, 100.0f);
@@ -655,6 +657,15 @@ public class MegaMorph : MegaMorphBase
 			}
 		}
 
+		if ( firstchan )
+		{
+			for ( int j = start; j < end; j++ )
+			{
+				int vert = morphedVerts[j];
+				dif[vert] = oPoints[vert];
+			}
+		}
+
 		if ( mtmorphed )
 		{
 			for ( int j = setStart[tindex]; j < setEnd[tindex]; j++ )
@@ -728,7 +739,9 @@ public class MegaMorph : MegaMorphBase
 			chan.UpdatePercent();
 
 			float p;
-			if ( chan.mUseLimit )
+			if ( UseLimit )
+				p = Mathf.Clamp(chan.Percent, Min, Max);
+			else if ( chan.mUseLimit )
 				p = Mathf.Clamp(chan.Percent, chan.mSpinmin, chan.mSpinmax);
 			else
 				p = Mathf.Clamp(chan.Percent, 0.0f, 100.0f);
@@ -1045,7 +1058,7 @@ public class MegaMorph : MegaMorphBase
 			setStart[i] = segment;
 
 			if ( i < cores - 1 )
-				setEnd[i] = Find(vindex + count);
+				setEnd[i] = ( count > 0 ) ? Find(vindex + count - 1) : segment;
 
 			segment = setEnd[i];
 			vindex += count;
