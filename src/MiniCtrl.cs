@@ -54,7 +54,9 @@ public partial class MiniCtrl : MonoBehaviour
         {
             // Retried each frame until found, because miniScene toggles this object and would
             // throw on null if it were never resolved.
-            gmeLabZhuoZi = GameObject.Find("LabRoom").transform.Find("Desk_00/Mdl_Lesk/Trans_Jm/Scaling_Xrender/MatchStickRoot/Wait").gameObject;
+            GameObject labRoom = GameObject.Find("LabRoom");
+            Transform wait = labRoom != null ? labRoom.transform.Find("Desk_00/Mdl_Lesk/Trans_Jm/Scaling_Xrender/MatchStickRoot/Wait") : null;
+            if (wait != null) gmeLabZhuoZi = wait.gameObject;
         }
 
         //火柴场景相机挡板旋转运动状态checkupdate，等待CameraMove调整完毕
