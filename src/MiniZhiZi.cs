@@ -157,10 +157,11 @@ public partial class MiniZhiZi : MonoBehaviour
         }
 
         //子物体显示并脱离父物体
-        foreach (Transform child in other.transform)
+        for (int i = other.transform.childCount - 1; i >= 0; i--)
         {
-            // Detaching while iterating the same children can skip entries, so this pass may leave
-            // some attached; the next pass repeats it for those.
+            Transform child = other.transform.GetChild(i);
+            // Walks the children from the last index so detaching does not skip entries; the next
+            // pass repeats it for any still attached.
             if (!child.name.StartsWith("遮罩球"))
                 continue;
             child.gameObject.SetActive(true);
