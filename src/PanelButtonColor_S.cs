@@ -68,7 +68,7 @@ public class PanelButtonColor_S : MonoBehaviour
 
             // The editor starts from the wire's current color only for objects named with the Wire
             // prefix.
-            if (labGme.name.StartsWith("Wire"))
+            if (labGme != null && labGme.name.StartsWith("Wire"))
             {
                 gmePanelForm.GetComponent<_ColorSetting_S>().color
                     = labGme.gmeObj.GetComponent<_Wire_S>().wireColor;
@@ -85,8 +85,11 @@ public class PanelButtonColor_S : MonoBehaviour
             GameObject.Find("PanelMesh").SetActive(false);
         }
 
-        // labGme is used without a null check here, unlike in the repair button.
-        labGme.labMenu.isShowing = false;
+        // labGme is checked for null here, as in the repair button.
+        if (labGme != null)
+        {
+            labGme.labMenu.isShowing = false;
+        }
         Lab3D.isMouseSelected = false;
         Lab3D.isMouseCtrlButton = true;
 
