@@ -377,12 +377,17 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 // The dashed straight line is always one tiled piece, however long it is.
                 gmeForPiece.transform.localScale = new Vector3((fLength + 0f) / gmePanelForDrawingBoard_Paint.transform.lossyScale.x, fWidthNow, 1f);
                 gmeForPiece.transform.eulerAngles = new Vector3(0f, 0f, fAngle);
-                Material matForDash = new Material(gmeForPiece.GetComponent<Image>().material);
+                Material matOld = gmeForPiece.GetComponent<Image>().material;
+                Material matForDash = new Material(matOld);
                 matForDash.mainTextureScale = new Vector2(fLength / fBrokenWithWidth, 1f);
                 int iOffset = (int)(drawObj.fLengthAll / fBrokenWithWidth);
                 float fOffset = drawObj.fLengthAll / fBrokenWithWidth - iOffset;
                 matForDash.mainTextureOffset = new Vector2(fOffset, 1f);
                 gmeForPiece.GetComponent<Image>().material = matForDash;
+                if (isCreated && matOld != gmeImageBaseHalf.GetComponent<Image>().material && matOld != gmeImageBaseFull.GetComponent<Image>().material)
+                {
+                    UnityEngine.Object.Destroy(matOld);
+                }
             }
 
             isCreated = true;
@@ -478,12 +483,17 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 gmeForPiece.SetActive(true);
                 gmeForPiece.transform.localScale = new Vector3((fLength + 0f) / gmePanelForDrawingBoard_Paint.transform.lossyScale.x, fWidthNow, 1f);
                 gmeForPiece.transform.eulerAngles = new Vector3(0f, 0f, fAngle);
-                Material matForDash = new Material(gmeForPiece.GetComponent<Image>().material);
+                Material matOld = gmeForPiece.GetComponent<Image>().material;
+                Material matForDash = new Material(matOld);
                 matForDash.mainTextureScale = new Vector2(fLength / fBrokenWithWidth, 1f);
                 int iOffset = (int)(drawObj.fLengthAll / fBrokenWithWidth);
                 float fOffset = drawObj.fLengthAll / fBrokenWithWidth - iOffset;
                 matForDash.mainTextureOffset = new Vector2(fOffset, 1f);
                 gmeForPiece.GetComponent<Image>().material = matForDash;
+                if (isCreated && matOld != gmeImageBaseHalf.GetComponent<Image>().material && matOld != gmeImageBaseFull.GetComponent<Image>().material)
+                {
+                    UnityEngine.Object.Destroy(matOld);
+                }
             }
 
             GameObject gmeForArrow;
@@ -613,12 +623,17 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     gmeForPiece.SetActive(true);
                     gmeForPiece.transform.localScale = new Vector3((fLength + fWidthNow) / gmePanelForDrawingBoard_Paint.transform.lossyScale.x, fWidthNow, 1f);
                     gmeForPiece.transform.eulerAngles = new Vector3(0f, 0f, fAngle);
-                    Material matForDash = new Material(gmeForPiece.GetComponent<Image>().material);
+                    Material matOld = gmeForPiece.GetComponent<Image>().material;
+                    Material matForDash = new Material(matOld);
                     matForDash.mainTextureScale = new Vector2(fLength / fBrokenWithWidth, 1f);
                     int iOffset = (int)(drawObj.fLengthAll / fBrokenWithWidth);
                     float fOffset = drawObj.fLengthAll / fBrokenWithWidth - iOffset;
                     matForDash.mainTextureOffset = new Vector2(fOffset, 1f);
                     gmeForPiece.GetComponent<Image>().material = matForDash;
+                    if (isCreated && matOld != gmeImageBaseHalf.GetComponent<Image>().material && matOld != gmeImageBaseFull.GetComponent<Image>().material)
+                    {
+                        UnityEngine.Object.Destroy(matOld);
+                    }
                 }
             }
 
@@ -683,7 +698,6 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 float fLength = Vector2.Distance(vct2From, vct2To);
                 float fRad = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y);
                 float fAngle = fRad * 57.29578f;
-                drawObj.penLengths.Add(fLength);
 
                 if (strLineType == StringTable.Get(8434))
                 {
@@ -806,12 +820,17 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                         gmeForPiece.SetActive(true);
                         gmeForPiece.transform.localScale = new Vector3((fLength + 0f) / gmePanelForDrawingBoard_Paint.transform.lossyScale.x, fWidthNow, 1f);
                         gmeForPiece.transform.eulerAngles = new Vector3(0f, 0f, fAngle);
-                        Material matForDash = new Material(gmeForPiece.GetComponent<Image>().material);
+                        Material matOld = gmeForPiece.GetComponent<Image>().material;
+                        Material matForDash = new Material(matOld);
                         matForDash.mainTextureScale = new Vector2(fLength / fBrokenWithWidth, 1f);
                         int iOffset = (int)(drawObj.fLengthAll / fBrokenWithWidth);
                         float fOffset = drawObj.fLengthAll / fBrokenWithWidth - iOffset;
                         matForDash.mainTextureOffset = new Vector2(fOffset, 1f);
                         gmeForPiece.GetComponent<Image>().material = matForDash;
+                        if (isCreated && matOld != gmeImageBaseHalf.GetComponent<Image>().material && matOld != gmeImageBaseFull.GetComponent<Image>().material)
+                        {
+                            UnityEngine.Object.Destroy(matOld);
+                        }
                     }
                 }
 
