@@ -350,7 +350,6 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 float fLen = Vector2.Distance(vctStart, vctEnd);
                 float fRad = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y);
                 float fAngle = fRad * 57.29578f;
-                drawObj.penLengths.Add(fLen);
                 if (drawObj.strLineType == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(8434))
                 {
                     GameObject gmeImgObj = Instantiate(gmeImageBaseFull, Vector3.zero, Quaternion.identity);
