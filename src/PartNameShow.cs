@@ -19,6 +19,7 @@ public class PartNameShow : MonoBehaviour
     Vector2[] PartPos_2;
     Vector3[] PartPos_3;
     Vector3[] LocalPos;
+    Vector3[] VrScale;
     public static bool NotShowall;
     static int num;
     public LayerMask targetingLayerMask;
@@ -61,6 +62,7 @@ public class PartNameShow : MonoBehaviour
         PartPos_3 = new Vector3[PartNum];
         partname = new string[PartNum];
         LocalPos = new Vector3[PartNum];
+        VrScale = new Vector3[PartNum];
         for (int i = 0; i < PartNum; i++)
         {
             // The part's object name is also the key for matching raycast hits and for the
@@ -85,6 +87,7 @@ public class PartNameShow : MonoBehaviour
         {
             PartNameobjvr[i] = (GameObject)Instantiate(Resources.Load(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2954)));
             PartNameobjvr[i].transform.SetParent(canvasforvr.transform);
+            VrScale[i] = PartNameobjvr[i].transform.localScale;
             PartNameobjvr[i].name = partname[i] + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2980);
             PartNameobjvr[i].transform.GetChild(2).GetComponent<Text>().text = Lab3D.languagesDic[partname[i]];
             PartNameobjvr[i].SetActive(false);
@@ -201,8 +204,12 @@ public class PartNameShow : MonoBehaviour
             if (typeNum == 0 || typeNum == 1)
             {
                 // VR labels are set to a fixed 0.8 here, which becomes 0.88 when highlighted. For
-                // other typeNum values this reset is skipped.
+                // other typeNum values they return to the scale they had after Start.
                 PartNameobjvr[i].transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
+            }
+            else
+            {
+                PartNameobjvr[i].transform.localScale = VrScale[i];
             }
         }
 
