@@ -16,6 +16,7 @@ public class Pico : MonoBehaviour
 
 	public bool IsShowFps;
 
+	[SerializeField]
 	private GameObject FpsText;
 
 	private float m_lastupdatashowtime;
@@ -48,8 +49,11 @@ public class Pico : MonoBehaviour
 			m_frameupdata = 0;
 			m_lastupdatashowtime = Time.realtimeSinceStartup;
 		}
-		// FpsText is never assigned here, so IsShowFps needs it set up before this runs.
-		FpsText.GetComponent<TextMesh>().text = m_fps.ToString("0000.0");
+		// FpsText is assigned in the inspector; the readout is skipped until it is set.
+		if (FpsText != null)
+		{
+			FpsText.GetComponent<TextMesh>().text = m_fps.ToString("0000.0");
+		}
 	}
 
 	private void PlayerInputTest()
