@@ -51,7 +51,7 @@ public partial class RunElectrics_S : MonoBehaviour
             // scan, so labObjs is not changed by them mid-loop.
             foreach (_Wire_S original in fun)
             {
-                if (gmeList.Contains(labObject.gmeObj))
+                if (gmeList.Contains(original.gameObject))
                 {
                     continue;
                 }
