@@ -39,8 +39,8 @@ public partial class RunElectrics_S : MonoBehaviour
 			{
 				UnityEngine.Debug.LogError(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(61890));
 			}
-			// The loading flag stays set for the whole rebuild and is cleared only on the success
-			// path; if an exception is caught, it is left true.
+			// The loading flag stays set for the whole rebuild and is cleared on the success
+			// path and when an exception is caught.
 			Lab3D.isLoading = true;
 			// The current scene is cleared before the file is opened, so a file that fails to
 			// parse leaves an empty or partly rebuilt scene rather than the previous one.
@@ -280,8 +280,10 @@ public partial class RunElectrics_S : MonoBehaviour
 			}
 			return true;
 		}
-		catch (Exception)
+		catch (Exception ex)
 		{
+			Lab3D.isLoading = false;
+			UnityEngine.Debug.LogException(ex);
 			return false;
 		}
 	}
