@@ -92,7 +92,7 @@ public partial class RunElectrics_S : MonoBehaviour
         }
         else
         {
-            result = null;
+            return new Vector3(float.NaN, float.NaN, float.NaN);
         }
         return new Vector3(result[0], result[1], result[2]);
     }
