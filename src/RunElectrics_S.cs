@@ -63,9 +63,12 @@ public partial class RunElectrics_S : MonoBehaviour {
 		/// 导线层：先在场景中查找，找不到再动态生成
 		gmeObjLayerForCreateElecWire = GameObject.Find(ElectricsDef.Obj_WireLayer);
 		if (gmeObjLayerForCreateElecWire == null) {
-			gmeObjLayerForCreateElecWire = (GameObject)Instantiate(
-				Resources.Load(Lab3D.ResPath_ElectricsObjects + ElectricsDef.Obj_WireLayer)
-				);
+			Object wireLayerRes = Resources.Load(Lab3D.ResPath_ElectricsObjects + "/" + ElectricsDef.Obj_WireLayer);
+			if (wireLayerRes != null) {
+				gmeObjLayerForCreateElecWire = (GameObject)Instantiate(
+					wireLayerRes
+					);
+			}
 		}
 
 		// Both the scene lookup and the resource load can fail. The layer is hidden until a wire
