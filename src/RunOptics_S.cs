@@ -879,8 +879,8 @@ public class RunOptics_S : MonoBehaviour
                     }
                 }
             }
-            // isLoading is cleared and the file name is remembered only on success. On an
-            // exception, isLoading stays true.
+            // isLoading is cleared here on success and in the catch block on an exception. The
+            // file name is remembered only on success.
             Lab3D.isLoading = false;
             strCurrentFileName = fileName;
 
@@ -888,6 +888,7 @@ public class RunOptics_S : MonoBehaviour
         }
         catch (Exception)
         {
+            Lab3D.isLoading = false;
             Lab3D.ShowMessageBox("提示", "文件有错误。", 0); //引导
             return false;
         }
