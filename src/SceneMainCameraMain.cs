@@ -129,7 +129,7 @@ public class SceneMainCameraMain : MonoBehaviour
         yield return false;
 
         WWW luaCodes = new WWW(name);
-        yield return false;
+        yield return luaCodes;
 
         byte[] sceneData = (luaCodes.assetBundle.LoadAsset(newName + ".bytes", typeof(TextAsset)) as TextAsset).bytes;
         int headLength = LabData.fileHead.Length;
