@@ -216,7 +216,7 @@ public partial class ShowLine : MonoBehaviour{
        // runs parallel to the plane.
        vpt = dx*da+dy*db+dz*dc;  
        if(vpt==0){  
-           k=null;  
+           return Vector3.zero;  
        }else{  
            // This gives t = ((planePoint - linePoint) · n) / (lineVector · n). For a plane y=0
            // with n=(0,1,0) and a line from (0,2,0) along (1,-1,0), t = -2/-1 = 2, so the point is
