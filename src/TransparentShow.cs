@@ -96,8 +96,8 @@ public class TransparentShow : MonoBehaviour
 					material.DisableKeyword(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3136));
 					material.EnableKeyword(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3166));
 					material.DisableKeyword(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3198));
-					// Draws after the default opaque queue of 2000; the else branch restores 2000.
-					material.renderQueue = 2500;
+					// Draws in the transparent queue, after opaque and skybox; the else branch restores 2000.
+					material.renderQueue = 3000;
 					// This alpha 0 lasts only until the next Update, which overwrites it from the
 					// slider.
 					material.color = new Color(material.color.r, material.color.g, material.color.b, 0f);
