@@ -31,8 +31,9 @@ public class UI_DownUpClick : VRPointer.IWatcher
 		{
 			if (!pointerData.eligibleForClick)
 			{
-				// Click fires on release, before the up event below.
-				ExecuteEvents.ExecuteHierarchy<IPointerClickHandler>(pointerData.pointerPress, pointerData, ExecuteEvents.pointerClickHandler);
+				// Click fires on release, before the up event below, only while the ray is still on the pressed object.
+				if (raycastResults.Exists(r => r.gameObject.transform.BeToHi(pointerData.pointerPress.transform)))
+					ExecuteEvents.ExecuteHierarchy<IPointerClickHandler>(pointerData.pointerPress, pointerData, ExecuteEvents.pointerClickHandler);
 			}
 			else
 			{
