@@ -6,8 +6,8 @@ public class UI_Drag : VRPointer.IWatcher
 {
 	public void Process(PointerEventData pointerData, List<RaycastResult> raycastResults)
 	{
-		// Dragging needs a held button and pointer movement since the last frame.
-		pointerData.dragging = ((ShowLine.isTriggerPressed || ShowLine.isAxisPressed) && pointerData.delta != Vector2.zero);
+		// Starting a drag needs a held button and pointer movement since the last frame.
+		pointerData.dragging = ((ShowLine.isTriggerPressed || ShowLine.isAxisPressed) && (pointerData.delta != Vector2.zero || pointerData.pointerDrag != null));
 		if (pointerData.pointerDrag != null)
 		{
 			// A drag carries on only while some hovered object is still under the drag target.
