@@ -5,6 +5,7 @@ namespace UnityEngine.AI
 	{
 		public bool updatePosition { get; set; } = true;
 		public bool updateRotation { get; set; } = true;
+		public Vector3 nextPosition { get; set; }
 		public Vector3 desiredVelocity => Vector3.zero;
 		public bool SetDestination(Vector3 target) => false;
 	}

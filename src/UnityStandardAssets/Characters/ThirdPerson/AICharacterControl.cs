@@ -41,6 +41,9 @@ namespace UnityStandardAssets.Characters.ThirdPerson
                 return;
             }
 
+            // Keep the agent's simulated position on the character, which moves itself.
+            agent.nextPosition = transform.position;
+
             if (target != null)
             {
                 // Reset every frame so a moving target is followed.
