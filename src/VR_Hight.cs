@@ -14,10 +14,10 @@ public class VR_Hight : MonoBehaviour
     private Material highlightMat;
 
     /// <summary>
-    /// Starts at 1, so the first CloseHight strips one material and the first OpenHight does
-    /// nothing.
+    /// Starts at 0, so the first CloseHight does nothing and the first OpenHight adds the
+    /// material.
     /// </summary>
-    private int AddOrRemove = 1;  //Add=1,Remove=0;
+    private int AddOrRemove = 0;  //Add=1,Remove=0;
     void Start()
     {
         highlightMat = Resources.Load("zdgj", typeof(Material)) as Material;
