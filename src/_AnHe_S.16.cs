@@ -38,9 +38,9 @@ public partial class _AnHe_S : MonoBehaviour
 		RightLine_C[1].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.3f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 		RightLine_C[1].transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 		RightLine_C[1].transform.SetParent(Right_EMP_C.transform);
-		RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
-		RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
-		RightLine_C[0].GetComponent<TCControler>().Refresh();
+		RightLine_C[1].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
+		RightLine_C[1].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
+		RightLine_C[1].GetComponent<TCControler>().Refresh();
 		JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[1], "circle_right");
 		JianTou.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(1f, 0f, 1f, 1f));
 		AnglPoint = Lab3D.GetChildGameObjectStartsWith(RightLine_C[1], "_AnglPoint");
@@ -51,9 +51,9 @@ public partial class _AnHe_S : MonoBehaviour
 		RightLine_C[2].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.2f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 		RightLine_C[2].transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 		RightLine_C[2].transform.SetParent(Right_EMP_C.transform);
-		RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
-		RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
-		RightLine_C[0].GetComponent<TCControler>().Refresh();
+		RightLine_C[2].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
+		RightLine_C[2].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
+		RightLine_C[2].GetComponent<TCControler>().Refresh();
 		JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[2], "circle_right");
 		JianTou.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(0f, 0f, 1f, 1f));
 		AnglPoint = Lab3D.GetChildGameObjectStartsWith(RightLine_C[2], "_AnglPoint");
@@ -64,9 +64,9 @@ public partial class _AnHe_S : MonoBehaviour
 		RightLine_C[3].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y - 0.1f, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 		RightLine_C[3].transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 		RightLine_C[3].transform.SetParent(Right_EMP_C.transform);
-		RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
-		RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
-		RightLine_C[0].GetComponent<TCControler>().Refresh();
+		RightLine_C[3].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
+		RightLine_C[3].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
+		RightLine_C[3].GetComponent<TCControler>().Refresh();
 		JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[3], "circle_right");
 		JianTou.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(0f, 1f, 0f, 1f));
 		AnglPoint = Lab3D.GetChildGameObjectStartsWith(RightLine_C[3], "_AnglPoint");
@@ -78,9 +78,9 @@ public partial class _AnHe_S : MonoBehaviour
 		RightLine_C[4].transform.localPosition = new Vector3(CubLine_6.transform.position.x, CubLine_6.transform.position.y, (CubLine_6.transform.position.z + CubLine_7.transform.position.z) / 2f);
 		RightLine_C[4].transform.localEulerAngles = new Vector3(0f, 90f, 0f);
 		RightLine_C[4].transform.SetParent(Right_EMP_C.transform);
-		RightLine_C[0].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
-		RightLine_C[0].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
-		RightLine_C[0].GetComponent<TCControler>().Refresh();
+		RightLine_C[4].GetComponent<TCControler>().lineBegin = new Vector3(CubLine_6.transform.localPosition.x, CubLine_6.transform.localPosition.y, 0f);
+		RightLine_C[4].GetComponent<TCControler>().lineEnd = new Vector3(CubLine_6.transform.localPosition.x, CubLine_4.transform.localPosition.y, 0f);
+		RightLine_C[4].GetComponent<TCControler>().Refresh();
 		JianTou = Lab3D.GetChildGameObjectStartsWith(RightLine_C[4], "circle_right");
 		JianTou.GetComponent<MeshRenderer>().material.SetColor("_Color", new Color(1f, 1f, 1f, 1f));
 		AnglPoint = Lab3D.GetChildGameObjectStartsWith(RightLine_C[4], "_AnglPoint");
@@ -108,8 +108,8 @@ public partial class _AnHe_S : MonoBehaviour
 		// The saved values are doubles and are narrowed to float for the Transform.
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		// Length maps to x, height to y and width to z.
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		// Length maps to x, width to y and height to z, as they were read.
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		// vector3Dates must hold at least eight entries. Index n is the world position of
 		// CubLine_n.
 		CubLine_0.transform.position = labObj.vector3Dates[0];
