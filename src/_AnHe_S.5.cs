@@ -116,7 +116,7 @@ public partial class _AnHe_S : MonoBehaviour
 		};
 		houSumY = CubLine_0.transform.localPosition.y + CubLine_2.transform.localPosition.y;
 		houSumX = CubLine_2.transform.localPosition.x + CubLine_4.transform.localPosition.x;
-		Hou.GetComponent<BoxCollider>().center = new Vector3(houSumX / 2f, houSumY / 2f, CubLine_2.transform.localPosition.z);
+		Hou.GetComponent<BoxCollider>().center = new Vector3(houSumX / 2f, houSumY / 2f, CubLine_3.transform.localPosition.z);
 		houWidth = UnityEngine.Vector3.Distance(CubLine_2.transform.position, CubLine_4.transform.position);
 		houHeight = UnityEngine.Vector3.Distance(CubLine_2.transform.position, CubLine_0.transform.position);
 		// This face collider is flat on z. Its width and height come from the distances between
@@ -140,7 +140,7 @@ public partial class _AnHe_S : MonoBehaviour
 		};
 		qianSumY = CubLine_3.transform.localPosition.y + CubLine_1.transform.localPosition.y;
 		qianSumX = CubLine_3.transform.localPosition.x + CubLine_5.transform.localPosition.x;
-		Qian.GetComponent<BoxCollider>().center = new Vector3(qianSumX / 2f, qianSumY / 2f, CubLine_3.transform.localPosition.z);
+		Qian.GetComponent<BoxCollider>().center = new Vector3(qianSumX / 2f, qianSumY / 2f, CubLine_2.transform.localPosition.z);
 		qianWidth = UnityEngine.Vector3.Distance(CubLine_3.transform.position, CubLine_5.transform.position);
 		qianHeight = UnityEngine.Vector3.Distance(CubLine_3.transform.position, CubLine_1.transform.position);
 		// This face collider is flat on z. Its width and height come from the distances between
