@@ -105,6 +105,7 @@ public class _AoMianJing_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 			Side.SetActive(value: false);
 			Side_2D.SetActive(value: true);
 			// In the orthographic view the back is made partly transparent, so the front curve
@@ -116,6 +117,7 @@ public class _AoMianJing_S : MonoBehaviour
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 			Side.SetActive(value: true);
 			Side_2D.SetActive(value: false);
 			Bei.GetComponent<MeshRenderer>().material.color = new Color(0.39215687f, 0.39215687f, 0.39215687f, 1f);
@@ -222,7 +224,7 @@ public class _AoMianJing_S : MonoBehaviour
 	private void Update()
 	{
 		DealObjDatasInUpdate_RuningAndPause();
-		// Both latches start false, so no switch happens until one is set elsewhere; after that
+		// Awake arms the latch for the mode the camera is not in; after that
 		// each branch arms the other.
 		if (!UnityEngine.Camera.main.orthographic && Is3D)
 		{
@@ -298,9 +300,9 @@ public class _AoMianJing_S : MonoBehaviour
 		labObj.dWidth = labObj.dWidth0;
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		// labObj stores localScale.y in dWidth0 and .z in dHeight0, yet this line writes dHeight
-		// into y and dWidth into z, so y and z swap on each round trip.
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		// labObj stores localScale.y in dWidth0 and .z in dHeight0, and this line writes dWidth
+		// into y and dHeight into z, so the scale keeps its axes on each round trip.
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		QLZX.SetActive(labObj.optBoolDates[0]);
 		F.SetActive(labObj.optBoolDates[1]);
 		ZhuZhou.SetActive(labObj.optBoolDates[2]);
