@@ -19,7 +19,7 @@ public class _AoTouJing_ZS_S : MonoBehaviour
 
     void Awake()
     {
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
 
         // The post-increment gives this object the current counter value and moves the counter on.
         // The display name found below is searched from the counter's new value.
@@ -77,12 +77,14 @@ public class _AoTouJing_ZS_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // The allowed box is the desktop bounds pulled inward by 1, 2.1 and 1.25 on the minimum
@@ -155,7 +157,7 @@ public class _AoTouJing_ZS_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so neither branch runs until something sets one of them.
+        // Awake sets Is3D or Is2D from the starting camera mode, so the branch for the other mode is armed.
         // Each branch flips the pair, so the limits are rewritten once per mode change and not
         // every frame.
         if (!Camera.main.orthographic && Is3D)
@@ -195,9 +197,9 @@ public class _AoTouJing_ZS_S : MonoBehaviour
 
         base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // The scale is applied as (length, height, width), while Awake read it as length = x,
-        // width = y, height = z. So y and z change places when they differ.
-        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // The scale is applied as (length, width, height), matching how Awake read it: length = x,
+        // width = y, height = z.
+        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     /// <summary>
