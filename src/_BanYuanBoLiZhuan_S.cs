@@ -29,7 +29,7 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
     float Pos_Z;
     bool Is2D, Is3D;
     bool DrawMash;
-    bool InOnce;
+    bool InOnce = true;
     LabObjectOptics labObj;
     TCControler TC;
 
@@ -116,12 +116,14 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
             labObj.limitPXType = LabObject.LabLimitPosition.POSITION_NONE;
             labObj.limitPYType = LabObject.LabLimitPosition.POSITION_NONE;
             labObj.limitPZType = LabObject.LabLimitPosition.POSITION_NONE;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = LabObject.LabLimitPosition.POSITION_LESS_AND_GREATER;
             labObj.limitPYType = LabObject.LabLimitPosition.POSITION_LESS_AND_GREATER;
             labObj.limitPZType = LabObject.LabLimitPosition.POSITION_LESS_AND_GREATER;
+            Is2D = true;
         }
         // The margins keep the block inside the desktop: 1 in X, 2 above the floor in Y, 1 below
         // the top, and 1.25 in Z on both sides.
@@ -252,8 +254,8 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
         // panel always show the current pose.
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D start false, so the first perspective-to-ortho switch does not run until
-        // one of them is set. They only flip on a camera mode change, so the limits are reassigned
+        // Awake sets one of Is2D and Is3D to match the starting camera mode.
+        // They only flip on a camera mode change, so the limits are reassigned
         // once per switch and not every frame.
         if (Camera.main.orthographic)
         {
