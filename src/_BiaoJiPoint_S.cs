@@ -98,6 +98,7 @@ public class _BiaoJiPoint_S : MonoBehaviour
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
 		}
+		Is3D = Camera.main.orthographic; Is2D = !Camera.main.orthographic;
 
 		// Registering last means the name scan above never meets this object's own entry. The
 		// self-check is there only if that order changes.
@@ -181,7 +182,7 @@ public class _BiaoJiPoint_S : MonoBehaviour
 
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 		this.BiaoJiText.text = labObj.strDates[0];
 	}
