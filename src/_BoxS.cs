@@ -29,7 +29,7 @@ public class _BoxS : MonoBehaviour
   private void Awake()
   {
     #region MyRegion
-    gmeObjMain = GameObject.Find(gameObject.name);
+    gmeObjMain = gameObject;
     // The counter is post-incremented, so each box gets a distinct name even when several are
     // spawned.
     gmeObjMain.name = KX0HrYNeb(57538) + Lab3D.ObjNameNO++;
