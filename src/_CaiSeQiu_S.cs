@@ -57,10 +57,12 @@ if(Camera.main.orthographic){
 labObj.limitPXType=0;
 labObj.limitPYType=0;
 labObj.limitPZType=0;
+Is3D=true;
 }else {
 labObj.limitPXType=2;
 labObj.limitPYType=2;
 labObj.limitPZType=2;
+Is2D=true;
 }
 // The loop compares against the registered objects only, and labObj is added afterwards, so the
 // inequality test never matches itself here.
@@ -124,8 +126,8 @@ void Update(){
 // Copies the live transform back into the editable x0..rz0 values each frame, so the panel and
 // PreparObjDatasForRun see where the object currently is.
 DealObjDatasInUpdate_RuningAndPause();
-// Is2D and Is3D both start false, so the switch only takes effect once the opposite branch has
-// run; Awake has already set the limits for the starting camera mode.
+// Awake sets the limits for the starting camera mode and arms the flag for the opposite mode, so
+// each switch applies the limits once.
 if(Camera.main.orthographic){
 if(Is2D){
 labObj.limitPXType=0;
@@ -162,9 +164,9 @@ gameObject.transform.eulerAngles=new Vector3((float)labObj.rx,(float)labObj.ry,(
 labObj.dLength=labObj.dLength0;
 labObj.dHeight=labObj.dHeight0;
 labObj.dWidth=labObj.dWidth0;
-// The scale is built as (length, height, width) while Awake read length, width and height from x,
-// y and z, so y and z are swapped each time this runs unless both are equal.
-gameObject.transform.localScale=new Vector3((float)labObj.dLength,(float)labObj.dHeight,(float)labObj.dWidth);
+// The scale is built as (length, width, height), matching how Awake read length, width and height
+// from x, y and z.
+gameObject.transform.localScale=new Vector3((float)labObj.dLength,(float)labObj.dWidth,(float)labObj.dHeight);
 }
 //运行中处理物体界面数据到运行参数中的方法，这个方法是一定存在的
 public virtual void DealObjDatasInUpdate_RuningAndPause(){
