@@ -1160,6 +1160,7 @@ public class _CanvasHomeTongBu_S : MonoBehaviour
                 showPercent(displayProgress);
                 yield return new WaitForEndOfFrame();
             }
+            yield return null;
         }
 
         toProgress = 100;
