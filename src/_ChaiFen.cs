@@ -113,9 +113,9 @@ public class _ChaiFen : MonoBehaviour
         {
             for (int i = 0; i < num; i++)
             {
-                // GetChild(i) counts every child, including the ones skipped in Awake, while
-                // Playgme[i] does not.
-                g.transform.GetChild(i).tag = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(244);
+                // Playgme[i] leaves out the children skipped in Awake, so the tag goes to the
+                // part that moves.
+                Playgme[i].tag = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(244);
                 Lab3D.UpdatePlayerAndPlayerControl();
                 if (g.name == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2814) || g.name == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2824))
                 {
@@ -141,7 +141,7 @@ public class _ChaiFen : MonoBehaviour
         {
             for (int i = 0; i < num; i++)
             {
-                g.transform.GetChild(i).tag = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(228);
+                Playgme[i].tag = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(228);
                 Lab3D.UpdatePlayerAndPlayerControl();
                 if (g.name == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2814) || g.name == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2824))
                 {
@@ -154,7 +154,7 @@ public class _ChaiFen : MonoBehaviour
                 iTween.MoveTo(g, iTween.Hash(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2834), Vector3.zero, vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2854), 0.2f, vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2866), iTween.EaseType.easeInOutCubic));
                 // The saved angle is set at once rather than tweened, so each part is upright
                 // before it moves back.
-                g.transform.GetChild(i).transform.eulerAngles = bujianros[i];
+                Playgme[i].transform.eulerAngles = bujianros[i];
                 iTween.MoveTo(Playgme[i], iTween.Hash(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2834), bujianpos[i], vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2854), 0.5f, vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2866), iTween.EaseType.easeInOutCubic));
             }
             ColorBlock cb = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(2886)).GetComponent<Button>().colors;
