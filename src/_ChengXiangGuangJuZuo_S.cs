@@ -110,6 +110,8 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour {
 		labObj.limitEXType = 0;
 		labObj.limitEYType = 0;
 		labObj.limitEZType = 0;
+		Is3D = Camera.main.orthographic;
+		Is2D = !Camera.main.orthographic;
 
 		// boolDates[0] is the show-light-path flag. The property panel and PreparObjDatasForRun
 		// read this index.
@@ -506,7 +508,7 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour {
 		// are set in world space last.
 		gameObject.transform.position = new Vector3 ((float)labObj.x,(float) labObj.y,(float) labObj.z);
 		gameObject.transform.eulerAngles = new Vector3 ((float)labObj.rx,(float) labObj.ry,(float) labObj.rz);
-		gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dHeight,(float) labObj.dWidth);
+		gameObject.transform.localScale = new Vector3 ((float)labObj.dLength, (float)labObj.dWidth,(float) labObj.dHeight);
 		S1_.SetActive (labObj.boolDates [0]);
 		S2_.SetActive (labObj.boolDates [0]);
 		LaZhu.transform.position = labObj.vector3Dates [0];
