@@ -253,10 +253,10 @@ public class _CommonPropertySetting_S : MonoBehaviour
 			switch (ps.strType)
 			{
 				case "[F]":
+					input = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_InputField").GetComponent<InputField>();
+					strInput = input.text;
 					if (ps.isStrCannotEmpty)
 					{
-						input = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_InputField").GetComponent<InputField>();
-						strInput = input.text;
 						if (strInput == "")
 						{
 							// The label is shown without its last character, for example a
@@ -298,13 +298,17 @@ public class _CommonPropertySetting_S : MonoBehaviour
 							}
 						}
 					}
-					ps.fProperty = float.Parse(strInput);
+					float fInput;
+					if (float.TryParse(strInput, out fInput))
+					{
+						ps.fProperty = fInput;
+					}
 					break;
 				case "[D]":
+					input = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_InputField").GetComponent<InputField>();
+					strInput = input.text;
 					if (ps.isStrCannotEmpty)
 					{
-						input = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_InputField").GetComponent<InputField>();
-						strInput = input.text;
 						if (strInput == "")
 						{
 							Lab3D.ShowMessageBox("Warning", ps.strName.Substring(0, ps.strName.Length - 1) + "不允许为空。", 0, input); return false;
@@ -346,17 +350,21 @@ public class _CommonPropertySetting_S : MonoBehaviour
 							}
 						}
 					}
-					ps.dProperty = double.Parse(strInput);
+					double dInput;
+					if (double.TryParse(strInput, out dInput))
+					{
+						ps.dProperty = dInput;
+					}
 					break;
 				case "[F_S]":
 					Slider slider = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_Slider").GetComponent<Slider>();
 					ps.fProperty = slider.value;
 					break;
 				case "[I]":
+					input = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_InputField").GetComponent<InputField>();
+					strInput = input.text;
 					if (ps.isStrCannotEmpty)
 					{
-						input = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_InputField").GetComponent<InputField>();
-						strInput = input.text;
 						if (strInput == "")
 						{
 							Lab3D.ShowMessageBox("Warning", ps.strName.Substring(0, ps.strName.Length - 1) + "不允许为空。", 0, input); return false;
@@ -392,16 +400,24 @@ public class _CommonPropertySetting_S : MonoBehaviour
 							}
 						}
 					}
-					ps.iProperty = int.Parse(strInput);
+					int iInput;
+					if (int.TryParse(strInput, out iInput))
+					{
+						ps.iProperty = iInput;
+					}
+					break;
+				case "[I_D]":
+					Dropdown dropdownInt = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_Dropdown").GetComponent<Dropdown>();
+					ps.strProperty = dropdownInt.options[dropdownInt.value].text;
 					break;
 				case "[B]":
 					ps.bProperty = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_Toggle").GetComponent<Toggle>().isOn;
 					break;
 				case "[S]":
+					input = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_InputField").GetComponent<InputField>();
+					strInput = input.text;
 					if (ps.isStrCannotEmpty)
 					{
-						input = Lab3D.GetChildGameObjectByName(gmeCommon, "SCPS_InputField").GetComponent<InputField>();
-						strInput = input.text;
 						if (strInput == "")
 						{
 							Lab3D.ShowMessageBox("Warning", ps.strName.Substring(0, ps.strName.Length - 1) + "不允许为空。", 0, input); return false;
