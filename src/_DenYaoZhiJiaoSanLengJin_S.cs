@@ -118,12 +118,14 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
             labObj.limitPXType = 0; // 0 不限制，1 自适应场景，2 用户分别设置
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
             // Movement limits are the desktop bounds shrunk by 1 on x, by 2 below and 1 above on
@@ -721,7 +723,7 @@ public class _DenYaoZhiJiaoSanLengJin_S : MonoBehaviour
 
         transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // The refractive index is pushed to both the body and the pick surface so rays refract
         // with the same value whichever one they hit.
