@@ -13,7 +13,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
 
 	private float rated_current = 0f;
 
-	private float over_current = 0f;
+	private float over_current = float.MaxValue;
 
 	private bool isBurnout = false;
 
@@ -106,6 +106,11 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
 			RunElectrics.Circuit.RemoveCell(cells[0], cells[1]);
 			RunElectrics.Circuit.AddCell(cells[2]);
 		}
+		else if (isOn)
+		{
+			RunElectrics.Circuit.RemoveCell(cells[2]);
+			RunElectrics.Circuit.AddCell(cells[1]);
+		}
 		SetParamText();
 		SetShowParam(isShowParam);
 
@@ -162,6 +167,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
 				// float.Parse throws on text that is not a number, leaving resistance unchanged.
 				resistance = float.Parse(LabProgram.BLs[i].strValue);
 				cells[0].r = resistance;
+				cells[0].value = resistance;
 				break;
 			}
 		}
