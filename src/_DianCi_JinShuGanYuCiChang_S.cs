@@ -186,9 +186,9 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 					resistance = 0f;
 				}
 				cells[0].r = resistance;
-				// The loop stops at the resistance entry, so field and length entries after it are
-				// not read in this pass.
-				break;
+				// The loop goes on past the resistance entry, so field and length entries after it
+				// are read in this pass too.
+				continue;
 			}
 			if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33710)))
 			{
@@ -499,6 +499,19 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet = new PropertySet();
 		propertySet.strCenter = KX0HrYNeb(33938);
 		propertySet.isdminInclude = true;
+		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.isdmaxInclude = true;
+		Lab3D.propertySets.Add(propertySet);
+		propertySet = new PropertySet();
+		propertySet.strName = KX0HrYNeb(33832);
+		propertySet.strEnd = KX0HrYNeb(33852);
+		propertySet.strType = KX0HrYNeb(7706);
+		propertySet.strPlaceholder = "";
+		propertySet.fProperty = fMass;
+		propertySet.isStrCannotEmpty = true;
+		propertySet.isdMinMax = true;
+		propertySet.dmin = 0.0;
+		propertySet.isdminInclude = false;
 		propertySet.dmax = 3.4028234663852886E+38;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
