@@ -124,8 +124,8 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         SetParamText();
         SetShowParam(isShowParam);
 
-        // The variable names are showName plus a suffix. Renaming the device later leaves these
-        // entries under the old name, since the lookups below match on the prefix.
+        // The variable names are showName plus a suffix; a rename in the panel renames them too
+        // (LabProgram.Change_Name_In_BLs), so the lookups below, which match on the prefix, still find them.
         LabProgram.BLs.Add(new LabProgram.BL { strType = "Digit", name = labObj.showName + "_Rt", strNote = StrRes.txt_CiTieDianZuZhi, strInitValue = resistance.ToString(), strValue = resistance.ToString() });
         //电流
         LabProgram.BLs.Add(new LabProgram.BL { strType = "Digit", name = labObj.showName + "_i", strNote = StrRes.txt_XiaChaRuDianLiuZhi, strInitValue = (cells[0].i).ToString(), strValue = cells[0].i.ToString() });
@@ -332,7 +332,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         ps = new PropertySet();
         ps.strName = "匝数比";
         ps.strType = "number";
-        ps.fProperty = quan_shu * 100;
+        ps.fProperty = quan_shu;
         ps.strPlaceholder = "";
         ps.isdMinMax = true;
         ps.dmin = 0;
@@ -382,11 +382,11 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
 
         resistance = Lab3D.propertySets[iPropNo++].fProperty;
 
-        // The panel shows the power share and turns ratio multiplied by 100. Dividing by 100 here
-        // must mirror SetPropertyPanel; a panel value of 50 stores 0.5.
+        // The panel shows the power share multiplied by 100 and the turns ratio as is. Dividing by
+        // 100 here must mirror SetPropertyPanel; a panel value of 50 stores 0.5.
         fTPower = Lab3D.propertySets[iPropNo++].fProperty / 100f;
 
-        quan_shu = Lab3D.propertySets[iPropNo++].fProperty / 100f;
+        quan_shu = Lab3D.propertySets[iPropNo++].fProperty;
 
         //磁感应方向
         if (Lab3D.propertySets[iPropNo++].strProperty == "N#N 极")
