@@ -13,7 +13,7 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
     private float resistance;//电阻
     private float fTpower;//指示指针速度系数
     private float fZaShu;//带动转轮转动的阻尼大小
-    private float over_current;//过流报警定义
+    private float over_current = float.MaxValue;//过流报警定义
     private float angle = 0;//转子转动的角度，优化动画先
     private float QiZhuangI;//启动电流
     private bool isBurnout = false;//是否烧毁
@@ -262,9 +262,9 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
 
         for (j = 0; j < LabProgram.BLs.Count; j++)
         {
-            if (!LabProgram.BLs[j].name.Contains("电阻R"))
+            if (!LabProgram.BLs[j].name.StartsWith(labObj.showName))
                 continue;
-            if (LabProgram.BLs[j].name.Substring(0, LabProgram.BLs[j].name.IndexOf("电阻R")) != labObj.showName)
+            if (Array.IndexOf(new string[] { "电阻R", "电流I", "未知参数B", "未知参数A" }, LabProgram.BLs[j].name.Substring(labObj.showName.Length)) < 0)
                 continue;
 
             if (LabProgram.BLs[j].name.EndsWith("电阻R"))
@@ -434,6 +434,9 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
         QiZhuangI = Lab3D.propertySets[nP++].fProperty;
         over_current = Lab3D.propertySets[nP++].fProperty;
         isShowParam = Lab3D.propertySets[nP++].bProperty;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        ElectricsCommon.hasChanged = true;
         SetParamText();
         SetShowParam(isShowParam);
 
