@@ -11,7 +11,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
 {
     private bool isBurnout;     //是否烧毁
     private float resistance;       //电阻
-    private float over_i;       //最大电流，超出则烧掉 
+    private float over_i = float.MaxValue;       //最大电流，超出则烧掉 
 
     private float fTPower;      //转动力矩
     private float fAngleSpeed;          //角速度
@@ -146,6 +146,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         // Resets the EMF to 0 until the first circuit update computes it.
         cells[0].r = resistance;
         cells[0].value = 0f;
+        if (isBurnout) { RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] }); }
 
         SetParamText();
         SetShowParam(isShowParam);
@@ -154,7 +155,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         //内阻
         //****************
         LabProgram.BL BL = new LabProgram.BL();
-        BL.name = labObj.showName + "R";
+        BL.name = labObj.showName + ".R";
         BL.strType = "";                        //ET联系类型
         BL.strNote = "这个值影响烧坏时的读数，当烧坏时按相同条件测量内阻为1000欧姆";
         BL.strInitValue = resistance.ToString();
@@ -167,7 +168,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         //转动力矩
         //****************
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "TPower";
+        BL.name = labObj.showName + ".TPower";
         BL.strType = "";                        //ET联系类型
         BL.strNote = "旋转时的动力（0-10）";
         BL.strInitValue = fTPower.ToString();
@@ -180,7 +181,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         //角速度
         //****************
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "Angle";
+        BL.name = labObj.showName + ".Angle";
         BL.strType = "";                        //ET联系类型
         BL.strNote = "改变磁场方式";
         BL.strInitValue = fAngleSpeed.ToString();
@@ -193,7 +194,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         //电动势
         //****************
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "E";
+        BL.name = labObj.showName + ".E";
         BL.strType = "Out";                        //ET联系类型
         BL.strNote = "线圈产生的电动势";
         BL.strInitValue = fE.ToString();
@@ -206,7 +207,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         //电流
         //****************
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "I";
+        BL.name = labObj.showName + ".I";
         BL.strType = "Out";                        //ET联系类型
         BL.strNote = "用电流表测量时的示数";
         BL.strInitValue = cells[0].i.ToString();
@@ -219,7 +220,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         //端电压
         //****************
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "U";
+        BL.name = labObj.showName + ".U";
         BL.strType = "Out";                        //ET联系类型
         BL.strNote = "用电压表测量时的示数";
         BL.strInitValue = cells[0].u.ToString();
@@ -232,7 +233,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         //功率
         //****************
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "Power";
+        BL.name = labObj.showName + ".Power";
         BL.strType = "Out";                        //ET联系类型
         BL.strNote = "功率值不可修改";
         // Power is i²·r over the internal resistance. For example, i=2 A and r=3 Ω give 12.
@@ -264,7 +265,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
                 if (resistance < 0) { resistance = 0f; }
 
                 cells[0].r = resistance;
-                break;
+                continue;
             }
             else if (LabProgram.BLs[i].name.EndsWith("TPower"))
             {
