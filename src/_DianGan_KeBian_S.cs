@@ -162,9 +162,8 @@ public class _DianGan_KeBian_S : ElectricsDevice
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected override void SetParamText()
 	{
-		// The label shows only the part of the range above the minimum, (max - min) * percent, not
-		// the full inductance given to the cell.
-		this.SetParamText(DyyVDbaRvM1YfIq9il.KX0HrYNeb(34898) + ((this.henry_max - this.henry_min) * this.percent).ToString(DyyVDbaRvM1YfIq9il.KX0HrYNeb(7640)) + DyyVDbaRvM1YfIq9il.KX0HrYNeb(34938));
+		// The label shows the full inductance given to the cell, min + (max - min) * percent.
+		this.SetParamText(DyyVDbaRvM1YfIq9il.KX0HrYNeb(34898) + (this.henry_min + (this.henry_max - this.henry_min) * this.percent).ToString(DyyVDbaRvM1YfIq9il.KX0HrYNeb(7640)) + DyyVDbaRvM1YfIq9il.KX0HrYNeb(34938));
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
