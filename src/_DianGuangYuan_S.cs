@@ -112,12 +112,14 @@ public class _DianGuangYuan_S : MonoBehaviour {
 			labObj.limitPXType=0;
 			labObj.limitPYType=0;
 			labObj.limitPZType=0;
+			Is3D=true;
 		}
 		else
 		{
 			labObj.limitPXType=2;
 			labObj.limitPYType=2;
 			labObj.limitPZType=2;
+			Is2D=true;
 		}
 		//物体移动坐标限制
 		labObj.limitMinPosition=new Vector3(Lab3D.labScene.desktopMin.x+1,Lab3D.labScene.desktopMin.y+2.05f,Lab3D.labScene.desktopMin.z+1.25f);
@@ -663,7 +665,7 @@ public class _DianGuangYuan_S : MonoBehaviour {
 		//物体物体角度
 		base.gameObject.transform.eulerAngles=new Vector3((float)labObj.rx,(float)labObj.ry,(float)labObj.rz);
 		//物体的缩放
-		base.gameObject.transform.localScale=new Vector3((float)labObj.dLength,(float)labObj.dHeight,(float)labObj.dWidth);
+		base.gameObject.transform.localScale=new Vector3((float)labObj.dLength,(float)labObj.dWidth,(float)labObj.dHeight);
 
 		//物体的位置数据
 		CubLine_0.transform.position=labObj.vector3Dates[0]; 
