@@ -119,9 +119,9 @@ public class _DianRong_DingZhi_S : ElectricsDevice
         {
             if (LabProgram.BLs[i].strType == "f")
                 continue;
-            if (!LabProgram.BLs[i].name.Contains("电压表读数"))
+            if (!LabProgram.BLs[i].name.StartsWith(this.labObj.showName))
                 continue;
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("电压表读数")) != this.labObj.showName)
+            if (LabProgram.BLs[i].name != this.labObj.showName + "电容法")
                 continue;
             if (!LabProgram.BLs[i].name.EndsWith("电容法"))
                 continue;
@@ -158,20 +158,18 @@ public class _DianRong_DingZhi_S : ElectricsDevice
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("电压表读数"))
-                continue;
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("电压表读数")) != this.labObj.showName)
+            if (!LabProgram.BLs[i].name.StartsWith(this.labObj.showName))
                 continue;
 
-            if (LabProgram.BLs[i].name.EndsWith("电容法"))
+            if (LabProgram.BLs[i].name == this.labObj.showName + "电容法")
             {
                 LabProgram.BLs[i].strValue = capacity.ToString();
             }
-            else if (LabProgram.BLs[i].name.EndsWith("时间常数"))
+            else if (LabProgram.BLs[i].name == this.labObj.showName + "时间常数")
             {
                 LabProgram.BLs[i].strValue = this.cells[0].i.ToString();
             }
-            else if (LabProgram.BLs[i].name.EndsWith("时间常量"))
+            else if (LabProgram.BLs[i].name == this.labObj.showName + "时间常量")
             {
                 LabProgram.BLs[i].strValue = this.cells[0].u.ToString();
             }
