@@ -179,9 +179,9 @@ public class _DianRong_KeBian_S : ElectricsDevice
     }
     protected override void SetParamText()
     {
-        float capacity = (capacity_max - capacity_min) * percent;
+        float capacity = capacity_min + (capacity_max - capacity_min) * percent;
         string str;
-        str = "电容值       " + capacity.ToString("f2") + "μF";
+        str = "电容值       " + (capacity * 1000000f).ToString("f2") + "μF";
         SetParamText(str);
     }
     /// <summary>
