@@ -11,7 +11,7 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
 {
     private float resistance;
     private float voltage;
-    private float over_current;
+    private float over_current = float.MaxValue;
     private bool isBurnout;
 
     protected override void InitCircuit()
@@ -92,6 +92,10 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
         over_current = labObj.floatDates[2];
         isShowParam = labObj.boolDates[0];
         isBurnout = labObj.boolDates[1];
+        if (isBurnout)
+        {
+            RunElectrics.Circuit.RemoveCell(cells[0]);
+        }
         cells[0].r = resistance;
         cells[0].value = -voltage;
         SetParamText();
@@ -280,23 +284,26 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
         // Remove and add around the change so the circuit picks up the new parameter.
         RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+        {
+            RunElectrics.Circuit.AddCell(cells[0]);
+        }
         msg = "";
         return true;
     }
 
-    /// <summary>
-    /// The voltage parameter shadows the field, so only the cell value changes. The voltage field
-    /// and the parameter text are left as they are.
-    /// </summary>
     public bool SetU(float voltage, out string msg)
     {
+        this.voltage = voltage;
         {
             SetParamText();
         }
         RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+        {
+            RunElectrics.Circuit.AddCell(cells[0]);
+        }
         msg = "";
         return true;
     }
@@ -314,7 +321,10 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
         }
         over_current = i;
         RunElectrics.Circuit.RemoveCell(cells[0]);
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+        {
+            RunElectrics.Circuit.AddCell(cells[0]);
+        }
         return true;
     }
 
@@ -420,15 +430,14 @@ public class _DianYuan_GanDianChi_1D5V_1_S : ElectricsDevice
         labObj.showName = Lab3D.propertySets[iii++].strProperty;
         voltage = Lab3D.propertySets[iii++].fProperty;
         resistance = Lab3D.propertySets[iii++].fProperty;
-        over_current = Lab3D.propertySets[iii++].fProperty;
+        float overI = Lab3D.propertySets[iii++].fProperty;
         isShowParam = Lab3D.propertySets[iii++].bProperty;
         SetShowParam(isShowParam);
 
         // SetU runs before SetR, so each parameter is applied to the cell on its own. A limit of 0
-        // from the panel is rejected by SetOverI, yet over_current has already been assigned
-        // above.
+        // from the panel is rejected by SetOverI, and over_current keeps its previous value.
         SetU(voltage, out str);
-        SetOverI(over_current, out str);
+        SetOverI(overI, out str);
         SetR(resistance, out str);
     }
 }
