@@ -6,7 +6,7 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
 {
     private float resistance;//内阻
     private float voltage;//电压
-    private float over_current;//过流值
+    private float over_current = float.MaxValue;//过流值
     private bool isBurnout;//是否损坏
     protected override void InitCircuit()
     {
@@ -83,6 +83,8 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         over_current = labObj.floatDates[2];
         isShowParam = labObj.boolDates[0];
         isBurnout = labObj.boolDates[1];
+        if (isBurnout)
+            RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].r = resistance;
         cells[0].value = -voltage;
 
@@ -257,7 +259,8 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells[0]);
         resistance = r;
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
         SetParamText();
         msg = "";
         return true;
@@ -273,7 +276,8 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells[0]);
         this.voltage = voltage;
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
         SetParamText();
         msg = "";
         return true;
@@ -295,7 +299,8 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         }
         RunElectrics.Circuit.RemoveCell(cells[0]);
         over_current = i;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
         msg = "";
         return true;
     }
@@ -403,19 +408,25 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
     {
         int ii = 0;
         string msg = "";
-        // The new showName does not rename watch variables created in Start, so they stop matching
-        // the prefix checks.
+        // The new showName is also written into the prefix of the watch variables created in
+        // Start, so they keep matching the prefix checks.
+        string oldName = labObj.showName;
         labObj.showName = Lab3D.propertySets[ii++].strProperty;
+        for (int i = 0; i < LabProgram.BLs.Count; i++)
+        {
+            string name = LabProgram.BLs[i].name;
+            if (name.Contains("_") && name.Substring(0, name.IndexOf("_")) == oldName)
+                LabProgram.BLs[i].name = labObj.showName + name.Substring(oldName.Length);
+        }
         voltage = Lab3D.propertySets[ii++].fProperty;
         resistance = Lab3D.propertySets[ii++].fProperty;
-        over_current = Lab3D.propertySets[ii++].fProperty;
+        float overI = Lab3D.propertySets[ii++].fProperty;
         isShowParam = Lab3D.propertySets[ii++].bProperty;
         SetShowParam(isShowParam);
         // Each setter returns its msg, but the msg is overwritten and never shown. If the SetOverI
-        // call fails, over_current still keeps the panel value, because it was assigned on the
-        // line above.
+        // call fails, over_current keeps its previous value.
         SetU(voltage, out msg);
-        SetOverI(over_current, out msg);
+        SetOverI(overI, out msg);
         SetR(resistance, out msg);
     }
 }
