@@ -4,7 +4,7 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
 {
     float resistance;
     float voltage;
-    float over_current;
+    float over_current = float.MaxValue;
     bool isBurnout;
 
     protected override void InitCircuit()
@@ -76,6 +76,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         over_current = labObj.floatDates[2];
         isShowParam = labObj.boolDates[0];
         isBurnout = labObj.boolDates[1];
+        if (isBurnout)
+            RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].r = resistance;
         cells[0].value = -voltage;
         SetParamText();
@@ -252,26 +254,25 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         resistance = r;
         SetParamText();
 
-        // The cell is removed and added again around each change so the solver picks up the new
-        // values.
+        // The cell is removed and, unless burnt out, added again around each change so the solver
+        // picks up the new values.
         RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
 
         msg = "";
         return true;
     }
-    /// <summary>
-    /// Only the solver cell is given the new EMF here; callers must store it in the voltage field
-    /// themselves, as ApplyPropertyPanel does.
-    /// </summary>
     public bool SetU(float voltage, out string msg)
     {
+        this.voltage = voltage;
         SetParamText();
 
         RunElectrics.Circuit.RemoveCell(cells[0]);
         cells[0].value = -voltage;
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
 
         msg = "";
         return true;
@@ -288,7 +289,8 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         over_current = i;
 
         RunElectrics.Circuit.RemoveCell(cells[0]);
-        RunElectrics.Circuit.AddCell(cells[0]);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells[0]);
 
         msg = "";
         return true;
@@ -407,16 +409,15 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
 
             resistance = (float)Lab3D.propertySets[i++].fProperty;
 
-            over_current = (float)Lab3D.propertySets[i++].fProperty;
+            float overI = (float)Lab3D.propertySets[i++].fProperty;
 
             isShowParam = Lab3D.propertySets[i++].bProperty;
             SetShowParam(isShowParam);
 
-            // The returned messages are ignored. Because SetOverI rejects zero, a 0 A limit
-            // entered in the panel still ends up stored in over_current, since it was assigned
-            // above.
+            // The returned messages are ignored. SetOverI rejects zero, so a 0 A limit entered in
+            // the panel leaves over_current at its previous value.
             SetU(voltage, out msg);
-            SetOverI(over_current, out msg);
+            SetOverI(overI, out msg);
             SetR(resistance, out msg);
         }
     }
