@@ -254,6 +254,7 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool SetU(float voltage, out string msg)
     {
+        this.voltage = voltage;
         this.SetParamText();
         this.RunElectrics.Circuit.RemoveCell(this.cells[0]);
         this.cells[0].value = -voltage;
