@@ -333,7 +333,7 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
             // 电压表1 读数
             if (LabProgram.BLs[i].name.EndsWith("_V"))
             {
-                LabProgram.BLs[i].strValue = (-cells[0].u).ToString();
+                LabProgram.BLs[i].strValue = cells[0].u.ToString();
                 continue;
             }
             // 电压表2 读数
