@@ -340,8 +340,8 @@ public class _DianYuan_SanXiangSanJiao_S: ElectricsDevice//场所中的器件实
 			// 220 gives a peak of about 311. The minus sign matches the -ratedVoltage convention
 			// used for the cell values in Start and ApplyPropertyPanel.
 			cells[0].value =(float)( -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time)));
-			cells[1].value =(float)( -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time + Mathf.PI * 2 / 3)));
-			cells[2].value = (float)(-ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time + Mathf.PI * 4 / 3)));
+			cells[1].value =(float)( -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time) + Mathf.PI * 2 / 3));
+			cells[2].value = (float)(-ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time) + Mathf.PI * 4 / 3));
 
 			// Each frame this flag is raised so the solver recomputes with the new instantaneous
 			// source values.
@@ -399,7 +399,7 @@ public class _DianYuan_SanXiangSanJiao_S: ElectricsDevice//场所中的器件实
 
 				if (BLs[i].name.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(35638)))
 				{
-					BLs[i].strValue = (-cells[0].u).ToString();
+					BLs[i].strValue = cells[0].u.ToString();
 					continue;
 				}
 
