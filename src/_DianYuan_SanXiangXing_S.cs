@@ -235,10 +235,10 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice {
             if (LabProgram.BLs[i].strType == "浮点数") {
                 continue;
             }
-            // An entry belongs to this object only if it holds a "." and the text before the first
-            // "." equals showName.
-            if (LabProgram.BLs[i].name.Contains(".")) {
-                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".")) == labObj.showName) {
+            // An entry belongs to this object only if its name is showName followed by one of the
+            // two writable suffixes.
+            if (LabProgram.BLs[i].name.StartsWith(labObj.showName, StringComparison.Ordinal)) {
+                if (Array.IndexOf(new string[] { "电阻", "额定电压" }, LabProgram.BLs[i].name.Substring(labObj.showName.Length)) >= 0) {
                     if (LabProgram.BLs[i].name.EndsWith("电阻")) {
                         // float.Parse throws on text that is not a number, which stops the loop
                         // partway.
@@ -300,12 +300,12 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice {
             // RMS. For example, 10 V gives a peak of about 14.14 V. The sign stays negative,
             // matching the -ratedVoltage set in Start and ApplyPropertyPanel.
             cells[0].value = -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * time);
-            // Phase 2 uses the same amplitude and sign as phase 1. A constant offset is added to
-            // time before the product with frequency.
-            cells[1].value = -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time + (2 / (float)3) * Mathf.PI));
+            // Phase 2 uses the same amplitude and sign as phase 1. A constant phase offset is added
+            // after the product with frequency.
+            cells[1].value = -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * time + (2 / (float)3) * Mathf.PI);
             // Phase 3 uses twice phase 2's offset. The three cells share resistance and amplitude
             // and differ only in that offset.
-            cells[2].value = -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time + (4 / (float)3) * Mathf.PI));
+            cells[2].value = -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * time + (4 / (float)3) * Mathf.PI);
             // This is set every frame the switch is on, so the solver re-solves with the new
             // source values.
             ElectricsCommon.hasChanged = true;
@@ -318,8 +318,8 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice {
         // Suffix tests run in order. "电阻" is checked first, and each other suffix differs by its
         // trailing digit.
         for (int i = 0; i < LabProgram.BLs.Count; i++) {
-            if (LabProgram.BLs[i].name.Contains(".")) {
-                if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".")) == labObj.showName) {
+            if (LabProgram.BLs[i].name.StartsWith(labObj.showName, StringComparison.Ordinal)) {
+                if (Array.IndexOf(new string[] { "电阻", "额定电压", "电流1", "电流2", "电流3", "电压1", "电压2", "电压3", "功率1", "功率2", "功率3" }, LabProgram.BLs[i].name.Substring(labObj.showName.Length)) >= 0) {
                     if (LabProgram.BLs[i].name.EndsWith("电阻")) {
                         LabProgram.BLs[i].strValue = resistance.ToString();
                     } else if (LabProgram.BLs[i].name.EndsWith("额定电压")) {
@@ -332,8 +332,7 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice {
                     } else if (LabProgram.BLs[i].name.EndsWith("电流3")) {
                         LabProgram.BLs[i].strValue = cells[2].i.ToString();
                     } else if (LabProgram.BLs[i].name.EndsWith("电压1")) {
-                        // Only phase 1's voltage is published with its sign flipped.
-                        LabProgram.BLs[i].strValue = (-cells[0].u).ToString();
+                        LabProgram.BLs[i].strValue = cells[0].u.ToString();
 
                     } else if (LabProgram.BLs[i].name.EndsWith("电压2")) {
                         LabProgram.BLs[i].strValue = cells[1].u.ToString();
