@@ -12,7 +12,7 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 {
 	private float resistance;
 	private float voltage;
-	private float over_current;
+	private float over_current = float.MaxValue;
 	private bool isBurnout;
 
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -78,6 +78,7 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 		over_current = labObj.floatDates [2];
 		isShowParam = labObj.boolDates [0];
 		isBurnout = labObj.boolDates [1];
+		if (isBurnout) RunElectrics.Circuit.RemoveCell (new CircuitCell[]{ cells[0] });
 		cells[0].r = resistance;
 		cells [0].value = -voltage;
 		SetParamText ();
@@ -248,7 +249,7 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 		// The cell is removed and added back around the change, so the circuit takes up the new r.
 		RunElectrics.Circuit.RemoveCell (new CircuitCell[]{ cells[0] });
 		cells [0].r = resistance;
-		RunElectrics.Circuit.AddCell (new CircuitCell[] { cells[0] });
+		if (!isBurnout) RunElectrics.Circuit.AddCell (new CircuitCell[] { cells[0] });
 		SetParamText ();
 		msg = "";
 		return true;
@@ -256,9 +257,10 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public bool SetU(float voltage, out string msg)
 	{
+		this.voltage = voltage;
 		RunElectrics.Circuit.RemoveCell (new CircuitCell[]{ cells[0] });
 		cells[0].value = -voltage;
-		RunElectrics.Circuit.AddCell (new CircuitCell[]{ cells[0] });
+		if (!isBurnout) RunElectrics.Circuit.AddCell (new CircuitCell[]{ cells[0] });
 		SetParamText ();
 		msg = "";
 		return true;
@@ -292,7 +294,7 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 		msg = "";
 		RunElectrics.Circuit.RemoveCell (new CircuitCell[] { cells [0] });
 		over_current = i;
-		RunElectrics.Circuit.AddCell (new CircuitCell[] { cells [0] });
+		if (!isBurnout) RunElectrics.Circuit.AddCell (new CircuitCell[] { cells [0] });
 		return true;
 	}
 	/// <summary>
@@ -346,13 +348,12 @@ public class _DianYuan_XuDianChi_1_S : ElectricsDevice
 		labObj.showName = Lab3D.propertySets [i++].strProperty;
 		voltage = Lab3D.propertySets [i++].fProperty;
 		resistance = Lab3D.propertySets [i++].fProperty;
-		over_current= Lab3D.propertySets [i++].fProperty;
+		float overI = Lab3D.propertySets [i++].fProperty;
 		isShowParam = Lab3D.propertySets[i++].bProperty;
 		SetShowParam(isShowParam);
 		SetU (voltage, out msg);
-		// A value of 0 from the panel is rejected here, and over_current keeps the 0 that was just
-		// assigned to it above.
-		SetOverI (over_current, out msg);
+		// A value of 0 from the panel is rejected here, and over_current keeps its previous value.
+		SetOverI (overI, out msg);
 		SetR (resistance, out msg);
 	}
 }
