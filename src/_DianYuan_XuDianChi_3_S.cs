@@ -14,7 +14,7 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
     // 将不会被实例记忆的局部全局变量声明在此
     float resistance;
     float voltage;
-    float over_current;
+    float over_current = float.MaxValue;
     bool isBurnout;
 
     /// <summary>
@@ -91,6 +91,8 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         over_current = labObj.floatDates[2];
         isShowParam = labObj.boolDates[0];
         isBurnout = labObj.boolDates[1];
+        if (isBurnout)
+            RunElectrics.Circuit.RemoveCell(cells);
 
         // Saved values only reach the circuit here; InitCircuit built the cell before they were
         // read.
@@ -266,21 +268,20 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         RunElectrics.Circuit.RemoveCell(cells);
         resistance = r;
         cells[0].r = resistance;
-        RunElectrics.Circuit.AddCell(cells);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells);
         SetParamText();
         return true;
 
     }
-    /// <summary>
-    /// The parameter shadows the field, so only the cell value changes here; the field voltage is
-    /// not updated by this method.
-    /// </summary>
     public bool SetU(float voltage, out string msg)
     {
         msg = "";
+        this.voltage = voltage;
         cells[0].value = -voltage;
         RunElectrics.Circuit.RemoveCell(cells);
-        RunElectrics.Circuit.AddCell(cells);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells);
         SetParamText();
         return true;
     }
@@ -295,7 +296,8 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         }
         over_current = i;
         RunElectrics.Circuit.RemoveCell(cells);
-        RunElectrics.Circuit.AddCell(cells);
+        if (!isBurnout)
+            RunElectrics.Circuit.AddCell(cells);
         return true;
     }
     public bool IsBurnout()
@@ -402,13 +404,13 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         labObj.showName = Lab3D.propertySets[index++].strProperty;
         voltage = Lab3D.propertySets[index++].fProperty;
         resistance = Lab3D.propertySets[index++].fProperty;
-        over_current = Lab3D.propertySets[index++].fProperty;
+        float overI = Lab3D.propertySets[index++].fProperty;
         isShowParam = Lab3D.propertySets[index++].bProperty;
         SetShowParam(isShowParam);
         // The voltage field was already assigned above, so SetU only needs to push it into the
         // cell.
         SetU(voltage, out msg);
-        SetOverI(over_current, out msg);
+        SetOverI(overI, out msg);
         // SetR runs last so the final add of the cell carries the new resistance.
         SetR(resistance, out msg);
     }
