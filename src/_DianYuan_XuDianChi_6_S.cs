@@ -6,7 +6,7 @@ public class _DianYuan_XuDianChi_6_S : ElectricsDevice
 
 	private float voltage;
 
-	private float over_current;
+	private float over_current = float.MaxValue;
 
 	private bool isBurnout;
 
@@ -60,9 +60,9 @@ public class _DianYuan_XuDianChi_6_S : ElectricsDevice
 		resistance = r;
 		SetParamText();
 		// The cell is removed and added again so the circuit takes up the changed resistance. The
-		// value set here is not multiplied by six, unlike the one in InitCircuit.
+		// value set here is multiplied by six, as in InitCircuit.
 		RunElectrics.Circuit.RemoveCell(cells[0]);
-		cells[0].r = resistance;
+		cells[0].r = resistance * 6f;
 		RunElectrics.Circuit.AddCell(cells[0]);
 		msg = "";
 		return true;
