@@ -114,9 +114,9 @@ public class _DianZu_DianZuSiShiYanBan_S : ElectricsDevice
         {
             // The diameter is halved and converted from mm to m before squaring. Example for tin
             // (P = 1.0E-6) with L = 0.5 and R = 0.2: radius 1E-4 m, squared 1E-8, result 5E-7 /
-            // (2π·1E-8) ≈ 7.96. The panel allows R = 0, which makes the divisor 0, so the float
+            // (π·1E-8) ≈ 15.9. The panel allows R = 0, which makes the divisor 0, so the float
             // result becomes infinity.
-            return P * L / (2 * Mathf.PI * Mathf.Pow(R * 0.5f * 0.001f, 2));
+            return P * L / (Mathf.PI * Mathf.Pow(R * 0.5f * 0.001f, 2));
         }
     }
     private Jss[] jss;
