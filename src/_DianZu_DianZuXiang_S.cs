@@ -9,7 +9,7 @@ public class _DianZu_DianZuXiang_S:ElectricsDevice
 {
     #region   private 
     private float r;        //当前电阻值
-    private float over_i;   //判断断路的电流阈值
+    private float over_i = float.MaxValue;   //判断断路的电流阈值
     private bool burnout;   //烧坏标志
 
     private bool isFirstFixedUpdate;    //首次fixedupdate过程
@@ -83,6 +83,9 @@ public class _DianZu_DianZuXiang_S:ElectricsDevice
         over_i = labObj.floatDates[1];
         isShowParam = labObj.boolDates[0];
         burnout = labObj.boolDates[1];
+        // A box saved burnt out stays out of the circuit until XiuFu adds it back.
+        if (burnout)
+            RunElectrics.Circuit.RemoveCell(new CircuitCell[] { cells[0] });
 
         cells[0].r = r;
         cells[0].value = r;
