@@ -7,7 +7,7 @@ using Lab.Electrics.Kernel;
 /// </summary>
 public class _DianZu_DingZhi_S : ElectricsDevice
 {
-    float resistance, over_i;
+    float resistance, over_i = float.MaxValue;
     bool burnout;
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
@@ -94,6 +94,15 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         isShowParam = labObj.boolDates[0];
         burnout = labObj.boolDates[1];
 
+        if (burnout)
+        {
+            RunElectrics.Circuit.RemoveCell(cells[0]);
+            cells[0].i = 0;
+            SetMsgText("元件已烧毁，无法正常使用");
+            SetTextColor(Color.yellow);
+            SetShowMsg(true);
+        }
+
         cells[0].r = resistance;
         cells[0].value = resistance;
 
@@ -101,8 +110,8 @@ public class _DianZu_DingZhi_S : ElectricsDevice
         SetShowParam(isShowParam);
 
 
-        // Script variables are named "<showName>_<suffix>". Renaming the object later does not
-        // rename entries already added.
+        // Script variables are named "<showName>_<suffix>"; a rename in the panel renames them too
+        // (LabProgram.Change_Name_In_BLs).
         bl = new LabProgram.BL();
         bl.name = labObj.showName + "_Ω";
         bl.strType = "";
