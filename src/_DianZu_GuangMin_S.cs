@@ -8,7 +8,7 @@ public class _DianZu_GuangMin_S : ElectricsDevice
 {
     float resistanceMin;    // 光敏电阻阻值（光照最强）
     float resistanceMax;    // 光敏电阻阻值（黑暗）
-    float over_i;           // 过流电流
+    float over_i = float.MaxValue;           // 过流电流
     bool burnout;           // 烧毁状态
     float fOldLux;
 
@@ -112,6 +112,12 @@ public class _DianZu_GuangMin_S : ElectricsDevice
 
         burnout = labObj.boolDates[1];
 
+        if (burnout)
+        {
+            RunElectrics.Circuit.RemoveCell(cells[0]);
+            cells[0].i = 0;
+        }
+
         // r and value are both reset to the dark value after loading, because Start runs after the
         // saved fields have been read back.
         cells[0].r = resistanceMax;
@@ -127,10 +133,10 @@ public class _DianZu_GuangMin_S : ElectricsDevice
 
         bl = new LabProgram.BL();
 
-        // Variable names are the display name followed by a fixed suffix. AfterCircuitUpdate finds
+        // Variable names are the display name, the separator and a fixed suffix. AfterCircuitUpdate finds
         // them again by this prefix and suffix, so renaming the object stops the old variables
         // from updating.
-        bl.name = labObj.showName + "额定电阻值";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "额定电阻值";
 
         bl.strType = "Double";
 
@@ -145,7 +151,7 @@ public class _DianZu_GuangMin_S : ElectricsDevice
 
         bl = new LabProgram.BL();
 
-        bl.name = labObj.showName + "额定阻值倒数";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "额定阻值倒数";
 
         bl.strType = "Double";
 
@@ -161,7 +167,7 @@ public class _DianZu_GuangMin_S : ElectricsDevice
 
         bl = new LabProgram.BL();
 
-        bl.name = labObj.showName + "额定电流";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "额定电流";
 
         bl.strType = "Double";
 
@@ -176,7 +182,7 @@ public class _DianZu_GuangMin_S : ElectricsDevice
 
         bl = new LabProgram.BL();
 
-        bl.name = labObj.showName + "额定电压";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "额定电压";
 
         bl.strType = "Double";
 
@@ -191,7 +197,7 @@ public class _DianZu_GuangMin_S : ElectricsDevice
 
         bl = new LabProgram.BL();
 
-        bl.name = labObj.showName + "额定功率";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "额定功率";
 
         bl.strType = "Double";
 
@@ -531,11 +537,12 @@ public class _DianZu_GuangMin_S : ElectricsDevice
 
         isShowParam = Lab3D.propertySets[index++].bProperty;
 
-        // Only value is set to resistanceMax here. r keeps its light-based value until lux next
-        // changes by more than 0.01.
+        // value is set to resistanceMax here, and fOldLux is reset so the next update recomputes
+        // r and value from the present light for the new range.
         if (cells.Length != 0)
         {
             cells[0].value = resistanceMax;
+            fOldLux = float.MaxValue;
         }
 
         RunElectrics.Circuit.hasChanged = true;
