@@ -98,6 +98,11 @@ public class _DianZu_ReMin_S : ElectricsDevice
         //
         isShowParam = labObj.boolDates[0];
         burnout = labObj.boolDates[1];
+        // A thermistor saved burnt out stays out of the circuit until XiuFu adds it back.
+        if (burnout)
+        {
+            RunElectrics.Circuit.RemoveCell(cells[0]);
+        }
 
         //除了可获取 labBl 的数值，还可以直接设置某一 cell 的数值
         cells[0].r = resistanceMax;
@@ -121,7 +126,7 @@ public class _DianZu_ReMin_S : ElectricsDevice
         //g
         //热敏电阻电阻的倒数
         newBL = new LabProgram.BL();
-        newBL.name = labObj.showName + "GZhi";
+        newBL.name = labObj.showName + "Shij" + "GZhi";
         newBL.strType = vars.ftype;
         newBL.strNote = vars.Gnameq;
         newBL.strInitValue = (1 / cells[0].r).ToString();
@@ -148,7 +153,7 @@ public class _DianZu_ReMin_S : ElectricsDevice
         //p
         //热敏电阻实时功率
         newBL = new LabProgram.BL();
-        newBL.name = labObj.showName + "Power" + vars.Pname;
+        newBL.name = labObj.showName + "Shij" + "Power" + vars.Pname;
         newBL.strType = vars.ftype;
         newBL.strNote = vars.Pnameq;
         // At start r equals resistanceMax, so this is i²R for the cold resistor.
@@ -464,9 +469,10 @@ public class _DianZu_ReMin_S : ElectricsDevice
         //电阻数值改写
         if (cells.Length > 0)
         {
-            // Only value is reset here; r is recomputed from the new limits only after the heat
-            // next changes by more than 0.01.
+            // value is reset here, and clearing fOldHot makes the next update recompute r from
+            // the new limits and the present heat.
             cells[0].value = resistanceMax;
+            fOldHot = -1f;
         }
 
         //
