@@ -50,6 +50,8 @@ public class _FGuangYuan_S : MonoBehaviour {
         labObj.limitPXType = (Camera.main.orthographic) ? 0 : 2;
         labObj.limitPYType = (Camera.main.orthographic) ? 0 : 2;
         labObj.limitPZType = (Camera.main.orthographic) ? 0 : 2;
+        Is3D = Camera.main.orthographic;
+        Is2D = !Camera.main.orthographic;
 
         labObj.x0 = this.gameObject.transform.position.x;
         labObj.y0 = this.gameObject.transform.position.y;
@@ -138,8 +140,8 @@ public class _FGuangYuan_S : MonoBehaviour {
     void Update() {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // The two flags both start false, so this switch only fires on a view change after a first
-        // toggle. The limits set in Awake cover the starting view.
+        // Awake sets the two flags for the starting view, so this switch fires on each view change.
+        // The limits set in Awake cover the starting view.
         if (!UnityEngine.Camera.main.orthographic && Is3D) {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
@@ -186,9 +188,9 @@ public class _FGuangYuan_S : MonoBehaviour {
         // Live values are doubles, while the transform takes floats, so precision is reduced here.
         this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Length, height and width map to scale X, Y and Z, but Awake reads width from scale Y and
-        // height from scale Z. Both orders are kept as they stand.
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // Length, width and height map to scale X, Y and Z, matching how Awake reads width from
+        // scale Y and height from scale Z.
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     //**在界面运行和暂时状态是，处理实验对象数据
