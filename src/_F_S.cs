@@ -62,12 +62,14 @@ public class _F_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         labObj.limitEXType = 0;
         labObj.limitEYType = 0;
@@ -219,8 +221,8 @@ public class _F_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so neither branch runs until something else sets one of
-        // them. Once a branch runs, it sets the opposite flag and the limit type flips on the next
+        // Awake sets the flag that waits for the opposite camera mode to the starting one.
+        // Once a branch runs, it sets the opposite flag and the limit type flips on the next
         // camera mode change.
         if (!Camera.main.orthographic && Is3D)
         {
@@ -269,11 +271,10 @@ public class _F_S : MonoBehaviour
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (
         float)labObj.ry, (float)labObj.rz);
 
-        // The Unity Y scale is fed from dHeight and Z from dWidth, while Awake filled dWidth0 from
-        // localScale.y and dHeight0 from localScale.z. So each run swaps the object's Y and Z
-        // scale.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (
-        float)labObj.dWidth);
+        // The Unity Y scale is fed from dWidth and Z from dHeight, matching how Awake filled
+        // dWidth0 from localScale.y and dHeight0 from localScale.z.
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (
+        float)labObj.dHeight);
 
     }
 
