@@ -235,12 +235,14 @@ public class _FuSeJiGuangBi_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The order here, red to purple, is the order used by every loop over ColorGam; the list
         // is appended to, so any entries set in the inspector come before these seven.
@@ -316,7 +318,7 @@ public class _FuSeJiGuangBi_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so neither branch runs until something sets one of them;
+        // Is2D and Is3D both start false until Awake sets one for the starting projection;
         // after that they alternate, and each branch sets the limit types once per projection
         // change rather than every frame.
         if (Camera.main.orthographic)
@@ -366,10 +368,9 @@ public class _FuSeJiGuangBi_S : MonoBehaviour
         //更新位置、角度和缩放到transform
         transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Length goes to the x scale, height to y and width to z, while Awake filled dWidth0 from
-        // scale.y and dHeight0 from scale.z, so y and z swap on each pass through here unless the
-        // scale is uniform.
-        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // Length goes to the x scale, width to y and height to z, matching how Awake filled dWidth0
+        // from scale.y and dHeight0 from scale.z.
+        transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // Comparing against the cached YCX means the beams are touched only when the toggle
         // changes. YCX starts false, so a first call with the toggle still false leaves the beams'
