@@ -50,10 +50,12 @@ public class _FuZhuXian_S : MonoBehaviour
             labObj.limitPXType=0;
             labObj.limitPYType=0;
             labObj.limitPZType=0;
+            Is3D=true;
         }else{
             labObj.limitPXType=2;
             labObj.limitPYType=2;
             labObj.limitPZType=2;
+            Is2D=true;
         }
         // The movement box is the desktop inset by 1 on x, 1.25 on z, 2 at the bottom and 1 at the
         // top.
@@ -125,7 +127,7 @@ public class _FuZhuXian_S : MonoBehaviour
         System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     void Update () {
         DealObjDatasInUpdate_RuningAndPause();
-        // Is2D and Is3D both start false, so nothing switches until one is set; each branch runs
+        // Awake arms the flag for the mode not in use; each branch runs
         // once per mode change and then arms the other.
         if(!UnityEngine.Camera.main.orthographic){
             if(Is3D){
@@ -165,10 +167,10 @@ public class _FuZhuXian_S : MonoBehaviour
         // Texture tiling follows the length so the dashes keep their size: dLength 0.5 repeats the
         // texture 50 times along v.
         XuXianMat.SetTextureScale("_MainTex",new Vector2(1f,(float)labObj.dLength*100f));
-        // Width and height are swapped between load and apply: dWidth0 comes from scale.y but is
-        // written back to z, and dHeight0 from z is written to y.
+        // Width and height are written back to the axes they were read from: dWidth0 from
+        // scale.y goes to y, and dHeight0 from z goes to z.
         FuZhuXian.transform.localScale=new Vector3((float)(labObj.dLength*100d),
-		        (float)labObj.dHeight,(float)labObj.dWidth);
+		        (float)labObj.dWidth,(float)labObj.dHeight);
     }
     #endregion
 
