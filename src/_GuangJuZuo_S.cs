@@ -169,12 +169,16 @@ public class _GuangJuZuo_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
+            Is2D = false;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is3D = false;
+            Is2D = true;
         }
         // The bench is kept inside the desktop bounds, shrunk by a fixed margin on each side. The
         // y margins differ: +2.11 at the bottom and -1.0 at the top.
@@ -840,7 +844,7 @@ public class _GuangJuZuo_S : MonoBehaviour
 
     /// <summary>
     /// Restores the working values from the stored defaults and writes them back to the transform.
-    /// The scale is applied as (length, height, width), while Awake read them as x, y, z into
+    /// The scale is applied as (length, width, height), matching how Awake read x, y, z into
     /// length, width, height.
     /// </summary>
     public virtual void PreparObjDatasForRun()//取默认值的初始化
@@ -856,7 +860,7 @@ public class _GuangJuZuo_S : MonoBehaviour
         labObj.dWidth = labObj.dWidth0;
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     /// <summary>
