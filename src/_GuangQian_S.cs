@@ -86,12 +86,14 @@ public class _GuangQian_S : MonoBehaviour
         // for perspective. Update switches them when the mode changes.
         if (UnityEngine.Camera.main.orthographic)
         {
+            Is3D = true;
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
         }
         else
         {
+            Is2D = true;
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
