@@ -56,6 +56,16 @@ public partial class _GuangXian_S : MonoBehaviour
 						Normal_Ray = new Ray(Hit_Point, OldNomal);
 						R_Half_Ray = new Ray(Hit_Point, AngleRay_R);
 						R_Ray = new Ray(Hit_Point, -toMirror);
+						F_Half_Ray = new Ray(Hit_Point, AngleRay_F);
+						F_Ray = new Ray(Hit_Point, inDirection);
+						Pos0_R = Normal_Ray.GetPoint(Mathf.Clamp(length / 5f, 0.02f, 0.1f));
+						Pos1_R = R_Half_Ray.GetPoint(Mathf.Clamp(length / 4f, 0.022f, 0.11f));
+						Pos2_R = R_Ray.GetPoint(Mathf.Clamp(length / 5f, 0.02f, 0.1f));
+						Pos0_F = Normal_Ray.GetPoint(Mathf.Clamp(length / 5f, 0.02f, 0.1f));
+						Pos1_F = F_Half_Ray.GetPoint(Mathf.Clamp(length / 4f, 0.022f, 0.11f));
+						Pos2_F = F_Ray.GetPoint(Mathf.Clamp(length / 5f, 0.02f, 0.1f));
+						DrawAngleLines(Hit_Point);
+						PrepareClone();
 						FinishFirstBeam();
 					}
 					else if (hit.collider.name == Strings.KX0HrYNeb(15582))
@@ -177,11 +187,11 @@ public partial class _GuangXian_S : MonoBehaviour
 			else if (hit.collider.name == Strings.KX0HrYNeb(15582))
 			{
 				ReadLensSurface();
-				// Here C_A carries the opposite sign to step 0, and t_2 below is not the negated
-				// sum used there, so the two branches give different roots for the same geometry.
-				C_A = r * r - X_0 * X_0 - Y_0 * Y_0 - Z_0 * Z_0 + 2f * X_0 * a - a * a + 2f * Y_0 * b - b * b + 2f * Z_0 * c - c * c;
+				// Same C_A and roots as step 0, so both branches give the same roots for the same
+				// geometry.
+				C_A = (X_0 * X_0 + Y_0 * Y_0 + Z_0 * Z_0 - 2f * X_0 * a - 2f * Y_0 * b - 2f * Z_0 * c + a * a + b * b + c * c - r * r) / (m * m + n * n + p * p);
 				t_1 = Mathf.Sqrt(B_2A * B_2A - C_A) - B_2A;
-				t_2 = B_2A - Mathf.Sqrt(B_2A * B_2A - C_A);
+				t_2 = -B_2A - Mathf.Sqrt(B_2A * B_2A - C_A);
 				PickLensExit();
 				length = Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, hit.point);
 				JiGuangClone[JiGuangNumber].transform.localScale = new Vector3(scale, scale, length);
