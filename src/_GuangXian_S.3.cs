@@ -57,6 +57,7 @@ public partial class _GuangXian_S : MonoBehaviour
                         if (IsBanYuanBoLi)
                         {
                             N = 1.513f * Value_;
+                            outAngle = Mathf.Asin(sinIn * (N_Pie / N)) * Mathf.Rad2Deg;
                         }
                         // A ratio of exactly 1 is the critical angle, where the refracted ray
                         // would run along the surface; the trace stops there and draws nothing
@@ -588,13 +589,12 @@ public partial class _GuangXian_S : MonoBehaviour
                         float inAngle = Mathf.Asin(sinIn) * Mathf.Rad2Deg;
                         angle = outAngle - inAngle;
                         R_Ray = new Ray(HitPoint, -inDirection);
-                        // This test uses sinIn × N_Pie with no division by N, which differs from
-                        // the other branches.
-                        if (sinIn * N_Pie == 1f)
+                        // This test uses the same ratio sinIn × N_Pie / N as the other branches.
+                        if (sinIn * (N_Pie / N) == 1f)
                         {
                             return;
                         }
-                        if (sinIn * N_Pie > 1f)
+                        if (sinIn * (N_Pie / N) > 1f)
                         {
                             //全反射
                             IsQuanFanShe = true;
