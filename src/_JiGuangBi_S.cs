@@ -68,12 +68,14 @@ public class _JiGuangBi_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // Placement limits are the desktop bounds inset by 1 on x, by 2.01 at the bottom and 1 at
         // the top on y, and by 1.25 on z.
@@ -271,7 +273,7 @@ public class _JiGuangBi_S : MonoBehaviour
 
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         GuangXianScript.JGColor = labObj.colorDates[0];
         GuangXianScript.JTColor = labObj.colorDates[0];
@@ -531,10 +533,9 @@ public class _JiGuangBi_S : MonoBehaviour
         index++;
         labObj.showName = Lab3D.propertySets[index++].strProperty;
         labObj.floatDates[0] = Lab3D.propertySets[index++].fProperty;
-        labObj.colorDates[0] = Lab3D.propertySets[index++].colProperty;
-        index--;
-        labObj.floatDates[2] = Lab3D.propertySets[index].fProperty;
-        labObj.floatDates[1] = (float)Lab3D.propertySets[index++].dProperty;
+        // The arrow-size row holds only a float; the colour and floatDates[1] have no rows, so
+        // they keep their current values.
+        labObj.floatDates[2] = Lab3D.propertySets[index++].fProperty;
 
         labObj.boolDates[0] = Lab3D.propertySets[index++].bProperty;
         labObj.boolDates[1] = Lab3D.propertySets[index++].bProperty;
