@@ -92,12 +92,14 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The movement box is the desktop bounds pulled inward by fixed margins on each side.
         labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1, Lab3D.labScene.desktopMin.y + 2.01f, Lab3D.labScene.desktopMin.z + 1.25f);
@@ -239,8 +241,8 @@ public class _JianDanGuangXian_S : MonoBehaviour {
     void Update () {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so these blocks never run until one of them is set true.
-        // The limits from Awake stay in force until then.
+        // Awake sets Is3D in orthographic view and Is2D in perspective view, so these blocks run
+        // once per camera-mode change.
         if (Camera.main.orthographic)
         {
             if (Is2D)
@@ -292,15 +294,15 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             (float)labObj.rz);
         gameObject.transform.localScale = new Vector3(
             (float)labObj.dLength,
-            (float)labObj.dHeight,
-            (float)labObj.dWidth);
+            (float)labObj.dWidth,
+            (float)labObj.dHeight);
 
         // Only the end point is restored here. The start point follows the root, because
         // ChongZhiZhongXin keeps the root at the start point.
         CubLineEnd.transform.position = labObj.vector3Dates[1];
 
         GuangXianScript.JGColor = labObj.colorDates[0];
-        // The same thickness value drives both the beam scale (×0.3) and the arrow scale (×0.02).
+        // The thickness drives the beam scale (×0.3) and the arrow size drives the arrow scale (×0.02).
         GuangXianScript.scale = labObj.floatDates[0] * 0.3f;
         GuangXianScript.Value_ = labObj.floatDates[1];
         GuangXianScript.FZXBool = labObj.boolDates[0];
@@ -309,7 +311,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
         //以下设置光线是否折射反射
         GuangXianScript.ZheShe_FanShe = labObj.optBoolDates[0];
         GuangXianScript.ShuaiJian = labObj.optBoolDates[1];
-        GuangXianScript.Scale_JT = labObj.floatDates[0] * 0.02f;
+        GuangXianScript.Scale_JT = labObj.floatDates[2] * 0.02f;
         GuangXian.GetComponent<MeshRenderer>().material.SetColor("_TintColor", labObj.colorDates[0]);
 
         SetGuangXian_();
@@ -622,12 +624,11 @@ public class _JianDanGuangXian_S : MonoBehaviour {
                 i++;
                 labObj.showName = Lab3D.propertySets[i++].strProperty;
                 labObj.floatDates[0] = Lab3D.propertySets[i++].fProperty;
-                labObj.colorDates[0] = Lab3D.propertySets[i++].colProperty;
-                // Steps back one row: the slot just read as colour is the arrow-size row, so
-                // floatDates[2] and floatDates[1] both come from that same row, and the colour is
-                // taken from a row that only sets a float.
+                labObj.floatDates[2] = Lab3D.propertySets[i++].fProperty;
+                // Steps back one row and reads the arrow-size row again. The colour and Value_
+                // have no rows, so they keep their current values.
                 labObj.floatDates[2] = Lab3D.propertySets[--i].fProperty;
-                labObj.floatDates[1] = (float)Lab3D.propertySets[i].dProperty;
+                labObj.floatDates[1] = GuangXianScript.Value_;
                 // Skips past the arrow-size row again so the next read lands on the "是否显示" switch.
                 i++;
                 labObj.boolDates[0] = Lab3D.propertySets[i++].bProperty;
@@ -741,9 +742,8 @@ public class _JianDanGuangXian_S : MonoBehaviour {
         {
             if (SetGuangXian)
             {
-                // The grabbed endpoint is moved to the Default layer; this code never moves it
-                // back to "AllTC", which the mouse ray tests.
-                Obj.layer = LayerMask.NameToLayer("Default");
+                // The grabbed endpoint is kept on the "AllTC" layer, which the mouse ray tests.
+                Obj.layer = LayerMask.NameToLayer("AllTC");
                 SetGuangXian = false;
             }
             if (ChongZhi)
