@@ -59,7 +59,7 @@ public class _KaiGuan_FuWei_S : ElectricsDevice {
         if (Lab3D.iShowModalLevel > 0)
             return;
         // Release does not check isMouseCtrlButton, so it runs even when no press went through.
-        Lab3D.isMouseCtrlButton = true;
+        Lab3D.isMouseCtrlButton = false;
         if (!((string) flag == (string) vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(36202)))
             return;
         Lab3D.isFreeze = this.savedFreeze;
