@@ -51,12 +51,14 @@ public class _LaZhu_XiMie_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		}
 		else
 		{
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 		// Limits are inset from the desktop bounds: 1 on x, 2 from the bottom and 1 from the top
 		// on y, 1.25 on z. A desktop from -2 to 2 on x gives a range of -1 to 1.
@@ -147,7 +149,7 @@ public class _LaZhu_XiMie_S : MonoBehaviour
 	{
 		// Runs before FixPosition, so x0..rz0 hold the position from before this frame's clamp.
 		DealObjDatasInUpdate_RuningAndPause();
-		// Is2D and Is3D both start false, so neither branch runs until one has been set elsewhere.
+		// Awake sets Is2D or Is3D to match the starting camera, so the branch for the other mode is armed.
 		// After a branch runs, the flags flip so it fires once per camera change, not every frame.
 		if (!UnityEngine.Camera.main.orthographic && Is3D)
 		{
@@ -185,9 +187,9 @@ public class _LaZhu_XiMie_S : MonoBehaviour
 		labObj.dWidth = labObj.dWidth0;
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		// Height is placed in y and width in z, while Awake stored scale.y as width and scale.z as
-		// height. A round trip swaps y and z unless the two are equal.
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		// Width is placed in y and height in z, matching Awake, which stored scale.y as width and
+		// scale.z as height.
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]
