@@ -51,12 +51,14 @@ public class _MaTouQiZi_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The piece is kept inside the desktop bounds with a margin of 1.0 in x, 1.25 in z, and
         // 2.0 below and 1.0 above in y.
