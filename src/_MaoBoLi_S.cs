@@ -73,12 +73,14 @@ public class _MaoBoLi_S : MonoBehaviour
             labObj.limitPXType = 0;//0-屏幕长，1-折线，2-固定值
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The allowed box is the desk bounds inset on each side: x by 1, z by 1.25, y by 2 at the
         // bottom and 1 at the top. For a desk running from -3 to 3 in x, the lens may sit from -2
@@ -203,7 +205,7 @@ public class _MaoBoLi_S : MonoBehaviour
 
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
