@@ -7,10 +7,9 @@ public class _NormalObj : MonoBehaviour
 
     void Awake()
     {
-        // This finds the first scene object with this name, which may not be this one, and then
-        // renames it. The new name must be unique, so later lookups by this name hit only this
-        // object.
-        gmeObjMain = GameObject.Find(this.name);
+        // This binds to this object and then renames it. The new name must be unique, so later
+        // lookups by this name hit only this object.
+        gmeObjMain = this.gameObject;
         // ObjNameNO is post-incremented, so every instance takes a distinct number.
         gmeObjMain.name = "gmeObjMain" + Lab3D.ObjNameNO++;
 
