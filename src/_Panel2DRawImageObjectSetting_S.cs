@@ -389,8 +389,9 @@ public class _Panel2DRawImageObjectSetting_S : MonoBehaviour {
 
         // If loading fails, the panel's pending image, sizes and file name stay as they were.
         if (www != null && string.IsNullOrEmpty(www.error)) {
-            fWidth = www.texture.width;
-            fHeight = www.texture.height;
+            Texture2D texLoaded = www.texture;
+            fWidth = texLoaded.width;
+            fHeight = texLoaded.height;
 
             // Example: a 1000x500 image gives a ratio of 2. On a 1.78 screen it is limited by
             // width.
@@ -416,9 +417,10 @@ public class _Panel2DRawImageObjectSetting_S : MonoBehaviour {
 
             // The pixels are copied into a new texture, and Apply(true) also builds its mipmaps.
             // The object only receives it in OnApply.
-            texture2D = new Texture2D(www.texture.width, www.texture.height);
-            texture2D.SetPixels(www.texture.GetPixels());
+            texture2D = new Texture2D(texLoaded.width, texLoaded.height);
+            texture2D.SetPixels(texLoaded.GetPixels());
             texture2D.Apply(true);
+            Destroy(texLoaded);
             texture2D.filterMode = FilterMode.Bilinear;
 
             Debug.Log("图片获取成功！");
