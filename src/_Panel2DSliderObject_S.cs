@@ -345,8 +345,13 @@ public class _Panel2DSliderObject_S : MonoBehaviour
             {
                 gmeTextTiShi.gameObject.SetActive(false);
 
-                // The variable's strValue must parse as a float here.
-                float fValue = float.Parse(LabProgram.BLs[iTmp].strValue);
+                // When the variable's strValue does not parse as a float, the slider keeps its
+                // current value.
+                float fValue;
+                if (!float.TryParse(LabProgram.BLs[iTmp].strValue, out fValue))
+                {
+                    fValue = slider.value;
+                }
                 // When the range is zero, the slider is pinned at fMin whatever the variable
                 // holds.
                 if (Mathf.Abs(labObj2DSlider.fMax - labObj2DSlider.fMin) > 0f)
@@ -432,10 +437,16 @@ public class _Panel2DSliderObject_S : MonoBehaviour
             // under that rule.
             if (strText.Contains("/$" + LabProgram.BLs[i].name + "$/"))
             {
-                sf = float.Parse(LabProgram.BLs[i].strValue);
-
-                strText =
-                    strText.Replace("/$" + LabProgram.BLs[i].name + "$/", sf.ToString(Lab3D.strNumberRule));
+                if (float.TryParse(LabProgram.BLs[i].strValue, out sf))
+                {
+                    strText =
+                        strText.Replace("/$" + LabProgram.BLs[i].name + "$/", sf.ToString(Lab3D.strNumberRule));
+                }
+                else
+                {
+                    strText =
+                        strText.Replace("/$" + LabProgram.BLs[i].name + "$/", LabProgram.BLs[i].strValue);
+                }
             }
         }
 
