@@ -31,8 +31,9 @@ public class _Panel2DText_InputFieldSource_S : MonoBehaviour {
 		iBL=LabProgram.NameToIndex(strBLName); 
 		if(iBL==-1)                     return;
 		
-		// float.Parse throws if the stored value is not numeric.
-		float v=float.Parse(LabProgram.BLs[iBL].strValue);
+		// A stored value that is not numeric leaves the field as it is.
+		float v;
+		if(float.TryParse(LabProgram.BLs[iBL].strValue, out v)==false) return;
 		inputField.text = v.ToString(Lab3D.strNumberRule);
 	}
 	[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
