@@ -594,7 +594,23 @@ public class _PanelCurveObjectSetting_S : MonoBehaviour
     public void OnButtonOKClick()
     {
         OnButtonApply();
-        Destroy(this.gameObject);
+        // The panel stays open when the name check in OnButtonApply stopped the apply.
+        if (!IsNameTakenByOther())
+        {
+            Destroy(this.gameObject);
+        }
+    }
+
+    private bool IsNameTakenByOther()
+    {
+        for (int i = 0; i < Lab3D.labObjs.Count; i++)
+        {
+            if (Lab3D.labObjs[i] != labObjCurve && inputCurveName.text == Lab3D.labObjs[i].showName)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]
