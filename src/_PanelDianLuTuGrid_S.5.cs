@@ -64,7 +64,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
         ofn.initialDir = Application.dataPath;
         ofn.title = "另存为数字印制板";
         ofn.defExt = "piz";//显示文件的类型
-        ofn.flags = 0x00080000 | 0x00001000 | 0x00000800 | 0x00000200 | 0x00000008;
+        ofn.flags = 0x00080000 | 0x00000800 | 0x00000008;
         if (WinDll.GetSaveFileName(ofn))
         {
             strPathFile = ofn.file;
