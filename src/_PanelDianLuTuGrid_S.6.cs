@@ -225,7 +225,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
                 }
 
                 // Same correction for the to-end, measured against the from-end terminal
-                // (vector3Dates[0]) when there are no bend points, or against the first bend point
+                // (vector3Dates[0]) when there are no bend points, or against the last bend point
                 // otherwise. Ties (distance equal) pick terminal 1.
                 if (labObj.strDates[1].StartsWith(Lab3D.HuaDongBianZuQi)
                     && (labObj.intDates[1] == 1 || labObj.intDates[1] == 2))
@@ -239,8 +239,8 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour
                     }
                     else
                     {
-                        fMinDist2 = Vector3.Distance(vToMark0, labObj.vector3Dates[2]);
-                        fMinDist3 = Vector3.Distance(vToMark1, labObj.vector3Dates[2]);
+                        fMinDist2 = Vector3.Distance(vToMark0, labObj.vector3Dates[labObj.vector3Dates.Count - 1]);
+                        fMinDist3 = Vector3.Distance(vToMark1, labObj.vector3Dates[labObj.vector3Dates.Count - 1]);
                     }
                     if (fMinDist2 <= fMinDist3)
                     {
