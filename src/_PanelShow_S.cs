@@ -93,6 +93,9 @@ public partial class _PanelShow_S : MonoBehaviour
     // 当前面板标题高亮，屏幕尺寸改变时缩放面板
     void Update()
     {
+        // A frame without a fixed step has not run the hit test yet, so it runs here, still once
+        // per frame; then the flag is raised for the next frame.
+        FixedUpdate();
         isCanFixedUpdate = true;
         if (gmePanelTitle != null)
         {
