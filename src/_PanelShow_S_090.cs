@@ -63,8 +63,8 @@ public partial class _PanelShow_S_090 : MonoBehaviour {
 	}
 	/// <summary>
 	/// Acts at most once per rendered frame: Update raises isCanFixedUpdate and this method drops
-	/// it. GetMouseButtonDown is frame-based, so a frame with several or zero physics steps still
-	/// runs the click test exactly once or not at all.
+	/// it. GetMouseButtonDown is frame-based, so a frame with several physics steps still runs the
+	/// click test once, and a frame with none runs it from Update.
 	/// </summary>
 	void FixedUpdate()
 	{
@@ -96,6 +96,8 @@ public partial class _PanelShow_S_090 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
+		// A frame without a fixed step has not run the click test yet, so it runs here.
+		FixedUpdate();
 		isCanFixedUpdate = true;
 		if (Lab3D.isReSized)
 		{
