@@ -24,7 +24,7 @@ public class _Panel_File_Line_S : MonoBehaviour
 	#region MonoBehaviour Functions.
 	public void SetColorNull()
 	{
-		(gameObject.GetComponent<Image>()).color = new Color(0.5f,1f,1f,0.25f);
+		(gameObject.GetComponent<Image>()).color = new Color(0.5f,1f,1f,0f);
 	}
 	#endregion
 	
