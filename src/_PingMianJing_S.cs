@@ -109,11 +109,13 @@ public class _PingMianJing_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         labObj.isCastShadows = true;   // 对光源产生阴影
@@ -314,7 +316,7 @@ public class _PingMianJing_S : MonoBehaviour
 
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight / 30f, (float)labObj.dWidth / 30f);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth / 30f, (float)labObj.dHeight / 30f);
 
         // optBoolDates[0] is the single flag added in Awake. It turns both the mirror surface and
         // its camera on or off, so no render work is done while the image is hidden.
