@@ -8,7 +8,7 @@ using UnityEngine;
 public class _QiTa_BaoXianSi_S : ElectricsDevice
 {
     float resistance;
-    float over_current;
+    float over_current = float.MaxValue;
     bool isBurnout;
 
     public Transform trfSi1;
@@ -114,6 +114,9 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
             over_current = labObj.floatDates[1];
             isBurnout = labObj.boolDates[0];
             isShowParam = labObj.boolDates[1];
+            // A fuse saved burnt out stays out of the circuit until XiuFu adds it back.
+            if (isBurnout)
+                RunElectrics.Circuit.RemoveCell(cells);
             cells[0].r = resistance;
             cells[0].value = resistance;
             SetParamText();
@@ -207,7 +210,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
         if (isBurnout)
         {
-            labObj.labMenu.iMenuState[1] = 2;
+            labObj.labMenu.iMenuState[0] = 2;
 
             trfSi1.localPosition = new Vector3(-0.00226f, 0.0301f, -0.0001f);
             trfSi2.localEulerAngles = new Vector3(15, 90, -90);
@@ -216,7 +219,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
         }
         else
         {
-            labObj.labMenu.iMenuState[1] = 0;
+            labObj.labMenu.iMenuState[0] = 0;
 
             trfSi1.localPosition = new Vector3(-0.00075f, 0.0301f, -0.0001f);
             trfSi2.localEulerAngles = new Vector3(0, 90, -90);
