@@ -200,19 +200,18 @@ public class _QiTa_WenDuKongZhiQi_S : ElectricsDevice
         //BL值的更新
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("内阻"))
-                continue;
             // Only entries whose name starts with this device's name are updated. The suffix then
             // picks which value is written.
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("内阻")) != labObj.showName)
+            if (!LabProgram.BLs[i].name.StartsWith(labObj.showName, System.StringComparison.Ordinal))
                 continue;
-            if (LabProgram.BLs[i].name.EndsWith("内阻"))
+            string strSuffix = LabProgram.BLs[i].name.Substring(labObj.showName.Length);
+            if (strSuffix == "内阻")
                 LabProgram.BLs[i].strValue = resistance.ToString();
-            else if (LabProgram.BLs[i].name.EndsWith("显示电流"))
+            else if (strSuffix == "显示电流")
                 LabProgram.BLs[i].strValue = Mathf.Abs(cells[0].i).ToString();
-            else if (LabProgram.BLs[i].name.EndsWith("显示电压"))
+            else if (strSuffix == "显示电压")
                 LabProgram.BLs[i].strValue = Mathf.Abs(cells[0].u).ToString();
-            else if (LabProgram.BLs[i].name.EndsWith("显示功率"))
+            else if (strSuffix == "显示功率")
                 LabProgram.BLs[i].strValue = Mathf.Abs(cells[0].i * cells[0].i * resistance).ToString();
         }
     }
