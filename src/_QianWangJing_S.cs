@@ -5,7 +5,7 @@ public class _QianWangJing_S : MonoBehaviour
 {
     GameObject A_Mirror, B_Mirror, JingTou_A, JingTou_A_Y, JingTou_B, JingTou_B_Y, JingTong_Y, CamMain, A_camera_m, A_camera_t, B_camera_m, B_camera_t;
     RenderTexture A_mirror_m, A_mirror_t, B_mirror_m, B_mirror_t;
-    bool Look_A, Look_B;
+    bool Look_A = true, Look_B = true;
     float Dot_A;
     bool Is2D, Is3D;
 
@@ -86,12 +86,14 @@ public class _QianWangJing_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // The position limits are inset from the desktop bounds: 1 on x, 2 below and 1 above on y,
@@ -198,7 +200,7 @@ public class _QianWangJing_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D/Is3D both start false, so neither branch runs until one of them is set. After that,
+        // Awake sets Is3D in orthographic view and Is2D in perspective view. After that,
         // each camera-mode change flips the limit types once.
         if (!Camera.main.orthographic && Is3D)
         {
@@ -233,7 +235,7 @@ public class _QianWangJing_S : MonoBehaviour
         Dot_A = Vector3.Dot(CamMain.transform.forward, JingTou_A.transform.up);
 
         // Switches only on a sign change of Dot_A, guarded by Look_A/Look_B. Both flags start
-        // false, so neither branch runs until one of them is set; once one is set, the cameras and
+        // true, so the first frame sets up the side matching Dot_A; after that, the cameras and
         // mirror textures are swapped once per crossing, not every frame.
         if (Dot_A >= 0 && Look_B)
         {
@@ -288,11 +290,11 @@ public class _QianWangJing_S : MonoBehaviour
         labObj.dHeight = labObj.dHeight0;
         labObj.dWidth = labObj.dWidth0;
 
-        // Scale is set as (dLength, dHeight, dWidth) while Awake read dHeight from z and dWidth
-        // from y. The two swaps cancel, so the original scale is restored.
+        // Scale is set as (dLength, dWidth, dHeight), matching Awake, which read dHeight from z
+        // and dWidth from y, so the original scale is restored.
         this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         // When the self-rotation flag is on, these rotation parts are hidden.
         JingTou_A_Y.SetActive(!labObj.boolDates[0]);
