@@ -62,12 +62,14 @@ public class _QiuBlue_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // The allowed box is the desktop bounds pulled inward by fixed margins on each side. For
@@ -176,8 +178,8 @@ public class _QiuBlue_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Both flags start false, and only these branches ever set them, so neither branch can run
-        // and the limit types stay as Awake chose them.
+        // Awake sets the flag for the mode it did not choose, so the limit types follow the camera
+        // whenever its mode changes.
         if (Camera.main.orthographic == false && Is3D)
         {
             labObj.limitPXType = 2;
@@ -213,9 +215,8 @@ public class _QiuBlue_S : MonoBehaviour
         labObj.dWidth = (labObj.dWidth0);
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)(labObj.rx), (float)(labObj.ry), (float)(labObj.rz));
-        // Here height goes to y and width to z, the reverse of how Awake stored them. A
-        // non-uniform scale therefore swaps its y and z each time this runs.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // Width goes to y and height to z, matching how Awake stored them.
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         // Uses SP's MeshRenderer. If Awake finds no child with that name, this call throws.
         SP.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
     }
