@@ -61,12 +61,14 @@ public class _QiuGreen_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // The allowed box is the desk inset by fixed margins: 1 on X, 1.25 on Z, 2.025 above the
@@ -174,8 +176,8 @@ public class _QiuGreen_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so this switch never fires until something else sets one
-        // of them. Once one is set, each branch flips the flags so the limit types are rewritten
+        // Awake sets Is3D in the 2D view and Is2D in perspective, so the next camera change fires
+        // a branch. Each branch flips the flags so the limit types are rewritten
         // once per camera change, not every frame.
         if (!Camera.main.orthographic && Is3D)
         {
