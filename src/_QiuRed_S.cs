@@ -131,6 +131,8 @@ public class _QiuRed_S : MonoBehaviour
 
             labObj.limitPZType = 0;
 
+            Is3D = true;
+
         }
 
         else
@@ -142,6 +144,8 @@ public class _QiuRed_S : MonoBehaviour
             labObj.limitPYType = 2;
 
             labObj.limitPZType = 2;
+
+            Is2D = true;
 
         }
 
@@ -365,8 +369,8 @@ public class _QiuRed_S : MonoBehaviour
 
 
 
-        // Is2D and Is3D both start false, so neither branch runs until one of them is set. After
-        // that the limits swap each time the camera projection changes.
+        // Awake sets Is2D or Is3D from the starting projection. After that the limits swap each
+        // time the camera projection changes.
         if (Camera.main.orthographic == false && Is3D == true)
 
         {
@@ -439,13 +443,13 @@ public class _QiuRed_S : MonoBehaviour
 
 
 
-        // The float casts narrow the stored values. Scale y is taken from dHeight and z from
-        // dWidth, while Awake filled dWidth0 from y and dHeight0 from z.
+        // The float casts narrow the stored values. Scale y is taken from dWidth and z from
+        // dHeight, as Awake filled dWidth0 from y and dHeight0 from z.
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
 
 
