@@ -36,6 +36,16 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
     LabObjectOptics labObj;
     TCControler TC;
 
+    private GameObject FindUnderSelf(string path)
+    {
+        foreach (Transform t in GetComponentsInChildren<Transform>())
+        {
+            Transform found = t.Find(path);
+            if (found != null) return found.gameObject;
+        }
+        return null;
+    }
+
     void Awake()
     {
         Ray_L = Lab3D.GetChildGameObjectStartsWith(gameObject, "射线-L").transform;
@@ -43,23 +53,23 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
 
         PinXingLight = Lab3D.GetChildGameObjectStartsWith(gameObject, "平行光");
 
-        // These are scene-wide lookups by full path, not child lookups, so with two of these
-        // benches in a scene each finds the same first match. The L and R numbers are paired in a
-        // fixed, non-matching order, for example L8 with R4 for red.
-        RedMesh = GameObject.Find("射线-L8/Mesh");
-        RedMesh_ = GameObject.Find("射线-R4/Mesh");
-        OrangeMesh = GameObject.Find("射线-L7/Mesh");
-        OrangeMesh_ = GameObject.Find("射线-R3/Mesh");
-        YellowMesh = GameObject.Find("射线-L6/Mesh");
-        YellowMesh_ = GameObject.Find("射线-R2/Mesh");
-        GreenMesh = GameObject.Find("射线-L5/Mesh");
-        GreenMesh_ = GameObject.Find("射线-R1/Mesh");
-        CyanMesh = GameObject.Find("射线-L4/Mesh");
-        CyanMesh_ = GameObject.Find("射线-R5/Mesh");
-        BlueMesh = GameObject.Find("射线-L3/Mesh");
-        BlueMesh_ = GameObject.Find("射线-R6/Mesh");
-        PurpleMesh = GameObject.Find("射线-L2/Mesh");
-        PurpleMesh_ = GameObject.Find("射线-R7/Mesh");
+        // These are lookups by path under this bench only, so each bench finds its own meshes.
+        // The L and R numbers are paired in a fixed, non-matching order, for example L8 with R4
+        // for red.
+        RedMesh = FindUnderSelf("射线-L8/Mesh");
+        RedMesh_ = FindUnderSelf("射线-R4/Mesh");
+        OrangeMesh = FindUnderSelf("射线-L7/Mesh");
+        OrangeMesh_ = FindUnderSelf("射线-R3/Mesh");
+        YellowMesh = FindUnderSelf("射线-L6/Mesh");
+        YellowMesh_ = FindUnderSelf("射线-R2/Mesh");
+        GreenMesh = FindUnderSelf("射线-L5/Mesh");
+        GreenMesh_ = FindUnderSelf("射线-R1/Mesh");
+        CyanMesh = FindUnderSelf("射线-L4/Mesh");
+        CyanMesh_ = FindUnderSelf("射线-R5/Mesh");
+        BlueMesh = FindUnderSelf("射线-L3/Mesh");
+        BlueMesh_ = FindUnderSelf("射线-R6/Mesh");
+        PurpleMesh = FindUnderSelf("射线-L2/Mesh");
+        PurpleMesh_ = FindUnderSelf("射线-R7/Mesh");
         GuangYuan = Lab3D.GetChildGameObjectStartsWith(gameObject, "光源");
         Xin = Lab3D.GetChildGameObjectStartsWith(gameObject, "芯");
         DengJia = Lab3D.GetChildGameObjectStartsWith(gameObject, "灯架");
@@ -116,12 +126,14 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The desktop bounds are shrunk by 1 on x, 2 at the bottom and 1 at the top of y, and 1.25
         // on z. A desktop narrower than twice these margins gives a min above the max.
