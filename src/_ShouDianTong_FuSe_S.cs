@@ -93,12 +93,14 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		}
 		else
 		{
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 		// The movement box is the desktop inset by 1 on x, 2 at the bottom and 1 at the top on y,
 		// and 1.25 on z.
@@ -186,9 +188,8 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 	private void Update()
 	{
 		DealObjDatasInUpdate_RuningAndPause();
-		// Is2D and Is3D start false, so neither branch runs until a flag is set; the limits chosen
-		// in Awake stand until then. Once flagged, the limit types switch only when the camera
-		// mode changes, not on every frame.
+		// Awake sets the flag that matches the spawn view, so the limits chosen there stand until
+		// the camera mode changes; the limit types switch only then, not on every frame.
 		if (!Camera.main.orthographic && Is3D)
 		{
 			labObj.limitPXType = 2;
@@ -213,11 +214,10 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 		// The ray skips layer 2 (bit value 4) and the named layer by inverting this mask in the
 		// Raycast call below.
 		mask = 4 | 1 << LayerMask.NameToLayer(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(26572));
+		// The count is reset every frame, so on a miss all spotlights of the last chain are removed.
+		NamNumber = 0;
 		if (Physics.Raycast(ray, out hit, 1000f, ~(int)mask))
 		{
-			// The count is reset only when the first raycast hits something; on a miss NamNumber
-			// keeps last frame's value and no spotlights are removed.
-			NamNumber = 0;
 			if (hit.collider.name == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(19616) || hit.collider.name == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(19632))
 			{
 				FanSheLit();
@@ -243,10 +243,10 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 	public void FanSheLit()
 	{
 		// The loop bound grows by one after each mirror hit, so the chain continues while each new
-		// raycast lands on a mirror and stops at the first miss or non-mirror. The SportLit array
-		// is indexed by NamNumber with no bound check.
+		// raycast lands on a mirror and stops at the first miss or non-mirror, or once NamNumber
+		// reaches the length of the SportLit array.
 		nReflections = 1;
-		for (int a = 0; a < nReflections; a++)
+		for (int a = 0; a < nReflections && NamNumber < SportLit.Length; a++)
 		{
 			if (a == 0)
 			{
@@ -337,9 +337,9 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 		labObj.dWidth = labObj.dWidth0;
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		// Scale is built as length, height, width, while Awake stored y scale as width and z as
-		// height, so the y and z scales swap on every prepare.
-		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		// Scale is built as length, width, height, matching Awake storing y scale as width and z
+		// as height.
+		base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		DengPao.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
 		GuangZhu.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
 		beamLight.color = labObj.colorDates[0];
