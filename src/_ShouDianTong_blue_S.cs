@@ -82,12 +82,14 @@ public class _ShouDianTong_blue_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // Keeps the object inside the desk bounds with fixed margins of 1, 2 or 1 at the low end
         // and 1, 1 or 1.25 at the high end.
@@ -193,8 +195,8 @@ public class _ShouDianTong_blue_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false, so neither branch can run until something else sets one
-        // of them. Once one runs, the flags swap and only the opposite camera change triggers
+        // Awake sets one flag from the starting camera mode, so the first camera change triggers
+        // a branch. Once one runs, the flags swap and only the opposite camera change triggers
         // again.
         if (!Camera.main.orthographic && Is3D)
         {
@@ -222,11 +224,10 @@ public class _ShouDianTong_blue_S : MonoBehaviour
         // Ignore Raycast 层与 WorkObj 层不参与射线检测
         mask = 4 | 1 << LayerMask.NameToLayer("WorkObj");
 
+        // NamNumber is reset every frame, so on a miss all existing lights are removed.
+        NamNumber = 0;
         if (Physics.Raycast(ray, out hit, 1000f, ~mask.value))
         {
-            // NamNumber is reset only when the beam hits something. On a miss it keeps last
-            // frame's count, so no existing lights are removed.
-            NamNumber = 0;
             if (hit.collider.name == "操作区" || hit.collider.name == "镜子")
             {
                 FanSheLit();
@@ -251,12 +252,12 @@ public class _ShouDianTong_blue_S : MonoBehaviour
     /// <summary>
     /// Walks the bounce chain one surface per step. nReflections grows by one on each hit, so the
     /// loop keeps going until a ray misses or hits something other than "操作区". SportLit holds 30
-    /// slots, so a chain longer than 30 bounces would index past the array.
+    /// slots, so the loop also stops once NamNumber reaches 30.
     /// </summary>
     public void FanSheLit()
     {
         nReflections = 1;
-        for (int ii = 0; ii < nReflections; ii++)
+        for (int ii = 0; ii < nReflections && NamNumber < SportLit.Length; ii++)
         {
             if (ii == 0)
             {
