@@ -79,12 +79,14 @@ public class _ShouDianTong_red_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		}
 		else
 		{
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 
         //限制型参数
@@ -210,8 +212,8 @@ public class _ShouDianTong_red_S : MonoBehaviour
             }
         }
 
-        // Is2D and Is3D both start false, so no switch happens until something else sets one of
-        // them.
+        // Awake sets Is3D in orthographic mode and Is2D in perspective mode, so a switch happens
+        // when the camera mode changes.
         if (Camera.main.orthographic == false && Is3D == true)
         {
             labObj.limitPXType = 2;
@@ -238,10 +240,10 @@ public class _ShouDianTong_red_S : MonoBehaviour
         mask = (1 << 2) |  (1 << LayerMask.NameToLayer("RayZhangai")) | (4); // Ignore Raycast and Ray
         //开始发射光束
 
+        // The chain count is reset every frame, so a miss removes the old chain.
+        NamNumber = 0;
         if (Physics.Raycast(ray, out hit, 1000, ~mask))
         {
-            // The chain count is reset only when something is hit.
-            NamNumber = 0;
             if (hit.collider.name == "ShouDianTongHead3" || hit.collider.name == "HEAD_NAME_2")
             {
                 FanSheLit();
@@ -254,8 +256,7 @@ public class _ShouDianTong_red_S : MonoBehaviour
         }
         // Destroys spotlights left over from a longer chain in an earlier frame. NamNymberEnd
         // holds the highest count seen, so if the chain drops from 3 to 1, SportLit[2] and
-        // SportLit[1] are destroyed. A miss this frame does not reset NamNumber, so the old chain
-        // is kept.
+        // SportLit[1] are destroyed. A miss this frame destroys the whole old chain.
         for (int i = NamNymberEnd; i > NamNumber; i--)
         {
             Destroy(SportLit[i - 1]);
@@ -265,10 +266,10 @@ public class _ShouDianTong_red_S : MonoBehaviour
     public void FanSheLit()
     {
         // The loop bound grows by one after each hit, so the chain keeps going while every new ray
-        // lands on a head and stops at the first miss.
+        // lands on a head and stops at the first miss, or once NamNumber reaches the array length.
         nReflections = 1;
 
-        for (int i = 0; i < nReflections; i++)
+        for (int i = 0; i < nReflections && NamNumber < SportLit.Length; i++)
         {
 
             if (i == 0)
@@ -388,9 +389,9 @@ public class _ShouDianTong_red_S : MonoBehaviour
 
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // The scale vector uses Length, Height, Width order, but Awake filled dWidth0 from y and
-        // dHeight0 from z. So the stored y and z scale values end up swapped here.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // Awake filled dWidth0 from y and dHeight0 from z, so the scale vector uses Length, Width,
+        // Height order to match.
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     //运行中，实时更新；
