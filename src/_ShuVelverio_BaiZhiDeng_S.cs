@@ -43,6 +43,7 @@ public class _ShuVelverio_BaiZhiDeng_S : ElectricsDevice
 		{
 			//额定电压值
 			rated_voltage = itemV.Value;
+			rated_current = rated_power / rated_voltage;
 		};
 		//创建控制面板RatedPower一行
 		var itemw = new ElecPropertyItemInputFloat(rated_power, 0, true, 1000, true);
@@ -52,6 +53,7 @@ public class _ShuVelverio_BaiZhiDeng_S : ElectricsDevice
 		{
 			//额定功率值
 			rated_power = itemw.Value;
+			rated_current = rated_power / rated_voltage;
 		};
 		PropertyPanelViewModel.AddPropertyItems( itemV , itemw);
 	}
