@@ -12,7 +12,7 @@ public class _ShuVelverio_FaGuangErJiGuan_S : ElectricsDevice
     string strType;
     bool isBreakdown;
 
-    float breakdown_current;
+    float breakdown_current = float.MaxValue;
     float breakdown_back_V;
     float resistance;
 
