@@ -13,7 +13,7 @@ public class _ShuVelverio_FengMingQi_S : ElectricsDevice
     //额定电流
     private float rated_current;
     //过载电流
-    private float over_current;
+    private float over_current = float.MaxValue;
     //电铃是否烧坏
     private bool isBurnout;
     //电铃是否响
@@ -374,9 +374,11 @@ public class _ShuVelverio_FengMingQi_S : ElectricsDevice
         // an entry there shifts every value read here.
         int i = 0;
         labObj.showName = Lab3D.propertySets[i++].strProperty;
-        // The new resistance is not written to cells[0] here; the cell keeps its previous r until
-        // Start or WriteBLToObj sets it.
+        // The new resistance is also written to cells[0] so the circuit uses it at once.
         resistance = Lab3D.propertySets[i++].fProperty;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        ElectricsCommon.hasChanged = true;
         rated_current = Lab3D.propertySets[i++].fProperty;
         over_current = Lab3D.propertySets[i++].fProperty;
         isShowParam = Lab3D.propertySets[i++].bProperty;
