@@ -67,6 +67,7 @@ public class _ShuVelverio_XiaoDengPao_2_S : ElectricsDevice
             return;
         }
         current = Mathf.Abs(cells[0].i);
+        rated_current = rated_power / rated_voltage;
         // Burns out above 1.3 times rated current, e.g. 0.65 A for a 0.5 A bulb.
         if (current > 1.3 * rated_current)
         {
@@ -86,8 +87,8 @@ public class _ShuVelverio_XiaoDengPao_2_S : ElectricsDevice
             return;
 
         }
-        // Resistance is recomputed from the panel values each update, but rated_current keeps its
-        // InitCircuit value, so the burnout limit and brightness do not follow edits.
+        // Resistance is recomputed from the panel values each update, as is rated_current, so the
+        // burnout limit and brightness follow edits.
         cells[0].value = rated_voltage * rated_voltage / rated_power;
         // Flags the circuit to solve again with the new resistance.
         RunElectrics.Circuit.hasChanged = true;
