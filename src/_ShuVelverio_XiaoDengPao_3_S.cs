@@ -85,7 +85,7 @@ public class _ShuVelverio_XiaoDengPao_3_S : ElectricsDevice
             return;
 
         }
-        // Resistance follows edited ratings, while rated_current stays as set in InitCircuit.
+        // Resistance follows edited ratings, as rated_current does.
         cells[0].value = rated_voltage * rated_voltage / rated_power;
         RunElectrics.Circuit.hasChanged = true;
 
@@ -128,10 +128,12 @@ public class _ShuVelverio_XiaoDengPao_3_S : ElectricsDevice
     void OnRatedVoltageChanged()
     {
         rated_voltage = itemV.Value;
+        rated_current = rated_power / rated_voltage;
     }
 
     void OnRatedPowerChanged()
     {
         rated_power = itemW.Value;
+        rated_current = rated_power / rated_voltage;
     }
 }
