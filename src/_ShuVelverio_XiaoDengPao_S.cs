@@ -537,7 +537,7 @@ public class _ShuVelverio_XiaoDengPao_S : ElectricsDevice
         ps.isStrCannotEmpty = true;
         ps.isdMinMax = true;
         ps.dmin = 0;
-        ps.isdminInclude = true;
+        ps.isdminInclude = false;
         ps.dmax = float.MaxValue;
         ps.isdmaxInclude = true;
         Lab3D.propertySets.Add(ps);
@@ -551,7 +551,7 @@ public class _ShuVelverio_XiaoDengPao_S : ElectricsDevice
         ps.isStrCannotEmpty = true;
         ps.isdMinMax = true;
         ps.dmin = 0;
-        ps.isdminInclude = true;
+        ps.isdminInclude = false;
         ps.dmax = float.MaxValue;
         ps.isdmaxInclude = true;
         Lab3D.propertySets.Add(ps);
