@@ -12,7 +12,7 @@ public class _ShuVelverio_XiaoFengShan_S : ElectricsDevice  //------------------
     //电路元件参数，最好为public类型
     float resistance;
     float rated_current;  //---------------------------------------------------------------------- 额定电流
-    float over_current;   //---------------------------------------------------------------------- 最大安全电流
+    float over_current = float.MaxValue;   //---------------------------------------------------------------------- 最大安全电流
     bool burnout;   //---------------------------------------------------------------------- 被烧毁
     GameObject ShanYe;
     //物体本身的参数
@@ -104,28 +104,28 @@ public class _ShuVelverio_XiaoFengShan_S : ElectricsDevice  //------------------
         BL1 = new LabProgram.BL();
         BL1.strType = "";
         BL1.strNote = XiaoFengSan.可改变;
-        BL1.name = labObj.showName + "阻值";
+        BL1.name = labObj.showName + XiaoFengSan.KaiShiShuJu + "阻值";
         BL1.strInitValue = resistance.ToString();
         BL1.strValue = BL1.strInitValue;
         LabProgram.BLs.Add(BL1);
         BL1 = new LabProgram.BL();
         BL1.strType = XiaoFengSan.电阻;
         BL1.strNote = "";
-        BL1.name = labObj.showName + "流过的电流";
+        BL1.name = labObj.showName + XiaoFengSan.KaiShiShuJu + "流过的电流";
         BL1.strInitValue = cells[0].i.ToString();
         BL1.strValue = BL1.strInitValue;
         LabProgram.BLs.Add(BL1);
         BL1 = new LabProgram.BL();
         BL1.strType = XiaoFengSan.电阻;
         BL1.strNote = "";
-        BL1.name = labObj.showName + "两端的电压";
+        BL1.name = labObj.showName + XiaoFengSan.KaiShiShuJu + "两端的电压";
         BL1.strInitValue = cells[0].u.ToString();
         BL1.strValue = BL1.strInitValue;
         LabProgram.BLs.Add(BL1);
         BL1 = new LabProgram.BL();
         BL1.strType = XiaoFengSan.电阻;
         BL1.strNote = "";
-        BL1.name = labObj.showName + "消耗的功率";
+        BL1.name = labObj.showName + XiaoFengSan.KaiShiShuJu + "消耗的功率";
         BL1.strInitValue = (cells[0].i * cells[0].i * resistance).ToString();
         BL1.strValue = BL1.strInitValue;
         LabProgram.BLs.Add(BL1);
@@ -352,9 +352,11 @@ public class _ShuVelverio_XiaoFengShan_S : ElectricsDevice  //------------------
         // Reads in the same order SetPropertyPanel added the entries: name, resistance, rated
         // current, max safe current, show-param flag.
         labObj.showName = Lab3D.propertySets[i++].strProperty;
-        // The cell's r and value are not set here; the new resistance reaches the cell only when
-        // it is stored and Start runs again.
+        // The cell's r and value are set here, so the new resistance reaches the circuit at once.
         resistance = Lab3D.propertySets[i++].fProperty;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        ElectricsCommon.hasChanged = true;
         rated_current = Lab3D.propertySets[i++].fProperty;    //---------------------------------------------------------------------- 应用从属性面板输入的额定电流
         over_current = Lab3D.propertySets[i++].fProperty; //---------------------------------------------------------------------- 应用从属性面板输入的最大安全电流
         
