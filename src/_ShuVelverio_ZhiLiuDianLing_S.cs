@@ -10,7 +10,7 @@ using UnityEngine;
 public class _ShuVelverio_ZhiLiuDianLing_S : ElectricsDevice
 {
     //电阻值,额定电流
-    float resistance, rated_current, over_current;
+    float resistance, rated_current, over_current = float.MaxValue;
     bool isBurnout, isRing;
 
     AudioSource audioSrc;
@@ -99,7 +99,7 @@ public class _ShuVelverio_ZhiLiuDianLing_S : ElectricsDevice
         SetShowParam(isShowParam);
 
         LabProgram.BL bl = new LabProgram.BL();
-        bl.name = labObj.showName + "Resistance";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "Resistance";
         bl.strType = "";
         bl.strNote = "电子元件电阻";
         bl.strInitValue = resistance.ToString();
@@ -107,7 +107,7 @@ public class _ShuVelverio_ZhiLiuDianLing_S : ElectricsDevice
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "OutputElec";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "OutputElec";
         bl.strType = "A";
         bl.strNote = "输出电流";
         bl.strInitValue = cells[0].i.ToString();
@@ -115,7 +115,7 @@ public class _ShuVelverio_ZhiLiuDianLing_S : ElectricsDevice
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "InitElec";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "InitElec";
         bl.strType = "V";
         bl.strNote = "输出端电压";
         bl.strInitValue = cells[0].u.ToString();
@@ -123,7 +123,7 @@ public class _ShuVelverio_ZhiLiuDianLing_S : ElectricsDevice
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "Power";
+        bl.name = labObj.showName + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234) + "Power";
         bl.strType = "W";
         bl.strNote = "输出功率";
         // This is computed before any circuit pass. Its value depends on what the cell holds at
@@ -199,7 +199,7 @@ public class _ShuVelverio_ZhiLiuDianLing_S : ElectricsDevice
         {
             labObj.labMenu.iMenuState[1] = 0;
             // Burnout is checked before the ring test. Once a burnout removes the cell, the ring
-            // logic below still runs this pass on the last solved current.
+            // logic below does not start ringing again this pass.
             if (Mathf.Abs(cells[0].i) > over_current)
             {
                 isBurnout = true;
@@ -231,7 +231,7 @@ public class _ShuVelverio_ZhiLiuDianLing_S : ElectricsDevice
             }
             else
             {
-                if (Mathf.Abs(cells[0].i) >= rated_current)
+                if (!isBurnout && Mathf.Abs(cells[0].i) >= rated_current)
                 {
                     isRing = true;
                     audioSrc.enabled = true;
@@ -368,9 +368,11 @@ public class _ShuVelverio_ZhiLiuDianLing_S : ElectricsDevice
         // The indices follow the row order of SetPropertyPanel: name, resistance, rated current,
         // over current, show flag.
         labObj.showName = Lab3D.propertySets[iPropertySetsIndex++].strProperty;
-        // Only the field changes here, not cells[0]. The cell keeps its old resistance until
-        // WriteBLToObj or Start sets it.
+        // The field and cells[0] both change here, and the circuit is flagged for a re-solve.
         resistance = Lab3D.propertySets[iPropertySetsIndex++].fProperty;
+        cells[0].r = resistance;
+        cells[0].value = resistance;
+        ElectricsCommon.hasChanged = true;
         rated_current = Lab3D.propertySets[iPropertySetsIndex++].fProperty;
         over_current = Lab3D.propertySets[iPropertySetsIndex++].fProperty;
         isShowParam = Lab3D.propertySets[iPropertySetsIndex++].bProperty;
