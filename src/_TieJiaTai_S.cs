@@ -106,7 +106,7 @@ public class _TieJiaTai_S : MonoBehaviour {
         ///////////////////////////////////
         linkByProperty = new Lab3D.LinkByProperty();
         linkByProperty.linkNameSW = "LinkByTieJiaTaiSmall";
-        linkByProperty.linkType = "ＴieJiaTaiQuanSmall";
+        linkByProperty.linkType = "TieJiaTaiQuanSmall";
         linkByProperty.rangeMin.x = -0.0375f;
         linkByProperty.rangeMin.y = -0.02f;
         linkByProperty.rangeMin.z = -0.0375f;
