@@ -67,6 +67,7 @@ public class _TuMianJing_S : MonoBehaviour {
 			labObj.limitPXType			=	0;
 			labObj.limitPYType			=	0;
 			labObj.limitPZType			=	0;
+            Is3D = true;
             Side.SetActive(false);
             Side_2D.SetActive(true);
             Bei.GetComponent<MeshRenderer>().material.color = new Color(0.39215687f, 0.39215687f, 0.39215687f, 0.39215687f);
@@ -76,6 +77,7 @@ public class _TuMianJing_S : MonoBehaviour {
 			labObj.limitPXType			=	2;
 			labObj.limitPYType			=	2;
 			labObj.limitPZType			=	2;
+            Is2D = true;
             Side.SetActive(true);
             Side_2D.SetActive(false);
             Bei.GetComponent<MeshRenderer>().material.color = new Color(0.5882353f, 0.5882353f, 0.5882353f, 1);
@@ -200,8 +202,8 @@ public class _TuMianJing_S : MonoBehaviour {
         DealObjDatasInUpdate_RuningAndPause();				//必须
 
         // Is2D and Is3D only mark that the camera mode has changed, so the look is set once per
-        // switch and not every frame. Both start false, so the first switch is left to the setup
-        // in Awake.
+        // switch and not every frame. Awake sets the flag for the first switch away from the
+        // starting mode.
         if (Camera.main.orthographic)
         {
             if (Is2D)
@@ -248,14 +250,13 @@ public class _TuMianJing_S : MonoBehaviour {
 			SetMesh ();
 			if (Input.GetMouseButtonUp (0)) {
 				QLZX.GetComponent<TCControler> ().enabled = false;
-				// The world position is stored here, while Start writes slot 0 back as a local
-				// position; the two agree only while the mirror root has no offset, turn or scale.
-				labObj.optVector3Dates [0] = QLZX.transform.position;
+				// The local position is stored here, matching how Start writes slot 0 back.
+				labObj.optVector3Dates [0] = QLZX.transform.localPosition;
 				ScaleBool = false;
 			} else if (CameraMain_S.IsVR) {
 				if (ShowLine.TriggerReleasedThisFrame) {
 					QLZX.GetComponent<TCControler> ().enabled = false;
-					labObj.optVector3Dates [0] = QLZX.transform.position;
+					labObj.optVector3Dates [0] = QLZX.transform.localPosition;
 					ScaleBool = false;
 				}
 			}
