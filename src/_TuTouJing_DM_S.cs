@@ -46,6 +46,7 @@ public class _TuTouJing_DM_S : MonoBehaviour
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
 
+			Is3D = true;
 			SiDe.SetActive(false);
 		}
 		else 
@@ -54,6 +55,7 @@ public class _TuTouJing_DM_S : MonoBehaviour
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
 
+			Is2D = true;
 			SiDe.SetActive(true);
 		}
 
@@ -187,8 +189,8 @@ public class _TuTouJing_DM_S : MonoBehaviour
 	{
 		DealObjDatasInUpdate_RuningAndPause();
 
-		// Is2D and Is3D both start false, so the first Update after Awake changes nothing; Awake
-		// has already set the state for the current camera.
+		// Awake sets only the flag for the other view, so the first Update after Awake changes
+		// nothing; Awake has already set the state for the current camera.
 		if (Camera.main.orthographic)
 		{
 			if (Is2D == true)
@@ -245,9 +247,9 @@ public class _TuTouJing_DM_S : MonoBehaviour
 
 		transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		// localScale is rebuilt as (length, height, width), while Awake read height from z and
+		// localScale is rebuilt as (length, width, height), since Awake read height from z and
 		// width from y; the order here must match that reading.
-		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 	}
 	public virtual void DealObjDatasInUpdate_RuningAndPause()
 	{
