@@ -271,7 +271,7 @@ public class _TuTouJing_ZS_S : MonoBehaviour
         // The values are stored as doubles and narrowed to float for the transform.
         base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        base.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         GuangXin.SetActive(labObj.optBoolDates[0]);
         ZhuZhou.SetActive(labObj.optBoolDates[1]);
