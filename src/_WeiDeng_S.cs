@@ -125,6 +125,8 @@ public class _WeiDeng_S:MonoBehaviour
         if (Camera.main.orthographic == false) labObj.limitPXType = 2;       //x方向不能移动
         if (Camera.main.orthographic == false) labObj.limitPYType = 2;       //不动
         if (Camera.main.orthographic == false) labObj.limitPZType = 2;    //不能移动
+        Is2D = !Camera.main.orthographic;
+        Is3D = Camera.main.orthographic;
 
         //------------------------------
         Lab3D.labObjs.Add(labObj);
@@ -255,7 +257,7 @@ public class _WeiDeng_S:MonoBehaviour
 
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         WeiDeng.SetActive(!labObj.boolDates[0]);  
         JuBu.SetActive(labObj.boolDates[0]);       
