@@ -164,9 +164,10 @@ public class _Wire_S : MonoBehaviour
         if (JieXianZhuFrom == null) return;
         if (JieXianZhuTo == null && AcrossPts.Count == 0) return;
 
-        // A wire whose start device is gone or tagged removed destroys itself; OnDestroy then
+        // A wire whose start or end device is gone or tagged removed destroys itself; OnDestroy then
         // takes its cell out of the circuit.
-        if (JieXianZhuFrom.DeviceObjcet == null || JieXianZhuFrom.DeviceObjcet.tag == "DeviceRemoved")
+        if (JieXianZhuFrom.DeviceObjcet == null || JieXianZhuFrom.DeviceObjcet.tag == "DeviceRemoved" ||
+            (JieXianZhuTo != null && (JieXianZhuTo.DeviceObjcet == null || JieXianZhuTo.DeviceObjcet.tag == "DeviceRemoved")))
         {
             Debug.Log("Wire device missing, destroy wire");
             Destroy(gameObject);
