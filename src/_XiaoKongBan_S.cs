@@ -100,12 +100,14 @@ void Awake()
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The movement box is the desktop shrunk by 1 on x, by 2 at the bottom and 1 at the top on
         // y, and by 1.25 on z.
@@ -213,9 +215,8 @@ void Awake()
         DealObjDatasInUpdate_RuningAndPause();
  
         #region 限制运动区
-        // Is2D and Is3D both start false, so these branches only change the limits after one of
-        // them has been set to true; in the shown code nothing does that, and Awake is what sets
-        // the starting types.
+        // Awake sets Is2D or Is3D to match the starting camera mode, so these branches change the
+        // limits whenever the camera mode switches.
         if (Camera.main.orthographic == false)
         {
             if (Is3D)
@@ -408,11 +409,10 @@ void Awake()
              (float)labObj.ry,
              (float)labObj.rz);
  
-        // The scale is built from length, height and width in that order, while Awake stores y
-        // into dWidth0 and z into dHeight0. As written, the scale's y and z values get swapped
-        // each time this runs.
+        // The scale is built from length, width and height in that order, matching how Awake
+        // stores y into dWidth0 and z into dHeight0.
         this.gameObject.transform.localScale = new Vector3((float)labObj.dLength,
-                (float)labObj.dHeight, (float)labObj.dWidth);
+                (float)labObj.dWidth, (float)labObj.dHeight);
         #endregion
     }
  
