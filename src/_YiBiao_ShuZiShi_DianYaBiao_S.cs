@@ -13,7 +13,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
     //参数
     float resistance;//内阻
     float voltage;//电压
-    float over_i;//过流值
+    float over_i = float.MaxValue;//过流值
 
     #region 内部功能代码
 
@@ -242,7 +242,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
         // The lamp lights only when the absolute current is strictly greater than over_i, so a
         // current in either direction can trip it. A current exactly equal to the limit leaves it
         // off.
-        if (Mathf.Abs(cells[0].i) > over_i)
+        if (Mathf.Abs(cells[0].i) * 1000f > over_i)
         {
             ZhiShiDeng_GuoZai.GetComponent<Renderer>().material.color = new Color(1f, 0.2f, 0.2f);
             ZhiShiDeng_GuoZai.GetComponent<MeshRenderer>().material.SetColor("_EmissionColor", new Color(1f, 0f, 0f));
@@ -260,17 +260,18 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            // The prefix before the first "檔" must equal showName. The suffix then selects which
-            // of the four variables created in Start gets updated.
-            if ((LabProgram.BLs[i].name.Contains("檔")) && ((LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("檔"))) == labObj.showName))
+            // The name must start with showName. The suffix then selects which of the four
+            // variables created in Start gets updated.
+            if (LabProgram.BLs[i].name.StartsWith(labObj.showName, System.StringComparison.Ordinal))
             {
-                if (LabProgram.BLs[i].name.EndsWith("檔"))
+                string strSuffix = LabProgram.BLs[i].name.Substring(labObj.showName.Length);
+                if (strSuffix == "檔")
                 {
                     BL = LabProgram.BLs[i];
                     p = resistance;
                     BL.strValue = p.ToString();
                 }
-                else if (LabProgram.BLs[i].name.EndsWith("读数-电流 I"))
+                else if (strSuffix == "读数-电流 I")
                 {
                     BL = LabProgram.BLs[i];
                     // The current and voltage are negated here, using the same sign convention as
@@ -278,13 +279,13 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
                     p = -cells[0].i;
                     BL.strValue = p.ToString();
                 }
-                else if (LabProgram.BLs[i].name.EndsWith("读数-电压 U"))
+                else if (strSuffix == "读数-电压 U")
                 {
                     BL = LabProgram.BLs[i];
                     p = -cells[0].u;
                     BL.strValue = p.ToString();
                 }
-                else if (LabProgram.BLs[i].name.EndsWith("过载指示灯"))
+                else if (strSuffix == "过载指示灯")
                 {
                     BL = LabProgram.BLs[i];
                     // This is I²R power, always non-negative. For example, 0.01 A through 100 Ω
@@ -375,7 +376,10 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
 
         //更新cell值
         if (cells.Length > 0)
+        {
+            cells[0].r = resistance;
             cells[0].value = resistance;
+        }
 
         // The solve is flagged to run again so the edited resistance takes effect.
         RunElectrics.Circuit.hasChanged = true;
