@@ -14,7 +14,7 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice
     private float resistance;
     private float voltage;
     private float current;
-    private float over_i;
+    private float over_i = float.MaxValue;
 
     [MethodImpl(MethodImplOptions.NoInlining)]
     protected override void InitCircuit()
@@ -192,9 +192,8 @@ public class _YiBiao_ShuZiShi_OuMuBiao_S : ElectricsDevice
                     resistance = 0;
                 }
                 cells[0].r = resistance;
-                // The cell value is set to the resistance here, while Start and ApplyPropertyPanel
-                // set it to the voltage.
-                cells[0].value = resistance;
+                // The cell value is set to the voltage here, as in Start and ApplyPropertyPanel.
+                cells[0].value = voltage;
                 break;
             }
         }
