@@ -199,7 +199,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
                 g0r = float.Parse(LabProgram.BLs[j].strValue);
                 if (g0r < 0) g0r = 0;
                 cells[0].r = g0r;
-                cells[0].value = cells[0].r;
+                cells[0].value = 0;
                 continue;
             }
             if (LabProgram.BLs[j].name.EndsWith(DyyVDbaRvM1YfIq9il.KX0HrYNeb(41862)))
@@ -207,7 +207,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
                 g1r = float.Parse(LabProgram.BLs[j].strValue);
                 if (g1r < 0) g1r = 0;
                 cells[1].r = g1r;
-                cells[1].value = cells[0].r;
+                cells[1].value = cells[1].r;
                 continue;
             }
         }
@@ -235,7 +235,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuJi_S : ElectricsDevice
         // Target swing, in degrees, minus where the needle already is. Full-scale current gives
         // 14.8 * 3 = 44.4 degrees, e.g. fIMaxg 0.0003 and i 0.0003. At i = 0 the target is
         // -angle_current, which pulls the needle back to zero.
-        float target = u / fIMaxg * (float)14.8 * 3 - angle_current;
+        float target = (fIMaxg > 0 ? u / fIMaxg : 0f) * (float)14.8 * 3 - angle_current;
         float fAccel;
         // Friction term. It works against the current speed with a size of |fSpeed|, so the
         // damping grows with speed. At rest nothing is subtracted.
