@@ -158,7 +158,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
             if (gr < 0)
                 gr = 0;
             cells[0].r = gr;
-            cells[0].value = cells[0].r;
+            cells[0].value = 0;
             break;
         }
         // Set after the loop even if no variable matched, so the circuit is still solved again.
@@ -178,7 +178,7 @@ public class _YiBiao_ZhiZhengShi_WeiAnBiao_S : ElectricsDevice
         float fii = -cells[0].i;
 
         // 目标角度与当前角度之差
-        float err = 44.5f - fii / fIMaxg * 22.25f * MAX_ANGLE - angle_current;
+        float err = 44.5f - (fIMaxg > 0 ? fii / fIMaxg : 0f) * 22.25f * MAX_ANGLE - angle_current;
 
         // 阻尼：按当前速度方向减弱加速度
         float speed = fSpeed * 1f;
