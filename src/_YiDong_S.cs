@@ -69,7 +69,10 @@ public partial class _YiDong_S : MonoBehaviour
                 // this same distance from the camera.
                 hitPosition = hitInfo.point;
 
-                oldQuaternion = this.obj.transform.rotation;//记录之前的角度信息
+                if (this.obj != null)
+                {
+                    oldQuaternion = this.obj.transform.rotation;//记录之前的角度信息
+                }
 
                 fCameraZ = Vector3.Distance(hitPosition, Camera.main.transform.position);
                 mouseOldPosition = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, fCameraZ));
@@ -105,8 +108,8 @@ public partial class _YiDong_S : MonoBehaviour
             }
         }
 
-        // Every ring colour is restored on any release, including a VR trigger release, while the
-        // drag flags below clear only on a mouse release.
+        // Every ring colour is restored on any release, including a VR trigger release, and the
+        // drag flags below clear on the same releases.
         if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
         {
             x_Rotation.GetComponent<MeshRenderer>().material.color = colX;
@@ -146,7 +149,7 @@ public partial class _YiDong_S : MonoBehaviour
             // only by the angle change since the last one.
             mouseOldPosition = b;
 
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseX = false;
             }
@@ -172,7 +175,7 @@ public partial class _YiDong_S : MonoBehaviour
             }
             mouseOldPosition = b;
 
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseY = false;
             }
@@ -198,7 +201,7 @@ public partial class _YiDong_S : MonoBehaviour
             }
             mouseOldPosition = b;
 
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) || ShowLine.TriggerReleasedThisFrame)
             {
                 bolMouseZ = false;
             }
