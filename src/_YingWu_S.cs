@@ -51,12 +51,14 @@ public class _YingWu_S : MonoBehaviour
         // changes.
         if (Camera.main.orthographic)
         {
+            Is3D = true;
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
         }
         else
         {
+            Is2D = true;
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
@@ -193,8 +195,8 @@ public class _YingWu_S : MonoBehaviour
         labObj.dWidth = labObj.dWidth0;
         this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // The scale vector takes its components in the order length, height, width.
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // The scale vector takes its components in the order length, width, height.
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
