@@ -38,7 +38,7 @@ public class _ZheFanYanshiqi_Setting_S : MonoBehaviour
         // prefix.
         ZheSheFanSheYanShiQi = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(17310));
         PinMianJing = Lab3D.GetChildGameObjectStartsWith(ZheSheFanSheYanShiQi, vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(17374));
-        BanYuanBoLi = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(17290));
+        if (BanYuanBoLi == null) BanYuanBoLi = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(17290));
         AoTuJing = Lab3D.GetChildGameObjectStartsWith(ZheSheFanSheYanShiQi, vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(17354));
     }
 
