@@ -67,12 +67,14 @@ public class _ZheGuangBan_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         #endregion
 
@@ -174,8 +176,8 @@ public class _ZheGuangBan_S : MonoBehaviour
     {
         DealObjDatasInUpdate_RuningAndPause();
 
-        // Is2D and Is3D both start false and are only set inside these branches, so a camera mode
-        // switch is never acted on here. Awake's choice of limit type stays in force.
+        // Awake sets Is2D or Is3D from the camera mode at creation, so a later camera mode switch
+        // updates the limit types here.
         if (Camera.main.orthographic == false)
         {
             if (Is3D)
@@ -220,9 +222,9 @@ public class _ZheGuangBan_S : MonoBehaviour
         // captured is discarded.
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // localScale.y is fed from dHeight and z from dWidth, while Awake reads dWidth0 from y and
-        // dHeight0 from z, so width and height swap each time this runs.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        // localScale.y is fed from dWidth and z from dHeight, matching how Awake reads dWidth0 from
+        // y and dHeight0 from z.
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
 
     public virtual void DealObjDatasInUpdate_RuningAndPause()
