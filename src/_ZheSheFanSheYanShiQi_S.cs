@@ -86,12 +86,14 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour
 			labObj.limitPXType = 0;
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
+			Is3D = true;
 		}
 		else
 		{
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
+			Is2D = true;
 		}
 		// Keeps the object inside the desktop bounds, inset by 1 on x, 2 at the bottom and 1 at
 		// the top on y, and 1.25 on z.
@@ -191,8 +193,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour
 	private void Update()
 	{
 		DealObjDatasInUpdate_RuningAndPause();
-		// Is2D and Is3D both start false, so neither branch fires until one is set; after that
-		// each camera switch flips the limit types once.
+		// Awake sets the flag for the camera mode at creation; after that each camera switch
+		// flips the limit types once.
 		if (!Camera.main.orthographic && Is3D)
 		{
 			labObj.limitPXType = 2;
@@ -289,11 +291,11 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour
 		labObj.dLength = labObj.dLength0;
 		labObj.dHeight = labObj.dHeight0;
 		labObj.dWidth = labObj.dWidth0;
-		// localScale is built as (length, height, width), while Awake stored width from y and
-		// height from z.
+		// localScale is built as (length, width, height), matching Awake, which stored width from y
+		// and height from z.
 		gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+		gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 		BanYuanBoLiZhuan.SetActive(labObj.boolDates[0]);
 		GuangXianScript.JGColor = labObj.colorDates[0];
 		GuangXianScript.Value_ = labObj.floatDates[1];
