@@ -13,9 +13,8 @@ public class _ZhiChi1m_S : MonoBehaviour {
 
     void Awake() {
 
-        // Rename happens after Find, so the lookup uses the scene name and the label comes from
-        // the shared counter.
-        gmeObjMain = GameObject.Find(this.name);
+        // This component's own object is renamed, and the label comes from the shared counter.
+        gmeObjMain = this.gameObject;
         // The counter is read before it is incremented, so the first object made gets the
         // counter's current value.
         gmeObjMain.name = "支持" + Lab3D.ObjNameNO++;
