@@ -86,12 +86,14 @@ public class _ShouDianTong_green_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
 
         // The movement box is the desktop bounds pulled inward: 1 on X, 2 at the Y bottom and 1 at
@@ -114,8 +116,8 @@ public class _ShouDianTong_green_S : MonoBehaviour
         labObj.rz0 = gameObject.transform.eulerAngles.z;
 
         // localScale y goes into dWidth0 and z goes into dHeight0. PreparObjDatasForRun writes
-        // them back in the order (dLength, dHeight, dWidth), so the Y and Z scales are swapped
-        // when applied.
+        // them back in the order (dLength, dWidth, dHeight), so each scale returns to its own
+        // axis when applied.
         labObj.dLength0 = gameObject.transform.localScale.x;
         labObj.dHeight0 = gameObject.transform.localScale.z;
         labObj.dWidth0 = gameObject.transform.localScale.y;
@@ -223,8 +225,8 @@ public class _ShouDianTong_green_S : MonoBehaviour
         DealObjDatasInUpdate_RuningAndPause();
 
         #region//2D下限制只能在平面内移动，3D下放开限制
-        // Is2D and Is3D both start false, so neither branch runs until something else sets one of
-        // them. After that, each branch runs once per camera-mode change.
+        // Awake sets one of Is2D and Is3D to match the starting camera mode, and each branch then
+        // runs once per camera-mode change.
         if (Camera.main.orthographic == true)
         {
             if (Is2D)
@@ -256,11 +258,11 @@ public class _ShouDianTong_green_S : MonoBehaviour
         // are ignored.
         mask = 4 | 1 << LayerMask.NameToLayer("Shelf");
 
+        // The segment count restarts every frame, so on a frame with no hit all earlier segments
+        // are removed.
+        NamNumber = 0;
         if (Physics.Raycast(ray, out hit, 1000, ~mask))
         {
-            // The segment count restarts only when the torch ray hits something. On a frame with
-            // no hit, NamNumber keeps its old value and no segments are removed.
-            NamNumber = 0;
             if (hit.collider.name == "_wuLengJing_prism_50")
             {
                 FanSheLit();    //生成光线
@@ -293,8 +295,8 @@ public class _ShouDianTong_green_S : MonoBehaviour
 
         // nReflections starts at 1 and goes up by one for each prism hit, so the loop keeps
         // running while the beam keeps striking prisms. It stops on the first miss or non-prism
-        // hit. SportLit holds 28 entries, so NamNumber must stay below 28.
-        for (int a = 0; a < nReflections; a++)
+        // hit. SportLit holds 28 entries, so the loop also stops once NamNumber reaches 28.
+        for (int a = 0; a < nReflections && NamNumber < SportLit.Length; a++)
         {
             // The first pass reuses the hit from Update instead of casting again. On later passes,
             // the ray built from the last bounce is cast.
@@ -400,7 +402,7 @@ public class _ShouDianTong_green_S : MonoBehaviour
         labObj.dLength = labObj.dLength0;
         labObj.dHeight = labObj.dHeight0;
         labObj.dWidth = labObj.dWidth0;
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);         // set x,y,z
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);         // set x,y,z
 
         ((MeshRenderer)GuangZhu.GetComponent("MeshRenderer")).material.color = labObj.colorDates[0];
         ((MeshRenderer)DengPao.GetComponent("MeshRenderer")).material.color = labObj.colorDates[0];
