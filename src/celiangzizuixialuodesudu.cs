@@ -149,7 +149,7 @@ public class celiangzizuixialuodesudu : MonoBehaviour
             {
                 tmpt = 0;
                 Transform obj1 = Instantiate(perp1, zcp1.position, zcp1.rotation);
-                obj1.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:f1}米每毫秒", Jitime);
+                obj1.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:f1}s", Jitime);
                 obj1.GetChild(0).LookAt(zcp1.position + Vector3.up, Vector3.back);
                 snap1.Add(obj1);
             }
@@ -157,7 +157,7 @@ public class celiangzizuixialuodesudu : MonoBehaviour
         else if (!downLeftText.gameObject.activeSelf)
         {
             downLeftText.gameObject.SetActive(true);
-            downLeftText.text = string.Format(" : {0:f2}米每毫秒", tmpt1);
+            downLeftText.text = string.Format(" : {0:f2}秒", tmpt1);
         }
 
         if (zcp2.position.y > 0.01f)
@@ -174,14 +174,14 @@ public class celiangzizuixialuodesudu : MonoBehaviour
             }
             tmpt2 = 0;
             Transform obj2 = Instantiate(perp2, zcp2.position, zcp2.rotation);
-            obj2.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:f1}米每毫秒", Jitime);
+            obj2.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:f1}s", Jitime);
             obj2.GetChild(0).LookAt(zcp2.position + Vector3.up, Vector3.back);
             snap2.Add(obj2);
         }
         else if (!downRightText.gameObject.activeSelf)
         {
             downRightText.gameObject.SetActive(true);
-            downRightText.text = string.Format(" : {0:f2}米每毫秒", tmpt1);
+            downRightText.text = string.Format(" : {0:f2}秒", tmpt1);
         }
     }
 

@@ -81,7 +81,7 @@ public class phy_velverio_090 : MonoBehaviour
                 // distance. Below, the text is parsed back and divided by 100, so the speed uses
                 // the rounded distance, not the raw slider value.
                 biaoContent.GetChild(1).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text = string.Format("{0:f}", celiangzizuixialuodesudu.instance.sd.value * 100);
-                // The landing label reads " : t米每毫秒"; the cell takes its number t.
+                // The landing label reads " : t秒"; the cell takes its number t.
                 biaoContent.GetChild(2).GetChild(ceLiangNum).GetChild(0).GetComponent<InputField>().text = celiangzizuixialuodesudu.instance.downLeftText.text.Trim(' ', ':', '米', '每', '毫', '秒');
                 // float.Parse uses the current culture. It throws if the text just written, or the
                 // time text copied from the other script, is not a number in that culture.

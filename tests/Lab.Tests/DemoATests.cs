@@ -83,11 +83,11 @@ public class DemoATests
 		drop.zcp1.position = new Vector3(-0.1f, 0f, 0f);
 		Assert.True(RunUntil(() => drop.downLeftText.gameObject.activeSelf));
 		Assert.False(drop.downRightText.gameObject.activeSelf);
-		// The landing label keeps its wording; the table takes the number out of it.
+		// The landing label gives the time in seconds; the table takes the number out of it.
 		string label = drop.downLeftText.text;
 		Assert.StartsWith(" : ", label);
-		Assert.EndsWith("米每毫秒", label);
-		float landed = float.Parse(label.Substring(3, label.Length - 7));
+		Assert.Matches(@"^ : [0-9.]+秒$", label);
+		float landed = float.Parse(label.Substring(3, label.Length - 4));
 		Assert.InRange(landed, 0.3f, 0.5f);
 
 		table.OnClickBiaoRecordLeftButton();
