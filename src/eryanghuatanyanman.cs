@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class eryanghuatanyanman : MonoBehaviour {
-    private int flg;
+    private int flg = 1;
     private float deltz;
     public Transform jiantou;
     public Transform mutiao;
@@ -10,8 +10,8 @@ public class eryanghuatanyanman : MonoBehaviour {
  
     void Update ()
     {
-        // Oscillates deltz between -0.05 and 0.05 at 0.25 per second; flg starts at 0, so nothing
-        // moves until flg is set elsewhere.
+        // Oscillates deltz between -0.05 and 0.05 at 0.25 per second; flg starts at 1, so the
+        // swing begins on the first frame.
         deltz += Time.deltaTime * flg * 0.25f;
         if (deltz >= 0.05f)
         {
