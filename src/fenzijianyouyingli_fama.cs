@@ -13,8 +13,7 @@ public class fenzijianyouyingli_fama : MonoBehaviour {
     LabObject labObj;
     void Awake()
     {
-        // Looked up by its original name, so this must run before the rename below.
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
 
         labObj = new LabObject();
         labObj.gmeObj = gmeObjMain;
@@ -62,6 +61,7 @@ public class fenzijianyouyingli_fama : MonoBehaviour {
                 if (b)
                 {
                     b = false;
+                    labObj.isUseGravity = true;
                     gz.qian.GetComponent<TCControler>().min = new Vector3(-1f, 0.12f, 0f);
                     gz.qian.GetComponent<TCControler>().Refresh();
                 }
