@@ -66,7 +66,8 @@ public partial class ganggandepinghetiaojian_thc : MonoBehaviour
 
         if (isMove)
         {
-            base.transform.localEulerAngles = Vector3.Lerp(base.transform.localEulerAngles, Vector3.zero, 0.1f);
+            Vector3 e = base.transform.localEulerAngles;
+            base.transform.localEulerAngles = new Vector3(Mathf.LerpAngle(e.x, 0f, 0.1f), Mathf.LerpAngle(e.y, 0f, 0.1f), Mathf.LerpAngle(e.z, 0f, 0.1f));
         }
 
         // Exact equality means the flag is set only when the lerp has fully reached zero.

@@ -1,4 +1,4 @@
-// Stands in for the engine's UnityEngine.Quaternion (Euler order Z, X, Y; eulerAngles in degrees within [0,360)).
+// Stands in for the engine's UnityEngine.Quaternion (Euler order Z, X, Y; eulerAngles in degrees within [0,360), a hair below 0 read as a small negative).
 using System;
 using System.Globalization;
 
@@ -44,7 +44,7 @@ namespace UnityEngine
 		static float Wrap(double rad)
 		{
 			float d = (float)(rad * 180.0 / Math.PI);
-			if (d < 0f) d += 360f;
+			if (d < -0.0057f) d += 360f;
 			return d >= 360f ? d - 360f : d;
 		}
 
