@@ -112,7 +112,6 @@ public partial class ganggangdepinghentiaojian_gm : MonoBehaviour
             }
             linkpos = null;
             base.transform.GetComponent<ganggandepinghentiaojian_gz>().parentobj = null;
-            other.GetComponent<ganggandepinghentiaojian_gz>().linkobj = null;
             b = false;
         }
         if (other.tag == "Player")
@@ -134,7 +133,7 @@ public partial class ganggangdepinghentiaojian_gm : MonoBehaviour
             other.GetComponent<ganggandepinghentiaojian_gz>().parentobj = null;
             // Also detaches the other weight from this one, so leaving breaks the pairing in both
             // directions.
-            other.GetComponent<ganggangdepinghentiaojian_gm>().b = false;
+            if (other.GetComponent<ganggangdepinghentiaojian_gm>().linkpos == tft) other.GetComponent<ganggangdepinghentiaojian_gm>().b = false;
             linkpos = null;
             b = false;
         }
