@@ -159,11 +159,11 @@ public class guangfanshedeguilv : MonoBehaviour
 
         // The line starts at the marker, is stretched to jlyd, aimed at the origin, then moved
         // halfway back so it spans marker to origin. The 0.003 offset is undone by the same shift.
-        gengduanjiutou = Instantiate(line, new Vector3(-tmpX, tmpY - 0.003f, 0) + yuandian.position, Quaternion.identity);
+        gengduanjiutou = Instantiate(line, new Vector3(-tmpX, tmpY - yuandian.position.y - 0.003f, 0) + yuandian.position, Quaternion.identity);
         linelist.Add(gengduanjiutou);
         gengduanjiutou.localScale = new Vector3(gengduanjiutou.localScale.x, gengduanjiutou.localScale.y, jlyd);
         gengduanjiutou.LookAt(yuandian.position);
-        gengduanjiutou.position += new Vector3(tmpX / 2, (-tmpY + 0.003f) / 2);
+        gengduanjiutou.position += new Vector3(tmpX / 2, (-(tmpY - yuandian.position.y) + 0.003f) / 2);
         gengduanjiutou.GetComponent<Renderer>().material.color = ys;
 
         jiutou = Instantiate(jiantou, new Vector3(0.2f * Mathf.Cos(radRSJ), 0.2f * Mathf.Sin(radRSJ), 0) + yuandian.position, Quaternion.identity);
@@ -184,11 +184,11 @@ public class guangfanshedeguilv : MonoBehaviour
         jiutou.parent = zhi;
         jiutou.GetChild(0).GetComponent<Renderer>().material.color = ys;
 
-        gengduanjiutou = Instantiate(line, new Vector3(tmpX, tmpY - 0.003f, 0) + yuandian.position, Quaternion.identity);
+        gengduanjiutou = Instantiate(line, new Vector3(tmpX, tmpY - yuandian.position.y - 0.003f, 0) + yuandian.position, Quaternion.identity);
         linelist.Add(gengduanjiutou);
         gengduanjiutou.localScale = new Vector3(gengduanjiutou.localScale.x, gengduanjiutou.localScale.y, jlyd);
         gengduanjiutou.LookAt(yuandian.position);
-        gengduanjiutou.position += new Vector3(-tmpX / 2, (-tmpY + 0.003f) / 2);
+        gengduanjiutou.position += new Vector3(-tmpX / 2, (-(tmpY - yuandian.position.y) + 0.003f) / 2);
         // Parented to zhi like the reflected arrow.
         gengduanjiutou.parent = zhi;
         gengduanjiutou.GetComponent<Renderer>().material.color = ys;
