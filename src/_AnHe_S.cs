@@ -162,12 +162,14 @@ if ( Camera.main.orthographic )
 labObj.limitPXType = 0 ;
 labObj.limitPYType = 0 ;
 labObj.limitPZType = 0 ;
+Is3D = true ;
 }
 else 
 {
 labObj.limitPXType = 2 ;
 labObj.limitPYType = 2 ;
 labObj.limitPZType = 2 ;
+Is2D = true ;
 }
 // The movement box is the desktop bounds shrunk inward: 1 on x on both sides, 2 from the bottom
 // and 1 from the top on y, and 1.25 on z on both sides.
