@@ -176,12 +176,14 @@ public class _BoLiZhuang_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // Position limits are inset from the desktop bounds. The y minimum is raised by 2.075 and
         // the z bounds are inset by 1.25 on each side.
@@ -808,9 +810,9 @@ public class _BoLiZhuang_S : MonoBehaviour
         labObj.dLength = labObj.dLength0;
         labObj.dHeight = labObj.dHeight0;
         labObj.dWidth = labObj.dWidth0;
-        // localScale is built as (length, height, width), while Awake recorded dWidth0 from
+        // localScale is built as (length, width, height), as Awake recorded dWidth0 from
         // scale.y and dHeight0 from scale.z.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
         // floatDates[0] holds the refractive index. It is pushed both to the optics component and
         // to the selection object, so the two always agree after a reset.
         gameObject.GetComponent<ZheSheLv_S>().N = labObj.floatDates[0];
