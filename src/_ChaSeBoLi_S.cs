@@ -57,12 +57,14 @@ public class _ChaSeBoLi_S : MonoBehaviour
             labObj.limitPXType = LabObject.DLimitType.NoLimit;
             labObj.limitPYType = LabObject.DLimitType.NoLimit;
             labObj.limitPZType = LabObject.DLimitType.NoLimit;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = LabObject.DLimitType.FixedMinToMax;
             labObj.limitPYType = LabObject.DLimitType.FixedMinToMax;
             labObj.limitPZType = LabObject.DLimitType.FixedMinToMax;
+            Is2D = true;
         }
 
         // The bounds are inset from the desktop extents: 1 on each side in x, 2 above the minimum
@@ -260,7 +262,7 @@ public class _ChaSeBoLi_S : MonoBehaviour
 
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
     }
     /// <summary>
     /// Every frame the transform is copied into the start values, so dragging the object in the
