@@ -217,12 +217,14 @@ public class _DenBianSanLengJin_S : MonoBehaviour
             labObj.limitPXType = 0;
             labObj.limitPYType = 0;
             labObj.limitPZType = 0;
+            Is3D = true;
         }
         else
         {
             labObj.limitPXType = 2;
             labObj.limitPYType = 2;
             labObj.limitPZType = 2;
+            Is2D = true;
         }
         // The movement box is the desktop bounds shrunk by 1.0 in x, 1.25 in z and 1.0 at the top.
         // The bottom is raised by 2.055.
@@ -874,9 +876,9 @@ public class _DenBianSanLengJin_S : MonoBehaviour
 
         gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        // Scale is written as (dLength, dHeight, dWidth). Awake stores x, y, z into dLength0,
+        // Scale is written as (dLength, dWidth, dHeight), as Awake stores x, y, z into dLength0,
         // dWidth0, dHeight0.
-        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         //zeshelv
         gameObject.GetComponent<ZheSheLv_S>().N = labObj.floatDates[0];
