@@ -87,4 +87,19 @@ public class OpticsTests
 		Assert.Equal("红球", labObj.showName);
 		Assert.Equal(new Vector3(0.2f, 0.8f, 0), ball.transform.position);
 	}
+
+	[Fact]
+	public void Ball_KeepsItsScaleOnEachAxisWhenItStarts()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Frames.MainCamera();
+		GameObject ball = new GameObject("Ball");
+		ball.transform.localScale = new Vector3(0.1f, 0.2f, 0.3f);
+		ball.AddComponent<_CaiSeQiu_S>();
+
+		PlayerLoop.Step();
+
+		Assert.Equal(new Vector3(0.1f, 0.2f, 0.3f), ball.transform.localScale);
+	}
 }
