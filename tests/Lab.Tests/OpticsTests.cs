@@ -102,4 +102,27 @@ public class OpticsTests
 
 		Assert.Equal(new Vector3(0.1f, 0.2f, 0.3f), ball.transform.localScale);
 	}
+
+	[Fact]
+	public void Ball_MadeIn2D_IsKeptOnTheDesktopOnceTheViewTurnsTo3D()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Lab3D.labScene.desktopMin = new Vector3(-5, -2, -5);
+		Lab3D.labScene.desktopMax = new Vector3(5, 5, 5);
+		Camera camera = Frames.MainCamera();
+		camera.orthographic = true;
+		GameObject ball = new GameObject("Ball");
+		ball.transform.position = new Vector3(0, 1, 0);
+		ball.AddComponent<_CaiSeQiu_S>();
+		PlayerLoop.Step();
+
+		// In 2D the ball goes where it is put; in 3D it is held 1 inside the desktop's edge.
+		ball.transform.position = new Vector3(8, 1, 0);
+		PlayerLoop.Step();
+		Assert.Equal(8f, ball.transform.position.x);
+		camera.orthographic = false;
+		PlayerLoop.Step();
+		Assert.Equal(4f, ball.transform.position.x);
+	}
 }
