@@ -125,4 +125,47 @@ public class OpticsTests
 		PlayerLoop.Step();
 		Assert.Equal(4f, ball.transform.position.x);
 	}
+
+	[Fact]
+	public void HalfRoundBlock_ReleasingAHandleAfterTheFirstDrag_PutsTheHandlesBackOnTheGlass()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Frames.MainCamera();
+		// The block as its prefab holds it: the glass with its markers, four resize handles on the
+		// pointer layer with their (disabled) drag controls, the pivot marker.
+		GameObject block = new GameObject("BanYuanBoLiZhuanLabObj");
+		block.SetActive(false);
+		block.AddComponent<ZheSheLv_S>();
+		GameObject glass = new GameObject("BanYuanBoLiZhuan");
+		glass.AddComponent<ZheSheLv_S>();
+		glass.transform.SetParent(block.transform);
+		new GameObject("BoLi_1").AddComponent<ZheSheLv_S>().transform.SetParent(glass.transform);
+		new GameObject("Localpos").transform.SetParent(block.transform);
+		for (int i = 1; i <= 4; i++)
+		{
+			GameObject handle = new GameObject("CubLine_" + i);
+			handle.layer = LayerMask.NameToLayer(Lab3D.strVBTKLayer);
+			handle.AddComponent<TCControler>().enabled = false;
+			handle.transform.SetParent(block.transform);
+			handle.transform.localPosition = new Vector3(i <= 2 ? -0.1f : 0.1f, 0, i % 2 == 0 ? 0.05f : 0);
+			GameObject marker = new GameObject("CubLinePos_" + i);
+			marker.transform.SetParent(glass.transform);
+			marker.transform.localPosition = handle.transform.localPosition;
+		}
+		block.AddComponent<_BanYuanBoliZhuan_S>();
+		block.SetActive(true);
+		PlayerLoop.Step();
+		GameObject handle1 = GameObject.Find(block.name + "CubLine_1");
+
+		ForRay.Obj_ForPlayercontroller = handle1;
+		Input.SetMouseButton(0, true);
+		PlayerLoop.Step();
+		Assert.True(handle1.GetComponent<TCControler>().enabled);
+		Input.SetMouseButton(0, false);
+		PlayerLoop.Step();
+
+		Assert.False(handle1.GetComponent<TCControler>().enabled);
+		Assert.Same(glass.transform, handle1.transform.parent);
+	}
 }
