@@ -177,4 +177,21 @@ public class CameraTests
 			Lab3D.showModel = "LED";
 		}
 	}
+
+	[Fact]
+	public void CameraMove_WhileTheGameIsPaused_EndsOnTheTargetInsteadOfFreezing()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Camera camera = Frames.MainCamera();
+		Time.timeScale = 0f;
+		PlayerLoop.Step();
+		bool ended = false;
+		Vector3 end = new Vector3(0f, 0.45f, -0.8f);
+		var move = System.Threading.Tasks.Task.Run(() => JD_Tools.CameraMove(end, new Vector3(0f, 0.25f, 0f), () => ended = true, 5, 5));
+		Assert.True(move.Wait(5000), "the camera move never ends");
+		Assert.True(ended);
+		Assert.Equal(end, camera.transform.position);
+		Assert.Equal(new Vector3(0f, 0.25f, 0f), Lab3D.labScene.lookAtPositionNow1);
+	}
 }
