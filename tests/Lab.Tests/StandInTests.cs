@@ -228,5 +228,34 @@ namespace Lab.Tests
 				ShowLine.isTriggerPressed = false;
 			}
 		}
+
+		[Fact]
+		public void WhileThePadIsHeldTheArcsDashThatReachesTheFloorIsShown()
+		{
+			PlayerLoop.Reset();
+			GameObject rig = new GameObject("VRRig");
+			rig.SetActive(false);
+			JD_VR_Ctr ctr = Controller(rig);
+			// Held level at 1.2 m over a floor at 0: the arc meets it about 2 m ahead, within its first dash and gap.
+			ctr.HandModel.transform.position = new Vector3(0, 1.2f, 0);
+			BoxCollider floor = new GameObject("Floor").AddComponent<BoxCollider>();
+			floor.size = new Vector3(20, 1, 20);
+			floor.transform.position = new Vector3(0, -0.5f, 0);
+			ctr.arcDuration = 1;
+			ctr.Line_Parent = new GameObject("Line_Parent");
+			ctr.BiaoDian = new GameObject("BiaoDian");
+			ctr.HeadCamer = new GameObject("Camera (head)");
+			ctr.HeadCamer.transform.SetParent(rig.transform, false);
+			rig.SetActive(true);
+			ctr.touchPos.SetAxis(new Vector2(0, 1));
+			ctr.touch.SetState(true);
+			ctr.hapticAction.SetState(true);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			LineRenderer[] dashes = ctr.Line_Parent.GetComponentsInChildren<LineRenderer>();
+			ctr.hapticAction.SetState(false);
+			ctr.touch.SetState(false);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			Assert.Contains(dashes, d => d.enabled);
+		}
 	}
 }
