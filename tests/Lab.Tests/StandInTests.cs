@@ -257,5 +257,18 @@ namespace Lab.Tests
 			for (int i = 0; i < 3; i++) PlayerLoop.Step();
 			Assert.Contains(dashes, d => d.enabled);
 		}
+
+		[Fact]
+		public void AVRHighlightOnAPartThatIsNotPointedAtLeavesItsOwnMaterialsAlone()
+		{
+			PlayerLoop.Reset();
+			ShowLine.ObjInSelecting = null;
+			GameObject part = new GameObject("Part");
+			Material body = new Material((Shader)null), glass = new Material((Shader)null);
+			part.AddComponent<MeshRenderer>().sharedMaterials = new[] { body, glass };
+			part.AddComponent<VR_Hight>();
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			Assert.Equal(new[] { body, glass }, part.GetComponent<MeshRenderer>().sharedMaterials);
+		}
 	}
 }
