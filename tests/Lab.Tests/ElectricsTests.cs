@@ -328,4 +328,72 @@ public class ElectricsTests
 		copy.Copy(loaded);
 		Assert.Same(copy.elecObjs[1], copy.wireObjs[0].JXZ_To_ElecObj);
 	}
+
+	// A device's property panel applied with these numbers in its rows after the name, as the form's OK writes them.
+	static void ApplyPanel(ElectricsDevice device, params float[] values)
+	{
+		device.gameObject.SendMessage("SetPropertyPanel");
+		for (int i = 0; i < values.Length; i++) Lab3D.propertySets[i + 1].fProperty = values[i];
+		device.gameObject.SendMessage("ApplyPropertyPanel");
+	}
+
+	// A 1.5 V battery with 0.5 ohm inside and a 1 A limit, burnt out by the 1.5 A through a 0.5 ohm resistor.
+	static _DianYuan_GanDianChi_1D5V_4_S BurntBattery(RunElectrics_S run, out _DianZu_DingZhi_S resistor)
+	{
+		PutDevice<_DianYuan_GanDianChi_1D5V_4_S>(2);
+		_DianYuan_GanDianChi_1D5V_4_S battery = Device<_DianYuan_GanDianChi_1D5V_4_S>();
+		ApplyPanel(battery, 1.5f, 0.5f, 1);
+		resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "0.5", "100");
+		Wire(run, battery, 0, resistor, 0);
+		Wire(run, resistor, 1, battery, 1);
+		PlayerLoop.Run(3);
+		Assert.True(battery.IsBurnout());
+		return battery;
+	}
+
+	[Fact]
+	public void BurntBattery_StaysOutOfTheCircuitWhenItsPanelIsAppliedAgain()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_GanDianChi_1D5V_4_S battery = BurntBattery(run, out _DianZu_DingZhi_S resistor);
+		ApplyPanel(battery, 1.5f, 0.5f, 1);
+		PlayerLoop.Run(3);
+		Assert.Equal(0, resistor.cells[0].i, 6);
+	}
+
+	[Fact]
+	public void BatterySavedBurntOut_LoadsOutOfTheCircuit()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_GanDianChi_1D5V_4_S saved = BurntBattery(run, out _DianZu_DingZhi_S resistor);
+		// As the loader does: the prefab instantiated, the saved record copied onto it before its Start.
+		Lab3D.isLoading = true;
+		_DianYuan_GanDianChi_1D5V_4_S battery = ((GameObject)Object.Instantiate(Resources.Load(saved.labObj.prefabName))).GetComponent<_DianYuan_GanDianChi_1D5V_4_S>();
+		battery.labObj.Copy(saved.labObj);
+		Lab3D.isLoading = false;
+		Object.Destroy(saved.gameObject);
+		PlayerLoop.Step();
+		Wire(run, battery, 0, resistor, 0);
+		Wire(run, resistor, 1, battery, 1);
+		PlayerLoop.Run(3);
+		Assert.True(battery.IsBurnout());
+		Assert.Equal(0, resistor.cells[0].i, 6);
+	}
+
+	[Fact]
+	public void Motor_TheResistanceSetInItsPanelDrivesTheCurrent()
+	{
+		RunElectrics_S run = MakeLab();
+		Child(PutDevice<_DianCi_ZhiLiuDianDongJi_S>(2).gameObject, "ZhuanZi");
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_DianCi_ZhiLiuDianDongJi_S motor = Device<_DianCi_ZhiLiuDianDongJi_S>();
+		// 10 ohm, pointer speed 1, damping 1, starting at 100 A, burning above 100 A.
+		ApplyPanel(motor, 10, 1, 1, 100, 100);
+		Wire(run, source, 0, motor, 0);
+		Wire(run, motor, 1, source, 1);
+		PlayerLoop.Run(3);
+		Assert.Equal(0.5f, Mathf.Abs(motor.cells[0].i), 4);
+	}
 }
