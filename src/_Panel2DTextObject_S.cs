@@ -435,10 +435,13 @@ public class _Panel2DTextObject_S : MonoBehaviour
 			string placeholder = StringTable.Instance.Get(9252) + LabProgram.BLs[blIndex].name + StringTable.Instance.Get(9046);
 			if (displayText.Contains(placeholder))
 			{
-				// float.Parse throws if a variable's strValue is not numeric, which aborts the
-				// rest of Refresh.
-				float blValue = float.Parse(LabProgram.BLs[blIndex].strValue);
-				string valueText = blValue.ToString(Lab3D.strNumberRule);
+				// A variable whose strValue is not numeric is shown as its text.
+				float blValue;
+				string valueText = LabProgram.BLs[blIndex].strValue;
+				if (float.TryParse(valueText, out blValue))
+				{
+					valueText = blValue.ToString(Lab3D.strNumberRule);
+				}
 				displayText = displayText.Replace(placeholder, valueText);
 			}
 		}
