@@ -296,10 +296,9 @@ public class _Panel2DVisualDataObject_S : MonoBehaviour {
         } else {
             #region setting handle by bl
             int iIndex = LabProgram.NameToIndex(labObj2DVisualData.strBL_x);
-            if (iIndex != -1) {
-                // Parsing uses the current culture and throws on text that is not a number, so a
-                // linked variable must always hold a numeric string.
-                float fValue_X = float.Parse(LabProgram.BLs[iIndex].strValue);
+            // Parsing uses the current culture; a linked variable that does not hold a number
+            // leaves the handle where it is.
+            if (iIndex != -1 && float.TryParse(LabProgram.BLs[iIndex].strValue, out float fValue_X)) {
                 // Inverse of the drag mapping: value = pixels * 0.02 * scale, so pixels = value *
                 // 50 / scale. With value 2 and fScale_x 1 the handle sits 100 units out; fScale_x
                 // of zero divides by zero.
@@ -311,8 +310,7 @@ public class _Panel2DVisualDataObject_S : MonoBehaviour {
             }
 
             iIndex = LabProgram.NameToIndex(labObj2DVisualData.strBL_y);
-            if (iIndex != -1) {
-                float fValue_Y = float.Parse(LabProgram.BLs[iIndex].strValue);
+            if (iIndex != -1 && float.TryParse(LabProgram.BLs[iIndex].strValue, out float fValue_Y)) {
                 labObj2DVisualData.fRelativeY = fValue_Y * 50f / labObj2DVisualData.fScale_y;
                 if (fOldRelativeY != labObj2DVisualData.fRelativeY) {
                     labObj2DVisualData.isChanged = true;
@@ -376,8 +374,12 @@ public class _Panel2DVisualDataObject_S : MonoBehaviour {
             // Each variable name wrapped in the two marker strings is replaced by its value
             // formatted with the shared number rule.
             if (strValue.Contains(Lab3D.sZhCn[10792] + LabProgram.BLs[i].name + Lab3D.sZhCn[10793])) {
-                float fValue = float.Parse(LabProgram.BLs[i].strValue);
-                string strNumber = fValue.ToString(Lab3D.strNumberRule);
+                // A variable whose strValue is not numeric is shown as its text.
+                float fValue;
+                string strNumber = LabProgram.BLs[i].strValue;
+                if (float.TryParse(strNumber, out fValue)) {
+                    strNumber = fValue.ToString(Lab3D.strNumberRule);
+                }
                 strValue = strValue.Replace(Lab3D.sZhCn[10792] + LabProgram.BLs[i].name + Lab3D.sZhCn[10793], strNumber);
             }
         }
