@@ -396,4 +396,41 @@ public class ElectricsTests
 		PlayerLoop.Run(3);
 		Assert.Equal(0.5f, Mathf.Abs(motor.cells[0].i), 4);
 	}
+
+	[Fact]
+	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
+	{
+		RunElectrics_S run = MakeLab();
+		string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".snp");
+		try
+		{
+			Assert.True(run.SaveToFileKernel(file));
+			// The header and the version are there, the canvas scale breaks off.
+			File.WriteAllBytes(file, File.ReadAllBytes(file)[..12]);
+			Assert.False(run.LoadFromFileKernel(file));
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+		Assert.False(Lab3D.isLoading);
+	}
+
+	[Fact]
+	public void WithNoWireLayerInTheScene_TheLabMakesItFromItsPrefab()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		ElectricsCommon.discoveryNotes = new DiscoveryNotes();
+		Frames.MainCamera();
+		new GameObject("CanvasMain").AddComponent<RectTransform>();
+		GameObject prefab = new GameObject(ElectricsDef.Obj_WireLayer);
+		Resources.Put(Lab3D.ResPath_ElectricsObjects + "/" + ElectricsDef.Obj_WireLayer, prefab);
+		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
+		PlayerLoop.Step();
+
+		Assert.NotNull(run.gmeObjLayerForCreateElecWire);
+		Assert.NotSame(prefab, run.gmeObjLayerForCreateElecWire);
+		Assert.False(run.gmeObjLayerForCreateElecWire.activeSelf);
+	}
 }
