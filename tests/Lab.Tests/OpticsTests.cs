@@ -168,4 +168,64 @@ public class OpticsTests
 		Assert.False(handle1.GetComponent<TCControler>().enabled);
 		Assert.Same(glass.transform, handle1.transform.parent);
 	}
+
+	// The optics lab as the load needs it: the camera, the objects' parent, the canvas with its light button.
+	static RunOptics_S MakeOpticsLab()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Frames.MainCamera();
+		new GameObject("LabObjects");
+		new GameObject("MAIN_CAMERA_OBJECT");
+		GameObject canvas = new GameObject("CanvasMain");
+		canvas.AddComponent<RectTransform>();
+		_CanvasMain_S canvasMain = canvas.AddComponent<_CanvasMain_S>();
+		canvasMain.gmeButtonLight = new GameObject("ButtonLight");
+		canvasMain.gmeButtonLight.AddComponent<Toggle>();
+		return new GameObject("RunOptics").AddComponent<RunOptics_S>();
+	}
+
+	[Fact]
+	public void SavedBallFromItsPrefab_LoadsBackWithItsOpticsValues()
+	{
+		RunOptics_S run = MakeOpticsLab();
+		GameObject prefab = new GameObject("Ball");
+		prefab.SetActive(false);
+		prefab.AddComponent<_CaiSeQiu_S>();
+		Resources.Put("物体", prefab);
+		GameObject ball = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("物体"));
+		((LabObjectOptics)Lab3D.FindLabObjectByGameObject(ball)).optFloatDates.Add(1.5f);
+		string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Lab3D.extName);
+		try
+		{
+			Assert.True(run.SaveToFileKernel(file));
+			Assert.True(run.LoadFromFileKernel(file));
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+
+		LabObjectOptics loaded = Assert.IsType<LabObjectOptics>(Assert.Single(Lab3D.labObjs));
+		Assert.Equal(1.5f, Assert.Single(loaded.optFloatDates));
+		Assert.False(Lab3D.isLoading);
+	}
+
+	[Fact]
+	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
+	{
+		RunOptics_S run = MakeOpticsLab();
+		string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + Lab3D.extName);
+		// The file head only.
+		File.WriteAllBytes(file, new byte[] { 3, (byte)'s', (byte)'e', (byte)'c' });
+		try
+		{
+			Assert.False(run.LoadFromFileKernel(file));
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+		Assert.False(Lab3D.isLoading);
+	}
 }
