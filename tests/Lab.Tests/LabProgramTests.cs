@@ -60,5 +60,15 @@ namespace Lab.Tests
 			Assert.Equal("5", Value("y"));
 			Assert.Equal("3", Value("a"));
 		}
+
+		[Fact]
+		public void AMistypedNumberInAProduct_FailsTheAssignmentInsteadOfUsingAnEarlierValue()
+		{
+			UnityEngine.PlayerLoop.Reset();
+			Load(new[] { "a=3", "y=5" }, "y=(a+1)*2+1..5*3");
+
+			Assert.Equal(0, LabProgram.runcx(0));
+			Assert.Equal("5", Value("y"));
+		}
 	}
 }
