@@ -106,6 +106,9 @@ public class _DianZu_HuaDongBianZuQi_S : ElectricsDevice
         position = labObj.floatDates[2];
         isShowParam = labObj.boolDates[0];
         isBurnout = labObj.boolDates[1];
+        // A rheostat saved burnt out stays out of the circuit until XiuFu adds it back.
+        if (isBurnout)
+            RunElectrics.Circuit.RemoveCell(cells[0], cells[1]);
 
         // Both r and value are set because r feeds the published initial values below and value is
         // what UpdateResistance and the outputs use.
