@@ -316,7 +316,7 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
 
         //计算指针目标转角，大致符合现象
         //表面指针振动时：全偏转角为21.50°（用银作动圈）；全偏转角为22.25°（用铝作动圈）
-        float angle_stable = 22.25f - (relative_u / fIMaxg) * 22.25f * 3;
+        float angle_stable = 22.25f - (fIMaxg > 0 ? relative_u / fIMaxg : 0f) * 22.25f * 3;
 
         //指针角速度计算
         s = angle_stable - angle_current;
