@@ -268,9 +268,9 @@ public class _YiBiao_ZhiZhengShi_DianYaBiao_S : ElectricsDevice
 		float fCurrent = -cells [0].i;
 		// Needle angle is 22.2 degrees at zero current and moves 66.6 degrees (3 x 22.2) toward
 		// the negative side at full-scale current; e.g. i = fIMaxg gives 22.2 - 66.6 = -44.4.
-		// fIMaxg starts at its form's 1 mA; the settings panel still allows 0, which divides by
-		// zero here.
-		float fDelta = 22.2f - fCurrent / fIMaxg * 22.2f * 3 - angle_current;
+		// fIMaxg starts at its form's 1 mA; the settings panel still allows 0, which leaves the
+		// needle at rest instead of dividing by zero.
+		float fDelta = 22.2f - (fIMaxg > 0 ? fCurrent / fIMaxg : 0f) * 22.2f * 3 - angle_current;
 		float fAccel;
 		// The speed term is subtracted with the sign of the motion, so it always opposes the
 		// needle's travel and acts as damping; without it the needle would oscillate around the
