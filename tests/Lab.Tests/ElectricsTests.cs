@@ -433,4 +433,46 @@ public class ElectricsTests
 		Assert.NotSame(prefab, run.gmeObjLayerForCreateElecWire);
 		Assert.False(run.gmeObjLayerForCreateElecWire.activeSelf);
 	}
+
+	[Fact]
+	public void FreshResistorWithOnlyItsResistanceSet_CarriesTheCurrentInsteadOfBurningOut()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		// Only the resistance is typed; the rated current stays as the new part has it.
+		_CommonPropertySetting_S form = OpenForm(resistor);
+		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = "10";
+		form.OnButtonOkClick();
+		PlayerLoop.Step();
+		Wire(run, source, 0, resistor, 0);
+		Wire(run, resistor, 1, source, 1);
+		PlayerLoop.Run(3);
+
+		Assert.False(resistor.labObj.boolDates[1]);
+		Assert.Equal(0.5f, Mathf.Abs(resistor.cells[0].i), 4);
+	}
+
+	[Fact]
+	public void PointerVoltmeter_ARangeOfZeroThenBackToOneMilliampere_PointsWhereItsCurrentSaysAgain()
+	{
+		RunElectrics_S run = MakeLab();
+		_YiBiao_ZhiZhengShi_DianYaBiao_S meter = Device<_YiBiao_ZhiZhengShi_DianYaBiao_S>();
+		// The range is set to 0 (the needle goes on moving at zero current), then back to 1 mA.
+		foreach (string range in new[] { "0", "1" })
+		{
+			_CommonPropertySetting_S form = OpenForm(meter);
+			form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = range;
+			form.OnButtonOkClick();
+			PlayerLoop.Run(50);
+		}
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		Wire(run, meter, 2, source, 1);
+		Wire(run, source, 0, meter, 0);
+		PlayerLoop.Run(300);
+
+		Assert.Equal(360f + 22.2f - 6f / 15002f / 0.001f * 66.6f, meter.transform.Find("Chart/Point").localEulerAngles.z, 1);
+	}
 }
