@@ -74,10 +74,12 @@ public class _LaZhu_S : MonoBehaviour {
 	    labObj.limitPXType = 0;
 	    labObj.limitPYType = 0;
 	    labObj.limitPZType = 0;
+	    Is3D = true;
 	  }else{
 	    labObj.limitPXType = 2;
 	    labObj.limitPYType = 2;
 	    labObj.limitPZType = 2;
+	    Is2D = true;
 	  }
 
       // Keeps placement inside the desktop bounds, inset by 1 on x, by 2 at the bottom and 1 at
@@ -200,8 +202,8 @@ public class _LaZhu_S : MonoBehaviour {
     private void Update () {
 		DealObjDatasInUpdate_RuningAndPause();
 
-		// Is2D and Is3D both start false, so this switch only fires after one of them has been
-		// set.
+		// Awake sets Is3D in orthographic mode and Is2D in perspective mode, so this switch fires
+		// when the camera mode changes.
 		if(!Camera.main.orthographic && Is3D){
 			labObj.limitPXType = 2;
 			labObj.limitPYType = 2;
@@ -291,11 +293,10 @@ public class _LaZhu_S : MonoBehaviour {
 	  labObj.dHeight = labObj.dHeight0;
 	  labObj.dWidth = labObj.dWidth0;
 
-	  // Scale is built as (length, height, width). Awake stores width from y and height from z, so
-	  // y and z of the local scale swap here.
+	  // Scale is built as (length, width, height), as Awake stores width from y and height from z.
 	  gameObject.transform.position = new Vector3((float)(labObj.x),(float)(labObj.y),(float)(labObj.z));
 	  gameObject.transform.eulerAngles = new Vector3((float)(labObj.rx),(float)(labObj.ry),(float)(labObj.rz));
-	  gameObject.transform.localScale = new Vector3((float)(labObj.dLength),(float)(labObj.dHeight),(float)(labObj.dWidth));
+	  gameObject.transform.localScale = new Vector3((float)(labObj.dLength),(float)(labObj.dWidth),(float)(labObj.dHeight));
 
 	  S1_Cub_0.transform.position = labObj.vector3Dates[0];
 	  S1_Cub_1.transform.position = labObj.vector3Dates[1];
