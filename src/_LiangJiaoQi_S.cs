@@ -47,7 +47,7 @@ public class _LiangJiaoQi_S : MonoBehaviour
         labObj.rz0 = this.gameObject.transform.eulerAngles.z;
         labObj.dLength0 = this.gameObject.transform.localScale.x;
         // dHeight0 takes scale z and dWidth0 takes scale y. PreparObjDatasForRun writes the scale
-        // back as (dLength, dHeight, dWidth).
+        // back as (dLength, dWidth, dHeight).
         labObj.dHeight0 = this.gameObject.transform.localScale.z;
         labObj.dWidth0 = this.gameObject.transform.localScale.y;
         labObj.position0 = this.transform.position;
@@ -92,12 +92,14 @@ public class _LiangJiaoQi_S : MonoBehaviour
             labObj.limitPXType = (int)LabObject.DLimitType.FixedMinToMax;
             labObj.limitPYType = (int)LabObject.DLimitType.FixedMinToMax;
             labObj.limitPZType = (int)LabObject.DLimitType.FixedMinToMax;
+            Is2D = true;
         }
         else
         {
             labObj.limitPXType = (int)LabObject.DLimitType.NoLimit;
             labObj.limitPYType = (int)LabObject.DLimitType.NoLimit;
             labObj.limitPZType = (int)LabObject.DLimitType.NoLimit;
+            Is3D = true;
         }
 
         labObj.limitEXType = (int)LabObject.DLimitType.NoLimit;
@@ -240,7 +242,7 @@ public class _LiangJiaoQi_S : MonoBehaviour
 
         this.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
         this.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
-        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dHeight, (float)labObj.dWidth);
+        this.gameObject.transform.localScale = new Vector3((float)labObj.dLength, (float)labObj.dWidth, (float)labObj.dHeight);
 
         return;
     }
