@@ -33,8 +33,8 @@ public class _TuTouJing_LX_S : MonoBehaviour
 	private bool HitSphere_1;
 	private bool HitSphere_1_2;
 	/// <summary>
-	/// Is2D and Is3D start false. Update changes the position limit types only after one of them
-	/// has been set, so the first camera-mode change after Awake goes through no branch.
+	/// Awake sets Is3D in orthographic view and Is2D in perspective view, so Update changes the
+	/// position limit types on each camera-mode change.
 	/// </summary>
 	private bool Is2D;
 	private bool Is3D;
@@ -118,7 +118,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 			labObj.eulerAngles0 = this.transform.eulerAngles;
 			labObj.scale0 = this.transform.localScale;
 			// dHeight0 comes from scale.z and dWidth0 from scale.y. PreparObjDatasForRun writes
-			// them back in the order (dLength, dHeight, dWidth), which restores the same axes.
+			// them back in the order (dLength, dWidth, dHeight), which restores the same axes.
 			labObj.dLength0 = this.gameObject.transform.localScale.x;
 			labObj.dHeight0 = this.gameObject.transform.localScale.z;
 			labObj.dWidth0 = this.gameObject.transform.localScale.y;
@@ -129,12 +129,14 @@ public class _TuTouJing_LX_S : MonoBehaviour
 				labObj.limitPXType = 0;
 				labObj.limitPYType = 0;
 				labObj.limitPZType = 0;
+				Is3D = true;
 			}
 			else
 			{
 				labObj.limitPXType = 2;
 				labObj.limitPYType = 2;
 				labObj.limitPZType = 2;
+				Is2D = true;
 			}
 			labObj.limitEXType = 0;
 			labObj.limitEYType = 0;
@@ -425,8 +427,8 @@ public class _TuTouJing_LX_S : MonoBehaviour
 		labObj.dHeight = labObj.dHeight0;
 
 		base.gameObject.transform.localScale = new Vector3(	(float)labObj.dLength,
-		                                                   (float)labObj.dHeight,
-		                                                   (float)labObj.dWidth);
+		                                                   (float)labObj.dWidth,
+		                                                   (float)labObj.dHeight);
 		base.gameObject.transform.position = new Vector3((float)labObj.x, (float)labObj.y, (float)labObj.z);
 		base.gameObject.transform.eulerAngles = new Vector3((float)labObj.rx, (float)labObj.ry, (float)labObj.rz);
 
