@@ -149,4 +149,87 @@ public class Optics2Tests
 		Assert.Equal("FanSheGuangXian4", beam.name);
 		Assert.Single(beam.GetComponents<_GuangXian_S>());
 	}
+
+	// The lab's desk from (-5, -2, -5) to (5, 5, 5) under the main camera.
+	static Camera OpticsDesk()
+	{
+		Lab3D.Init();
+		Lab3D.labScene.desktopMin = new Vector3(-5, -2, -5);
+		Lab3D.labScene.desktopMax = new Vector3(5, 5, 5);
+		return Frames.MainCamera();
+	}
+
+	[Fact]
+	public void OpticsObject_KeepsItsYAndZScaleWhenItStarts()
+	{
+		PlayerLoop.Reset();
+		OpticsDesk();
+		GameObject image = new GameObject("YingWu");
+		image.SetActive(false);
+		image.transform.position = new Vector3(0, 1, 0);
+		image.transform.localScale = new Vector3(1, 2, 3);
+		image.AddComponent<_YingWu_S>();
+
+		image.SetActive(true);
+		PlayerLoop.Step();
+
+		Assert.Equal(new Vector3(1, 2, 3), image.transform.localScale);
+	}
+
+	[Fact]
+	public void OpticsObject_LimitTypesFollowTheCameraWhenItSwitchesMode()
+	{
+		PlayerLoop.Reset();
+		Camera camera = OpticsDesk();
+		camera.orthographic = true;
+		GameObject image = new GameObject("YingWu");
+		image.transform.position = new Vector3(0, 1, 0);
+		image.AddComponent<_YingWu_S>();
+		LabObject labObj = Lab3D.labObjs.Find(o => o.gmeObj == image);
+		PlayerLoop.Step();
+		Assert.Equal(0, labObj.limitPXType);
+
+		camera.orthographic = false;
+		PlayerLoop.Step();
+		Assert.Equal(2, labObj.limitPXType);
+		camera.orthographic = true;
+		PlayerLoop.Step();
+		Assert.Equal(0, labObj.limitPXType);
+	}
+
+	[Fact]
+	public void GreenTorch_BetweenFacingPrismsStopsAtItsSpotCount_AndClearsTheSpotsWhenTheBeamHitsNothing()
+	{
+		PlayerLoop.Reset();
+		OpticsDesk();
+		// The reflected spot prefab: a spot light.
+		Resources.Put("_shouDianTong_ray1", new GameObject("Spot").AddComponent<Light>().gameObject);
+		// The torch at (0, 1, 0): bulb, beam cone and the ray origin, whose beam runs along -x.
+		GameObject torch = new GameObject("ShouDianTong");
+		torch.SetActive(false);
+		torch.transform.position = new Vector3(0, 1, 0);
+		new GameObject("dengPao").AddComponent<MeshRenderer>().transform.SetParent(torch.transform, false);
+		new GameObject("guangZhu").AddComponent<MeshRenderer>().transform.SetParent(torch.transform, false);
+		GameObject rayOrigin = new GameObject("ray");
+		rayOrigin.transform.SetParent(torch.transform, false);
+		_ShouDianTong_green_S script = torch.AddComponent<_ShouDianTong_green_S>();
+		script.dianTongRay = rayOrigin;
+		script.beamLight = torch.AddComponent<Light>();
+		// Two prism faces facing each other across the torch, so every bounce hits a prism again.
+		BoxCollider left = new GameObject("_wuLengJing_prism_50").AddComponent<BoxCollider>();
+		left.transform.position = new Vector3(-2, 1, 0);
+		BoxCollider right = new GameObject("_wuLengJing_prism_50").AddComponent<BoxCollider>();
+		right.transform.position = new Vector3(2, 1, 0);
+
+		torch.SetActive(true);
+		PlayerLoop.Step();
+		Assert.NotNull(GameObject.Find(torch.name + "_Lit27"));
+		Assert.Null(GameObject.Find(torch.name + "_Lit28"));
+
+		left.enabled = false;
+		right.enabled = false;
+		PlayerLoop.Step();
+		PlayerLoop.Step();
+		Assert.Null(GameObject.Find(torch.name + "_Lit0"));
+	}
 }
