@@ -212,13 +212,13 @@ public class phy_velverio_016 : MonoBehaviour
 
         // Each drawn pair shares one random color, with channels capped at 0.7 so it stays darker
         // than full brightness.
-        Transform linet = Instantiate(line, new Vector3(-tmpX, tmpY - 0.003f, 0f) + yuandian.position, Quaternion.identity);
+        Transform linet = Instantiate(line, new Vector3(-tmpX, tmpY - yuandian.position.y - 0.003f, 0f) + yuandian.position, Quaternion.identity);
         linelist.Add(linet);
         linet.localScale = new Vector3(linet.localScale.x, linet.localScale.y, distance);
         linet.LookAt(yuandian.position);
         // The segment starts at the guide point and is moved by half the offset toward yuandian;
         // 0.003 lowers it slightly, matching the drop in the start point.
-        linet.position += new Vector3(tmpX / 2f, (-tmpY + 0.003f) / 2f);
+        linet.position += new Vector3(tmpX / 2f, (-(tmpY - yuandian.position.y) + 0.003f) / 2f);
         linet.GetComponent<Renderer>().material.color = color;
 
         zhixian = Instantiate(jiantou, new Vector3(0.2f * Mathf.Cos(radRSJ), 0.2f * Mathf.Sin(radRSJ), 0) + yuandian.position, Quaternion.identity);
@@ -242,11 +242,11 @@ public class phy_velverio_016 : MonoBehaviour
         // Moves the reflected arrow forward by length along its facing.
         zhixian.position = ray.GetPoint(length);
 
-        linet = Instantiate(line, new Vector3(tmpX, tmpY - 0.003f, 0f) + yuandian.position, Quaternion.identity);
+        linet = Instantiate(line, new Vector3(tmpX, tmpY - yuandian.position.y - 0.003f, 0f) + yuandian.position, Quaternion.identity);
         linelist.Add(linet);
         linet.localScale = new Vector3(linet.localScale.x, linet.localScale.y, distance);
         linet.LookAt(yuandian.position);
-        linet.position += new Vector3(-tmpX / 2f, (-tmpY + 0.003f) / 2f);
+        linet.position += new Vector3(-tmpX / 2f, (-(tmpY - yuandian.position.y) + 0.003f) / 2f);
         linet.parent = zhi;
         linet.GetComponent<Renderer>().material.color = color;
     }
