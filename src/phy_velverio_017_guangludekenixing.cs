@@ -229,7 +229,7 @@ public class phy_velverio_017_guangludekenixing : MonoBehaviour
         tmp.GetChild(0).GetComponent<Renderer>().material.color = c;
 
         tmp2 = Instantiate(line,
-                           new Vector3(-tmpX, tmpY - 0.003f, 0) + yuandian.position
+                           new Vector3(-tmpX, tmpY - yuandian.position.y - 0.003f, 0) + yuandian.position
                            ,
                            Quaternion.identity
                            );
@@ -238,7 +238,7 @@ public class phy_velverio_017_guangludekenixing : MonoBehaviour
         tmp2.LookAt(yuandian.position);
         // The line was created at the ray end and aimed at the incidence point; this shift moves
         // its centre to the midpoint, so the scale by len spans the whole ray.
-        tmp2.position += new Vector3(tmpX / 2, (-tmpY + 0.003f) / 2);
+        tmp2.position += new Vector3(tmpX / 2, (-(tmpY - yuandian.position.y) + 0.003f) / 2);
         tmp2.GetComponent<Renderer>().material.color = c;
 
         tmp = Instantiate(jiantou,
@@ -252,14 +252,14 @@ public class phy_velverio_017_guangludekenixing : MonoBehaviour
         tmp.GetChild(0).GetComponent<Renderer>().material.color = c;
 
         tmp2 = Instantiate(line,
-                           new Vector3(tmpX, tmpY - 0.003f, 0) + yuandian.position
+                           new Vector3(tmpX, tmpY - yuandian.position.y - 0.003f, 0) + yuandian.position
                            ,
                            Quaternion.identity
                            );
         linelist.Add(tmp2);
         tmp2.localScale = new Vector3(tmp2.localScale.x, tmp2.localScale.y, len);
         tmp2.LookAt(yuandian.position);
-        tmp2.position += new Vector3(-tmpX / 2, (-tmpY + 0.003f) / 2);
+        tmp2.position += new Vector3(-tmpX / 2, (-(tmpY - yuandian.position.y) + 0.003f) / 2);
         tmp2.parent = zhi;
         tmp2.GetComponent<Renderer>().material.color = c;
     }
