@@ -38,7 +38,7 @@ public partial class duikongqihehuchuqitidetanjiu : MonoBehaviour
 
     public ParticleSystem qipao;
 
-    private int flg;
+    private int flg = 1;
 
     float deltz;
 
@@ -125,8 +125,8 @@ public partial class duikongqihehuchuqitidetanjiu : MonoBehaviour
             qipao.startLifetime = b;
         }
 
-        // flg starts at 0, so the arrows stay still until Update sets it; deltz is clamped to
-        // ±0.05 and flips flg at each end, so the arrows bob between the two limits.
+        // flg starts at 1, so the arrows move from the first frame; deltz is clamped to ±0.05 and
+        // flips flg at each end, so the arrows bob between the two limits.
         deltz += Time.deltaTime * flg * 0.25f;
         if (deltz >= 0.05f)
         {
