@@ -95,4 +95,72 @@ public class MiscSceneTests
 		PlayerLoop.Run(30);
 		Assert.InRange(demo.particleShuiLiu.main.startLifetime.constant, 1.4f, 1.49f);
 	}
+
+	[Fact]
+	public void TheFirstAddedTableRowIsRowFourRightOfTheThreeBuiltOnes()
+	{
+		PlayerLoop.Reset();
+		DataCtrl112 table = new GameObject("DataCtrl112").AddComponent<DataCtrl112>();
+		table.gmeContent = Ui<RectTransform>("Content").gameObject;
+		table.gmeLine1 = Ui<RectTransform>("1", table.gmeContent.transform).gameObject;
+		table.gmeLine2 = Ui<RectTransform>("2", table.gmeContent.transform).gameObject;
+		table.gmeLine3 = Ui<RectTransform>("3", table.gmeContent.transform).gameObject;
+		table.gmePerfabLine = Ui<RectTransform>("Line").gameObject;
+		Ui<Text>("Number", Ui<RectTransform>("aBxaqOjHKk", table.gmePerfabLine.transform));
+		PlayerLoop.Step();
+
+		table.Add();
+		Transform row = table.gmeContent.transform.GetChild(3);
+		Assert.Equal("4", row.name);
+		Assert.Equal("4", row.GetChild(0).GetChild(0).GetComponent<Text>().text);
+		Assert.Equal(108f, row.GetComponent<RectTransform>().anchoredPosition.x);
+		Assert.Equal(250f, table.gmeContent.GetComponent<RectTransform>().sizeDelta.x);
+	}
+
+	[Fact]
+	public void FlowArrows_AnArrowClonedAfterTheTemplateFadedStillTurnsRedBelowTheLine()
+	{
+		PlayerLoop.Reset();
+		new GameObject("miduyuwendu").AddComponent<miduyuwendu>().changeColorY = 0.5f;
+		GameObject template = new GameObject("JianTou");
+		template.SetActive(false);
+		template.transform.position = new Vector3(0f, 1f, 0f);
+		new GameObject("head").AddComponent<MeshRenderer>().transform.SetParent(template.transform);
+		new GameObject("tail").AddComponent<MeshRenderer>().transform.SetParent(template.transform);
+		template.AddComponent<JianTouCtrl060>().speed = 5f;
+		// The template arrow sits above the line, where it fades, for a few frames.
+		template.SetActive(true);
+		PlayerLoop.Run(10);
+
+		// The flow lines clone it as their paths grow; below the line the clone reddens by speed each frame.
+		GameObject arrow = UnityEngine.Object.Instantiate(template, Vector3.zero, Quaternion.identity);
+		PlayerLoop.Run(10);
+		Assert.Equal(50f / 255f, arrow.transform.GetChild(0).GetComponent<MeshRenderer>().material.GetColor("_Color").r, 4);
+	}
+
+	[Fact]
+	public void LawOfReflection_BothDrawnRaysAreCentredBetweenTheirMarkersAndTheRaisedOrigin()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MainCamera();
+		guangfanshedeguilv demo = new GameObject("guangfanshedeguilv").AddComponent<guangfanshedeguilv>();
+		demo.yuandian = new GameObject("yuandian").transform;
+		demo.yuandian.position = new Vector3(0f, 0.8f, 0f);
+		demo.linedot = new GameObject("linedot").transform;
+		demo.linedot2 = new GameObject("linedot2").transform;
+		demo.zhi = new GameObject("zhi").transform;
+		demo.fansheguangxian = new GameObject("fansheguangxian").transform;
+		demo.jiantou = new GameObject("jiantou").transform;
+		new GameObject("head").AddComponent<MeshRenderer>().transform.SetParent(demo.jiantou);
+		demo.line = new GameObject("line").AddComponent<MeshRenderer>().transform;
+		PlayerLoop.Step();
+
+		// The 30 degree rays end at the markers 0.3 to either side; each line sits halfway to the origin, less 0.0015.
+		demo.buttonclick2();
+		MeshRenderer[] lines = Array.FindAll(UnityEngine.Object.FindObjectsOfType<MeshRenderer>(), r => r.name == "line(Clone)");
+		Assert.Equal(2, lines.Length);
+		foreach (MeshRenderer line in lines)
+			Assert.Equal((demo.linedot.position.y + 0.8f) / 2f - 0.0015f, line.transform.position.y, 4);
+	}
 }
