@@ -270,5 +270,40 @@ namespace Lab.Tests
 			for (int i = 0; i < 3; i++) PlayerLoop.Step();
 			Assert.Equal(new[] { body, glass }, part.GetComponent<MeshRenderer>().sharedMaterials);
 		}
+
+		[Fact]
+		public void ATriggerPulledOnAButtonAndReleasedAfterThePointerLeftItDoesNotClickIt()
+		{
+			PlayerLoop.Reset();
+			CameraMain_S.IsChange = false;
+			try
+			{
+				GameObject canvas = VRCanvas();
+				GameObject rig = new GameObject("VRRig");
+				rig.SetActive(false);
+				JD_VR_Ctr ctr = Controller(rig);
+				ctr.HandModel.transform.position = new Vector3(0, 0.781f, 0);
+				rig.SetActive(true);
+				int clicks = 0;
+				GameObject buttonObject = new GameObject("Button");
+				buttonObject.AddComponent<Image>();
+				buttonObject.transform.SetParent(canvas.transform, false);
+				buttonObject.AddComponent<Button>().onClick.AddListener(() => clicks++);
+				ctr.uiInteractAction.SetState(true);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+
+				// Still held, the pointer moves 0.5 m to the right, off the button, before the release.
+				ctr.HandModel.transform.position += new Vector3(0.5f, 0, 0);
+				PlayerLoop.Step();
+				ctr.uiInteractAction.SetState(false);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+				Assert.Equal(0, clicks);
+			}
+			finally
+			{
+				CameraMain_S.IsChange = false;
+				ShowLine.isTriggerPressed = false;
+			}
+		}
 	}
 }
