@@ -59,4 +59,21 @@ public class MiscUiTests
 		board.OnButtonUndoClick();
 		Assert.Empty(board.drawObjs);
 	}
+
+	[Fact]
+	public void PanelShow_APressOnThePanelInAFrameWithoutAFixedStepIsTakenByThePanel()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		RectTransform panel = new GameObject("PanelShow").AddComponent<RectTransform>();
+		panel.sizeDelta = new Vector2(100, 100);
+		panel.position = new Vector3(200, 200, 0);
+		panel.gameObject.AddComponent<_PanelShow_S>();
+		// 60 frames and 50 fixed steps a second: the 7th frame runs no fixed step.
+		for (int i = 0; i < 6; i++) PlayerLoop.Step();
+		Input.SetMousePosition(new Vector3(210, 190, 0));
+		Input.SetMouseButton(0, true);
+		PlayerLoop.Step();
+		Assert.True(Lab3D.isMouseCtrlButton);
+	}
 }
