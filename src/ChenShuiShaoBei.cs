@@ -10,7 +10,7 @@ public class chenshuishaobei : MonoBehaviour {
     /// </summary>
     private void Awake()
     {
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         gmeObjMain.name = "" + Lab3D.ObjNameNO++;
         labObj = new LabObject();
 
