@@ -7,9 +7,7 @@ public class _AoTouJing_1_S : MonoBehaviour
 
     void Awake()
     {
-        // Finds the object by its own name, so this must run before the rename below; a duplicate
-        // name could return a different object.
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         // Renames the object with an incrementing counter so every placed lens gets a distinct
         // name; the LabObject records the new name, not the prefab's.
         gmeObjMain.name = Lab3DStrs._NameHead_ + (Lab3D.ObjNameNO++);
