@@ -21,7 +21,7 @@ public class _DianJianDDDZ_S : MonoBehaviour {
         tranCtrl.gameObject = this.gameObject;
         Lab3D.tranCtrls.Add(tranCtrl);
 
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         gmeObjMain.name = "电键" + Lab3D.ObjNameNO++;
         labObj = new LabObject();
         labObj.name = gmeObjMain.name;
