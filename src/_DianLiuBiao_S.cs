@@ -21,7 +21,7 @@ public class _DianLiuBiao_S : MonoBehaviour {
         tranCtrl.gameObject = this.gameObject;
         Lab3D.tranCtrls.Add(tranCtrl);
 
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         gmeObjMain.name = "电流表" + Lab3D.ObjNameNO++;
         labObj = new LabObject();
         labObj.name = gmeObjMain.name;
