@@ -25,7 +25,7 @@ public class _DianLiuJi_S : MonoBehaviour
         tranCtrl.isCheckMinMax = false;//minTran and maxTran
         Lab3D.tranCtrls.Add(tranCtrl);
         //-----------------------------单独控制-----------------------
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         // The shared counter is post-incremented, so each prop spawned in the scene gets a
         // distinct numbered name, and this runs before the name is copied into the record.
         gmeObjMain.name = "电流计" + Lab3D.ObjNameNO++;//没有自命名，用默认
