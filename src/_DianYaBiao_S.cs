@@ -24,7 +24,7 @@ public class _DianYaBiao_S : MonoBehaviour
         tranCtrl.isCheckMinMax = false;//minTran and maxTran
         Lab3D.tranCtrls.Add(tranCtrl);
         //-----------------------------单独控制-----------------------
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         // The counter is shared with the ammeter, so the numbers stay unique across both kinds of
         // prop.
         gmeObjMain.name = "电压表" + Lab3D.ObjNameNO++;//没有自命名，用默认
