@@ -16,9 +16,9 @@ public class _FaMaXiang_S : MonoBehaviour
 
     void Awake()
     {
-        // This renames the scene object found by this object's name to a numbered name, using a
-        // shared counter, so later lookups by name stay distinct.
-        gmeObjMain = GameObject.Find(gameObject.name);
+        // This renames this object to a numbered name, using a shared counter, so later lookups by
+        // name stay distinct.
+        gmeObjMain = gameObject;
         gmeObjMain.name = "灭火相" + Lab3D.ObjNameNO++;
 
         // Each slot anchor is the first child whose name starts with the given prefix.
