@@ -31,7 +31,7 @@ public class _JiDanS : MonoBehaviour
   private void Awake()
   {
     #region MyRegion
-    gmeObjMain = GameObject.Find(gameObject.name);
+    gmeObjMain = gameObject;
     gmeObjMain.name = KX0HrYNeb(57586) + Lab3D.ObjNameNO++;
     #endregion
 
