@@ -16,9 +16,7 @@ public class _ShuiCao_S : MonoBehaviour
     [MethodImpl(MethodImplOptions.NoInlining)]
     void Awake()
     {
-        // Find runs before the rename, so it looks up the name the object had on entering the
-        // scene.
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
 
         // The renamed object keeps a unique suffix because Lab3D.ObjNameNO is post-incremented on
         // each spawn.
