@@ -11,11 +11,9 @@ public class _SphereS : MonoBehaviour
 
     void Awake()
     {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         labObj = new LabObject();
         labObj.gmeObj = gmeObjMain;
-        // The lookup above runs before the counter suffix is added, so it finds the object by its
-        // scene name.
         gmeObjMain.name = name + Lab3D.ObjNameNO++;
         labObj.name = gmeObjMain.name;
 
