@@ -15,7 +15,7 @@ public class _TCBoxA_S : MonoBehaviour
         Lab3D.LinkByProperty linkByProperty = new Lab3D.LinkByProperty();
 
         //插入控制对象
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         // The scene object is renamed with a running counter so each copy gets a unique name; the
         // stored name is read back after this.
         gmeObjMain.name = "OPBoxA" + Lab3D.ObjNameNO++;
