@@ -13,12 +13,11 @@ public class _kaTongJueSeS : MonoBehaviour
     void Awake()
     {
         
-            gmeObjMain = GameObject.Find(name);
+            gmeObjMain = gameObject;
 
             labObj = new LabObject();
             labObj.gmeObj = gmeObjMain;
-            // The counter suffix keeps names unique across instances; the lookup above runs first
-            // because it still uses the unsuffixed name.
+            // The counter suffix keeps names unique across instances.
             gmeObjMain.name = name + Lab3D.ObjNameNO++;
             labObj.name = gmeObjMain.name;
 
