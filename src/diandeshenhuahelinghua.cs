@@ -32,7 +32,7 @@ public class diandeshenhuahelinghua : MonoBehaviour
     // Awake is called when the script instance is being loaded.
     void Awake()
     {
-        gmeObjMain = GameObject.Find(this.name);
+        gmeObjMain = this.gameObject;
         labObj = new LabObject();
 
         labObj.gmeObj = gmeObjMain;
