@@ -72,9 +72,8 @@ public class dianliuyuedadiancitiecixingyueqiang_huakuai : MonoBehaviour {
         labObj.limitPXType = 2;
         labObj.limitMinEulerAngles = new Vector3(0, 0, 0);
 
-        // The object is found by its own name and then renamed with a running number, so later
-        // lookups must use the new name.
-        gmeObjMain = GameObject.Find(this.name);
+        // The object is renamed with a running number, so later lookups must use the new name.
+        gmeObjMain = this.gameObject;
         gmeObjMain.name = "gmeObjMain" + (Lab3D.ObjNameNO++);
         labObj.name = gmeObjMain.name;
         labObj.gmeObj = gmeObjMain;
