@@ -46,7 +46,7 @@ public partial class fenzijianyouyingli : MonoBehaviour {
     public Transform transQian1;
 
     private void Awake() {
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
         gmeObjMain.name = KX0HrYNeb.KX0HrYNeb(49140) + Lab3D.ObjNameNO++;
         labObj = new LabObject();
         labObj.gmeObj = gmeObjMain;
