@@ -16,7 +16,7 @@ public partial class tanjiuerlipinghendetiaojian_gm : MonoBehaviour
 		Lab3D.labObjs.Add (labObj);
 		labObj.eulerAngles0 = transform.eulerAngles;
 		labObj.position0 = transform.position;
-		gmeObjMain = GameObject.Find (this.name);
+		gmeObjMain = this.gameObject;
 		labObj.gmeObj = gmeObjMain;
 		labObj.isCastShadows = true;
 		labObj.scale0 = transform.localScale;
