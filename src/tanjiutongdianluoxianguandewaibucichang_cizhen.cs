@@ -10,9 +10,7 @@ public class tanjiutongdianluoxianguandewaibucichang_cizhen : MonoBehaviour {
     public LensFlare dengpao;
     void Awake()
     {
-        // Finds by its own name, so another object with the same name earlier in the hierarchy
-        // would be registered instead.
-        gmeObjMain = GameObject.Find(name);
+        gmeObjMain = gameObject;
 
         labObj = new LabObject();
 
