@@ -9,9 +9,7 @@ public class tanjiuxzztduizhiliangshifouyouyingxiang : MonoBehaviour
 
 	private void Awake()
 	{
-		// Find by name returns the first object with this name, which may not be this one if names
-		// repeat.
-		gmeObjMain = GameObject.Find(name);
+		gmeObjMain = gameObject;
 
 		labObj = new LabObject();
 		labObj.gmeObj = gmeObjMain;
