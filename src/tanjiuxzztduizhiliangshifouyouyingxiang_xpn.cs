@@ -24,7 +24,7 @@ public GameObject gmeShaoBei;
     linkToProperty.yRevType=1;
 
     // 物理物体 <<<<<<<<
-    gmeObjMain = GameObject.Find(this.name);
+    gmeObjMain = this.gameObject;
     labObj = new LabObject();
     labObj.gmeObj = gmeObjMain;
     // The initial pose captured here is what Start restores, so later edits to the transform in
