@@ -22,9 +22,8 @@ public partial class yandianqikeyixianshiwutishifoudaidian : MonoBehaviour
     private LabObject labObj;
     void Awake()
     {
-        // Looks up the object by this component's own name, then renames it so later instances get
-        // distinct numbered names from Lab3D.ObjNameNO.
-        this.gmeObjMain = GameObject.Find(this.name);
+        // Renames this object so later instances get distinct numbered names from Lab3D.ObjNameNO.
+        this.gmeObjMain = this.gameObject;
         this.gmeObjMain.name = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(41154) + Lab3D.ObjNameNO++;
         this.labObj = new LabObject();
         this.labObj.gmeObj = this.gmeObjMain;
