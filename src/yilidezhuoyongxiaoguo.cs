@@ -35,9 +35,8 @@ public class yilidezhuoyongxiaoguo : MonoBehaviour
 
     void Awake()
     {
-        // This must run before the rename below, because the lookup uses the current name. The
-        // counter then gives each instance a unique name.
-        gmeObjMain = GameObject.Find(gameObject.name);
+        // The counter gives each instance a unique name.
+        gmeObjMain = gameObject;
         gmeObjMain.name = "_" + Lab3D.ObjNameNO++;
         rigidSelf = gameObject.GetComponent<Rigidbody>();
     }
