@@ -40,7 +40,7 @@ public partial class zizitaiyangnengresuiqi : MonoBehaviour
     {
         // The object is renamed with a rising counter so that several instances stay distinct in
         // Lab3D.labObjs.
-        gmeObjMain = GameObject.Find(base.name);
+        gmeObjMain = base.gameObject;
 
         gmeObjMain.name = "gmeObj_yangqiBPQ" + (Lab3D.ObjNameNO++);
 
