@@ -154,4 +154,19 @@ public class Lab3DTests
 		labObj.linkToPropertys.Add(linkToProperty);
 		return labObj;
 	}
+
+	[Fact]
+	public void NormalObj_OfTwoObjectsWithOneName_RegistersItsOwnObject()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		GameObject other = new GameObject("Npc");
+		GameObject gmeObj = new GameObject("Npc");
+		gmeObj.AddComponent<Rigidbody>();
+		gmeObj.AddComponent<_NormalObj>();
+		PlayerLoop.Step();
+
+		Assert.Same(gmeObj, Lab3D.labObjs[0].gmeObj);
+		Assert.Equal("Npc", other.name);
+	}
 }
