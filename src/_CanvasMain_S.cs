@@ -930,10 +930,9 @@ public class _CanvasMain_S : MonoBehaviour {
             dialog.maxFileTitle = dialog.fileTitle.Length;
             dialog.defExt = "PNG";//显示文件的类型
             /*
-                OFN_EXPLORER | OFN_FILEMUSTEXIST | OFN_PATHMUSTEXIST |
-                OFN_ALLOWMULTISELECT | OFN_NOCHANGEDIR
+                OFN_EXPLORER | OFN_PATHMUSTEXIST | OFN_NOCHANGEDIR
             */
-            dialog.flags = 0x00080000 | 0x00001000 | 0x00000800 | 0x00000200 | 0x00000008;
+            dialog.flags = 0x00080000 | 0x00000800 | 0x00000008;
         }
         if (WinDll.GetSaveFileName(dialog) == true)
         {
