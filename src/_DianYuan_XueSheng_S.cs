@@ -18,8 +18,8 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
     float overloadT = 0;
     float time = 0;
     float w;
-    float dcu, dci, resistance_dcr, dcOverA;
-    float acu, aci, resistance_acr, acOverA;
+    float dcu, dci = float.MaxValue, resistance_dcr, dcOverA;
+    float acu, aci = float.MaxValue, resistance_acr, acOverA;
     float userValue;
     ElecPropertyItemDropdown itemGear;
     ElecPropertyItemToggle itemOn;
