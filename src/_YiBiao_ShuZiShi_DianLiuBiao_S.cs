@@ -25,7 +25,7 @@ public class _YiBiao_ShuZiShi_DianLiuBiao_S : ElectricsDevice
     //电流
     float current = 0f;
     //超量程电流
-    float over_i;
+    float over_i = float.MaxValue;
 
 
     [MethodImpl(MethodImplOptions.NoInlining)]
