@@ -302,10 +302,10 @@ public class _Lab3DTextObject_S : MonoBehaviour {
 			{
 				continue;
 			}
-			// Throws if a variable's value is not a valid float in the current culture. Only keys
-			// that appear in the text are parsed.
-			float SValue = float.Parse(LabProgram.BLs[num].strValue);
-			string strValue = SValue.ToString(Lab3D.strNumberRule);
+			// A variable whose value is not numeric is shown as its text.
+			float SValue;
+			string strValue = LabProgram.BLs[num].strValue;
+			if (float.TryParse(strValue, out SValue)) strValue = SValue.ToString(Lab3D.strNumberRule);
 			text = text.Replace(strKey, strValue);
 		}
 		textMeshNow.text = text;
