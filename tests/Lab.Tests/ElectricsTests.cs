@@ -475,4 +475,22 @@ public class ElectricsTests
 
 		Assert.Equal(360f + 22.2f - 6f / 15002f / 0.001f * 66.6f, meter.transform.Find("Chart/Point").localEulerAngles.z, 1);
 	}
+
+	[Fact]
+	public void FreshBatteryWithOnlyItsVoltageAndResistanceSet_DrivesTheResistorInsteadOfBurningOut()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "2.5", "100");
+		PutDevice<_DianYuan_GanDianChi_1D5V_4_S>(2);
+		_DianYuan_GanDianChi_1D5V_4_S battery = Device<_DianYuan_GanDianChi_1D5V_4_S>();
+		// 1.5 V with 0.5 ohm inside; the current limit stays as the new battery has it.
+		ApplyPanel(battery, 1.5f, 0.5f);
+		Wire(run, battery, 0, resistor, 0);
+		Wire(run, resistor, 1, battery, 1);
+		PlayerLoop.Run(3);
+
+		Assert.False(battery.IsBurnout());
+		Assert.Equal(0.5f, Mathf.Abs(resistor.cells[0].i), 4);
+	}
 }
