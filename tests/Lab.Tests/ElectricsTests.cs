@@ -435,14 +435,16 @@ public class ElectricsTests
 	}
 
 	[Fact]
-	public void FreshResistorWithOnlyItsResistanceSet_CarriesTheCurrentInsteadOfBurningOut()
+	public void FreshResistorRenamedWithOnlyItsResistanceSet_CarriesTheCurrentAndItsVariablesFollowTheNewName()
 	{
 		RunElectrics_S run = MakeLab();
 		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
 		SetSource(source, 6, 2);
 		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
-		// Only the resistance is typed; the rated current stays as the new part has it.
+		string oldName = resistor.labObj.showName;
+		// The name and the resistance are typed; the rated current stays as the new part has it.
 		_CommonPropertySetting_S form = OpenForm(resistor);
+		form.gmeContent.transform.GetChild(0).GetComponentInChildren<InputField>().text = "R9";
 		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = "10";
 		form.OnButtonOkClick();
 		PlayerLoop.Step();
@@ -452,6 +454,8 @@ public class ElectricsTests
 
 		Assert.False(resistor.labObj.boolDates[1]);
 		Assert.Equal(0.5f, Mathf.Abs(resistor.cells[0].i), 4);
+		Assert.DoesNotContain(LabProgram.BLs, bl => bl.name.StartsWith(oldName + "_"));
+		Assert.Equal(0.5f, float.Parse(LabProgram.BLs.Find(bl => bl.name == "R9_I").strValue), 4);
 	}
 
 	[Fact]
