@@ -104,10 +104,10 @@ public class SellaViaHomeServer_S : MonoBehaviour
 
             if (recvStr.StartsWith("showmessage"))
             {
-                isShowMessage = true;
                 string strMsg = recvStr.Substring(recvStr.IndexOf((char)19) + 1, recvStr.LastIndexOf((char)19) - recvStr.IndexOf((char)19) - 1);
                 strTitle = "提示";
                 strMessage = strMsg;
+                isShowMessage = true;
             }
             else if (recvStr.StartsWith("version"))
             {
@@ -116,10 +116,10 @@ public class SellaViaHomeServer_S : MonoBehaviour
                 DateTime dtVersion = Convert.ToDateTime(Lab3D.strVersionDate, FMT);
                 if (Convert.ToDateTime(recvStr.Substring(recvStr.Length - 11, 11), FMT) > dtVersion)
                 {
-                    isShowMessage = true;
                     string strMsg = recvStr.Substring(recvStr.IndexOf((char)19) + 1, recvStr.LastIndexOf((char)19) - recvStr.IndexOf((char)19) - 1);
                     strTitle = "提示";
                     strMessage = strMsg;
+                    isShowMessage = true;
                 }
             }
 
