@@ -328,4 +328,173 @@ public class ElectricsTests
 		copy.Copy(loaded);
 		Assert.Same(copy.elecObjs[1], copy.wireObjs[0].JXZ_To_ElecObj);
 	}
+
+	// A device's property panel applied with these numbers in its rows after the name, as the form's OK writes them.
+	static void ApplyPanel(ElectricsDevice device, params float[] values)
+	{
+		device.gameObject.SendMessage("SetPropertyPanel");
+		for (int i = 0; i < values.Length; i++) Lab3D.propertySets[i + 1].fProperty = values[i];
+		device.gameObject.SendMessage("ApplyPropertyPanel");
+	}
+
+	// A 1.5 V battery with 0.5 ohm inside and a 1 A limit, burnt out by the 1.5 A through a 0.5 ohm resistor.
+	static _DianYuan_GanDianChi_1D5V_4_S BurntBattery(RunElectrics_S run, out _DianZu_DingZhi_S resistor)
+	{
+		PutDevice<_DianYuan_GanDianChi_1D5V_4_S>(2);
+		_DianYuan_GanDianChi_1D5V_4_S battery = Device<_DianYuan_GanDianChi_1D5V_4_S>();
+		ApplyPanel(battery, 1.5f, 0.5f, 1);
+		resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "0.5", "100");
+		Wire(run, battery, 0, resistor, 0);
+		Wire(run, resistor, 1, battery, 1);
+		PlayerLoop.Run(3);
+		Assert.True(battery.IsBurnout());
+		return battery;
+	}
+
+	[Fact]
+	public void BurntBattery_StaysOutOfTheCircuitWhenItsPanelIsAppliedAgain()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_GanDianChi_1D5V_4_S battery = BurntBattery(run, out _DianZu_DingZhi_S resistor);
+		ApplyPanel(battery, 1.5f, 0.5f, 1);
+		PlayerLoop.Run(3);
+		Assert.Equal(0, resistor.cells[0].i, 6);
+	}
+
+	[Fact]
+	public void BatterySavedBurntOut_LoadsOutOfTheCircuit()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_GanDianChi_1D5V_4_S saved = BurntBattery(run, out _DianZu_DingZhi_S resistor);
+		// As the loader does: the prefab instantiated, the saved record copied onto it before its Start.
+		Lab3D.isLoading = true;
+		_DianYuan_GanDianChi_1D5V_4_S battery = ((GameObject)Object.Instantiate(Resources.Load(saved.labObj.prefabName))).GetComponent<_DianYuan_GanDianChi_1D5V_4_S>();
+		battery.labObj.Copy(saved.labObj);
+		Lab3D.isLoading = false;
+		Object.Destroy(saved.gameObject);
+		PlayerLoop.Step();
+		Wire(run, battery, 0, resistor, 0);
+		Wire(run, resistor, 1, battery, 1);
+		PlayerLoop.Run(3);
+		Assert.True(battery.IsBurnout());
+		Assert.Equal(0, resistor.cells[0].i, 6);
+	}
+
+	[Fact]
+	public void Motor_TheResistanceSetInItsPanelDrivesTheCurrent()
+	{
+		RunElectrics_S run = MakeLab();
+		Child(PutDevice<_DianCi_ZhiLiuDianDongJi_S>(2).gameObject, "ZhuanZi");
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_DianCi_ZhiLiuDianDongJi_S motor = Device<_DianCi_ZhiLiuDianDongJi_S>();
+		// 10 ohm, pointer speed 1, damping 1, starting at 100 A, burning above 100 A.
+		ApplyPanel(motor, 10, 1, 1, 100, 100);
+		Wire(run, source, 0, motor, 0);
+		Wire(run, motor, 1, source, 1);
+		PlayerLoop.Run(3);
+		Assert.Equal(0.5f, Mathf.Abs(motor.cells[0].i), 4);
+	}
+
+	[Fact]
+	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
+	{
+		RunElectrics_S run = MakeLab();
+		string file = Path.Combine(Path.GetTempPath(), System.Guid.NewGuid() + ".snp");
+		try
+		{
+			Assert.True(run.SaveToFileKernel(file));
+			// The header and the version are there, the canvas scale breaks off.
+			File.WriteAllBytes(file, File.ReadAllBytes(file)[..12]);
+			Assert.False(run.LoadFromFileKernel(file));
+		}
+		finally
+		{
+			File.Delete(file);
+		}
+		Assert.False(Lab3D.isLoading);
+	}
+
+	[Fact]
+	public void WithNoWireLayerInTheScene_TheLabMakesItFromItsPrefab()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		ElectricsCommon.discoveryNotes = new DiscoveryNotes();
+		Frames.MainCamera();
+		new GameObject("CanvasMain").AddComponent<RectTransform>();
+		GameObject prefab = new GameObject(ElectricsDef.Obj_WireLayer);
+		Resources.Put(Lab3D.ResPath_ElectricsObjects + "/" + ElectricsDef.Obj_WireLayer, prefab);
+		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
+		PlayerLoop.Step();
+
+		Assert.NotNull(run.gmeObjLayerForCreateElecWire);
+		Assert.NotSame(prefab, run.gmeObjLayerForCreateElecWire);
+		Assert.False(run.gmeObjLayerForCreateElecWire.activeSelf);
+	}
+
+	[Fact]
+	public void FreshResistorRenamedWithOnlyItsResistanceSet_CarriesTheCurrentAndItsVariablesFollowTheNewName()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		string oldName = resistor.labObj.showName;
+		// The name and the resistance are typed; the rated current stays as the new part has it.
+		_CommonPropertySetting_S form = OpenForm(resistor);
+		form.gmeContent.transform.GetChild(0).GetComponentInChildren<InputField>().text = "R9";
+		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = "10";
+		form.OnButtonOkClick();
+		PlayerLoop.Step();
+		Wire(run, source, 0, resistor, 0);
+		Wire(run, resistor, 1, source, 1);
+		PlayerLoop.Run(3);
+
+		Assert.False(resistor.labObj.boolDates[1]);
+		Assert.Equal(0.5f, Mathf.Abs(resistor.cells[0].i), 4);
+		Assert.DoesNotContain(LabProgram.BLs, bl => bl.name.StartsWith(oldName + "_"));
+		Assert.Equal(0.5f, float.Parse(LabProgram.BLs.Find(bl => bl.name == "R9_I").strValue), 4);
+	}
+
+	[Fact]
+	public void PointerVoltmeter_ARangeOfZeroThenBackToOneMilliampere_PointsWhereItsCurrentSaysAgain()
+	{
+		RunElectrics_S run = MakeLab();
+		_YiBiao_ZhiZhengShi_DianYaBiao_S meter = Device<_YiBiao_ZhiZhengShi_DianYaBiao_S>();
+		// The range is set to 0 (the needle goes on moving at zero current), then back to 1 mA.
+		foreach (string range in new[] { "0", "1" })
+		{
+			_CommonPropertySetting_S form = OpenForm(meter);
+			form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = range;
+			form.OnButtonOkClick();
+			PlayerLoop.Run(50);
+		}
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		Wire(run, meter, 2, source, 1);
+		Wire(run, source, 0, meter, 0);
+		PlayerLoop.Run(300);
+
+		Assert.Equal(360f + 22.2f - 6f / 15002f / 0.001f * 66.6f, meter.transform.Find("Chart/Point").localEulerAngles.z, 1);
+	}
+
+	[Fact]
+	public void FreshBatteryWithOnlyItsVoltageAndResistanceSet_DrivesTheResistorInsteadOfBurningOut()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "2.5", "100");
+		PutDevice<_DianYuan_GanDianChi_1D5V_4_S>(2);
+		_DianYuan_GanDianChi_1D5V_4_S battery = Device<_DianYuan_GanDianChi_1D5V_4_S>();
+		// 1.5 V with 0.5 ohm inside; the current limit stays as the new battery has it.
+		ApplyPanel(battery, 1.5f, 0.5f);
+		Wire(run, battery, 0, resistor, 0);
+		Wire(run, resistor, 1, battery, 1);
+		PlayerLoop.Run(3);
+
+		Assert.False(battery.IsBurnout());
+		Assert.Equal(0.5f, Mathf.Abs(resistor.cells[0].i), 4);
+	}
 }

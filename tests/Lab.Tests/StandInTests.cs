@@ -228,5 +228,82 @@ namespace Lab.Tests
 				ShowLine.isTriggerPressed = false;
 			}
 		}
+
+		[Fact]
+		public void WhileThePadIsHeldTheArcsDashThatReachesTheFloorIsShown()
+		{
+			PlayerLoop.Reset();
+			GameObject rig = new GameObject("VRRig");
+			rig.SetActive(false);
+			JD_VR_Ctr ctr = Controller(rig);
+			// Held level at 1.2 m over a floor at 0: the arc meets it about 2 m ahead, within its first dash and gap.
+			ctr.HandModel.transform.position = new Vector3(0, 1.2f, 0);
+			BoxCollider floor = new GameObject("Floor").AddComponent<BoxCollider>();
+			floor.size = new Vector3(20, 1, 20);
+			floor.transform.position = new Vector3(0, -0.5f, 0);
+			ctr.arcDuration = 1;
+			ctr.Line_Parent = new GameObject("Line_Parent");
+			ctr.BiaoDian = new GameObject("BiaoDian");
+			ctr.HeadCamer = new GameObject("Camera (head)");
+			ctr.HeadCamer.transform.SetParent(rig.transform, false);
+			rig.SetActive(true);
+			ctr.touchPos.SetAxis(new Vector2(0, 1));
+			ctr.touch.SetState(true);
+			ctr.hapticAction.SetState(true);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			LineRenderer[] dashes = ctr.Line_Parent.GetComponentsInChildren<LineRenderer>();
+			ctr.hapticAction.SetState(false);
+			ctr.touch.SetState(false);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			Assert.Contains(dashes, d => d.enabled);
+		}
+
+		[Fact]
+		public void AVRHighlightOnAPartThatIsNotPointedAtLeavesItsOwnMaterialsAlone()
+		{
+			PlayerLoop.Reset();
+			ShowLine.ObjInSelecting = null;
+			GameObject part = new GameObject("Part");
+			Material body = new Material((Shader)null), glass = new Material((Shader)null);
+			part.AddComponent<MeshRenderer>().sharedMaterials = new[] { body, glass };
+			part.AddComponent<VR_Hight>();
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			Assert.Equal(new[] { body, glass }, part.GetComponent<MeshRenderer>().sharedMaterials);
+		}
+
+		[Fact]
+		public void ATriggerPulledOnAButtonAndReleasedAfterThePointerLeftItDoesNotClickIt()
+		{
+			PlayerLoop.Reset();
+			CameraMain_S.IsChange = false;
+			try
+			{
+				GameObject canvas = VRCanvas();
+				GameObject rig = new GameObject("VRRig");
+				rig.SetActive(false);
+				JD_VR_Ctr ctr = Controller(rig);
+				ctr.HandModel.transform.position = new Vector3(0, 0.781f, 0);
+				rig.SetActive(true);
+				int clicks = 0;
+				GameObject buttonObject = new GameObject("Button");
+				buttonObject.AddComponent<Image>();
+				buttonObject.transform.SetParent(canvas.transform, false);
+				buttonObject.AddComponent<Button>().onClick.AddListener(() => clicks++);
+				ctr.uiInteractAction.SetState(true);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+
+				// Still held, the pointer moves 0.5 m to the right, off the button, before the release.
+				ctr.HandModel.transform.position += new Vector3(0.5f, 0, 0);
+				PlayerLoop.Step();
+				ctr.uiInteractAction.SetState(false);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+				Assert.Equal(0, clicks);
+			}
+			finally
+			{
+				CameraMain_S.IsChange = false;
+				ShowLine.isTriggerPressed = false;
+			}
+		}
 	}
 }
