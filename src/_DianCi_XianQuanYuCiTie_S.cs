@@ -124,8 +124,8 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         SetParamText();
         SetShowParam(isShowParam);
 
-        // The variable names are showName plus a suffix; a rename in the panel renames them too
-        // (LabProgram.Change_Name_In_BLs), so the lookups below, which match on the prefix, still find them.
+        // The variable names are showName plus a suffix. Renaming the device later leaves these
+        // entries under the old name, since the lookups below match on the prefix.
         LabProgram.BLs.Add(new LabProgram.BL { strType = "Digit", name = labObj.showName + "_Rt", strNote = StrRes.txt_CiTieDianZuZhi, strInitValue = resistance.ToString(), strValue = resistance.ToString() });
         //电流
         LabProgram.BLs.Add(new LabProgram.BL { strType = "Digit", name = labObj.showName + "_i", strNote = StrRes.txt_XiaChaRuDianLiuZhi, strInitValue = (cells[0].i).ToString(), strValue = cells[0].i.ToString() });
