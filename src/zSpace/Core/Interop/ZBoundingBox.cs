@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace cytaVio.Core.Interop
+namespace zSpace.Core.Interop
 {
     [StructLayout(LayoutKind.Explicit, Pack = 8)]
     public struct ZBoundingBox

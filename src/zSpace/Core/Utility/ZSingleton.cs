@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace cytaVio.Core.Utility
+namespace zSpace.Core.Utility
 {
     /***************************************************************************
      *  Represents a generic Singleton that is instantiated from a gameobject.

@@ -1,4 +1,4 @@
-namespace cytaVio.Core.Sdk
+namespace zSpace.Core.Sdk
 {
     public enum ZDisplayType : int
     {
@@ -7,6 +7,6 @@ namespace cytaVio.Core.Sdk
         /// </summary>
         Unknown = -1,
         Generic = 0,
-        cytaVio = 1,
+        zSpace = 1,
     }
 }

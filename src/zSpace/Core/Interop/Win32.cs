@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
 
-namespace cytaVio.Core.Interop
+namespace zSpace.Core.Interop
 {
     public static class Win32
     {

@@ -1,4 +1,4 @@
-namespace cytaVio.Core.Sdk
+namespace zSpace.Core.Sdk
 {
     public enum ZPluginEvent
     {

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace cytaVio.Core.Interop
+namespace zSpace.Core.Interop
 {
     [StructLayout(LayoutKind.Sequential, Pack = 4)]
     public struct ZVector3

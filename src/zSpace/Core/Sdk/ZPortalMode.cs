@@ -1,6 +1,6 @@
 using System;
 
-namespace cytaVio.Core.Sdk
+namespace zSpace.Core.Sdk
 {
     [Flags]
     public enum ZPortalMode : int

@@ -1,4 +1,4 @@
-namespace cytaVio.Core.Sdk
+namespace zSpace.Core.Sdk
 {
     /// <summary>
     /// These explicit ints cross into native code, so do not renumber them.
