@@ -50,7 +50,7 @@ namespace Valve.VR
 	}
 }
 
-// The camera-side components are used without a namespace (CameraMain_S.7.cs), as in the plugin's older releases.
+// The camera-side components are used without a namespace (CameraMain_S.EventHandlers.cs), as in the plugin's older releases.
 public class SteamVR_Settings
 {
 	public static SteamVR_Settings instance { get; } = new SteamVR_Settings();
