@@ -1,7 +1,8 @@
 using TextTable;
 
-// Lookups that name their text by an encoded string or by name alone (the box pieces _AnHe_S.13/.14,
-// the scene titles); no number is known for them, so each reads TextLookup entry 0.
+// Lookups that name their text by an encoded string or by name alone (the box pieces
+// _AnHe_S.TopOutgoingLines/.BottomOutgoingLines, the scene titles); no number is known for them, so
+// each reads TextLookup entry 0.
 public static class business
 {
     public static string c(string s) => TextLookup.Get(0);
