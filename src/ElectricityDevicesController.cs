@@ -24,7 +24,7 @@ public class ElecOperationItem
             do
             {
                 tmp = this.Action;
-                System.Action combine = (System.Action)System.Delegate.Combine(tmp, (System.Action)value);
+                System.Action combine = (System.Action)System.Delegate.Combine(tmp, value);
                 compare = tmp;
                 tmp = System.Threading.Interlocked.CompareExchange(
                     ref this.Action, combine, compare
@@ -41,7 +41,7 @@ public class ElecOperationItem
             do
             {
                 tmp = this.Action;
-                System.Action remove = (System.Action)System.Delegate.Remove(tmp, (System.Action)value);
+                System.Action remove = (System.Action)System.Delegate.Remove(tmp, value);
                 compare = tmp;
                 tmp = System.Threading.Interlocked.CompareExchange(
                     ref this.Action, remove, compare

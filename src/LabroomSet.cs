@@ -17,7 +17,7 @@ public class LabroomSet : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void Start()
 	{
-		((Component)this.light_Sun).gameObject.SetActive(true);
+		this.light_Sun.gameObject.SetActive(true);
 		this.gmeOutSide.SetActive(true);
 		// Assigns a shared material asset, so shader and colour changes below also affect other
 		// renderers that use these materials.
@@ -50,7 +50,7 @@ public class LabroomSet : MonoBehaviour
 		this.Logo_JALTAZO.SetActive(false);
 		// If this object's name contains the looked-up string, the lab outside object stays in its
 		// current state.
-		if (((UnityEngine.Object)base.gameObject).name.IndexOf(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3898)) != -1)
+		if (base.gameObject.name.IndexOf(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3898)) != -1)
 		{
 			return;
 		}

@@ -165,7 +165,7 @@ public class LineCtrl060 : MonoBehaviour {
             // 12, 24 and 36.
             if (i % 12 == 0)
             {
-                GameObject gmeInstant = (GameObject)Instantiate(gmeJianTou);
+                GameObject gmeInstant = Instantiate(gmeJianTou);
                 gmeInstant.transform.SetParent(gmeCurvyClonePath.transform.GetChild(i));
                 gmeInstant.transform.GetChild(0).gameObject.SetActive(miduyuwendu.instance.isShowShiYiTu);
                 gmeInstant.transform.GetChild(1).gameObject.SetActive(miduyuwendu.instance.isShowShiYiTu);
@@ -184,7 +184,7 @@ public class LineCtrl060 : MonoBehaviour {
         // Adds or removes at most one arrow per call, so count is reached over several calls.
         if (count > listGmeJianTou.Count)
         {
-            gmeInstant = (GameObject)Instantiate(gmeJianTou);
+            gmeInstant = Instantiate(gmeJianTou);
             gmeInstant.transform.GetChild(0).gameObject.SetActive(miduyuwendu.instance.isShowShiYiTu);
             gmeInstant.transform.GetChild(1).gameObject.SetActive(miduyuwendu.instance.isShowShiYiTu);
             listGmeJianTou.Add(gmeInstant);

@@ -15,7 +15,7 @@ public partial class RunElectrics_S : MonoBehaviour
 		{
 			Lab3D.ShowMessageBox(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(5866), vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(63484), 0, null);
 			GameObject gameObject7 = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(51232));
-			if (!((UnityEngine.Object)gameObject7 == (UnityEngine.Object)null))
+			if (!(gameObject7 == null))
 			{
 				gameObject7.transform.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(20966)).GetComponent<Button>().onClick.AddListener(delegate
 				{
@@ -35,7 +35,7 @@ public partial class RunElectrics_S : MonoBehaviour
 		try
 		{
 			gme_CanvasMain = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(3984));
-			if ((UnityEngine.Object)gme_CanvasMain == (UnityEngine.Object)null)
+			if (gme_CanvasMain == null)
 			{
 				UnityEngine.Debug.LogError(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(61890));
 			}
@@ -237,12 +237,12 @@ public partial class RunElectrics_S : MonoBehaviour
 			binaryReader.Close();
 			fileStream.Close();
 			Lab3D.ObjNameNO = objNameNO;
-			if ((UnityEngine.Object)GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(1786)) == (UnityEngine.Object)null)
+			if (GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(1786)) == null)
 			{
 				UnityEngine.Debug.LogError(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(63630));
 			}
 			GameObject gameObject6 = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9898));
-			if ((UnityEngine.Object)gameObject6 != (UnityEngine.Object)null)
+			if (gameObject6 != null)
 			{
 				gameObject6.GetComponent<_PlaneBlackboard_Discovery_S>().Refresh();
 			}

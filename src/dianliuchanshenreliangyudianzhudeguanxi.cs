@@ -63,7 +63,7 @@ public class dianliuchanshenreliangyudianzhudeguanxi : MonoBehaviour
             if (!IsPause)
             {
                 KaiGuan.value = 0;
-                ((Selectable)KaiGuan).interactable = false;
+                KaiGuan.interactable = false;
                 // This z tilt of 24 degrees fails the z < 1 check below, so heating cannot restart
                 // until Lo clears DDBK.
                 base.transform.localRotation = Quaternion.Euler(0f, 90f, 24f);
@@ -123,7 +123,7 @@ public class dianliuchanshenreliangyudianzhudeguanxi : MonoBehaviour
             if (youzhu1.localScale.y > 1.5f)
             {
                 DDBK = false;
-                ((Selectable)KaiGuan).interactable = true;
+                KaiGuan.interactable = true;
                 TiShiCtrl.instance.SetGmeMessageFalse();
             }
         }

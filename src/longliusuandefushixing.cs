@@ -69,7 +69,7 @@ public class longliusuandefushixing : MonoBehaviour
     {
         {
             bolibang.SetActive(true);
-            iTween.MoveTo(bolibang, iTween.Hash(DyyVDbaRvM1YfIq9il.KX0HrYNeb(29816), (object)iTweenPath.GetPath(DyyVDbaRvM1YfIq9il.KX0HrYNeb(32472)), DyyVDbaRvM1YfIq9il.KX0HrYNeb(29666), 1.5f, DyyVDbaRvM1YfIq9il.KX0HrYNeb(29678), DyyVDbaRvM1YfIq9il.KX0HrYNeb(32480), DyyVDbaRvM1YfIq9il.KX0HrYNeb(29848), base.gameObject, DyyVDbaRvM1YfIq9il.KX0HrYNeb(32198), iTween.EaseType.linear));
+            iTween.MoveTo(bolibang, iTween.Hash(DyyVDbaRvM1YfIq9il.KX0HrYNeb(29816), iTweenPath.GetPath(DyyVDbaRvM1YfIq9il.KX0HrYNeb(32472)), DyyVDbaRvM1YfIq9il.KX0HrYNeb(29666), 1.5f, DyyVDbaRvM1YfIq9il.KX0HrYNeb(29678), DyyVDbaRvM1YfIq9il.KX0HrYNeb(32480), DyyVDbaRvM1YfIq9il.KX0HrYNeb(29848), base.gameObject, DyyVDbaRvM1YfIq9il.KX0HrYNeb(32198), iTween.EaseType.linear));
         }
         return;
     }

@@ -67,7 +67,7 @@ public class reliangyudianliudeguanxi : MonoBehaviour
             if (!IsPause)
             {
                 KaiGuan.value = 0;
-                ((Selectable)KaiGuan).interactable = false;
+                KaiGuan.interactable = false;
                 // A z tilt of 24 fails the z < 1 level check, so only Lo runs until DDBK clears.
                 base.transform.localRotation = Quaternion.Euler(0f, 90f, 24f);
                 Z_Light.SetActive(false);
@@ -136,7 +136,7 @@ public class reliangyudianliudeguanxi : MonoBehaviour
             if (youzhu1.localScale.y > 1.5f)
             {
                 DDBK = false;
-                ((Selectable)KaiGuan).interactable = true;
+                KaiGuan.interactable = true;
                 TiShiCtrl.instance.SetGmeMessageFalse();
             }
         }
