@@ -22,7 +22,7 @@ public static class Arithmetic
         {
             // Starting at 180 degrees puts the first point at the left edge, so x begins at 0 when
             // i is 0.
-            float f = ((float)i * 5f + 180f) * 3.14159274f / 180f;
+            float f = ((float)i * 5f + 180f) * Mathf.PI / 180f;
             float x = Mathf.Cos(f);
             float y = Mathf.Sin(f);
             float scale = radius / Mathf.Sqrt(2f + 2f * x * x);

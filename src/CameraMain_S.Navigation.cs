@@ -862,13 +862,13 @@ public partial class CameraMain_S : MonoBehaviour
             fAngle += speed_FY;
             // Pitch limits fMinFY1 and fMaxFY1 are in degrees; 0.017453292 converts them to
             // radians before comparing.
-            if (fAngle < Lab3D.labScene.fMinFY1 * 0.017453292f)
+            if (fAngle < Lab3D.labScene.fMinFY1 * Mathf.Deg2Rad)
             {
-                fAngle = Lab3D.labScene.fMinFY1 * 0.017453292f;
+                fAngle = Lab3D.labScene.fMinFY1 * Mathf.Deg2Rad;
             }
-            else if (fAngle > Lab3D.labScene.fMaxFY1 * 0.017453292f)
+            else if (fAngle > Lab3D.labScene.fMaxFY1 * Mathf.Deg2Rad)
             {
-                fAngle = Lab3D.labScene.fMaxFY1 * 0.017453292f;
+                fAngle = Lab3D.labScene.fMaxFY1 * Mathf.Deg2Rad;
             }
             // Scale factor for the horizontal offset so the camera keeps cameraDistance31 from the
             // focus at the new angle; fDistance of zero (camera straight above) gives infinity or

@@ -27,7 +27,7 @@ public class CreatMeshCire : MonoBehaviour
 		Vector3[] vertices = new Vector3[vertexCount];
 		vertices[0] = Vector3.zero;
 		float angle = 360f;
-		float radians = 0.017453292f * angle;
+		float radians = Mathf.Deg2Rad * angle;
 		float current = 0f;
 		float step = radians / splitnum;
 		for (int o = 1; o < vertexCount; o++)

@@ -187,7 +187,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
             float fRad = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y);
             // 57.29578 converts radians to degrees for eulerAngles. For example, 1.5708 rad
             // becomes 90 degrees.
-            float fAngle = fRad * 57.29578f;
+            float fAngle = fRad * Mathf.Rad2Deg;
 
             if (strLineType == StringTable.Get(8434))
             {
@@ -333,7 +333,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
             Vector2 vct2From = drawObj.penDots[drawObj.penDots.Count - 2];
             Vector2 vct2To = drawObj.penDots[drawObj.penDots.Count - 1];
             float fLength = Vector2.Distance(vct2From, vct2To);
-            float fAngle = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y) * 57.29578f;
+            float fAngle = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y) * Mathf.Rad2Deg;
             if (!isCreated)
             {
                 drawObj.penLengths.Add(fLength);
@@ -442,7 +442,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
             }
             // Moves the shaft end back along the drag direction to the shortened length.
             vct2To = vct2From + (vct2Arrow - vct2From).normalized * fLength;
-            float fAngle = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y) * 57.29578f;
+            float fAngle = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y) * Mathf.Rad2Deg;
             if (!isCreated)
             {
                 drawObj.penLengths.Add(fLength);
@@ -578,7 +578,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     vct2To = drawObj.penDots[iSide + 1];
                 }
                 float fLength = Vector2.Distance(vct2From, vct2To);
-                float fAngle = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y) * 57.29578f;
+                float fAngle = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y) * Mathf.Rad2Deg;
                 if (!isCreated)
                 {
                     drawObj.penLengths.Add(fLength);
@@ -697,7 +697,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 }
                 float fLength = Vector2.Distance(vct2From, vct2To);
                 float fRad = Math3D.XYToRad(vct2To.x - vct2From.x, vct2To.y - vct2From.y);
-                float fAngle = fRad * 57.29578f;
+                float fAngle = fRad * Mathf.Rad2Deg;
 
                 if (strLineType == StringTable.Get(8434))
                 {

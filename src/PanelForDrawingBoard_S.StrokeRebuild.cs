@@ -57,7 +57,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 float fLen = Vector2.Distance(vctStart, vctEnd);
                 float fRad = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y);
                 // 57.29578 is 180/pi, which turns the radian angle into degrees for eulerAngles.
-                float fAngle = fRad * 57.29578f;
+                float fAngle = fRad * Mathf.Rad2Deg;
                 if (drawObj.strLineType == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(8434))
                 {
                     // The solid style uses one stretched image per segment. It is centred on the
@@ -181,7 +181,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 Vector2 vctStart = drawObj.penDots[i - 1];
                 Vector2 vctEnd = drawObj.penDots[i];
                 float fLen = Vector2.Distance(vctStart, vctEnd);
-                float fAngle = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y) * 57.29578f;
+                float fAngle = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y) * Mathf.Rad2Deg;
                 if (drawObj.strLineType == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(8434))
                 {
                     GameObject gmeImgObj = Instantiate(gmeImageBaseFull, Vector3.zero, Quaternion.identity);
@@ -236,7 +236,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     fLen = 1f;
                 }
                 Vector2 vctEnd = vctStart + (vctArr - vctStart).normalized * fLen;
-                float fAngle = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y) * 57.29578f;
+                float fAngle = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y) * Mathf.Rad2Deg;
                 if (drawObj.strLineType == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(8434))
                 {
                     GameObject gmeImgObj = Instantiate(gmeImageBaseFull, Vector3.zero, Quaternion.identity);
@@ -293,7 +293,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 Vector2 vctStart = drawObj.penDots[i];
                 Vector2 vctEnd = (i == 3) ? drawObj.penDots[0] : drawObj.penDots[i + 1];
                 float fLen = Vector2.Distance(vctStart, vctEnd);
-                float fAngle = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y) * 57.29578f;
+                float fAngle = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y) * Mathf.Rad2Deg;
                 if (drawObj.strLineType == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(8434))
                 {
                     GameObject gmeImgObj = Instantiate(gmeImageBaseFull, Vector3.zero, Quaternion.identity);
@@ -349,7 +349,7 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                 Vector2 vctEnd = (i == drawObj.penDots.Count - 1) ? drawObj.penDots[0] : drawObj.penDots[i + 1];
                 float fLen = Vector2.Distance(vctStart, vctEnd);
                 float fRad = Math3D.XYToRad(vctEnd.x - vctStart.x, vctEnd.y - vctStart.y);
-                float fAngle = fRad * 57.29578f;
+                float fAngle = fRad * Mathf.Rad2Deg;
                 if (drawObj.strLineType == vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(8434))
                 {
                     GameObject gmeImgObj = Instantiate(gmeImageBaseFull, Vector3.zero, Quaternion.identity);

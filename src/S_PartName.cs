@@ -25,7 +25,7 @@ public class S_PartName : MonoBehaviour {
         ControlSingleAngle("武器说明名字0红", 30, 80);
         ControlSingleAngle("武器说明名字5藏青", 40, 60);
         // Degrees to radians; 30 degrees gives 0.5236.
-        float angle = 0.017453292f * Angle;
+        float angle = Mathf.Deg2Rad * Angle;
         transform.GetChild(3).GetComponent<RectTransform>().sizeDelta = new Vector2(transform.GetChild(2).GetComponent<Text>().preferredWidth + 2, 0.3f);
         // The underline starts at the leader's far end and is shifted by half its width, so its
         // left edge meets the leader; with distance 60 and angle 30 the end is about (52, 30).

@@ -91,7 +91,7 @@ public class guangfanshedeguilv : MonoBehaviour
     {
         // Degrees to radians, then the light sits on a 0.45 radius circle left of the origin. At
         // 30°: x ≈ -0.390, y ≈ 0.225 above the origin.
-        float radr = 0.0174532925f * value;
+        float radr = Mathf.Deg2Rad * value;
         radRSJ = radr;
         this.transform.position = new Vector3(-0.45f * Mathf.Cos(radr), 0.45f * Mathf.Sin(radr) + yuandian.transform.position.y, this.transform.position.z);
     }
@@ -151,7 +151,7 @@ public class guangfanshedeguilv : MonoBehaviour
         Debug.Log("buttonclick2");
         // 57.29578 converts radians to degrees. Near 90° LookAt alone leaves the arrow rolled, so
         // it is turned a quarter about z.
-        if (radRSJ * 57.29578f > 89.9)
+        if (radRSJ * Mathf.Rad2Deg > 89.9)
         {
             jiutou.Rotate(0, 0, 90);
         }
@@ -176,7 +176,7 @@ public class guangfanshedeguilv : MonoBehaviour
         {
             jiutou.LookAt(linedot2.position);
         }
-        if (radRSJ * 57.29578f > 89.9)
+        if (radRSJ * Mathf.Rad2Deg > 89.9)
         {
             jiutou.Rotate(0, 0, 90);
         }

@@ -133,20 +133,20 @@ public class phy_velverio_048_cizhen : MonoBehaviour
 			{
 				// Atan2(x, z) gives the yaw from +z toward +x in radians, and 57.29578 converts it
 				// to degrees.
-				anglePH = 57.29578f * Mathf.Atan2(vector.x, vector.y) + 180f;
+				anglePH = Mathf.Rad2Deg * Mathf.Atan2(vector.x, vector.y) + 180f;
 			}
 			else
 			{
-				anglePH = 57.29578f * Mathf.Atan2(vector.x, Mathf.Abs(vector.y));
+				anglePH = Mathf.Rad2Deg * Mathf.Atan2(vector.x, Mathf.Abs(vector.y));
 			}
 		}
 		else if (y3 > dot1.position.z)
 		{
-			anglePH = 57.29578f * Mathf.Atan2(vector.x, Mathf.Abs(vector.y));
+			anglePH = Mathf.Rad2Deg * Mathf.Atan2(vector.x, Mathf.Abs(vector.y));
 		}
 		else
 		{
-			anglePH = 57.29578f * Mathf.Atan2(vector.x, vector.y) + 180f;
+			anglePH = Mathf.Rad2Deg * Mathf.Atan2(vector.x, vector.y) + 180f;
 		}
 		// The result is wrapped into 0..360 so it can be compared with the needle's
 		// localEulerAngles.y.

@@ -108,11 +108,11 @@ public class tixingcitidecichangfenbu : MonoBehaviour
 			v = new Vector2(x3, y3) - new Vector2(x, y);
 			if (x3 >= dot1.position.x)
 			{
-				cizheng.rotation = Quaternion.Euler(new Vector3(0, 57.29578f * Mathf.Atan2(v.x, v.y) + 180, 0));
+				cizheng.rotation = Quaternion.Euler(new Vector3(0, Mathf.Rad2Deg * Mathf.Atan2(v.x, v.y) + 180, 0));
 			}
 			else
 			{
-				cizheng.rotation = Quaternion.Euler(new Vector3(0, 57.29578f * Mathf.Atan2(v.x, v.y), 0));
+				cizheng.rotation = Quaternion.Euler(new Vector3(0, Mathf.Rad2Deg * Mathf.Atan2(v.x, v.y), 0));
 			}
 		}
 	}

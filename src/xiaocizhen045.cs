@@ -182,22 +182,22 @@ public partial class xiaocizhen045 : MonoBehaviour
             {
                 // Tangent direction relative to the centre; 180 is added above dot1 so the needle
                 // keeps a consistent pole.
-                anglePH = 57.29578f * Mathf.Atan2(jj.x, jj.y) + 180f;
+                anglePH = Mathf.Rad2Deg * Mathf.Atan2(jj.x, jj.y) + 180f;
             }
             else
             {
-                anglePH = 57.29578f * Mathf.Atan2(jj.x, Mathf.Abs(jj.y));
+                anglePH = Mathf.Rad2Deg * Mathf.Atan2(jj.x, Mathf.Abs(jj.y));
             }
         }
         else
         {
             if (y3 > dot1.position.z)
             {
-                anglePH = 57.29578f * Mathf.Atan2(jj.x, Mathf.Abs(jj.y));
+                anglePH = Mathf.Rad2Deg * Mathf.Atan2(jj.x, Mathf.Abs(jj.y));
             }
             else
             {
-                anglePH = 57.29578f * Mathf.Atan2(jj.x, jj.y) + 180f;
+                anglePH = Mathf.Rad2Deg * Mathf.Atan2(jj.x, jj.y) + 180f;
             }
         }
         // Wrap the result into the 0 to 360 range used by Euler y.

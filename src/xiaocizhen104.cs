@@ -133,20 +133,20 @@ public class xiaocizhen104 : MonoBehaviour
 			{
 				// Atan2(dir.x, dir.y) measures from +z toward +x, matching Unity's yaw; 57.29578
 				// converts radians to degrees.
-				anglePH = 57.29578f * Mathf.Atan2(dir.x, dir.y);
+				anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y);
 			}
 			else
 			{
-				anglePH = 57.29578f * Mathf.Atan2(dir.x, dir.y) + 180f;
+				anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y) + 180f;
 			}
 		}
 		else if (y3 > dot1.position.z)
 		{
-			anglePH = 57.29578f * Mathf.Atan2(dir.x, Mathf.Abs(dir.y)) + 180f;
+			anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, Mathf.Abs(dir.y)) + 180f;
 		}
 		else
 		{
-			anglePH = 57.29578f * Mathf.Atan2(dir.x, dir.y);
+			anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y);
 		}
 		if (!scriptMain.isChange)
 		{

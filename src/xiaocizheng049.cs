@@ -135,22 +135,22 @@ public class xiaocizheng049 : MonoBehaviour
             {
                 // 57.29578 converts radians to degrees; Atan2(x, z) measures yaw from +Z toward
                 // +X, matching Unity's Y rotation.
-                anglePH = 57.29578f * Mathf.Atan2(dir.x, dir.y);
+                anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y);
             }
             else
             {
-                anglePH = (57.29578f * Mathf.Atan2(dir.x, dir.y)) + 180;
+                anglePH = (Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y)) + 180;
             }
         }
         else
         {
             if (y3 > dot1.position.z)
             {
-                anglePH = (57.29578f * Mathf.Atan2(dir.x, dir.y)) + 180;
+                anglePH = (Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y)) + 180;
             }
             else
             {
-                anglePH = 57.29578f * Mathf.Atan2(dir.x, dir.y);
+                anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y);
             }
         }
         if (!script.DianLiuDir)
