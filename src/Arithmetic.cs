@@ -17,7 +17,7 @@ public static class Arithmetic
         // One point every 5 degrees, so count turns give count*72 segments; count 2 gives 144
         // steps and 145 points.
         int steps = count * 360 / 5;
-        float[,] array = new float[steps + 1, 2];
+        float[,] points = new float[steps + 1, 2];
         for (int i = 0; i <= steps; i++)
         {
             // Starting at 180 degrees puts the first point at the left edge, so x begins at 0 when
@@ -30,10 +30,10 @@ public static class Arithmetic
             // single point.
             x = length * i / steps + radius + scale * x;
             y = scale * y;
-            array[i, 0] = x;
-            array[i, 1] = y;
+            points[i, 0] = x;
+            points[i, 1] = y;
         }
-        return array;
+        return points;
     }
 
     [MethodImpl(MethodImplOptions.NoInlining)]

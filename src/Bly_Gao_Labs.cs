@@ -43,14 +43,14 @@ public static class Bly_Gao_Labs{
 		string[] separator = new string[] { DyyVDbaRvM1YfIq9il.KX0HrYNeb(5022) };
 		// Split with StringSplitOptions.None keeps empty entries, so a trailing separator in a
 		// list adds one empty lab name and raises the count by one.
-		string[] array = textAsset.text.Split(separator, StringSplitOptions.None);
+		string[] arrayAll = textAsset.text.Split(separator, StringSplitOptions.None);
 		string[] arrayLi = textAsset2.text.Split(separator, StringSplitOptions.None);
 		string[] arrayGuang = textAsset3.text.Split(separator, StringSplitOptions.None);
 		string[] arraySheng = textAsset4.text.Split(separator, StringSplitOptions.None);
 		string[] arrayDian = textAsset5.text.Split(separator, StringSplitOptions.None);
 		string[] arrayNeng = textAsset6.text.Split(separator, StringSplitOptions.None);
 
-		conutAllX = array.Length;
+		conutAllX = arrayAll.Length;
 		// Arrays are sized from the full list, which every per-college branch assumes is at least
 		// as long as its own list; a longer college list would overrun them.
 		strLabName = new string[conutAllX];
@@ -68,10 +68,10 @@ public static class Bly_Gao_Labs{
 		{
 			for (int i = 0; i < conutAllX; i++)
 			{
-				strLabName[i] = array[i];
-				if (array[i].IndexOf(',') >= 0)
+				strLabName[i] = arrayAll[i];
+				if (arrayAll[i].IndexOf(',') >= 0)
 				{
-					string[] parts = array[i].Split(',');
+					string[] parts = arrayAll[i].Split(',');
 					// Joins the first two comma fields, e.g. "A,12,x" gives "A12"; anything after
 					// the second comma is dropped, and an entry with one comma and nothing after
 					// it gives "A".
@@ -79,7 +79,7 @@ public static class Bly_Gao_Labs{
 				}
 				else
 				{
-					strLabName_C[i] = array[i];
+					strLabName_C[i] = arrayAll[i];
 				}
 				strLabNode[i] = DyyVDbaRvM1YfIq9il.KX0HrYNeb(11710);
 			}
@@ -202,8 +202,8 @@ public static class Bly_Gao_Labs{
 		{
 			if (strLabName[i].IndexOf(',') >= 0)
 			{
-				string[] array = strLabName[i].Split(',');
-				if (array[0] + array[1] == strSceneName)
+				string[] parts = strLabName[i].Split(',');
+				if (parts[0] + parts[1] == strSceneName)
 				{
 					return i;
 				}

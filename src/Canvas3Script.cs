@@ -18,7 +18,7 @@ public class Canvas3Script : MonoBehaviour
 		{
 			Object.Destroy(base.gameObject.transform.GetChild(i).gameObject);
 		}
-		int num = 0;
+		int shownCount = 0;
 		if (labObj != null)
 		{
 			for (int j = 0; j < labObj.labMenu.iCount; j++)
@@ -41,22 +41,22 @@ public class Canvas3Script : MonoBehaviour
 					val.transform.localScale = new Vector3(1f, 1f, 1f);
 					val.GetComponent<RectTransform>().localRotation = Quaternion.identity;
 					val.transform.localPosition = new Vector3(val.transform.localPosition.x, val.transform.localPosition.y, 0f);
-					num++;
+					shownCount++;
 				}
 			}
 		}
 		RT = base.gameObject.GetComponent<RectTransform>();
 		// Fifty units per item, four per row: 3 items give 150x50, 6 give 200x100; more than
 		// twelve leaves the size unchanged.
-		if (num <= 4)
+		if (shownCount <= 4)
 		{
-			RT.sizeDelta = new Vector2((float)(50 * num), 50f);
+			RT.sizeDelta = new Vector2((float)(50 * shownCount), 50f);
 		}
-		else if (num <= 8)
+		else if (shownCount <= 8)
 		{
 			RT.sizeDelta = new Vector2(200f, 100f);
 		}
-		else if (num <= 12)
+		else if (shownCount <= 12)
 		{
 			RT.sizeDelta = new Vector2(200f, 150f);
 		}

@@ -23,17 +23,17 @@ public class ConfigOf3D : MonoBehaviour
 	{
 		if (File.Exists(url.Substring(0, End) + Str.t32854))
 		{
-			string[] array = File.ReadAllLines(url.Substring(0, End) + Str.t32854);
+			string[] lines = File.ReadAllLines(url.Substring(0, End) + Str.t32854);
 			// Expects at least three lines; a shorter file throws, and a second line that is not a
 			// number makes float.Parse throw.
-			Lab3D.typeOf3D = array[0];
-			Lab3D.EyeDis = float.Parse(array[1]);
-			if (array[2] == Str.t32884)
+			Lab3D.typeOf3D = lines[0];
+			Lab3D.EyeDis = float.Parse(lines[1]);
+			if (lines[2] == Str.t32884)
 			{
 				// Any third line other than these two values leaves ChangeLR unchanged.
 				Lab3D.ChangeLR = 1;
 			}
-			else if (array[2] == Str.t32894)
+			else if (lines[2] == Str.t32894)
 			{
 				Lab3D.ChangeLR = -1;
 			}

@@ -82,13 +82,13 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
 
         // Buttons continue the same row numbering after the property rows, e.g. with 4 properties
         // the first button sits at row 4, y = -26 - 22*4 = -114.
-        int num = propPaneViewModel.PropertyItems.Count;
+        int propertyCount = propPaneViewModel.PropertyItems.Count;
 
         for (int i = 0; i < propPaneViewModel.OperationItems.Count; i++)
         {
             var item = propPaneViewModel.OperationItems[i];
             
-            CreateUIButton(item, i + num);
+            CreateUIButton(item, i + propertyCount);
         }
     }
 
@@ -149,7 +149,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         }
     }
 
-    private void CreateUIText(string text, int num)
+    private void CreateUIText(string text, int rowIndex)
     {
         var item = Instantiate(TempletText);
         item.transform.SetParent(transform);
@@ -157,9 +157,9 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         var startAnchorPos = new Vector3(2, -26, 0);
 
         RectTransform rectT = item.GetComponent<RectTransform>();
-        // Row num is placed at y = -26 - 22*num; the label column starts at x = 2 and is 106 wide,
+        // Row rowIndex is placed at y = -26 - 22*rowIndex; the label column starts at x = 2 and is 106 wide,
         // leaving the editor column to start at x = 108.
-        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * num, 0);
+        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * rowIndex, 0);
         rectT.sizeDelta = new Vector2(106, 22);//大小
         rectT.anchorMin = new Vector2(0, 1);//锚点最小位置
         rectT.anchorMax = new Vector2(0, 1);//锚点最大位置
@@ -169,7 +169,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         item.GetComponent<Text>().text = text;
     }
 
-    private void CreateUIInputField(ElecPropertyItemInputFloat item, int num)
+    private void CreateUIInputField(ElecPropertyItemInputFloat item, int rowIndex)
     {
         var gmeObj = Instantiate(TempletInputField);
         // SetParent keeps the world position by default; the anchors, pivot, position and scale
@@ -179,7 +179,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         var startAnchorPos = new Vector3(108, -26, 0);
 
         RectTransform rectT = gmeObj.GetComponent<RectTransform>();
-        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * num, 0);
+        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * rowIndex, 0);
         rectT.sizeDelta = new Vector2(90, 22);//大小
         rectT.anchorMin = new Vector2(0, 1);//锚点最小位置
         rectT.anchorMax = new Vector2(0, 1);//锚点最大位置
@@ -212,7 +212,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         };
     }
 
-    private void CreateUIToggle(ElecPropertyItemToggle item, int num)
+    private void CreateUIToggle(ElecPropertyItemToggle item, int rowIndex)
     {
         var gmeObj = Instantiate(TempletToggle);
         gmeObj.transform.SetParent(transform);
@@ -220,7 +220,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         var startAnchorPos = new Vector3(108, -26, 0);
 
         RectTransform rectT = gmeObj.GetComponent<RectTransform>();
-        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * num, 0);
+        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * rowIndex, 0);
         rectT.sizeDelta = new Vector2(90, 22);//大小
         rectT.anchorMin = new Vector2(0, 1);//锚点最小位置
         rectT.anchorMax = new Vector2(0, 1);//锚点最大位置
@@ -246,7 +246,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         };
     }
 
-    private void CreateUISlider(ElecPropertyItemSliderFloat item, int num)
+    private void CreateUISlider(ElecPropertyItemSliderFloat item, int rowIndex)
     {
         var gmeObj = Instantiate(TempletSlider);
         gmeObj.transform.SetParent(transform);
@@ -254,7 +254,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         var startAnchorPos = new Vector3(108, -26, 0);
 
         RectTransform rectT = gmeObj.GetComponent<RectTransform>();
-        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * num, 0);
+        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * rowIndex, 0);
         rectT.sizeDelta = new Vector2(90, 22);//大小
         rectT.anchorMin = new Vector2(0, 1);//锚点最小位置
         rectT.anchorMax = new Vector2(0, 1);//锚点最大位置
@@ -283,7 +283,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         };
     }
 
-    private void CreateUIDropdown(ElecPropertyItemDropdown item, int num)
+    private void CreateUIDropdown(ElecPropertyItemDropdown item, int rowIndex)
     {
         var gmeObj = Instantiate(TempletDropdown);
         gmeObj.transform.SetParent(transform);
@@ -291,7 +291,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         var startAnchorPos = new Vector3(108, -26, 0);
 
         RectTransform rectT = gmeObj.GetComponent<RectTransform>();
-        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * num, 0);
+        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * rowIndex, 0);
         rectT.sizeDelta = new Vector2(90, 22);//大小
         rectT.anchorMin = new Vector2(0, 1);//锚点最小位置
         rectT.anchorMax = new Vector2(0, 1);//锚点最大位置
@@ -301,11 +301,11 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         var dropdown = gmeObj.GetComponent<Dropdown>();
         dropdown.interactable = item.Editable;//设置是否可编辑
 
-        string[] array = item.Options;
+        string[] options = item.Options;
 
-        for (int i = 0; i < array.Length; i++)
+        for (int i = 0; i < options.Length; i++)
         {
-            string str = array[i];
+            string str = options[i];
             // Options are appended to whatever the template already holds, so the template is
             // expected to carry none.
             dropdown.options.Add(new Dropdown.OptionData(str));
@@ -342,7 +342,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         };
     }
 
-    private void CreateUIButton(ElecOperationItem item, int num)
+    private void CreateUIButton(ElecOperationItem item, int rowIndex)
     {
         var gmeObj = Instantiate(TempletButton);
         gmeObj.transform.SetParent(transform);
@@ -350,7 +350,7 @@ public class ElecDevPropertyPanel_S : MonoBehaviour {
         var startAnchorPos = new Vector3(2, -26, 0);
 
         RectTransform rectT = gmeObj.GetComponent<RectTransform>();
-        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * num, 0);
+        rectT.anchoredPosition3D = startAnchorPos + new Vector3(0, -22 * rowIndex, 0);
         // Width 196 spans both columns (106 label + 90 editor) since a button row has no label.
         rectT.sizeDelta = new Vector2(196, 22);//大小
         rectT.anchorMin = new Vector2(0, 1);//锚点最小位置

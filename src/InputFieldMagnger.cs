@@ -148,11 +148,11 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
         ShowLine.InstanceInputField.MoveTextEnd(shift: true);
 
         Text[] componentsInChildren = ShowLine.InstanceInputField.GetComponentsInChildren<Text>();
-        foreach (Text text2 in componentsInChildren)
+        foreach (Text childText in componentsInChildren)
         {
-            if (text2.gameObject.name == "HC_VR_Keyboard")
+            if (childText.gameObject.name == "HC_VR_Keyboard")
             {
-                text2.gameObject.SetActive(value: false);
+                childText.gameObject.SetActive(value: false);
             }
         }
     }

@@ -485,19 +485,19 @@ public partial class JD_VR_Ctr : MonoBehaviour
     [MethodImplAttribute(MethodImplOptions.NoInlining)]
     void CtrUse()
     {
-        bool flag = false;
+        bool hasTranslateControl = false;
         for (int index = 0; index < Lab3D.tranCtrls.Count; index++)
         {
             if (Lab3D.tranCtrls[index].gameObject == ShowLine.UseObj)
             {
-                flag = true;
+                hasTranslateControl = true;
                 break;
             }
         }
 
         //是否由控制器移动
         bool isOperated = ShowLine.UseObj.GetComponent<VRGameObject>() == null
-            && (ShowLine.UseObj.GetComponent<TCControler>() != null || flag || isHasTCBoxA);
+            && (ShowLine.UseObj.GetComponent<TCControler>() != null || hasTranslateControl || isHasTCBoxA);
 
         if (ShowLine.UsedByRay)
         {
@@ -760,7 +760,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
     void MoveGameObjectByVROperator(GameObject tmpGmeObj, Vector3 oldPosition, Vector3 newPosotion)
     {
         Vector3 fixPoint;
-        bool flag = false;
+        bool isMoved = false;
         LabObject labObj = Lab3D.FindLabObjectByName(tmpGmeObj.name);
 
         foreach (Lab3D.TranslateControl item in Lab3D.tranCtrls)
@@ -830,11 +830,11 @@ public partial class JD_VR_Ctr : MonoBehaviour
                     tmpGmeObj.transform.localPosition = Math3D.GetFootOfLine3D(tmpGmeObj.transform.localPosition, item.lineBegin, item.lineEnd, true);
                 }
             }
-            flag = true;
+            isMoved = true;
             break;
         }
 
-        if (labObj != null && !flag)
+        if (labObj != null && !isMoved)
         {
             foreach (Lab3D.LinkedTo item in labObj.linkedTos)
             {
@@ -861,7 +861,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
                         tmpGmeObj.transform.position = ShowLine.VRcontroller_pos - ShowLine.relativeVector3;
                     }
                 }
-                flag = true;
+                isMoved = true;
                 // Linked TCBoxA drags keep the object's z equal to the linked object's z, so it
                 // moves only in x and y.
                 tmpGmeObj.transform.position = new Vector3(tmpGmeObj.transform.position.x, tmpGmeObj.transform.position.y, Lab3D.FindLabObjectByGuid(item.guid).gmeObj.transform.position.z);
@@ -871,7 +871,7 @@ public partial class JD_VR_Ctr : MonoBehaviour
 
         // With no translate control and no TCBoxA link, the object follows the controller's world
         // delta since the last frame.
-        if (!flag)
+        if (!isMoved)
         {
             tmpGmeObj.transform.Translate(newPosotion - oldPosition, Space.World);
         }

@@ -426,34 +426,34 @@ public partial class LabObject
         // linkedTos, matching Save; linkedBys come before linkedTos here even though the fields
         // are declared the other way round, so swapping them in either method breaks every
         // existing file.
-        int num = br.ReadInt32();
+        int count = br.ReadInt32();
         // Lists are appended to, not cleared, so loading into an object that already holds links
         // or data adds to them rather than replacing them.
-        for (int i = 0; i < num; ++i)
+        for (int i = 0; i < count; ++i)
         {
             var linkByProperty = new LinkByProperty();
             linkByProperty.Load(br);
             linkByPropertys.Add(linkByProperty);
         }
 
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             var linkToProperty = new LinkToProperty();
             linkToProperty.Load(br);
             linkToPropertys.Add(linkToProperty);
         }
 
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             var linkedBy = new LinkedBy();
             linkedBy.Load(br);
             linkedBys.Add(linkedBy);
         }
 
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             var linkedTo = new LinkedTo();
             linkedTo.Load(br);
@@ -462,44 +462,44 @@ public partial class LabObject
 
         // Custom data follows the links: int, float, string, bool, Vector3 and Color lists, each
         // count-prefixed.
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             int d = br.ReadInt32();
             intDates.Add(d);
         }
 
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             float d = br.ReadSingle();
             floatDates.Add(d);
         }
 
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             string d = br.ReadString();
             strDates.Add(d);
         }
 
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             bool d = br.ReadBoolean();
             boolDates.Add(d);
         }
 
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             Vector3 d;
             Lab3D.LoadVector3(br, out d);
             vector3Dates.Add(d);
         }
 
-        num = br.ReadInt32();
-        for (int i = 0; i < num; ++i)
+        count = br.ReadInt32();
+        for (int i = 0; i < count; ++i)
         {
             Color d;
             Lab3D.LoadColor(br, out d);

@@ -66,12 +66,12 @@ public class LabObject2DRawImage : LabObject
 			return;
 		}
 		bw.Write(true);
-		byte[] array = texture2D.EncodeToPNG();
+		byte[] data = texture2D.EncodeToPNG();
 		// Byte count comes before width and height; SubLoad reads them in this same order.
-		bw.Write(array.Length);
+		bw.Write(data.Length);
 		bw.Write(texture2D.width);
 		bw.Write(texture2D.height);
-		bw.Write(array);
+		bw.Write(data);
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

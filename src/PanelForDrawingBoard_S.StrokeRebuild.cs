@@ -141,8 +141,8 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                         gmeImgObjMask.transform.eulerAngles = new Vector3(0, 0, fAngle);
                         Material mat = new Material(gmeImgObjMask.GetComponent<Image>().material);
                         mat.mainTextureScale = new Vector2(fLen / fBrokenWithWidth, 1f);
-                        int num = (int)(drawObj.fLengthAll / fBrokenWithWidth);
-                        float fYushu = drawObj.fLengthAll / fBrokenWithWidth - num;
+                        int iWholePeriods = (int)(drawObj.fLengthAll / fBrokenWithWidth);
+                        float fYushu = drawObj.fLengthAll / fBrokenWithWidth - iWholePeriods;
                         mat.mainTextureOffset = new Vector2(fYushu, 1);
                         gmeImgObjMask.GetComponent<Image>().material = mat;
                     }
@@ -203,8 +203,8 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     gmeImgObjMask.transform.eulerAngles = new Vector3(0, 0, fAngle);
                     Material mat = new Material(gmeImgObjMask.GetComponent<Image>().material);
                     mat.mainTextureScale = new Vector2(fLen / fBrokenWithWidth, 1f);
-                    int num = (int)(drawObj.fLengthAll / fBrokenWithWidth);
-                    float fYushu = drawObj.fLengthAll / fBrokenWithWidth - num;
+                    int iWholePeriods = (int)(drawObj.fLengthAll / fBrokenWithWidth);
+                    float fYushu = drawObj.fLengthAll / fBrokenWithWidth - iWholePeriods;
                     mat.mainTextureOffset = new Vector2(fYushu, 1);
                     gmeImgObjMask.GetComponent<Image>().material = mat;
                 }
@@ -258,8 +258,8 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     gmeImgObjMask.transform.eulerAngles = new Vector3(0, 0, fAngle);
                     Material mat = new Material(gmeImgObjMask.GetComponent<Image>().material);
                     mat.mainTextureScale = new Vector2(fLen / fBrokenWithWidth, 1f);
-                    int num = (int)(drawObj.fLengthAll / fBrokenWithWidth);
-                    float fYushu = drawObj.fLengthAll / fBrokenWithWidth - num;
+                    int iWholePeriods = (int)(drawObj.fLengthAll / fBrokenWithWidth);
+                    float fYushu = drawObj.fLengthAll / fBrokenWithWidth - iWholePeriods;
                     mat.mainTextureOffset = new Vector2(fYushu, 1);
                     gmeImgObjMask.GetComponent<Image>().material = mat;
                 }
@@ -317,8 +317,8 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                     gmeImgObjMask.transform.eulerAngles = new Vector3(0, 0, fAngle);
                     Material mat = new Material(gmeImgObjMask.GetComponent<Image>().material);
                     mat.mainTextureScale = new Vector2(fLen / fBrokenWithWidth, 1f);
-                    int num = (int)(drawObj.fLengthAll / fBrokenWithWidth);
-                    float fYushu = drawObj.fLengthAll / fBrokenWithWidth - num;
+                    int iWholePeriods = (int)(drawObj.fLengthAll / fBrokenWithWidth);
+                    float fYushu = drawObj.fLengthAll / fBrokenWithWidth - iWholePeriods;
                     mat.mainTextureOffset = new Vector2(fYushu, 1);
                     gmeImgObjMask.GetComponent<Image>().material = mat;
                 }
@@ -420,8 +420,8 @@ public partial class PanelForDrawingBoard_S : MonoBehaviour
                         gmeImgObjMask.transform.eulerAngles = new Vector3(0, 0, fAngle);
                         Material mat = new Material(gmeImgObjMask.GetComponent<Image>().material);
                         mat.mainTextureScale = new Vector2(fLen / fBrokenWithWidth, 1f);
-                        int num = (int)(drawObj.fLengthAll / fBrokenWithWidth);
-                        float fYushu = drawObj.fLengthAll / fBrokenWithWidth - num;
+                        int iWholePeriods = (int)(drawObj.fLengthAll / fBrokenWithWidth);
+                        float fYushu = drawObj.fLengthAll / fBrokenWithWidth - iWholePeriods;
                         mat.mainTextureOffset = new Vector2(fYushu, 1);
                         gmeImgObjMask.GetComponent<Image>().material = mat;
                     }

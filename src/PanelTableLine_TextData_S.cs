@@ -32,30 +32,30 @@ public class PanelTableLine_TextData_S : MonoBehaviour
         }
         // One edit box per row is reused, found by name, so the name set below must match this
         // lookup.
-        GameObject obj1 = Lab3D.GetChildGameObjectByName(gmeTableLine, "_PanelTableLine_InputField");
-        if (obj1 == null)
+        GameObject gmeInputField = Lab3D.GetChildGameObjectByName(gmeTableLine, "_PanelTableLine_InputField");
+        if (gmeInputField == null)
         {
             // The prefab is created at the origin, and the RectTransform position is set below.
-            obj1 = GameObject.Instantiate(Resources.Load("_panel/_PanelTableLine_InputField_S")
+            gmeInputField = GameObject.Instantiate(Resources.Load("_panel/_PanelTableLine_InputField_S")
                 , new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
-            obj1.name = "_PanelTableLine_InputField";
-            obj1.transform.SetParent(gmeTableLine.transform);
+            gmeInputField.name = "_PanelTableLine_InputField";
+            gmeInputField.transform.SetParent(gmeTableLine.transform);
             // Reset scale after parenting so the box matches the row's scale.
-            obj1.transform.localScale = new Vector3(1, 1, 1);
+            gmeInputField.transform.localScale = new Vector3(1, 1, 1);
         }
 
-        obj1.GetComponent<PanelTableLine_InputField_S>().gmeTableLine = gmeTableLine;
-        obj1.GetComponent<PanelTableLine_InputField_S>().labObjTable = labObjTable;
-        obj1.GetComponent<PanelTableLine_InputField_S>().gmeTextData = this.gameObject;
+        gmeInputField.GetComponent<PanelTableLine_InputField_S>().gmeTableLine = gmeTableLine;
+        gmeInputField.GetComponent<PanelTableLine_InputField_S>().labObjTable = labObjTable;
+        gmeInputField.GetComponent<PanelTableLine_InputField_S>().gmeTextData = this.gameObject;
         // strOld must hold the cell's current text, so an unchanged edit is ignored.
-        obj1.GetComponent<PanelTableLine_InputField_S>().strOld = this.gameObject.GetComponent<Text>().text;
-        obj1.GetComponent<PanelTableLine_InputField_S>().iRow = iRow;
-        obj1.GetComponent<PanelTableLine_InputField_S>().iCol = iCol;
+        gmeInputField.GetComponent<PanelTableLine_InputField_S>().strOld = this.gameObject.GetComponent<Text>().text;
+        gmeInputField.GetComponent<PanelTableLine_InputField_S>().iRow = iRow;
+        gmeInputField.GetComponent<PanelTableLine_InputField_S>().iCol = iCol;
         // Offset 2 units right of the cell on x, same y.
-        obj1.GetComponent<RectTransform>().anchoredPosition = new Vector2(
+        gmeInputField.GetComponent<RectTransform>().anchoredPosition = new Vector2(
             this.gameObject.GetComponent<RectTransform>().anchoredPosition.x + 2, 
             this.gameObject.GetComponent<RectTransform>().anchoredPosition.y);
-        obj1.GetComponent<InputField>().text = this.gameObject.GetComponent<Text>().text;
-        obj1.GetComponent<InputField>().ActivateInputField();
+        gmeInputField.GetComponent<InputField>().text = this.gameObject.GetComponent<Text>().text;
+        gmeInputField.GetComponent<InputField>().ActivateInputField();
     }
 }

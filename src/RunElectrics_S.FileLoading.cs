@@ -141,17 +141,17 @@ public partial class RunElectrics_S : MonoBehaviour
 						labObjectTable.Load(binaryReader);
 						if (labObjectTable.prefabName != "")
 						{
-							GameObject gameObject = UnityEngine.Object.Instantiate(Resources.Load(labObjectTable.prefabName), labObjectTable.position0, Quaternion.identity) as GameObject;
-							gameObject.transform.SetParent(gme_CanvasMain.transform);
+							GameObject tableInstance = UnityEngine.Object.Instantiate(Resources.Load(labObjectTable.prefabName), labObjectTable.position0, Quaternion.identity) as GameObject;
+							tableInstance.transform.SetParent(gme_CanvasMain.transform);
 							// Tables and curves are sized from the panel scale ratio rather than a
 							// stored scale, and their world position and angles are reapplied
 							// after parenting so that the parent transform does not shift them.
-							gameObject.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
+							tableInstance.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
 							Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(labObjectTable);
-							gameObject.name = labObjectTable.name;
-							gameObject.transform.position = labObjectTable.position0;
-							gameObject.transform.eulerAngles = labObjectTable.eulerAngles0;
-							gameObject.GetComponent<RectTransform>().sizeDelta = new Vector2(labObjectTable.fWidth, labObjectTable.fHeight);
+							tableInstance.name = labObjectTable.name;
+							tableInstance.transform.position = labObjectTable.position0;
+							tableInstance.transform.eulerAngles = labObjectTable.eulerAngles0;
+							tableInstance.GetComponent<RectTransform>().sizeDelta = new Vector2(labObjectTable.fWidth, labObjectTable.fHeight);
 						}
 					}
 					else if (typeName == "LabObjectCurve")
@@ -161,14 +161,14 @@ public partial class RunElectrics_S : MonoBehaviour
 						if (labObjectCurve.prefabName != "")
 						{
 							Debug.Log(labObjectCurve.prefabName);
-							GameObject gameObject9 = UnityEngine.Object.Instantiate(Resources.Load(labObjectCurve.prefabName), labObjectCurve.position0, Quaternion.identity) as GameObject;
-							gameObject9.transform.SetParent(gme_CanvasMain.transform);
-							gameObject9.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
+							GameObject curveInstance = UnityEngine.Object.Instantiate(Resources.Load(labObjectCurve.prefabName), labObjectCurve.position0, Quaternion.identity) as GameObject;
+							curveInstance.transform.SetParent(gme_CanvasMain.transform);
+							curveInstance.transform.localScale = new Vector3(Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale, Lab3D.PanelFormScaleBase / Lab3D.PanelFormScale);
 							Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(labObjectCurve);
-							gameObject9.name = labObjectCurve.name;
-							gameObject9.transform.position = labObjectCurve.position0;
-							gameObject9.transform.eulerAngles = labObjectCurve.eulerAngles0;
-							gameObject9.GetComponent<RectTransform>().sizeDelta = new Vector2(labObjectCurve.fWidth, labObjectCurve.fHeight);
+							curveInstance.name = labObjectCurve.name;
+							curveInstance.transform.position = labObjectCurve.position0;
+							curveInstance.transform.eulerAngles = labObjectCurve.eulerAngles0;
+							curveInstance.GetComponent<RectTransform>().sizeDelta = new Vector2(labObjectCurve.fWidth, labObjectCurve.fHeight);
 						}
 					}
 					else if (typeName == "LabObject2DSlider")
@@ -176,48 +176,48 @@ public partial class RunElectrics_S : MonoBehaviour
 						LabObject2DSlider labObject2DSlider = new LabObject2DSlider();
 						labObject2DSlider.Load(binaryReader);
 						labObject2DSlider.position0 = new Vector3(labObject2DSlider.position0.x / Lab3D.canvasMain_Scale.x * gme_CanvasMain.transform.localScale.x, labObject2DSlider.position0.y / Lab3D.canvasMain_Scale.y * gme_CanvasMain.transform.localScale.y, labObject2DSlider.position0.z / Lab3D.canvasMain_Scale.z * gme_CanvasMain.transform.localScale.z);
-						GameObject gameObject3 = UnityEngine.Object.Instantiate(Resources.Load(labObject2DSlider.prefabName), labObject2DSlider.position0, Quaternion.identity) as GameObject;
-						gameObject3.transform.SetParent(gme_CanvasMain.transform);
-						gameObject3.transform.Rotate(labObject2DSlider.eulerAngles0);
-						gameObject3.transform.localScale = labObject2DSlider.scale0;
+						GameObject sliderInstance = UnityEngine.Object.Instantiate(Resources.Load(labObject2DSlider.prefabName), labObject2DSlider.position0, Quaternion.identity) as GameObject;
+						sliderInstance.transform.SetParent(gme_CanvasMain.transform);
+						sliderInstance.transform.Rotate(labObject2DSlider.eulerAngles0);
+						sliderInstance.transform.localScale = labObject2DSlider.scale0;
 						Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(labObject2DSlider);
-						gameObject3.name = labObject2DSlider.name;
+						sliderInstance.name = labObject2DSlider.name;
 					}
 					else if (typeName == "LabObject2DRawImage")
 					{
 						LabObject2DRawImage labObject2DRawImage = new LabObject2DRawImage();
 						labObject2DRawImage.Load(binaryReader);
 						labObject2DRawImage.position0 = new Vector3(labObject2DRawImage.position0.x / Lab3D.canvasMain_Scale.x * gme_CanvasMain.transform.localScale.x, labObject2DRawImage.position0.y / Lab3D.canvasMain_Scale.y * gme_CanvasMain.transform.localScale.y, labObject2DRawImage.position0.z / Lab3D.canvasMain_Scale.z * gme_CanvasMain.transform.localScale.z);
-						GameObject gameObject2 = UnityEngine.Object.Instantiate(Resources.Load(labObject2DRawImage.prefabName), labObject2DRawImage.position0, Quaternion.identity) as GameObject;
-						gameObject2.transform.SetParent(gme_CanvasMain.transform);
-						gameObject2.transform.Rotate(labObject2DRawImage.eulerAngles0);
-						gameObject2.transform.localScale = labObject2DRawImage.scale0;
+						GameObject rawImageInstance = UnityEngine.Object.Instantiate(Resources.Load(labObject2DRawImage.prefabName), labObject2DRawImage.position0, Quaternion.identity) as GameObject;
+						rawImageInstance.transform.SetParent(gme_CanvasMain.transform);
+						rawImageInstance.transform.Rotate(labObject2DRawImage.eulerAngles0);
+						rawImageInstance.transform.localScale = labObject2DRawImage.scale0;
 						Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(labObject2DRawImage);
-						gameObject2.name = labObject2DRawImage.name;
+						rawImageInstance.name = labObject2DRawImage.name;
 					}
 					else if (typeName == "LabObject2DVisualData")
 					{
 						LabObject2DVisualData labObject2DVisualData = new LabObject2DVisualData();
 						labObject2DVisualData.Load(binaryReader);
 						labObject2DVisualData.position0 = new Vector3(labObject2DVisualData.position0.x / Lab3D.canvasMain_Scale.x * gme_CanvasMain.transform.localScale.x, labObject2DVisualData.position0.y / Lab3D.canvasMain_Scale.y * gme_CanvasMain.transform.localScale.y, labObject2DVisualData.position0.z / Lab3D.canvasMain_Scale.z * gme_CanvasMain.transform.localScale.z);
-						GameObject gameObject4 = UnityEngine.Object.Instantiate(Resources.Load(labObject2DVisualData.prefabName), labObject2DVisualData.position0, Quaternion.identity) as GameObject;
-						gameObject4.transform.SetParent(gme_CanvasMain.transform);
-						gameObject4.transform.Rotate(labObject2DVisualData.eulerAngles0);
-						gameObject4.transform.localScale = labObject2DVisualData.scale0;
+						GameObject visualDataInstance = UnityEngine.Object.Instantiate(Resources.Load(labObject2DVisualData.prefabName), labObject2DVisualData.position0, Quaternion.identity) as GameObject;
+						visualDataInstance.transform.SetParent(gme_CanvasMain.transform);
+						visualDataInstance.transform.Rotate(labObject2DVisualData.eulerAngles0);
+						visualDataInstance.transform.localScale = labObject2DVisualData.scale0;
 						Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(labObject2DVisualData);
-						gameObject4.name = labObject2DVisualData.name;
+						visualDataInstance.name = labObject2DVisualData.name;
 					}
 					else if (typeName == "LabObjectDianLuTu")
 					{
 						LabObjectDianLuTu labObjectDianLuTu = new LabObjectDianLuTu();
 						labObjectDianLuTu.Load(binaryReader);
 						labObjectDianLuTu.position0 = new Vector3(labObjectDianLuTu.position0.x / Lab3D.canvasMain_Scale.x * gme_CanvasMain.transform.localScale.x, labObjectDianLuTu.position0.y / Lab3D.canvasMain_Scale.y * gme_CanvasMain.transform.localScale.y, labObjectDianLuTu.position0.z / Lab3D.canvasMain_Scale.z * gme_CanvasMain.transform.localScale.z);
-						GameObject gameObject5 = UnityEngine.Object.Instantiate(Resources.Load(labObjectDianLuTu.prefabName), labObjectDianLuTu.position0, Quaternion.identity) as GameObject;
-						gameObject5.transform.SetParent(gme_CanvasMain.transform);
-						gameObject5.transform.Rotate(labObjectDianLuTu.eulerAngles0);
-						gameObject5.transform.localScale = labObjectDianLuTu.scale0;
+						GameObject dianLuTuInstance = UnityEngine.Object.Instantiate(Resources.Load(labObjectDianLuTu.prefabName), labObjectDianLuTu.position0, Quaternion.identity) as GameObject;
+						dianLuTuInstance.transform.SetParent(gme_CanvasMain.transform);
+						dianLuTuInstance.transform.Rotate(labObjectDianLuTu.eulerAngles0);
+						dianLuTuInstance.transform.localScale = labObjectDianLuTu.scale0;
 						Lab3D.labObjs[Lab3D.labObjs.Count - 1].Copy(labObjectDianLuTu);
-						gameObject5.name = labObjectDianLuTu.name;
+						dianLuTuInstance.name = labObjectDianLuTu.name;
 					}
 					else
 					{
@@ -241,10 +241,10 @@ public partial class RunElectrics_S : MonoBehaviour
 			{
 				UnityEngine.Debug.LogError(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(63630));
 			}
-			GameObject gameObject6 = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9898));
-			if (gameObject6 != null)
+			GameObject blackboard = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9898));
+			if (blackboard != null)
 			{
-				gameObject6.GetComponent<_PlaneBlackboard_Discovery_S>().Refresh();
+				blackboard.GetComponent<_PlaneBlackboard_Discovery_S>().Refresh();
 			}
 			Lab3D.UpdatePlayerAndPlayerControl();
 			ElectricsCommon.UpdateJieXianZhus();
@@ -252,10 +252,10 @@ public partial class RunElectrics_S : MonoBehaviour
 			// appears later in the file. All existing links are cleared first, which prevents
 			// duplicates.
 			Lab3D.RemoveAllLinkeds();
-			for (int num = 0; num < Lab3D.labObjs.Count; num++)
+			for (int i = 0; i < Lab3D.labObjs.Count; i++)
 			{
-				Lab3D.AddLinkTos(Lab3D.labObjs[num]);
-				Lab3D.FixLinkTosPosition(Lab3D.labObjs[num]);
+				Lab3D.AddLinkTos(Lab3D.labObjs[i]);
+				Lab3D.FixLinkTosPosition(Lab3D.labObjs[i]);
 			}
 			GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33128)).GetComponent<Canvas_S>().RefreshButtonTime();
 			Lab3D.isLoading = false;

@@ -36,12 +36,12 @@ public class SingleParticleControl : MonoBehaviour
         
         parry = new ParticleSystem.Particle[pars.maxParticles];
         
-        int num ;
+        int count ;
         
 
-        num = pars.GetParticles(parry);
+        count = pars.GetParticles(parry);
 
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
             parry[i].position = vertices[i] * 1.1f ;
         }

@@ -148,10 +148,10 @@ public class celiangzizuixialuodesudu : MonoBehaviour
             if (tmpt >= 0.2f)
             {
                 tmpt = 0;
-                Transform obj1 = Instantiate(perp1, zcp1.position, zcp1.rotation);
-                obj1.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:f1}s", Jitime);
-                obj1.GetChild(0).LookAt(zcp1.position + Vector3.up, Vector3.back);
-                snap1.Add(obj1);
+                Transform copy1 = Instantiate(perp1, zcp1.position, zcp1.rotation);
+                copy1.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:f1}s", Jitime);
+                copy1.GetChild(0).LookAt(zcp1.position + Vector3.up, Vector3.back);
+                snap1.Add(copy1);
             }
         }
         else if (!downLeftText.gameObject.activeSelf)
@@ -173,10 +173,10 @@ public class celiangzizuixialuodesudu : MonoBehaviour
                 return;
             }
             tmpt2 = 0;
-            Transform obj2 = Instantiate(perp2, zcp2.position, zcp2.rotation);
-            obj2.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:f1}s", Jitime);
-            obj2.GetChild(0).LookAt(zcp2.position + Vector3.up, Vector3.back);
-            snap2.Add(obj2);
+            Transform copy2 = Instantiate(perp2, zcp2.position, zcp2.rotation);
+            copy2.GetChild(0).GetChild(0).GetComponent<TextMesh>().text = string.Format("{0:f1}s", Jitime);
+            copy2.GetChild(0).LookAt(zcp2.position + Vector3.up, Vector3.back);
+            snap2.Add(copy2);
         }
         else if (!downRightText.gameObject.activeSelf)
         {
@@ -198,10 +198,10 @@ public class celiangzizuixialuodesudu : MonoBehaviour
         isDropClamp = true;
         // The copies made at the start mark the starting positions and are removed on reset like
         // the rest.
-        Transform obj1 = Instantiate(perp1, zcp1.position, zcp1.rotation);
-        snap1.Add(obj1);
-        Transform obj2 = Instantiate(perp2, zcp2.position, zcp2.rotation);
-        snap2.Add(obj2);
+        Transform copy1 = Instantiate(perp1, zcp1.position, zcp1.rotation);
+        snap1.Add(copy1);
+        Transform copy2 = Instantiate(perp2, zcp2.position, zcp2.rotation);
+        snap2.Add(copy2);
         zcp1.GetComponent<Rigidbody>().WakeUp();
         zcp2.GetComponent<Rigidbody>().WakeUp();
 

@@ -20,29 +20,29 @@ public partial class duilazhujiqiranshaodetanjiu : MonoBehaviour
 		// goes black in about a second; the flag clears once all reach zero.
 		if (this.blhc)
 		{
-			Color color2 = this.hcg.GetComponent<Renderer>().material.GetColor("_TintColor");
-			float num = color2.r - Time.deltaTime;
-			float num2 = color2.b - Time.deltaTime;
-			float num3 = color2.g - Time.deltaTime;
-			if (num < 0f)
+			Color tintColor = this.hcg.GetComponent<Renderer>().material.GetColor("_TintColor");
+			float red = tintColor.r - Time.deltaTime;
+			float blue = tintColor.b - Time.deltaTime;
+			float green = tintColor.g - Time.deltaTime;
+			if (red < 0f)
 			{
-				num = 0f;
+				red = 0f;
 			}
-			if (num3 < 0f)
+			if (green < 0f)
 			{
-				num3 = 0f;
+				green = 0f;
 			}
-			if (num2 < 0f)
+			if (blue < 0f)
 			{
-				num2 = 0f;
+				blue = 0f;
 			}
-			if (num + num2 + num3 <= 0f)
+			if (red + blue + green <= 0f)
 			{
 				this.blhc = false;
 			}
-			// Color takes r, g, b, so num3 from green and num2 from blue are passed back in their
+			// Color takes r, g, b, so green and blue are passed back in their
 			// original channels.
-			this.hcg.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(num, num3, num2, 1f));
+			this.hcg.GetComponent<Renderer>().material.SetColor("_TintColor", new Color(red, green, blue, 1f));
 		}
 		if (this.blshihuisui)
 		{

@@ -373,16 +373,16 @@ public class guangzaikongqibolifenjiechudezheshetedian : MonoBehaviour
     /// </summary>
     public void OnClickChangeLineButton()
     {
-        int num1;
+        int i;
         // Switching modes hides the light source's children and its collider and shows the right
         // pen, or the reverse. The drag limits are reset around the relevant surface point so the
         // new handle starts inside its band.
         isChangeLine = !isChangeLine;
         if (isChangeLine)
         {
-            for (num1 = 0; num1 < transform.childCount; num1++)
+            for (i = 0; i < transform.childCount; i++)
             {
-                transform.GetChild(num1).gameObject.SetActive(false);
+                transform.GetChild(i).gameObject.SetActive(false);
             }
             GetComponent<CapsuleCollider>().enabled = false;
             rightPen.gameObject.SetActive(true);
@@ -394,9 +394,9 @@ public class guangzaikongqibolifenjiechudezheshetedian : MonoBehaviour
         }
         else
         {
-            for (num1 = 0; num1 < transform.childCount; num1++)
+            for (i = 0; i < transform.childCount; i++)
             {
-                transform.GetChild(num1).gameObject.SetActive(true);
+                transform.GetChild(i).gameObject.SetActive(true);
             }
             GetComponent<CapsuleCollider>().enabled = true;
             rightPen.gameObject.SetActive(false);

@@ -77,7 +77,7 @@ public class phy_velverio_048_cizhen : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void qiuyuanxing()
 	{
-		Vector2 vector = default(Vector2);
+		Vector2 dir = default(Vector2);
 		ischanged = true;
 		x1 = dot1.position.x;
 		// The field circle lies in the horizontal plane, so world z serves as the 2D y coordinate.
@@ -126,27 +126,27 @@ public class phy_velverio_048_cizhen : MonoBehaviour
 		// dot2-needle meet. The divisor is nonzero only when the points are not collinear.
 		x = (b * f - e * c) / (b * d - e * a);
 		y = (d * c - a * f) / (b * d - e * a);
-		vector = new Vector2(x3, y3) - new Vector2(x, y);
+		dir = new Vector2(x3, y3) - new Vector2(x, y);
 		if (ischanged)
 		{
 			if (y3 > dot1.position.z)
 			{
 				// Atan2(x, z) gives the yaw from +z toward +x in radians, and 57.29578 converts it
 				// to degrees.
-				anglePH = Mathf.Rad2Deg * Mathf.Atan2(vector.x, vector.y) + 180f;
+				anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y) + 180f;
 			}
 			else
 			{
-				anglePH = Mathf.Rad2Deg * Mathf.Atan2(vector.x, Mathf.Abs(vector.y));
+				anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, Mathf.Abs(dir.y));
 			}
 		}
 		else if (y3 > dot1.position.z)
 		{
-			anglePH = Mathf.Rad2Deg * Mathf.Atan2(vector.x, Mathf.Abs(vector.y));
+			anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, Mathf.Abs(dir.y));
 		}
 		else
 		{
-			anglePH = Mathf.Rad2Deg * Mathf.Atan2(vector.x, vector.y) + 180f;
+			anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y) + 180f;
 		}
 		// The result is wrapped into 0..360 so it can be compared with the needle's
 		// localEulerAngles.y.

@@ -173,9 +173,9 @@ public class pingmianjingchenxiangdetedian : MonoBehaviour
             lazhu2.gameObject.layer = 0;
         }
 
-        Vector3 vector3 = lazhu2.localPosition - virtualLaZhuAnotherCamera.localPosition;
+        Vector3 offset = lazhu2.localPosition - virtualLaZhuAnotherCamera.localPosition;
         //远望拉竿可将虚拟拉竿矫正
-        if (vector3.magnitude < 0.02f && Lab3D.mouseState == 0)
+        if (offset.magnitude < 0.02f && Lab3D.mouseState == 0)
         {
             // The position is set through the TCControler rather than the transform, so its own
             // position state stays in step.

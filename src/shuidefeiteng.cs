@@ -96,12 +96,12 @@ public partial class shuidefeiteng : MonoBehaviour
     {
         // Particles are read and then written back unchanged; the new start size only affects
         // particles emitted after this.
-        ParticleSystem.Particle[] array = new ParticleSystem.Particle[(qipao.particleCount)];
-        int num = (qipao.GetParticles((array)));
+        ParticleSystem.Particle[] particles = new ParticleSystem.Particle[(qipao.particleCount)];
+        int count = (qipao.GetParticles((particles)));
         if (fWenDu >= feiTeng + 4f)
         {
             mainmodule_QiPao.startSize = ((ParticleSystem.MinMaxCurve)((0.0015f + UnityEngine.Random.Range(0, 10) / 10000f)));
-            qipao.SetParticles(array, num);
+            qipao.SetParticles(particles, count);
             if (fWenDu >= feiTeng - 16f)
             {
                 // Gas lifetime is 0.04 / speed, so each puff travels about the same distance at
@@ -141,7 +141,7 @@ public partial class shuidefeiteng : MonoBehaviour
                 mainmodule_QiPao.startSize = ((ParticleSystem.MinMaxCurve)((fWenDu - (feiTeng + 2f)) / 10000f));
             }
 
-            qipao.SetParticles(array, num);
+            qipao.SetParticles(particles, count);
             if (fWenDu >= feiTeng - 16f)
             {
                 float gasSpeed = 0.02f + (fWenDu - (feiTeng - 16f)) / 250f;
@@ -232,26 +232,26 @@ public partial class shuidefeiteng : MonoBehaviour
             maxscaley = 7.9f + 0.46f * (sd.value - 0.5f);
         }
 
-        float num2 = kedu.localScale.y;
+        float scaley = kedu.localScale.y;
         if (isstart)
         {
             // Below the target the column rises at 5 times speed. Above it, the column falls at 1
             // times speed, so it hovers around maxscaley instead of stopping there.
             if (kedu.localScale.y > maxscaley)
             {
-                num2 = (kedu.localScale.y - 1f * speed * UnityEngine.Time.deltaTime);
+                scaley = (kedu.localScale.y - 1f * speed * UnityEngine.Time.deltaTime);
             }
             else
             {
-                num2 = ((kedu.localScale.y + 5 * speed * UnityEngine.Time.deltaTime));
+                scaley = ((kedu.localScale.y + 5 * speed * UnityEngine.Time.deltaTime));
             }
         }
         else if (kedu.localScale.y > 5f)
         {
-            num2 = (kedu.localScale.y - 1f * speed * UnityEngine.Time.deltaTime);
+            scaley = (kedu.localScale.y - 1f * speed * UnityEngine.Time.deltaTime);
         }
 
-        kedu.localScale = new Vector3(kedu.localScale.x, (float)(num2), kedu.localScale.z);
+        kedu.localScale = new Vector3(kedu.localScale.x, (float)(scaley), kedu.localScale.z);
         UnityEngine.Transform obj = biao;
         float x = shuizhu.position.x;
         float y = shuizhu.position.y;

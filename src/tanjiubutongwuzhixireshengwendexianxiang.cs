@@ -136,12 +136,12 @@ public partial class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 			}
 			// Scale converts to centimetres as scale*20-24, so the rest scale of 2.2 reads 20.00
 			// cm.
-			float num2 = kedu.localScale.y * 20f - 24f;
-			float num4 = kedu2.localScale.y * 20f - 24f;
+			float gaodu = kedu.localScale.y * 20f - 24f;
+			float gaodu2 = kedu2.localScale.y * 20f - 24f;
 			icount++;
 			string text = icount.ToString();
-			txt.text = txt.text + "\n" + string.Format("实验结果：{0}\t", text) + string.Format("液柱上升高度：{0}cm\t", num2.ToString("f2"));
-			txt.text = txt.text + string.Format("液柱上升高度：{0}", num4.ToString("f2")) + "cm\t";
+			txt.text = txt.text + "\n" + string.Format("实验结果：{0}\t", text) + string.Format("液柱上升高度：{0}cm\t", gaodu.ToString("f2"));
+			txt.text = txt.text + string.Format("液柱上升高度：{0}", gaodu2.ToString("f2")) + "cm\t";
 			tmpt = Time.realtimeSinceStartup;
 			// Heating stops after the fifth reading, and the flames go out with it.
 			if (icount < 5)
@@ -209,12 +209,12 @@ public partial class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 		g4.SetActive(false);
 		// The first logged row is round 0 and shows 20.00 cm for both columns, which matches the
 		// rest scale 2.2.
-		float num2 = 20f;
-		float num4 = 20f;
+		float gaodu = 20f;
+		float gaodu2 = 20f;
 		txt.text = Lab3D.languagesDic["laofangshansanbuhuo"] + "：" + Lab3D.languagesDic["tuidongban"] + "：" + Lab3D.languagesDic["shanchu"] + "\n";
 		string text = icount.ToString();
-		txt.text = txt.text + "\n" + string.Format("实验结果：{0}\t", text) + string.Format("液柱上升高度：{0}cm\t", num4.ToString("f2"));
-		text = num2.ToString("f2");
+		txt.text = txt.text + "\n" + string.Format("实验结果：{0}\t", text) + string.Format("液柱上升高度：{0}cm\t", gaodu2.ToString("f2"));
+		text = gaodu.ToString("f2");
 		txt.text = txt.text + string.Format("液柱上升高度：{0}", text) + "cm\t";
 		tmpt = Time.realtimeSinceStartup;
 		TiShiCtrl.instance.TiShiMessageSet(Lab3D.languagesDic["tishi_xinhuo"]);

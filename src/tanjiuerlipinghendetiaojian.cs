@@ -186,21 +186,21 @@ public partial class tanjiuerlipinghendetiaojian : MonoBehaviour
 		// Counts the weights chained below each hanger by following linkobj until it is null; an
 		// empty hanger gives 0.
 		Transform transform = this.gzL.linkobj;
-		int num = 0;
-		int num2 = 0;
+		int countL = 0;
+		int countR = 0;
 		while (transform)
 		{
-			num++;
+			countL++;
 			transform = transform.GetComponent<tanjiuerlipinghendetiaojian_gm>().linkobj;
 		}
 		transform = this.gzR.linkobj;
 		while (transform)
 		{
-			num2++;
+			countR++;
 			transform = transform.GetComponent<tanjiuerlipinghendetiaojian_gm>().linkobj;
 		}
-		this.mL = num;
-		this.mR = num2;
+		this.mL = countL;
+		this.mR = countR;
 	}
 
 	[MethodImpl(MethodImplOptions.NoInlining)]

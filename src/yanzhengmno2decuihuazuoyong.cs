@@ -46,11 +46,11 @@ public partial class yanzhengmno2decuihuazuoyong : MonoBehaviour
             // The liquid level rises 0.02 per second towards 0.05 per drop. count has already been
             // incremented in dijiah2o2, so the first drop fills to 0.05 in 2.5 s and the fourth
             // drop fills to 0.20.
-            float num = this.yeti.GetComponent<Renderer>().material.GetFloat(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(30002));
-            num += Time.deltaTime * 0.02f;
-            if (num >= 0.05f * (float)this.count)
+            float level = this.yeti.GetComponent<Renderer>().material.GetFloat(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(30002));
+            level += Time.deltaTime * 0.02f;
+            if (level >= 0.05f * (float)this.count)
             {
-                num = 0.05f * (float)this.count;
+                level = 0.05f * (float)this.count;
                 this.b1 = false;
                 // The dropper tween is started only once per drop, because b1 is cleared just
                 // above.
@@ -67,7 +67,7 @@ public partial class yanzhengmno2decuihuazuoyong : MonoBehaviour
                 }));
                 this.diye.gameObject.SetActive(false);
             }
-            this.yeti.GetComponent<Renderer>().material.SetFloat(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(30002), num);
+            this.yeti.GetComponent<Renderer>().material.SetFloat(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(30002), level);
         }
         // Both reagents must be present. b2 then makes this block run once per addition, not every
         // frame.
