@@ -41,16 +41,14 @@ public class BaiDu_SellaViaListener : MonoBehaviour
                 }
                 break;
             case VRXNotify.PlayFinished:
-                GameObject tasksubject = GameObject.Find("GameRoot");
-                StopImage = Lab3D.GetChildGameObjectByName(tasksubject, "Stop");
+                StopImage = Lab3D.GetChildGameObjectByName(GameObject.Find("GameRoot"), "Stop");
                 StopImage.SetActive(true);
                 // The modal level is 1 while the stop marker shows and goes back to 0 when the
                 // next task preload finishes.
                 Lab3D.iShowModalLevel = 1;
                 break;
             case VRXNotify.TaskPreloadFinish:
-                GameObject gameobj = GameObject.Find("GameRoot");
-                StopImage = Lab3D.GetChildGameObjectByName(gameobj, "Stop");
+                StopImage = Lab3D.GetChildGameObjectByName(GameObject.Find("GameRoot"), "Stop");
                 StopImage.SetActive(false);
                 Lab3D.iShowModalLevel = 0;
                 break;

@@ -709,8 +709,7 @@ public class LabObjectDianLuTu : LabObject
             int jieCount = froml.wireObjs[i].JieControlDots.Count;
             for (int j = 0; j < jieCount; j++)
             {
-                Vector2 v2 = froml.wireObjs[i].JieControlDots[j];
-                wire.JieControlDots.Add(v2);//导线的控制点
+                wire.JieControlDots.Add(froml.wireObjs[i].JieControlDots[j]);//导线的控制点
             }
 
             // Color is a value type, so direct assignment gives the copy independent colour

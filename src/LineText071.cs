@@ -21,8 +21,7 @@ public class LineText071 : MonoBehaviour
         foreach (Transform childTransform in this.transform)
         {
             // Each direct child is expected to carry a walker; no null check is made here.
-            var tempWalk = childTransform.GetComponent<SplineWalkerDistanceMain071>();
-            listWalkerMain.Add(tempWalk);
+            listWalkerMain.Add(childTransform.GetComponent<SplineWalkerDistanceMain071>());
         }
     }
 

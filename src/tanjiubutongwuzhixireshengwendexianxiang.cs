@@ -67,8 +67,7 @@ public partial class tanjiubutongwuzhixireshengwendexianxiang : MonoBehaviour
 		Lab3D.currentSceneTitleName = "tang_die_jiu_su_wang_yan_xin";
 		Lab3D.currentSceneNotesName = "nsdwzrs";
 		Lab3D.titleNamePY = "tjbtwwzxshwdxx";
-		Camera component = GameObject.Find("xiangji").GetComponent<Camera>();
-		Lab3D.labScene.iniTCamrea(component, 1);
+		Lab3D.labScene.iniTCamrea(GameObject.Find("xiangji").GetComponent<Camera>(), 1);
 		huomiao.Stop();
 		huomiao2.Stop();
 		yskd = 2.2f;

@@ -207,8 +207,7 @@ public partial class tanjiuerlipinghendetiaojian : MonoBehaviour
 	public void buttonclick2()
 	{
 		this.IsSong = false;
-		IEnumerator enumerator = this.RotationCard();
-		base.StartCoroutine(enumerator);
+		base.StartCoroutine(this.RotationCard());
 		this.isMove = true;
 	}
 
