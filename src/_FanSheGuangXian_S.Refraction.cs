@@ -45,10 +45,10 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 						Vector3 toStart = StarPos - hit.point;
 						// Degrees times 0.0174532924 gives radians. An incidence of 30 degrees
 						// gives a sine of 0.5.
-						float incidentSin = Mathf.Sin(Vector3.Angle(toStart, hit.normal) * 0.0174532924f);
+						float incidentSin = Mathf.Sin(Vector3.Angle(toStart, hit.normal) * Mathf.Deg2Rad);
 						// Snell's law. With N_Pie 1 and N 1.5, a sine of 0.5 gives asin(0.333),
 						// about 19.47 degrees.
-						float refractAngle = Mathf.Asin(incidentSin * (N_Pie / N)) * 57.29578f;
+						float refractAngle = Mathf.Asin(incidentSin * (N_Pie / N)) * Mathf.Rad2Deg;
 						Angle_R = Vector3.Angle(toStart, hit.normal);
 						// At exactly 1 the refracted ray would graze the surface, so the trace
 						// stops here and draws nothing more for this call.
@@ -62,7 +62,7 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 						if (incidentSin * (N_Pie / N) > 1f)
 						{
 							IsQuanFanShe = true;
-							inDirection = Vector3.RotateTowards(-toStart, hit.normal, (180f - 2f * Vector3.Angle(toStart, hit.normal)) * 0.0174532924f, 0f);
+							inDirection = Vector3.RotateTowards(-toStart, hit.normal, (180f - 2f * Vector3.Angle(toStart, hit.normal)) * Mathf.Deg2Rad, 0f);
 							FSIndirection = inDirection;
 							if (ShuaiJian)
 							{
@@ -90,9 +90,9 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 							// Bend the incoming direction toward the inward normal by the
 							// incidence minus the refraction angle. The result makes the
 							// refraction angle with -normal.
-							inDirection = Vector3.RotateTowards(-toStart, -hit.normal, angle * 0.0174532924f, 0f);
+							inDirection = Vector3.RotateTowards(-toStart, -hit.normal, angle * Mathf.Deg2Rad, 0f);
 							// The mirror direction is kept as well, even when the beam refracts.
-							FSIndirection = Vector3.RotateTowards(-toStart, hit.normal, (180f - 2f * Vector3.Angle(toStart, hit.normal)) * 0.0174532924f, 0f);
+							FSIndirection = Vector3.RotateTowards(-toStart, hit.normal, (180f - 2f * Vector3.Angle(toStart, hit.normal)) * Mathf.Deg2Rad, 0f);
 							Angle_Z = refractAngle;
 							// From here on the beam travels in the new medium.
 							N_Pie = N;
@@ -123,14 +123,14 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 						UnityEngine.Physics.Raycast(ray, out hit, 1000f, Mask);
 						// Half of the angle from the incoming side to the normal. This is the
 						// middle control point of the incidence arc.
-						AngleRay_R = Vector3.RotateTowards(toStart, OldNomal, Vector3.Angle(toStart, OldNomal) * 0.0174532924f / 2f, 0f);
+						AngleRay_R = Vector3.RotateTowards(toStart, OldNomal, Vector3.Angle(toStart, OldNomal) * Mathf.Deg2Rad / 2f, 0f);
 						if (IsQuanFanShe)
 						{
-							AngleRay_F = Vector3.RotateTowards(inDirection, OldNomal, Angle_Z / 2f * 0.0174532924f, 0f);
+							AngleRay_F = Vector3.RotateTowards(inDirection, OldNomal, Angle_Z / 2f * Mathf.Deg2Rad, 0f);
 						}
 						else
 						{
-							AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, Angle_Z / 2f * 0.0174532924f, 0f);
+							AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, Angle_Z / 2f * Mathf.Deg2Rad, 0f);
 						}
 						Normal_Ray = new Ray(Hit_Point, OldNomal);
 						R_Half_Ray = new Ray(Hit_Point, AngleRay_R);
@@ -206,11 +206,11 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 						}
 						// Assumes the beam comes from index 1. A sine of 0.5 into N 1.5 gives
 						// about 19.47 degrees.
-						float refractAngle = Mathf.Asin(Mathf.Sin(Vector3.Angle(toStart, Normal) * 0.0174532924f) / N) * 57.29578f;
+						float refractAngle = Mathf.Asin(Mathf.Sin(Vector3.Angle(toStart, Normal) * Mathf.Deg2Rad) / N) * Mathf.Rad2Deg;
 						Angle_R = Vector3.Angle(toStart, Normal);
 						Angle_Z = refractAngle;
 						angle = Vector3.Angle(toStart, Normal) - refractAngle;
-						inDirection = Vector3.RotateTowards(-toStart, -Normal, angle * 0.0174532924f, 0f);
+						inDirection = Vector3.RotateTowards(-toStart, -Normal, angle * Mathf.Deg2Rad, 0f);
 						// A larger step, 0.0001, is used here than the 1E-07 at lens faces.
 						Ray_star = ray.GetPoint(Vector3.Distance(JiGuangClone[JiGuangNumber].transform.position, hit.point) + 0.0001f);
 						Hit_Point = hit.point;
@@ -222,8 +222,8 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 						FZXNumber++;
 						ray = new Ray(Ray_star, inDirection);
 						UnityEngine.Physics.Raycast(ray, out hit, 1000f, Mask);
-						AngleRay_R = Vector3.RotateTowards(toStart, OldNomal, Vector3.Angle(toStart, OldNomal) * 0.0174532924f / 2f, 0f);
-						AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, refractAngle / 2f * 0.0174532924f, 0f);
+						AngleRay_R = Vector3.RotateTowards(toStart, OldNomal, Vector3.Angle(toStart, OldNomal) * Mathf.Deg2Rad / 2f, 0f);
+						AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, refractAngle / 2f * Mathf.Deg2Rad, 0f);
 						Normal_Ray = new Ray(Hit_Point, OldNomal);
 						R_Half_Ray = new Ray(Hit_Point, AngleRay_R);
 						R_Ray = new Ray(Hit_Point, toStart);
@@ -341,11 +341,11 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 				Ray_star = ray.GetPoint(Vector3.Distance(Hit_Point, hit.point) + 1E-07f);
 				PlaceHuanJingPoint();
 				// Later passes measure incidence against the reversed travel direction.
-				float incidentSin = Mathf.Sin(Vector3.Angle(-inDirection, hit.normal) * 0.0174532924f);
-				float refractAngle = Mathf.Asin(incidentSin * (N_Pie / N)) * 57.29578f;
+				float incidentSin = Mathf.Sin(Vector3.Angle(-inDirection, hit.normal) * Mathf.Deg2Rad);
+				float refractAngle = Mathf.Asin(incidentSin * (N_Pie / N)) * Mathf.Rad2Deg;
 				// The signed turn to apply: refraction angle minus incidence angle. It is negative
 				// when the beam bends toward the normal.
-				angle = refractAngle - Mathf.Asin(incidentSin) * 57.29578f;
+				angle = refractAngle - Mathf.Asin(incidentSin) * Mathf.Rad2Deg;
 				R_Ray = new Ray(hit.point, -inDirection);
 				if (incidentSin * (N_Pie / N) == 1f)
 				{
@@ -354,15 +354,15 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 				if (incidentSin * (N_Pie / N) > 1f)
 				{
 					IsQuanFanShe = true;
-					inDirection = Vector3.RotateTowards(inDirection, hit.normal, (180f - 2f * Vector3.Angle(-inDirection, hit.normal)) * 0.0174532924f, 0f);
+					inDirection = Vector3.RotateTowards(inDirection, hit.normal, (180f - 2f * Vector3.Angle(-inDirection, hit.normal)) * Mathf.Deg2Rad, 0f);
 					if (ShuaiJian)
 					{
 						GuangXianTMD += length;
 					}
 					// Middle point of the arc for total reflection. It turns the reversed new
 					// direction back by twice the angle from the face plus half the incidence.
-					AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (2f * (90f - Mathf.Asin(incidentSin) * 57.29578f) + Mathf.Asin(incidentSin) * 57.29578f / 2f) * 0.0174532924f, 0f);
-					AngleRay_F = Vector3.RotateTowards(inDirection, hit.normal, Mathf.Asin(incidentSin) * 57.29578f / 2f * 0.0174532924f, 0f);
+					AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (2f * (90f - Mathf.Asin(incidentSin) * Mathf.Rad2Deg) + Mathf.Asin(incidentSin) * Mathf.Rad2Deg / 2f) * Mathf.Deg2Rad, 0f);
+					AngleRay_F = Vector3.RotateTowards(inDirection, hit.normal, Mathf.Asin(incidentSin) * Mathf.Rad2Deg / 2f * Mathf.Deg2Rad, 0f);
 				}
 				else
 				{
@@ -371,9 +371,9 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 						GuangXianTMD = (1f - incidentSin * N_Pie / N) * GuangXianTMD;
 					}
 					IsQuanFanShe = false;
-					inDirection = Vector3.RotateTowards(inDirection, hit.normal, angle * 0.0174532924f, 0f);
-					AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (Mathf.Asin(incidentSin) * 57.29578f / 2f + angle) * 0.0174532924f, 0f);
-					AngleRay_F = Vector3.RotateTowards(inDirection, -hit.normal, refractAngle / 2f * 0.0174532924f, 0f);
+					inDirection = Vector3.RotateTowards(inDirection, hit.normal, angle * Mathf.Deg2Rad, 0f);
+					AngleRay_R = Vector3.RotateTowards(-inDirection, hit.normal, (Mathf.Asin(incidentSin) * Mathf.Rad2Deg / 2f + angle) * Mathf.Deg2Rad, 0f);
+					AngleRay_F = Vector3.RotateTowards(inDirection, -hit.normal, refractAngle / 2f * Mathf.Deg2Rad, 0f);
 					N_Pie = N;
 				}
 				if (IsQuanFanShe)
@@ -423,11 +423,11 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 				if (AngBool)
 				{
 					ShowAngleLineR();
-					ShowRText(Mathf.Asin(incidentSin) * 57.29578f);
+					ShowRText(Mathf.Asin(incidentSin) * Mathf.Rad2Deg);
 					ShowAngleLineF(IsQuanFanShe ? Color_F : Color_Z);
 					if (IsQuanFanShe)
 					{
-						ShowFText(Mathf.Asin(incidentSin) * 57.29578f, Color_F);
+						ShowFText(Mathf.Asin(incidentSin) * Mathf.Rad2Deg, Color_F);
 					}
 					else
 					{
@@ -472,9 +472,9 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 					{
 						Normal = hit.collider.gameObject.transform.position - HitPoint;
 					}
-					float incidentSin = Mathf.Sin(Vector3.Angle(-inDirection, Normal) * 0.0174532924f);
-					float refractAngle = Mathf.Asin(incidentSin * (N_Pie / N)) * 57.29578f;
-					angle = refractAngle - Mathf.Asin(incidentSin) * 57.29578f;
+					float incidentSin = Mathf.Sin(Vector3.Angle(-inDirection, Normal) * Mathf.Deg2Rad);
+					float refractAngle = Mathf.Asin(incidentSin * (N_Pie / N)) * Mathf.Rad2Deg;
+					angle = refractAngle - Mathf.Asin(incidentSin) * Mathf.Rad2Deg;
 					R_Ray = new Ray(HitPoint, -inDirection);
 					// This check leaves out the division by N that the lens branch uses.
 					if (incidentSin * N_Pie == 1f)
@@ -484,12 +484,12 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 					if (incidentSin * N_Pie > 1f)
 					{
 						IsQuanFanShe = true;
-						inDirection = Vector3.RotateTowards(inDirection, Normal, (180f - 2f * Vector3.Angle(-inDirection, Normal)) * 0.0174532924f, 0f);
+						inDirection = Vector3.RotateTowards(inDirection, Normal, (180f - 2f * Vector3.Angle(-inDirection, Normal)) * Mathf.Deg2Rad, 0f);
 					}
 					else
 					{
 						IsQuanFanShe = false;
-						inDirection = Vector3.RotateTowards(inDirection, Normal, angle * 0.0174532924f, 0f);
+						inDirection = Vector3.RotateTowards(inDirection, Normal, angle * Mathf.Deg2Rad, 0f);
 					}
 					Ray_star = ray.GetPoint(Vector3.Distance(Hit_Point, hit.point) + 0.0001f);
 					Hit_name = hit.collider.name;
@@ -500,8 +500,8 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 					FZXNumber++;
 					ray = new Ray(Ray_star, inDirection);
 					UnityEngine.Physics.Raycast(ray, out hit, 1000f, Mask);
-					AngleRay_R = Vector3.RotateTowards(-inDirection, OldNomal, (Mathf.Asin(incidentSin) * 57.29578f / 2f + angle) * 0.0174532924f, 0f);
-					AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, refractAngle / 2f * 0.0174532924f, 0f);
+					AngleRay_R = Vector3.RotateTowards(-inDirection, OldNomal, (Mathf.Asin(incidentSin) * Mathf.Rad2Deg / 2f + angle) * Mathf.Deg2Rad, 0f);
+					AngleRay_F = Vector3.RotateTowards(inDirection, -OldNomal, refractAngle / 2f * Mathf.Deg2Rad, 0f);
 					Normal_Ray = new Ray(Hit_Point, OldNomal);
 					R_Half_Ray = new Ray(Hit_Point, AngleRay_R);
 					F_Half_Ray = new Ray(Hit_Point, AngleRay_F);
@@ -520,11 +520,11 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 					if (AngBool)
 					{
 						ShowAngleLineR();
-						ShowRText(Mathf.Asin(incidentSin) * 57.29578f);
+						ShowRText(Mathf.Asin(incidentSin) * Mathf.Rad2Deg);
 						ShowAngleLineF(IsQuanFanShe ? Color_F : Color_Z);
 						if (IsQuanFanShe)
 						{
-							ShowFText(Mathf.Asin(incidentSin) * 57.29578f, Color_F);
+							ShowFText(Mathf.Asin(incidentSin) * Mathf.Rad2Deg, Color_F);
 						}
 						else
 						{

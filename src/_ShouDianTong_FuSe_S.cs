@@ -267,7 +267,7 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 				// surface.
 				angle = Vector3.Angle(b, hit.normal) - 90f;
 				// A max magnitude delta of 0 keeps the rotated direction at the length of b.
-				inDirection = Vector3.RotateTowards(b, hit.normal, 2f * angle * 0.017453292f, 0f);
+				inDirection = Vector3.RotateTowards(b, hit.normal, 2f * angle * Mathf.Deg2Rad, 0f);
 				Ray_star = hit.point;
 				Hit_Point = hit.point;
 				ray = new Ray(Ray_star, inDirection);
@@ -299,7 +299,7 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 				Distance = (Distance + Vector3.Distance(Hit_Point, hit.point)) / 2f;
 				MonoBehaviour.print(Distance);
 				angle = Vector3.Angle(inDirection, hit.normal) - 90f;
-				inDirection = Vector3.RotateTowards(inDirection, hit.normal, 2f * angle * 0.017453292f, 0f);
+				inDirection = Vector3.RotateTowards(inDirection, hit.normal, 2f * angle * Mathf.Deg2Rad, 0f);
 				Ray_star = hit.point;
 				Hit_Point = hit.point;
 				ray = new Ray(Ray_star, inDirection);

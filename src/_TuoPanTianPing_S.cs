@@ -200,11 +200,11 @@ public class _TuoPanTianPing_S : MonoBehaviour
         hengLiang.transform.Rotate(0, 0, labObj.floatDates[3]);
 
         tuoPanLeft.transform.localRotation = Quaternion.identity;
-        tuoPanLeft.transform.localPosition = hengLiang.transform.localPosition + new Vector3(-0.0943f * Mathf.Cos(0.017453292f * hengLiang.transform.localEulerAngles.z), -0.0943f * Mathf.Sin(0.017453292f * hengLiang.transform.localEulerAngles.z), 0);
+        tuoPanLeft.transform.localPosition = hengLiang.transform.localPosition + new Vector3(-0.0943f * Mathf.Cos(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), -0.0943f * Mathf.Sin(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), 0);
         panXinLeft.transform.position = tuoPanLeft.transform.position + new Vector3(0, 0.023f, 0);
 
         tuoPanRight.transform.localRotation = Quaternion.identity;
-        tuoPanRight.transform.localPosition = hengLiang.transform.localPosition + new Vector3(0.0943f * Mathf.Cos(0.017453292f * hengLiang.transform.localEulerAngles.z), 0.0943f * Mathf.Sin(0.017453292f * hengLiang.transform.localEulerAngles.z), 0);
+        tuoPanRight.transform.localPosition = hengLiang.transform.localPosition + new Vector3(0.0943f * Mathf.Cos(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), 0.0943f * Mathf.Sin(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), 0);
         panXinRight.transform.position = tuoPanRight.transform.position + new Vector3(-0.002f, 0.023f, 0);
 
         // The tweezers are hidden and shrunk to almost nothing until the rider is grabbed.
@@ -424,13 +424,13 @@ public class _TuoPanTianPing_S : MonoBehaviour
         // Pans hang 0.0943 from the pivot along the beam; localEulerAngles.z comes back in 0..360,
         // which cos and sin handle the same as a negative angle. 0.017453292 converts degrees to
         // radians.
-        tuoPanLeft.transform.localPosition = hengLiang.transform.localPosition + new Vector3(-0.0943f * Mathf.Cos(0.017453292f * hengLiang.transform.localEulerAngles.z), -0.0943f * Mathf.Sin(0.017453292f * hengLiang.transform.localEulerAngles.z), 0);
+        tuoPanLeft.transform.localPosition = hengLiang.transform.localPosition + new Vector3(-0.0943f * Mathf.Cos(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), -0.0943f * Mathf.Sin(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), 0);
         tuoPanLeft.transform.localRotation = Quaternion.identity;
         // Pan centres use 0.021 here but 0.023 in Start; the link points follow whichever was set
         // last.
         panXinLeft.transform.position = tuoPanLeft.transform.position + new Vector3(0, 0.021f, 0);
 
-        tuoPanRight.transform.localPosition = hengLiang.transform.localPosition + new Vector3(0.0943f * Mathf.Cos(0.017453292f * hengLiang.transform.localEulerAngles.z), 0.0943f * Mathf.Sin(0.017453292f * hengLiang.transform.localEulerAngles.z), 0);
+        tuoPanRight.transform.localPosition = hengLiang.transform.localPosition + new Vector3(0.0943f * Mathf.Cos(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), 0.0943f * Mathf.Sin(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), 0);
         tuoPanRight.transform.localRotation = Quaternion.identity;
         panXinRight.transform.position = tuoPanRight.transform.position + new Vector3(-0.002f, 0.021f, 0);
     }
