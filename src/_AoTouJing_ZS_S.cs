@@ -208,13 +208,13 @@ public class _AoTouJing_ZS_S : MonoBehaviour
     /// </summary>
     public virtual void DealObjDatasInUpdate_RuningAndPause()
     {
-        labObj.x0 = (float)base.gameObject.transform.position.x;
-        labObj.y0 = (float)base.gameObject.transform.position.y;
-        labObj.z0 = (float)base.gameObject.transform.position.z;
+        labObj.x0 = base.gameObject.transform.position.x;
+        labObj.y0 = base.gameObject.transform.position.y;
+        labObj.z0 = base.gameObject.transform.position.z;
 
-        labObj.rx0 = (float)base.gameObject.transform.eulerAngles.x;
-        labObj.ry0 = (float)base.gameObject.transform.eulerAngles.y;
-        labObj.rz0 = (float)base.gameObject.transform.eulerAngles.z;
+        labObj.rx0 = base.gameObject.transform.eulerAngles.x;
+        labObj.ry0 = base.gameObject.transform.eulerAngles.y;
+        labObj.rz0 = base.gameObject.transform.eulerAngles.z;
     }
 
     void SetPropertyPanel()

@@ -83,7 +83,7 @@ public class _BanYuanBoliZhuan_S : MonoBehaviour
         {
             // The reference comparison skips this object itself. It is not yet in labObjs, but the
             // check keeps the loop from colliding with itself.
-            if ((object)Lab3D.labObjs[index] != (object)labObj && labObj.showName == Lab3D.labObjs[index].showName)
+            if (Lab3D.labObjs[index] != labObj && labObj.showName == Lab3D.labObjs[index].showName)
             {
                 nameAdd++;
                 labObj.showName = "BanYuanBoLiZhuan_" + (Lab3D.ObjNameNO + nameAdd);

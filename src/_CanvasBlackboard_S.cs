@@ -261,31 +261,31 @@ public class _CanvasBlackboard_S : MonoBehaviour
             gmeScrollBar.SetActive(false);
         }
 
-        ((Graphic)gmeSYMD.GetComponent<Text>()).color = new Color(0.45f, 0.45f, 0.45f);
-        ((Graphic)gmeSYYL.GetComponent<Text>()).color = new Color(0.45f, 0.45f, 0.45f);
-        ((Graphic)gmeSYQC.GetComponent<Text>()).color = new Color(0.45f, 0.45f, 0.45f);
-        ((Graphic)gmeSYBZ.GetComponent<Text>()).color = new Color(0.45f, 0.45f, 0.45f);
-        ((Graphic)gmeSYJL.GetComponent<Text>()).color = new Color(0.45f, 0.45f, 0.45f);
+        gmeSYMD.GetComponent<Text>().color = new Color(0.45f, 0.45f, 0.45f);
+        gmeSYYL.GetComponent<Text>().color = new Color(0.45f, 0.45f, 0.45f);
+        gmeSYQC.GetComponent<Text>().color = new Color(0.45f, 0.45f, 0.45f);
+        gmeSYBZ.GetComponent<Text>().color = new Color(0.45f, 0.45f, 0.45f);
+        gmeSYJL.GetComponent<Text>().color = new Color(0.45f, 0.45f, 0.45f);
         // All tabs were greyed above, so only the chosen tab is bright.
         if (strCurrent == "实验步骤")
         {
-            ((Graphic)gmeSYMD.GetComponent<Text>()).color = new Color(0.85f, 0.85f, 0.85f);
+            gmeSYMD.GetComponent<Text>().color = new Color(0.85f, 0.85f, 0.85f);
         }
         else if (strCurrent == "原理")
         {
-            ((Graphic)gmeSYYL.GetComponent<Text>()).color = new Color(0.85f, 0.85f, 0.85f);
+            gmeSYYL.GetComponent<Text>().color = new Color(0.85f, 0.85f, 0.85f);
         }
         else if (strCurrent == "器材")
         {
-            ((Graphic)gmeSYQC.GetComponent<Text>()).color = new Color(0.85f, 0.85f, 0.85f);
+            gmeSYQC.GetComponent<Text>().color = new Color(0.85f, 0.85f, 0.85f);
         }
         else if (strCurrent == "操作")
         {
-            ((Graphic)gmeSYBZ.GetComponent<Text>()).color = new Color(0.85f, 0.85f, 0.85f);
+            gmeSYBZ.GetComponent<Text>().color = new Color(0.85f, 0.85f, 0.85f);
         }
         else if (strCurrent == "结论")
         {
-            ((Graphic)gmeSYJL.GetComponent<Text>()).color = new Color(0.85f, 0.85f, 0.85f);
+            gmeSYJL.GetComponent<Text>().color = new Color(0.85f, 0.85f, 0.85f);
         }
     }
     

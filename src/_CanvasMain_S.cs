@@ -232,7 +232,7 @@ public class _CanvasMain_S : MonoBehaviour {
 
         BiaoDian.SetActive(false);
 
-        rectCanvas = ((Transform)transform).GetComponent<RectTransform>();        // 获取画布
+        rectCanvas = transform.GetComponent<RectTransform>();        // 获取画布
 
         ShowPos.gameObject.SetActive(false);
     }

@@ -144,7 +144,7 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour {
 		labObj.settingDialogName = "moveAndRotateOrAll";
 
         //加入到实验对象列表
-        Lab3D.labObjs.Add ((LabObject)labObj);
+        Lab3D.labObjs.Add (labObj);
 
 		FanDaBiaoJi = Lab3D.GetChildGameObjectStartsWith(gameObject, "光标");
 		FanDaBiaoJi.SetActive(false);

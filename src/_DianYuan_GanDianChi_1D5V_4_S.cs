@@ -405,11 +405,11 @@ public class _DianYuan_GanDianChi_1D5V_4_S : ElectricsDevice
         }
         //基本参数
         {
-            voltage = (float)Lab3D.propertySets[i++].fProperty;
+            voltage = Lab3D.propertySets[i++].fProperty;
 
-            resistance = (float)Lab3D.propertySets[i++].fProperty;
+            resistance = Lab3D.propertySets[i++].fProperty;
 
-            float overI = (float)Lab3D.propertySets[i++].fProperty;
+            float overI = Lab3D.propertySets[i++].fProperty;
 
             isShowParam = Lab3D.propertySets[i++].bProperty;
             SetShowParam(isShowParam);

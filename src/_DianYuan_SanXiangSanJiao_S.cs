@@ -339,9 +339,9 @@ public class _DianYuan_SanXiangSanJiao_S: ElectricsDevice//场所中的器件实
 			// ratedVoltage is used as an RMS value, so the peak is √2 times larger. For example,
 			// 220 gives a peak of about 311. The minus sign matches the -ratedVoltage convention
 			// used for the cell values in Start and ApplyPropertyPanel.
-			cells[0].value =(float)( -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time)));
-			cells[1].value =(float)( -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time) + Mathf.PI * 2 / 3));
-			cells[2].value = (float)(-ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time) + Mathf.PI * 4 / 3));
+			cells[0].value = -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time));
+			cells[1].value = -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time) + Mathf.PI * 2 / 3);
+			cells[2].value = -ratedVoltage * Mathf.Sqrt(2) * Mathf.Sin(fHZ * 2 * Mathf.PI * (time) + Mathf.PI * 4 / 3);
 
 			// Each frame this flag is raised so the solver recomputes with the new instantaneous
 			// source values.

@@ -86,8 +86,8 @@ public class _DianYuan_XuDianChi_3_S : ElectricsDevice
         base.Start();
 
         //读取保存的参数
-        resistance = (float)labObj.floatDates[0];
-        voltage = (float)labObj.floatDates[1];
+        resistance = labObj.floatDates[0];
+        voltage = labObj.floatDates[1];
         over_current = labObj.floatDates[2];
         isShowParam = labObj.boolDates[0];
         isBurnout = labObj.boolDates[1];

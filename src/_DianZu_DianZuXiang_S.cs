@@ -47,7 +47,7 @@ public class _DianZu_DianZuXiang_S:ElectricsDevice
             {
                 // On a name clash the offset is bumped and j is reset to -1, so the scan restarts
                 // from the first object until the name is unique.
-                if ((object)Lab3D.labObjs[j] != (object)labObj && labObj.showName == Lab3D.labObjs[j].showName)
+                if (Lab3D.labObjs[j] != labObj && labObj.showName == Lab3D.labObjs[j].showName)
                 {
                     nameOffset++;
                     labObj.showName = "DZX" + (Lab3D.ObjNameNO - 1 + nameOffset);

@@ -103,7 +103,7 @@ public class _F_S : MonoBehaviour
         {
             // Skips this object itself. It is only added at the end of Awake, so normally it is
             // not in the list yet.
-            if ((object)Lab3D.labObjs[i] == labObj)
+            if (Lab3D.labObjs[i] == labObj)
             {
                 continue;
             }

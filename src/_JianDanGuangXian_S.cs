@@ -66,7 +66,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
         for (int i = 0; i < Lab3D.labObjs.Count; i++)
         {
             // Reference comparison skips this object itself.
-            if ((object)Lab3D.labObjs[i] == labObj)
+            if (Lab3D.labObjs[i] == labObj)
                 continue;
             if (labObj.showName == Lab3D.labObjs[i].showName)
             {

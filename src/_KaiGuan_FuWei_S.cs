@@ -40,12 +40,12 @@ public class _KaiGuan_FuWei_S : ElectricsDevice {
         if (Lab3D.isMouseCtrlButton)
             return;
         Lab3D.isMouseCtrlButton = true;
-        if (!((string) flag == (string) vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(36202)))
+        if (!(flag == (string) vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(36202)))
             return;
         // Freezes the lab for the duration of the press; release restores savedFreeze.
         Lab3D.isFreeze = true;
         this.isOn = true;
-        if ((UnityEngine.Object) this.gmeObjAnNiu000Handle != (UnityEngine.Object) null) {
+        if (this.gmeObjAnNiu000Handle != null) {
             UnityEngine.Vector3 localPosition = this.gmeObjAnNiu000Handle.transform.localPosition;
             // Moves the button cap down to a local y of 0.015 while pressed; release puts it back
             // at 0.02.
@@ -60,11 +60,11 @@ public class _KaiGuan_FuWei_S : ElectricsDevice {
             return;
         // Release does not check isMouseCtrlButton, so it runs even when no press went through.
         Lab3D.isMouseCtrlButton = false;
-        if (!((string) flag == (string) vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(36202)))
+        if (!(flag == (string) vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(36202)))
             return;
         Lab3D.isFreeze = this.savedFreeze;
         this.isOn = false;
-        if ((UnityEngine.Object) this.gmeObjAnNiu000Handle != (UnityEngine.Object) null) {
+        if (this.gmeObjAnNiu000Handle != null) {
             UnityEngine.Vector3 localPosition = this.gmeObjAnNiu000Handle.transform.localPosition;
             this.gmeObjAnNiu000Handle.transform.localPosition = new UnityEngine.Vector3(localPosition.x, 0.02f, localPosition.z);
         }
@@ -84,7 +84,7 @@ public class _KaiGuan_FuWei_S : ElectricsDevice {
         // Only a collider whose name matches the VR controller object counts; OnTriggerStay fires
         // every physics step, but after the first call isMouseCtrlButton is already set, so later
         // calls return early.
-        if (!((UnityEngine.Object) ShowLine.VRcontroller_obj != (UnityEngine.Object) null) || !(other.name == (string) ShowLine.VRcontroller_obj.name))
+        if (!(ShowLine.VRcontroller_obj != null) || !(other.name == ShowLine.VRcontroller_obj.name))
             return;
         this.OnMouseDownHandle((string) vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(36202));
     }
@@ -92,7 +92,7 @@ public class _KaiGuan_FuWei_S : ElectricsDevice {
     [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
     private void OnTriggerExit(UnityEngine.Collider other) {
         // Leaving the trigger acts as a release, taking the cell back out of the circuit.
-        if (!((UnityEngine.Object) ShowLine.VRcontroller_obj != (UnityEngine.Object) null) || !(other.name == (string) ShowLine.VRcontroller_obj.name))
+        if (!(ShowLine.VRcontroller_obj != null) || !(other.name == ShowLine.VRcontroller_obj.name))
             return;
         this.OnMouseUpHandle((string) vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(36202));
     }

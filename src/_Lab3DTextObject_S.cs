@@ -58,7 +58,7 @@ public class _Lab3DTextObject_S : MonoBehaviour {
 		{
 			// Compares by reference so this label's own entry is skipped; it is normally not yet
 			// in the list, since Add happens at the end of Awake.
-			if ((object)Lab3D.labObjs[num] != (object)labObj && labObj.showName == Lab3D.labObjs[num].showName)
+			if (Lab3D.labObjs[num] != labObj && labObj.showName == Lab3D.labObjs[num].showName)
 			{
 				iNameIndex++;
 				labObj.showName = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(10114) + (Lab3D.ObjNameNO - 1 + iNameIndex);

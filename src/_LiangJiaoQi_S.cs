@@ -89,22 +89,22 @@ public class _LiangJiaoQi_S : MonoBehaviour
         // camera, position limits are off.
         if (Camera.main.orthographic == false)
         {
-            labObj.limitPXType = (int)LabObject.DLimitType.FixedMinToMax;
-            labObj.limitPYType = (int)LabObject.DLimitType.FixedMinToMax;
-            labObj.limitPZType = (int)LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPXType = LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPYType = LabObject.DLimitType.FixedMinToMax;
+            labObj.limitPZType = LabObject.DLimitType.FixedMinToMax;
             Is2D = true;
         }
         else
         {
-            labObj.limitPXType = (int)LabObject.DLimitType.NoLimit;
-            labObj.limitPYType = (int)LabObject.DLimitType.NoLimit;
-            labObj.limitPZType = (int)LabObject.DLimitType.NoLimit;
+            labObj.limitPXType = LabObject.DLimitType.NoLimit;
+            labObj.limitPYType = LabObject.DLimitType.NoLimit;
+            labObj.limitPZType = LabObject.DLimitType.NoLimit;
             Is3D = true;
         }
 
-        labObj.limitEXType = (int)LabObject.DLimitType.NoLimit;
-        labObj.limitEYType = (int)LabObject.DLimitType.NoLimit;
-        labObj.limitEZType = (int)LabObject.DLimitType.NoLimit;
+        labObj.limitEXType = LabObject.DLimitType.NoLimit;
+        labObj.limitEYType = LabObject.DLimitType.NoLimit;
+        labObj.limitEZType = LabObject.DLimitType.NoLimit;
 
         // Limits are the desktop bounds inset by 1 on x, 1.25 on z, and 2 below / 1 above on y.
         // For example, a desktopMin.x of -2 gives a minimum x of -1.
@@ -198,9 +198,9 @@ public class _LiangJiaoQi_S : MonoBehaviour
             {
                 Is3D = false;
                 Is2D = true;
-                labObj.limitPXType = (int)LabObject.DLimitType.FixedMinToMax;
-                labObj.limitPYType = (int)LabObject.DLimitType.FixedMinToMax;
-                labObj.limitPZType = (int)LabObject.DLimitType.FixedMinToMax;
+                labObj.limitPXType = LabObject.DLimitType.FixedMinToMax;
+                labObj.limitPYType = LabObject.DLimitType.FixedMinToMax;
+                labObj.limitPZType = LabObject.DLimitType.FixedMinToMax;
             }
         }
         else if (Camera.main.orthographic == true)
@@ -209,9 +209,9 @@ public class _LiangJiaoQi_S : MonoBehaviour
             {
                 Is2D = false;
                 Is3D = true;
-                labObj.limitPXType = (int)LabObject.DLimitType.NoLimit;
-                labObj.limitPYType = (int)LabObject.DLimitType.NoLimit;
-                labObj.limitPZType = (int)LabObject.DLimitType.NoLimit;
+                labObj.limitPXType = LabObject.DLimitType.NoLimit;
+                labObj.limitPYType = LabObject.DLimitType.NoLimit;
+                labObj.limitPZType = LabObject.DLimitType.NoLimit;
             }
         }
 

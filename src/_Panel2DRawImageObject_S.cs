@@ -200,7 +200,7 @@ public class _Panel2DRawImageObject_S : MonoBehaviour
             // Camera.main before the offset is computed.
             Vector2 p = Camera.main.WorldToScreenPoint(labObj2DRawImage.labObjTextLink.gmeObj.transform.position);
 
-            labObj2DRawImage.textPosition = (Vector2)(p - (Vector2)labObj2DRawImage.gmeObj.transform.position) / gmeCanvasMain.transform.localScale.x;
+            labObj2DRawImage.textPosition = (p - (Vector2)labObj2DRawImage.gmeObj.transform.position) / gmeCanvasMain.transform.localScale.x;
         }
 
     }

@@ -28,8 +28,8 @@ public class _Panel3DTextObjectSetting_S : MonoBehaviour {
 		if (labObj != null) {
 			textTitle.text = labObj.showName;
 			inputFieldNotes.text = labObj.textString;
-			((Graphic)imageTextColor).color = labObj.textColor;
-			((Graphic)ImageTextBGColor).color = labObj.textBGColor;
+			imageTextColor.color = labObj.textColor;
+			ImageTextBGColor.color = labObj.textBGColor;
 
 			int i;
 			// 字体
@@ -99,13 +99,13 @@ public class _Panel3DTextObjectSetting_S : MonoBehaviour {
 	public void OnImageTextColorClick()
 	{
 		GameObject gmeCtrl = GameObject.Find ("gmeCtrl");
-		gmeCtrl.GetComponent<CameraMain_S> ().ShowColorBox (((Component)imageTextColor).gameObject, ((Graphic)imageTextColor).color);
+		gmeCtrl.GetComponent<CameraMain_S> ().ShowColorBox (imageTextColor.gameObject, imageTextColor.color);
 	}
 
 	public void OnImageTextGBColorClick()
 	{
 		GameObject gmeCtrl = GameObject.Find ("gmeCtrl");
-		gmeCtrl.GetComponent<CameraMain_S> ().ShowColorBox (((Component)ImageTextBGColor).gameObject, ((Graphic)ImageTextBGColor).color);
+		gmeCtrl.GetComponent<CameraMain_S> ().ShowColorBox (ImageTextBGColor.gameObject, ImageTextBGColor.color);
 	}
 
 	public void OnOkClick()
@@ -146,8 +146,8 @@ public class _Panel3DTextObjectSetting_S : MonoBehaviour {
 		}
 
 		labObj.textString = inputFieldNotes.text;
-		labObj.textColor = ((Graphic)imageTextColor).color;
-		labObj.textBGColor = ((Graphic)ImageTextBGColor).color;
+		labObj.textColor = imageTextColor.color;
+		labObj.textBGColor = ImageTextBGColor.color;
 
 		labObj.textFont = dropDownFontName.options [dropDownFontName.value].text;
 		labObj.textFontStyle = dropDownFontStyle.options [dropDownFontStyle.value].text;		

@@ -177,7 +177,7 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
 							}
 							// The model moves live during the drag, and the diagram is redrawn
 							// each frame the target cell is free.
-							labObjDianLuTu.elecObjs[z].position = new Vector2((int)(iGridX_ForCreat), (int)(iGridY_ForCreat));
+							labObjDianLuTu.elecObjs[z].position = new Vector2(iGridX_ForCreat, iGridY_ForCreat);
 							ReFreshDianLuTu(1);
 						}
 						break;

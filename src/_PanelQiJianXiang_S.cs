@@ -122,22 +122,22 @@ public class _PanelQiJianXiang_S : MonoBehaviour
 
         // 子面板按钮的颜色
         GameObject gmeBtnDianYuan = Lab3D.GetChildGameObjectByName(this.gameObject, "Button_ElecDianYuan");
-        colors = ((Selectable)gmeBtnDianYuan.GetComponent<Button>()).colors;
+        colors = gmeBtnDianYuan.GetComponent<Button>().colors;
         colors.normalColor = new Color(0.93333334f, 0.93333334f, 0.93333334f);
         colors.highlightedColor = Lab3D.colorOrangeHighLight;
-        ((Selectable)gmeBtnDianYuan.GetComponent<Button>()).colors = colors;
+        gmeBtnDianYuan.GetComponent<Button>().colors = colors;
 
         GameObject gmeBtnDianZu = Lab3D.GetChildGameObjectByName(this.gameObject, "Button_ElecDianZu");
-        colors = ((Selectable)gmeBtnDianZu.GetComponent<Button>()).colors;
+        colors = gmeBtnDianZu.GetComponent<Button>().colors;
         colors.normalColor = new Color(0.93333334f, 0.93333334f, 0.93333334f);
         colors.highlightedColor = Lab3D.colorOrangeHighLight;
-        ((Selectable)gmeBtnDianZu.GetComponent<Button>()).colors = colors;
+        gmeBtnDianZu.GetComponent<Button>().colors = colors;
 
         GameObject gmeBtnDianJian = Lab3D.GetChildGameObjectByName(this.gameObject, "Button_ElecDianJian");
-        colors = ((Selectable)gmeBtnDianJian.GetComponent<Button>()).colors;
+        colors = gmeBtnDianJian.GetComponent<Button>().colors;
         colors.normalColor = new Color(0.93333334f, 0.93333334f, 0.93333334f);
         colors.highlightedColor = Lab3D.colorOrangeHighLight;
-        ((Selectable)gmeBtnDianJian.GetComponent<Button>()).colors = colors;
+        gmeBtnDianJian.GetComponent<Button>().colors = colors;
 
         rectButtons = gmePanelQJXButtons.GetComponent<RectTransform>();
         r = rectButtons.rect;

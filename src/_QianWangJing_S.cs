@@ -253,8 +253,8 @@ public class _QianWangJing_S : MonoBehaviour
             A_camera_m.GetComponent<Camera>().targetTexture = A_mirror_m;
             B_camera_t.GetComponent<Camera>().targetTexture = B_mirror_t;
 
-            ((Renderer)A_Mirror.GetComponent<MeshRenderer>()).material.mainTexture = A_mirror_m;
-            ((Renderer)B_Mirror.GetComponent<MeshRenderer>()).material.mainTexture = B_mirror_t;
+            A_Mirror.GetComponent<MeshRenderer>().material.mainTexture = A_mirror_m;
+            B_Mirror.GetComponent<MeshRenderer>().material.mainTexture = B_mirror_t;
         }
         else if (Dot_A < 0 && Look_A)
         {
@@ -269,8 +269,8 @@ public class _QianWangJing_S : MonoBehaviour
             A_camera_t.GetComponent<Camera>().targetTexture = A_mirror_t;
             B_camera_m.GetComponent<Camera>().targetTexture = B_mirror_m;
 
-            ((Renderer)A_Mirror.GetComponent<MeshRenderer>()).material.mainTexture = A_mirror_t;
-            ((Renderer)B_Mirror.GetComponent<MeshRenderer>()).material.mainTexture = B_mirror_m;
+            A_Mirror.GetComponent<MeshRenderer>().material.mainTexture = A_mirror_t;
+            B_Mirror.GetComponent<MeshRenderer>().material.mainTexture = B_mirror_m;
         }
     }
 

@@ -153,9 +153,9 @@ public class _QiuRed_S : MonoBehaviour
 
         // The movement box is the desktop bounds pulled inward: 1 on x on both sides, 2.025 above
         // the lower y bound, 1 below the upper y bound, and 1.25 on z on both sides.
-        labObj.limitMinPosition = new Vector3((float)Lab3D.labScene.desktopMin.x + 1, (float)Lab3D.labScene.desktopMin.y + 2.025f, (float)Lab3D.labScene.desktopMin.z + 1.25f);
+        labObj.limitMinPosition = new Vector3(Lab3D.labScene.desktopMin.x + 1, Lab3D.labScene.desktopMin.y + 2.025f, Lab3D.labScene.desktopMin.z + 1.25f);
 
-        labObj.limitMaxPosition = new Vector3((float)Lab3D.labScene.desktopMax.x - 1, (float)Lab3D.labScene.desktopMax.y - 1, (float)Lab3D.labScene.desktopMax.z - 1.25f);
+        labObj.limitMaxPosition = new Vector3(Lab3D.labScene.desktopMax.x - 1, Lab3D.labScene.desktopMax.y - 1, Lab3D.labScene.desktopMax.z - 1.25f);
 
 
 

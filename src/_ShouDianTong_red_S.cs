@@ -381,9 +381,9 @@ public class _ShouDianTong_red_S : MonoBehaviour
 
         beamLight.color = labObj.colorDates[0];
 
-        ((MeshRenderer)DengPao.GetComponent<MeshRenderer>()).material.color = labObj.colorDates[0];
+        DengPao.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
 
-        ((MeshRenderer)GuangZhu.GetComponent<MeshRenderer>()).material.color = labObj.colorDates[0];
+        GuangZhu.GetComponent<MeshRenderer>().material.color = labObj.colorDates[0];
         // Brightness follows the colour's alpha: alpha 1 gives intensity 3.
         beamLight.intensity = labObj.colorDates[0].a * 3;
 

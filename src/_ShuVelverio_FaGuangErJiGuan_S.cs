@@ -69,7 +69,7 @@ public class _ShuVelverio_FaGuangErJiGuan_S : ElectricsDevice
             bool isSameName = true;
             while (isSameName)
             {
-                if (((UnityEngine.Object)labObj.gmeObj).name.Contains("陵"))
+                if (labObj.gmeObj.name.Contains("陵"))
                 {
                     labObj.showName = "激光器" + (Lab3D.ObjNameNO - 1 + a);
                 }
