@@ -71,8 +71,8 @@ public class _AoMianJing_S : MonoBehaviour
 		// while showName is numbered from the already incremented counter.
 		base.gameObject.name = DyyVDbaRvM1YfIq9il.KX0HrYNeb(15724) + Lab3D.ObjNameNO++;
 		labObj.name = base.gameObject.name;
-		int num = 0;
-		labObj.showName = DyyVDbaRvM1YfIq9il.KX0HrYNeb(15752) + (Lab3D.ObjNameNO + num);
+		int iNameAdd = 0;
+		labObj.showName = DyyVDbaRvM1YfIq9il.KX0HrYNeb(15752) + (Lab3D.ObjNameNO + iNameAdd);
 		// Restarts the scan from the first object after each clash, so the final showName differs
 		// from every other registered object even when several suffixes are taken.
 		int i = 0;
@@ -80,8 +80,8 @@ public class _AoMianJing_S : MonoBehaviour
 		{
 			if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 			{
-				num++;
-				labObj.showName = DyyVDbaRvM1YfIq9il.KX0HrYNeb(15752) + (Lab3D.ObjNameNO + num);
+				iNameAdd++;
+				labObj.showName = DyyVDbaRvM1YfIq9il.KX0HrYNeb(15752) + (Lab3D.ObjNameNO + iNameAdd);
 				i = 0;
 			}
 			else
@@ -502,23 +502,23 @@ public class _AoMianJing_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	private void ApplyPropertyPanel()
 	{
-		int num3 = 0;
-		num3++;
-		labObj.showName = Lab3D.propertySets[num3++].strProperty;
-		labObj.optBoolDates[0] = Lab3D.propertySets[num3++].bProperty;
-		num3++;
-		labObj.optBoolDates[1] = Lab3D.propertySets[num3++].bProperty;
-		num3++;
-		labObj.optBoolDates[2] = Lab3D.propertySets[num3++].bProperty;
-		num3++;
-		num3++;
-		labObj.x0 = Lab3D.propertySets[num3++].dProperty;
-		labObj.y0 = Lab3D.propertySets[num3++].dProperty;
-		labObj.z0 = Lab3D.propertySets[num3++].dProperty;
-		num3++;
-		labObj.rx0 = Lab3D.propertySets[num3++].dProperty;
-		labObj.ry0 = Lab3D.propertySets[num3++].dProperty;
-		labObj.rz0 = Lab3D.propertySets[num3++].dProperty;
+		int i = 0;
+		i++;
+		labObj.showName = Lab3D.propertySets[i++].strProperty;
+		labObj.optBoolDates[0] = Lab3D.propertySets[i++].bProperty;
+		i++;
+		labObj.optBoolDates[1] = Lab3D.propertySets[i++].bProperty;
+		i++;
+		labObj.optBoolDates[2] = Lab3D.propertySets[i++].bProperty;
+		i++;
+		i++;
+		labObj.x0 = Lab3D.propertySets[i++].dProperty;
+		labObj.y0 = Lab3D.propertySets[i++].dProperty;
+		labObj.z0 = Lab3D.propertySets[i++].dProperty;
+		i++;
+		labObj.rx0 = Lab3D.propertySets[i++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[i++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[i++].dProperty;
 		// Applies the new values right away, so name, visibility and pose update without
 		// reloading.
 		PreparObjDatasForRun();
@@ -539,16 +539,16 @@ public class _AoMianJing_S : MonoBehaviour
 		// Stored in hundredths; Start divides by 100 to restore it, e.g. a radius of 0.2 is saved
 		// as 20.
 		labObj.floatDates[0] = dis_QuMian * 100f;
-		for (int num = 0; num < vertices_QuMian.Length; num++)
+		for (int i = 0; i < vertices_QuMian.Length; i++)
 		{
 			// Only vertices whose local x is below the marker's local x are moved; the rest stay
 			// put and form the fixed edge of the mirror.
-			if (vertices_QuMian[num].x < Jing_q.transform.InverseTransformPoint(point_QuMian.transform.position).x)
+			if (vertices_QuMian[i].x < Jing_q.transform.InverseTransformPoint(point_QuMian.transform.position).x)
 			{
-				XL_QuMian = Jing_q.transform.TransformPoint(vertices_QuMian[num]) - QLZX.transform.position;
+				XL_QuMian = Jing_q.transform.TransformPoint(vertices_QuMian[i]) - QLZX.transform.position;
 				// Moves the vertex along the ray from QLZX to its own world position so its
 				// distance to QLZX equals dis_QuMian, then converts back to mesh space.
-				vertices_QuMian[num] = Jing_q.transform.InverseTransformPoint(QLZX.transform.position + XL_QuMian.normalized * dis_QuMian);
+				vertices_QuMian[i] = Jing_q.transform.InverseTransformPoint(QLZX.transform.position + XL_QuMian.normalized * dis_QuMian);
 			}
 		}
 		mesh_QuMian.vertices = vertices_QuMian;
@@ -560,12 +560,12 @@ public class _AoMianJing_S : MonoBehaviour
 		// The back surface uses its own radius measured to its own vertex 0, so the gap between
 		// front and back is kept as it was.
 		dis_Bei = Vector3.Distance(QLZX.transform.position, Bei.transform.TransformPoint(vertices_Bei[0]));
-		for (int num2 = 0; num2 < vertices_Bei.Length; num2++)
+		for (int i = 0; i < vertices_Bei.Length; i++)
 		{
-			if (vertices_Bei[num2].x < Bei.transform.InverseTransformPoint(point_Bei.transform.position).x)
+			if (vertices_Bei[i].x < Bei.transform.InverseTransformPoint(point_Bei.transform.position).x)
 			{
-				XL_Bei = Bei.transform.TransformPoint(vertices_Bei[num2]) - QLZX.transform.position;
-				vertices_Bei[num2] = Bei.transform.InverseTransformPoint(QLZX.transform.position + XL_Bei.normalized * dis_Bei);
+				XL_Bei = Bei.transform.TransformPoint(vertices_Bei[i]) - QLZX.transform.position;
+				vertices_Bei[i] = Bei.transform.InverseTransformPoint(QLZX.transform.position + XL_Bei.normalized * dis_Bei);
 			}
 		}
 		mesh_Bei.vertices = vertices_Bei;

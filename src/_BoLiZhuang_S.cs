@@ -46,7 +46,7 @@ public class _BoLiZhuang_S : MonoBehaviour
     // Awake is called when the script instance is being loaded.
     void Awake()
     {
-        int num = 0;
+        int iNameAdd = 0;
         BoLi_1 = Lab3D.GetChildGameObjectStartsWith(gameObject, "BoLi_1");
         BoLi_2 = Lab3D.GetChildGameObjectStartsWith(gameObject, "BoLi_2");
         BoLi_3 = Lab3D.GetChildGameObjectStartsWith(gameObject, "BoLi_3");
@@ -141,17 +141,17 @@ public class _BoLiZhuang_S : MonoBehaviour
         // ObjNameNO was already post-incremented when the object name was set, so the first
         // display-name candidate is one number higher. If ObjNameNO was 3, the object becomes
         // BoLiZhuang_3 and the first candidate is 箱形罩_4.
-        labObj.showName = "箱形罩_" + (Lab3D.ObjNameNO + num);
+        labObj.showName = "箱形罩_" + (Lab3D.ObjNameNO + iNameAdd);
         int i = 0;
-        // On any clash with another registered object, num grows and the scan restarts from index
+        // On any clash with another registered object, iNameAdd grows and the scan restarts from index
         // 0, so the chosen name differs from every entry in the list. With n objects this can take
         // O(n²) comparisons.
         while (i < Lab3D.labObjs.Count)
         {
             if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
             {
-                num++;
-                labObj.showName = "箱形罩_" + (Lab3D.ObjNameNO + num);
+                iNameAdd++;
+                labObj.showName = "箱形罩_" + (Lab3D.ObjNameNO + iNameAdd);
                 i = 0;
             }
             else
@@ -641,15 +641,15 @@ public class _BoLiZhuang_S : MonoBehaviour
         MeshVertices_0[7] = transform.InverseTransformPoint(CubLine_3.transform.position);
         BoLi_1.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_0;
         BoLi_1.GetComponent<MeshFilter>().mesh.triangles = triangles;
-        float num = CubLine_0.transform.localPosition.y + CubLine_2.transform.localPosition.y;
-        float num2 = CubLine_0.transform.localPosition.z + CubLine_1.transform.localPosition.z;
+        float sumY_1 = CubLine_0.transform.localPosition.y + CubLine_2.transform.localPosition.y;
+        float sumZ_1 = CubLine_0.transform.localPosition.z + CubLine_1.transform.localPosition.z;
         // The face collider centre sits on the face plane in root-local space: the face's fixed x,
         // with y and z taken as midpoints of its corners.
-        BoLi_1.GetComponent<BoxCollider>().center = new Vector3(CubLine_0.transform.localPosition.x, num / 2f, num2 / 2f);
-        float num3 = Vector3.Distance(CubLine_0.transform.position, CubLine_2.transform.position);
+        BoLi_1.GetComponent<BoxCollider>().center = new Vector3(CubLine_0.transform.localPosition.x, sumY_1 / 2f, sumZ_1 / 2f);
+        float sizeY_1 = Vector3.Distance(CubLine_0.transform.position, CubLine_2.transform.position);
         // Zero thickness on the face's normal axis makes a flat box collider. The z extent is the
         // fixed 0.15 and does not follow z resizing.
-        BoLi_1.GetComponent<BoxCollider>().size = new Vector3(0f, num3, 0.15f);
+        BoLi_1.GetComponent<BoxCollider>().size = new Vector3(0f, sizeY_1, 0.15f);
         MeshVertices_1[0] = transform.InverseTransformPoint(CubLine_4.transform.position);
         MeshVertices_1[1] = transform.InverseTransformPoint(CubLine_5.transform.position);
         MeshVertices_1[2] = transform.InverseTransformPoint(CubLine_6.transform.position);
@@ -660,11 +660,11 @@ public class _BoLiZhuang_S : MonoBehaviour
         MeshVertices_1[7] = transform.InverseTransformPoint(CubLine_7.transform.position);
         BoLi_2.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_1;
         BoLi_2.GetComponent<MeshFilter>().mesh.triangles = triangles;
-        float num4 = CubLine_6.transform.localPosition.y + CubLine_4.transform.localPosition.y;
-        float num5 = CubLine_6.transform.localPosition.z + CubLine_7.transform.localPosition.z;
-        BoLi_2.GetComponent<BoxCollider>().center = new Vector3(CubLine_6.transform.localPosition.x, num4 / 2f, num5 / 2f);
-        float num6 = Vector3.Distance(CubLine_6.transform.position, CubLine_4.transform.position);
-        BoLi_2.GetComponent<BoxCollider>().size = new Vector3(0f, num6, 0.15f);
+        float sumY_2 = CubLine_6.transform.localPosition.y + CubLine_4.transform.localPosition.y;
+        float sumZ_2 = CubLine_6.transform.localPosition.z + CubLine_7.transform.localPosition.z;
+        BoLi_2.GetComponent<BoxCollider>().center = new Vector3(CubLine_6.transform.localPosition.x, sumY_2 / 2f, sumZ_2 / 2f);
+        float sizeY_2 = Vector3.Distance(CubLine_6.transform.position, CubLine_4.transform.position);
+        BoLi_2.GetComponent<BoxCollider>().size = new Vector3(0f, sizeY_2, 0.15f);
         MeshVertices_2[0] = transform.InverseTransformPoint(CubLine_1.transform.position);
         MeshVertices_2[1] = transform.InverseTransformPoint(CubLine_7.transform.position);
         MeshVertices_2[2] = transform.InverseTransformPoint(CubLine_3.transform.position);
@@ -675,14 +675,14 @@ public class _BoLiZhuang_S : MonoBehaviour
         MeshVertices_2[7] = transform.InverseTransformPoint(CubLine_5.transform.position);
         BoLi_3.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_2;
         BoLi_3.GetComponent<MeshFilter>().mesh.triangles = triangles;
-        float num7 = CubLine_0.transform.localPosition.y + CubLine_2.transform.localPosition.y;
-        float num8 = CubLine_2.transform.localPosition.x + CubLine_4.transform.localPosition.x;
+        float sumY_3 = CubLine_0.transform.localPosition.y + CubLine_2.transform.localPosition.y;
+        float sumX_3 = CubLine_2.transform.localPosition.x + CubLine_4.transform.localPosition.x;
         // This front or back face lies in a z plane. Its collider is zero-thick along z and sized
         // from the corner distances in x and y.
-        BoLi_3.GetComponent<BoxCollider>().center = new Vector3(num8 / 2f, num7 / 2f, CubLine_2.transform.localPosition.z);
-        float num9 = Vector3.Distance(CubLine_2.transform.position, CubLine_4.transform.position);
-        float num10 = Vector3.Distance(CubLine_2.transform.position, CubLine_0.transform.position);
-        BoLi_3.GetComponent<BoxCollider>().size = new Vector3(num9, num10, 0f);
+        BoLi_3.GetComponent<BoxCollider>().center = new Vector3(sumX_3 / 2f, sumY_3 / 2f, CubLine_2.transform.localPosition.z);
+        float sizeX_3 = Vector3.Distance(CubLine_2.transform.position, CubLine_4.transform.position);
+        float sizeY_3 = Vector3.Distance(CubLine_2.transform.position, CubLine_0.transform.position);
+        BoLi_3.GetComponent<BoxCollider>().size = new Vector3(sizeX_3, sizeY_3, 0f);
         MeshVertices_3[0] = transform.InverseTransformPoint(CubLine_6.transform.position);
         MeshVertices_3[1] = transform.InverseTransformPoint(CubLine_0.transform.position);
         MeshVertices_3[2] = transform.InverseTransformPoint(CubLine_4.transform.position);
@@ -693,12 +693,12 @@ public class _BoLiZhuang_S : MonoBehaviour
         MeshVertices_3[7] = transform.InverseTransformPoint(CubLine_2.transform.position);
         BoLi_4.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_3;
         BoLi_4.GetComponent<MeshFilter>().mesh.triangles = triangles;
-        float num11 = CubLine_3.transform.localPosition.y + CubLine_1.transform.localPosition.y;
-        float num12 = CubLine_3.transform.localPosition.x + CubLine_5.transform.localPosition.x;
-        BoLi_4.GetComponent<BoxCollider>().center = new Vector3(num12 / 2f, num11 / 2f, CubLine_3.transform.localPosition.z);
-        float num13 = Vector3.Distance(CubLine_3.transform.position, CubLine_5.transform.position);
-        float num14 = Vector3.Distance(CubLine_3.transform.position, CubLine_1.transform.position);
-        BoLi_4.GetComponent<BoxCollider>().size = new Vector3(num13, num14, 0f);
+        float sumY_4 = CubLine_3.transform.localPosition.y + CubLine_1.transform.localPosition.y;
+        float sumX_4 = CubLine_3.transform.localPosition.x + CubLine_5.transform.localPosition.x;
+        BoLi_4.GetComponent<BoxCollider>().center = new Vector3(sumX_4 / 2f, sumY_4 / 2f, CubLine_3.transform.localPosition.z);
+        float sizeX_4 = Vector3.Distance(CubLine_3.transform.position, CubLine_5.transform.position);
+        float sizeY_4 = Vector3.Distance(CubLine_3.transform.position, CubLine_1.transform.position);
+        BoLi_4.GetComponent<BoxCollider>().size = new Vector3(sizeX_4, sizeY_4, 0f);
         MeshVertices_4[0] = transform.InverseTransformPoint(CubLine_6.transform.position);
         MeshVertices_4[1] = transform.InverseTransformPoint(CubLine_7.transform.position);
         MeshVertices_4[2] = transform.InverseTransformPoint(CubLine_0.transform.position);
@@ -709,13 +709,13 @@ public class _BoLiZhuang_S : MonoBehaviour
         MeshVertices_4[7] = transform.InverseTransformPoint(CubLine_1.transform.position);
         BoLi_5.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_4;
         BoLi_5.GetComponent<MeshFilter>().mesh.triangles = triangles;
-        float num15 = CubLine_1.transform.localPosition.z + CubLine_0.transform.localPosition.z;
-        float num16 = CubLine_1.transform.localPosition.x + CubLine_7.transform.localPosition.x;
+        float sumZ_5 = CubLine_1.transform.localPosition.z + CubLine_0.transform.localPosition.z;
+        float sumX_5 = CubLine_1.transform.localPosition.x + CubLine_7.transform.localPosition.x;
         // This top face lies in a y plane. Its collider is zero-thick along y.
-        BoLi_5.GetComponent<BoxCollider>().center = new Vector3(num16 / 2f, CubLine_1.transform.localPosition.y, num15 / 2f);
-        float num17 = Vector3.Distance(CubLine_1.transform.position, CubLine_7.transform.position);
-        float num18 = Vector3.Distance(CubLine_1.transform.position, CubLine_0.transform.position);
-        BoLi_5.GetComponent<BoxCollider>().size = new Vector3(num17, 0f, num18);
+        BoLi_5.GetComponent<BoxCollider>().center = new Vector3(sumX_5 / 2f, CubLine_1.transform.localPosition.y, sumZ_5 / 2f);
+        float sizeX_5 = Vector3.Distance(CubLine_1.transform.position, CubLine_7.transform.position);
+        float sizeZ_5 = Vector3.Distance(CubLine_1.transform.position, CubLine_0.transform.position);
+        BoLi_5.GetComponent<BoxCollider>().size = new Vector3(sizeX_5, 0f, sizeZ_5);
         MeshVertices_5[0] = transform.InverseTransformPoint(CubLine_2.transform.position);
         MeshVertices_5[1] = transform.InverseTransformPoint(CubLine_3.transform.position);
         MeshVertices_5[2] = transform.InverseTransformPoint(CubLine_4.transform.position);
@@ -726,12 +726,12 @@ public class _BoLiZhuang_S : MonoBehaviour
         MeshVertices_5[7] = transform.InverseTransformPoint(CubLine_5.transform.position);
         BoLi_6.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_5;
         BoLi_6.GetComponent<MeshFilter>().mesh.triangles = triangles;
-        float num19 = CubLine_4.transform.localPosition.z + CubLine_5.transform.localPosition.z;
-        float num20 = CubLine_4.transform.localPosition.x + CubLine_2.transform.localPosition.x;
-        BoLi_6.GetComponent<BoxCollider>().center = new Vector3(num20 / 2f, CubLine_4.transform.localPosition.y, num19 / 2f);
-        float num21 = Vector3.Distance(CubLine_1.transform.position, CubLine_7.transform.position);
-        float num22 = Vector3.Distance(CubLine_1.transform.position, CubLine_0.transform.position);
-        BoLi_6.GetComponent<BoxCollider>().size = new Vector3(num21, 0f, num22);
+        float sumZ_6 = CubLine_4.transform.localPosition.z + CubLine_5.transform.localPosition.z;
+        float sumX_6 = CubLine_4.transform.localPosition.x + CubLine_2.transform.localPosition.x;
+        BoLi_6.GetComponent<BoxCollider>().center = new Vector3(sumX_6 / 2f, CubLine_4.transform.localPosition.y, sumZ_6 / 2f);
+        float sizeX_6 = Vector3.Distance(CubLine_1.transform.position, CubLine_7.transform.position);
+        float sizeZ_6 = Vector3.Distance(CubLine_1.transform.position, CubLine_0.transform.position);
+        BoLi_6.GetComponent<BoxCollider>().size = new Vector3(sizeX_6, 0f, sizeZ_6);
         // The selection hull uses all eight distinct corners, so it takes its own triangle order
         // rather than the shared face list.
         MeshVertices_Select[0] = transform.InverseTransformPoint(CubLine_0.transform.position);
@@ -782,17 +782,17 @@ public class _BoLiZhuang_S : MonoBehaviour
             1,
             3
         };
-        float num23 = CubLine_0.transform.localPosition.x + CubLine_6.transform.localPosition.x;
-        float num24 = CubLine_0.transform.localPosition.y + CubLine_2.transform.localPosition.y;
-        float num25 = CubLine_0.transform.localPosition.z + CubLine_1.transform.localPosition.z;
-        ForSelect.GetComponent<BoxCollider>().center = new Vector3(num23 / 2f, num24 / 2f, num25 / 2f);
-        float num26 = Vector3.Distance(CubLine_0.transform.position, CubLine_6.transform.position);
-        float num27 = Vector3.Distance(CubLine_0.transform.position, CubLine_2.transform.position);
-        float num28 = Vector3.Distance(CubLine_0.transform.position, CubLine_1.transform.position);
+        float sumX_Select = CubLine_0.transform.localPosition.x + CubLine_6.transform.localPosition.x;
+        float sumY_Select = CubLine_0.transform.localPosition.y + CubLine_2.transform.localPosition.y;
+        float sumZ_Select = CubLine_0.transform.localPosition.z + CubLine_1.transform.localPosition.z;
+        ForSelect.GetComponent<BoxCollider>().center = new Vector3(sumX_Select / 2f, sumY_Select / 2f, sumZ_Select / 2f);
+        float sizeX_Select = Vector3.Distance(CubLine_0.transform.position, CubLine_6.transform.position);
+        float sizeY_Select = Vector3.Distance(CubLine_0.transform.position, CubLine_2.transform.position);
+        float sizeZ_Select = Vector3.Distance(CubLine_0.transform.position, CubLine_1.transform.position);
         // The 0.001 padding keeps the selection box slightly larger than the face colliders, so it
         // is never exactly coplanar with them. Distances are measured in world space but used as a
         // local size, so they match only while the root scale is 1.
-        ForSelect.GetComponent<BoxCollider>().size = new Vector3(num26 + 0.001f, num27 + 0.001f, num28 + 0.001f);
+        ForSelect.GetComponent<BoxCollider>().size = new Vector3(sizeX_Select + 0.001f, sizeY_Select + 0.001f, sizeZ_Select + 0.001f);
     }
 
     public virtual void PreparObjDatasForRun()
@@ -981,25 +981,25 @@ public class _BoLiZhuang_S : MonoBehaviour
     }
 
     /// <summary>
-    /// The num steps skip title and line rows. Each num++ without a read must match a non-data row
+    /// The i steps skip title and line rows. Each i++ without a read must match a non-data row
     /// added in SetPropertyPanel.
     /// </summary>
     private void ApplyPropertyPanel()
     {
-        int num = 0;
-        num++;
-        labObj.showName = Lab3D.propertySets[num++].strProperty;
+        int i = 0;
+        i++;
+        labObj.showName = Lab3D.propertySets[i++].strProperty;
         // The double from the panel is narrowed to float, so precision beyond float is lost.
-        labObj.floatDates[0] = (float)Lab3D.propertySets[num++].dProperty;
-        num++;
-        num++;
-        labObj.x0 = Lab3D.propertySets[num++].dProperty;
-        labObj.y0 = Lab3D.propertySets[num++].dProperty;
-        labObj.z0 = Lab3D.propertySets[num++].dProperty;
-        num++;
-        labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-        labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-        labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+        labObj.floatDates[0] = (float)Lab3D.propertySets[i++].dProperty;
+        i++;
+        i++;
+        labObj.x0 = Lab3D.propertySets[i++].dProperty;
+        labObj.y0 = Lab3D.propertySets[i++].dProperty;
+        labObj.z0 = Lab3D.propertySets[i++].dProperty;
+        i++;
+        labObj.rx0 = Lab3D.propertySets[i++].dProperty;
+        labObj.ry0 = Lab3D.propertySets[i++].dProperty;
+        labObj.rz0 = Lab3D.propertySets[i++].dProperty;
         // Applying resets the transform from the edited *0 values, so the edits take effect right
         // away.
         PreparObjDatasForRun();

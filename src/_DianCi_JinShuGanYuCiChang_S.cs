@@ -54,20 +54,20 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		SetParamText();
 		if (!Lab3D.isLoading)
 		{
-			int num = 0;
+			int iNameAdd = 0;
 			bool isNameTaken = true;
 			// A numeric suffix is raised until no other lab object has the same name. Loading
 			// skips this so saved names are kept.
 			while (isNameTaken)
 			{
-				labObj.showName = KX0HrYNeb(33682) + (Lab3D.ObjNameNO - 1 + num);
+				labObj.showName = KX0HrYNeb(33682) + (Lab3D.ObjNameNO - 1 + iNameAdd);
 				isNameTaken = false;
 				for (int i = 0; i < Lab3D.labObjs.Count; i++)
 				{
 					if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 					{
 						isNameTaken = true;
-						num++;
+						iNameAdd++;
 						break;
 					}
 				}
@@ -160,25 +160,25 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 	[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	public void WriteBLToObj(string strSubBL)
 	{
-		for (int num = 0; num < LabProgram.BLs.Count; num++)
+		for (int i = 0; i < LabProgram.BLs.Count; i++)
 		{
 			// Read-only entries (current, voltage, power) are never written back into the object.
-			if (LabProgram.BLs[num].strType == KX0HrYNeb(12842))
+			if (LabProgram.BLs[i].strType == KX0HrYNeb(12842))
 			{
 				continue;
 			}
-			if (!LabProgram.BLs[num].name.Contains(KX0HrYNeb(9234)))
+			if (!LabProgram.BLs[i].name.Contains(KX0HrYNeb(9234)))
 			{
 				continue;
 			}
 			// Only entries whose text before the separator equals this object's name belong to it.
-			if (LabProgram.BLs[num].name.Substring(0, LabProgram.BLs[num].name.IndexOf(KX0HrYNeb(9234))) != labObj.showName)
+			if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(KX0HrYNeb(9234))) != labObj.showName)
 			{
 				continue;
 			}
-			if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33432)))
+			if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33432)))
 			{
-				resistance = float.Parse(LabProgram.BLs[num].strValue);
+				resistance = float.Parse(LabProgram.BLs[i].strValue);
 				// A negative resistance from a program is clamped to 0, the same lower bound as
 				// the property panel.
 				if (resistance < 0f)
@@ -190,13 +190,13 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 				// are read in this pass too.
 				continue;
 			}
-			if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33710)))
+			if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33710)))
 			{
-				fTPower = float.Parse(LabProgram.BLs[num].strValue);
+				fTPower = float.Parse(LabProgram.BLs[i].strValue);
 			}
-			else if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33738)))
+			else if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33738)))
 			{
-				length = float.Parse(LabProgram.BLs[num].strValue);
+				length = float.Parse(LabProgram.BLs[i].strValue);
 			}
 		}
 		// Marks the circuit dirty so the new values are picked up on the next solve.
@@ -390,42 +390,42 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		SetShowParam(isShowParam);
 		// Pushes the current state back into this object's program variables every frame so
 		// programs read live values.
-		for (int num = 0; num < LabProgram.BLs.Count; num++)
+		for (int i = 0; i < LabProgram.BLs.Count; i++)
 		{
-			if (!LabProgram.BLs[num].name.Contains(KX0HrYNeb(9234)))
+			if (!LabProgram.BLs[i].name.Contains(KX0HrYNeb(9234)))
 			{
 				continue;
 			}
-			if (LabProgram.BLs[num].name.Substring(0, LabProgram.BLs[num].name.IndexOf(KX0HrYNeb(9234))) != labObj.showName)
+			if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(KX0HrYNeb(9234))) != labObj.showName)
 			{
 				continue;
 			}
-			if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33432)))
+			if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33432)))
 			{
-				LabProgram.BLs[num].strValue = resistance.ToString();
+				LabProgram.BLs[i].strValue = resistance.ToString();
 			}
-			else if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33710)))
+			else if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33710)))
 			{
-				LabProgram.BLs[num].strValue = fTPower.ToString();
+				LabProgram.BLs[i].strValue = fTPower.ToString();
 			}
-			else if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33738)))
+			else if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33738)))
 			{
-				LabProgram.BLs[num].strValue = length.ToString();
+				LabProgram.BLs[i].strValue = length.ToString();
 			}
-			else if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33454)))
+			else if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33454)))
 			{
-				LabProgram.BLs[num].strValue = cells[0].i.ToString();
+				LabProgram.BLs[i].strValue = cells[0].i.ToString();
 			}
-			else if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33470)))
+			else if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33470)))
 			{
-				LabProgram.BLs[num].strValue = cells[0].u.ToString();
+				LabProgram.BLs[i].strValue = cells[0].u.ToString();
 			}
-			else if (LabProgram.BLs[num].name.EndsWith(KX0HrYNeb(33486)))
+			else if (LabProgram.BLs[i].name.EndsWith(KX0HrYNeb(33486)))
 			{
 				// Power is reported as a magnitude, so its sign does not depend on the direction
 				// of the current.
 				float power = Mathf.Abs(cells[0].u * cells[0].i);
-				LabProgram.BLs[num].strValue = power.ToString();
+				LabProgram.BLs[i].strValue = power.ToString();
 			}
 		}
 	}
@@ -551,17 +551,17 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 	[global::System.Runtime.CompilerServices.MethodImpl(global::System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 	protected override void ApplyPropertyPanel()
 	{
-		int num = 0;
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
-		resistance = Lab3D.propertySets[num++].fProperty;
-		fTPower = Lab3D.propertySets[num++].fProperty;
-		length = Lab3D.propertySets[num++].fProperty;
+		int i = 0;
+		labObj.showName = Lab3D.propertySets[i++].strProperty;
+		resistance = Lab3D.propertySets[i++].fProperty;
+		fTPower = Lab3D.propertySets[i++].fProperty;
+		length = Lab3D.propertySets[i++].fProperty;
 		// This index is skipped to step over an entry that holds no value for this object.
-		num++;
-		fMass = Lab3D.propertySets[num++].fProperty;
+		i++;
+		fMass = Lab3D.propertySets[i++].fProperty;
 		// Only the first dropdown entry maps to 0. Anything else maps to the flipped orientation,
 		// 1.
-		if (Lab3D.propertySets[num++].strProperty == KX0HrYNeb(34006))
+		if (Lab3D.propertySets[i++].strProperty == KX0HrYNeb(34006))
 		{
 			ci_tie = 0;
 		}
@@ -569,9 +569,9 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		{
 			ci_tie = 1;
 		}
-		isShowCurrentArrow = Lab3D.propertySets[num++].bProperty;
-		isShowForceArrow = Lab3D.propertySets[num++].bProperty;
-		isShowParam = Lab3D.propertySets[num++].bProperty;
+		isShowCurrentArrow = Lab3D.propertySets[i++].bProperty;
+		isShowForceArrow = Lab3D.propertySets[i++].bProperty;
+		isShowParam = Lab3D.propertySets[i++].bProperty;
 		// The cell array is checked for a length before use, so the resistance is pushed to the
 		// cell only when it exists.
 		if (cells.Length != 0)

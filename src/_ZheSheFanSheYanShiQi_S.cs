@@ -58,16 +58,16 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour
 		gameObject.name = "折射反射演示器" + Lab3D.ObjNameNO++;
 		jiGuangBi.name = gameObject.name + "_极光笔";
 		labObj.name = gameObject.name;
-		int num = 0;
-		labObj.showName = "折射反射演示器" + (Lab3D.ObjNameNO + num);
+		int iNameAdd = 0;
+		labObj.showName = "折射反射演示器" + (Lab3D.ObjNameNO + iNameAdd);
 		// Restarts the scan (i = -1) after each bump so the new showName is rechecked against
 		// every registered object until it is unique.
 		for (int i = 0; i < Lab3D.labObjs.Count; i++)
 		{
 			if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 			{
-				num++;
-				labObj.showName = "折射反射演示器" + (Lab3D.ObjNameNO + num);
+				iNameAdd++;
+				labObj.showName = "折射反射演示器" + (Lab3D.ObjNameNO + iNameAdd);
 				i = -1;
 			}
 		}
@@ -425,10 +425,10 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour
 		string text = "";
 		// Builds entries 0..YCXNum and a final "全部"; e.g. YCXNum = 2 gives "0","1","2","全部". The
 		// last entry is only matched exactly when YCXNum is a whole number.
-		for (int num = 0; (float)num <= YCXNum + 1f; num++)
+		for (int i = 0; (float)i <= YCXNum + 1f; i++)
 		{
-			text = num.ToString();
-			if ((float)num == YCXNum + 1f)
+			text = i.ToString();
+			if ((float)i == YCXNum + 1f)
 			{
 				text = "全部";
 			}
@@ -553,44 +553,44 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour
 
 	private void ApplyPropertyPanel()
 	{
-		int num = 0;
-		num++;
+		int i = 0;
+		i++;
 		// Index 0 is the title row, so reading starts at 1; each index must match the order rows
 		// are added in SetPropertyPanel.
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
-		labObj.boolDates[0] = Lab3D.propertySets[num++].bProperty;
-		labObj.colorDates[0] = Lab3D.propertySets[num++].colProperty;
+		labObj.showName = Lab3D.propertySets[i++].strProperty;
+		labObj.boolDates[0] = Lab3D.propertySets[i++].bProperty;
+		labObj.colorDates[0] = Lab3D.propertySets[i++].colProperty;
 		// Steps back so the transparency row is read twice, filling floatDates[0] from fProperty
 		// and floatDates[1] from dProperty of the same row.
-		num--;
-		labObj.floatDates[0] = Lab3D.propertySets[num].fProperty;
-		labObj.floatDates[1] = (float)Lab3D.propertySets[num].dProperty;
-		num++;
-		labObj.boolDates[1] = Lab3D.propertySets[num++].bProperty;
-		labObj.boolDates[2] = Lab3D.propertySets[num++].bProperty;
-		labObj.boolDates[3] = Lab3D.propertySets[num++].bProperty;
-		labObj.optBoolDates[0] = Lab3D.propertySets[num++].bProperty;
-		labObj.optBoolDates[1] = Lab3D.propertySets[num++].bProperty;
-		if (Lab3D.propertySets[num].strProperty == "全部")
+		i--;
+		labObj.floatDates[0] = Lab3D.propertySets[i].fProperty;
+		labObj.floatDates[1] = (float)Lab3D.propertySets[i].dProperty;
+		i++;
+		labObj.boolDates[1] = Lab3D.propertySets[i++].bProperty;
+		labObj.boolDates[2] = Lab3D.propertySets[i++].bProperty;
+		labObj.boolDates[3] = Lab3D.propertySets[i++].bProperty;
+		labObj.optBoolDates[0] = Lab3D.propertySets[i++].bProperty;
+		labObj.optBoolDates[1] = Lab3D.propertySets[i++].bProperty;
+		if (Lab3D.propertySets[i].strProperty == "全部")
 		{
 			labObj.optFloatDates[0] = -1f;
 		}
 		else
 		{
 			// Any dropdown text other than "全部" must be an integer string, or int.Parse throws.
-			labObj.optFloatDates[0] = int.Parse(Lab3D.propertySets[num].strProperty);
+			labObj.optFloatDates[0] = int.Parse(Lab3D.propertySets[i].strProperty);
 		}
 		// Skips the dropdown row and then the "进阶功能" title row before the three position rows.
-		num++;
-		num++;
-		labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		labObj.z0 = Lab3D.propertySets[num++].dProperty;
+		i++;
+		i++;
+		labObj.x0 = Lab3D.propertySets[i++].dProperty;
+		labObj.y0 = Lab3D.propertySets[i++].dProperty;
+		labObj.z0 = Lab3D.propertySets[i++].dProperty;
 		// Skips the "角度设置" title row.
-		num++;
-		labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		i++;
+		labObj.rx0 = Lab3D.propertySets[i++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[i++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[i++].dProperty;
 		// Re-applies the edited values to the transform and the light script at once.
 		PreparObjDatasForRun();
 	}
