@@ -227,12 +227,12 @@ public class _DianGan_DingZhi_S : ElectricsDevice // 文件名和类名一致
 
 	protected override void ApplyPropertyPanel()
 	{
-		int num2 = 0;
+		int i = 0;
 		// Panel rows are read back by position: name, inductance, label flag, the same order
 		// SetPropertyPanel adds them.
-		labObj.showName = Lab3D.propertySets[num2++].strProperty;
-		henry = Lab3D.propertySets[num2++].fProperty;
-		isShowParam = Lab3D.propertySets[num2++].bProperty;
+		labObj.showName = Lab3D.propertySets[i++].strProperty;
+		henry = Lab3D.propertySets[i++].fProperty;
+		isShowParam = Lab3D.propertySets[i++].bProperty;
 		// Guards against an empty cells array before writing the new inductance.
 		if (cells.Length != 0)
 		{

@@ -44,24 +44,24 @@ public class _DianGan_KeBian_S : ElectricsDevice
 		this.SetParamText();
 		if (!Lab3D.isLoading)
 		{
-			int num = 0;
+			int iNameAdd = 0;
 			// The name is only generated for a newly placed part; a loaded part keeps its saved
 			// name.
-			this.labObj.showName = DyyVDbaRvM1YfIq9il.KX0HrYNeb(34926) + (Lab3D.ObjNameNO - 1 + num).ToString();
-			int num2 = 0;
+			this.labObj.showName = DyyVDbaRvM1YfIq9il.KX0HrYNeb(34926) + (Lab3D.ObjNameNO - 1 + iNameAdd).ToString();
+			int i = 0;
 			// On any clash the suffix number grows and the scan restarts from the first object, so
 			// the loop ends only when no other object shares the name.
-			while (num2 < Lab3D.labObjs.Count)
+			while (i < Lab3D.labObjs.Count)
 			{
-				if (this.labObj != Lab3D.labObjs[num2] && this.labObj.showName == Lab3D.labObjs[num2].showName)
+				if (this.labObj != Lab3D.labObjs[i] && this.labObj.showName == Lab3D.labObjs[i].showName)
 				{
-					num++;
-					this.labObj.showName = DyyVDbaRvM1YfIq9il.KX0HrYNeb(34926) + (Lab3D.ObjNameNO - 1 + num).ToString();
-					num2 = 0;
+					iNameAdd++;
+					this.labObj.showName = DyyVDbaRvM1YfIq9il.KX0HrYNeb(34926) + (Lab3D.ObjNameNO - 1 + iNameAdd).ToString();
+					i = 0;
 				}
 				else
 				{
-					num2++;
+					i++;
 				}
 			}
 		}
@@ -232,20 +232,20 @@ public class _DianGan_KeBian_S : ElectricsDevice
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	protected override void ApplyPropertyPanel()
 	{
-		int num = 0;
+		int i = 0;
 		// Fields are read in the same order SetPropertyPanel added them, so the two methods must
 		// stay in step.
-		this.labObj.showName = Lab3D.propertySets[num++].strProperty;
-		this.henry_min = Lab3D.propertySets[num++].fProperty;
-		this.henry_max = Lab3D.propertySets[num++].fProperty;
-		this.percent = Lab3D.propertySets[num++].fProperty * 0.01f;
-		this.isShowParam = Lab3D.propertySets[num++].bProperty;
+		this.labObj.showName = Lab3D.propertySets[i++].strProperty;
+		this.henry_min = Lab3D.propertySets[i++].fProperty;
+		this.henry_max = Lab3D.propertySets[i++].fProperty;
+		this.percent = Lab3D.propertySets[i++].fProperty * 0.01f;
+		this.isShowParam = Lab3D.propertySets[i++].bProperty;
 		// Swapping keeps min no greater than max, so interpolation never runs backwards.
 		if (this.henry_min > this.henry_max)
 		{
-			float num2 = this.henry_max;
+			float temp = this.henry_max;
 			this.henry_max = this.henry_min;
-			this.henry_min = num2;
+			this.henry_min = temp;
 		}
 		this.labObj.fSwitch1 = this.percent;
 		this.gmeTieXin.transform.localPosition = new Vector3(0f, 0.05f - 0.019f * this.percent, 0f);

@@ -15,9 +15,9 @@ public class _KaiGuan_SDSZ_S : ElectricsDevice
 		labObj.floatDates.Add(resistance);
 		labObj.intDates.Add(state);
 		nodes = new Lab.Electrics.Kernel.CircuitNode[6];
-		for (int num = 0; num < 6; num++)
+		for (int i = 0; i < 6; i++)
 		{
-			nodes[num] = new Lab.Electrics.Kernel.CircuitNode();
+			nodes[i] = new Lab.Electrics.Kernel.CircuitNode();
 		}
 		cells = new Lab.Electrics.Kernel.CircuitCell[4];
 		cells[0] = new Lab.Electrics.Kernel.CircuitCell(nodes[0], nodes[1], Lab.Electrics.Kernel.CircuitCellType.R, 0f, resistance);

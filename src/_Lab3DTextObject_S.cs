@@ -53,22 +53,22 @@ public class _Lab3DTextObject_S : MonoBehaviour {
 		// ObjNameNO was already incremented on the line above, so ObjNameNO - 1 is the number just
 		// used in the object name.
 		labObj.showName = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(10114) + (Lab3D.ObjNameNO - 1 + iNameIndex);
-		int num = 0;
-		while (num < Lab3D.labObjs.Count)
+		int i = 0;
+		while (i < Lab3D.labObjs.Count)
 		{
 			// Compares by reference so this label's own entry is skipped; it is normally not yet
 			// in the list, since Add happens at the end of Awake.
-			if (Lab3D.labObjs[num] != labObj && labObj.showName == Lab3D.labObjs[num].showName)
+			if (Lab3D.labObjs[i] != labObj && labObj.showName == Lab3D.labObjs[i].showName)
 			{
 				iNameIndex++;
 				labObj.showName = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(10114) + (Lab3D.ObjNameNO - 1 + iNameIndex);
 				// Restarts the scan after each bump so the new candidate is checked against every
 				// entry, including ones already passed. With show numbers 5 and 6 already taken
 				// and ObjNameNO-1 at 5, the result is 7.
-				num = 0;
+				i = 0;
 				continue;
 			}
-			num++;
+			i++;
 		}
 
 		labObj.parentName = "";
@@ -295,16 +295,16 @@ public class _Lab3DTextObject_S : MonoBehaviour {
 		base.gameObject.transform.eulerAngles = eulers;
 
 		string text = labObj.textString;
-		for (int num = 0; num < LabProgram.BLs.Count; num++)
+		for (int i = 0; i < LabProgram.BLs.Count; i++)
 		{
-			string strKey = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9252) + LabProgram.BLs[num].name + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9046);
+			string strKey = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9252) + LabProgram.BLs[i].name + vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9046);
 			if (!text.Contains(strKey))
 			{
 				continue;
 			}
 			// A variable whose value is not numeric is shown as its text.
 			float SValue;
-			string strValue = LabProgram.BLs[num].strValue;
+			string strValue = LabProgram.BLs[i].strValue;
 			if (float.TryParse(strValue, out SValue)) strValue = SValue.ToString(Lab3D.strNumberRule);
 			text = text.Replace(strKey, strValue);
 		}

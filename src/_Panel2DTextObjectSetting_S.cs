@@ -174,15 +174,15 @@ public class _Panel2DTextObjectSetting_S : MonoBehaviour {
             Lab3D.ShowMessageBox(DialogTitle, EmptyTextMessage, 0, inputFieldNotes);
             return;
         }
-        float num = 0f;
-        if (float.TryParse(inputFieldFontSize.text, out num)) {
+        float fontSize = 0f;
+        if (float.TryParse(inputFieldFontSize.text, out fontSize)) {
             // The accepted size range is 5 to 100 inclusive: 4.9 and 100.5 are rejected, 5 and 100
             // pass.
-            if (num < 5) {
+            if (fontSize < 5) {
                 Lab3D.ShowMessageBox(DialogTitle, FontSizeRangeMessage, 0, inputFieldFontSize);
                 return;
             }
-            if (num > 100) {
+            if (fontSize > 100) {
                 Lab3D.ShowMessageBox(DialogTitle, FontSizeRangeMessage, 0, inputFieldFontSize);
                 return;
             }

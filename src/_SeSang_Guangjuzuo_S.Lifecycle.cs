@@ -62,8 +62,8 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
         DealObjDatasInUpdate_RuningAndPause();
         // Is3D and Is2D act as a latch, so the limit types are rewritten only when the camera mode
         // changes, not every frame.
-        bool flag = Camera.main.orthographic;
-        if (!flag && Is3D)
+        bool isOrthographic = Camera.main.orthographic;
+        if (!isOrthographic && Is3D)
         {
             // A perspective camera sets type 2 on every axis.
             labObj.limitPXType = 2;
@@ -72,7 +72,7 @@ public partial class _SeSang_Guangjuzuo_S : MonoBehaviour
             Is3D = false;
             Is2D = true;
         }
-        else if (flag && Is2D)
+        else if (isOrthographic && Is2D)
         {
             // An orthographic camera sets type 0 on every axis.
             labObj.limitPXType = 0;

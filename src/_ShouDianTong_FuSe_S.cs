@@ -512,18 +512,18 @@ public class _ShouDianTong_FuSe_S : MonoBehaviour
 		// (1) and colour (2), skip five spacers plus a header (3..8), read x/y/z (9..11), skip a
 		// header, read rx/ry/rz (13..15). Adding or reordering panel rows without updating these
 		// steps reads the wrong entries.
-		int num = 0;
-		num++;
-		labObj.showName = Lab3D.propertySets[num++].strProperty;
-		labObj.colorDates[0] = Lab3D.propertySets[num++].colProperty;
-		num += 6;
-		labObj.x0 = Lab3D.propertySets[num++].dProperty;
-		labObj.y0 = Lab3D.propertySets[num++].dProperty;
-		labObj.z0 = Lab3D.propertySets[num++].dProperty;
-		num++;
-		labObj.rx0 = Lab3D.propertySets[num++].dProperty;
-		labObj.ry0 = Lab3D.propertySets[num++].dProperty;
-		labObj.rz0 = Lab3D.propertySets[num++].dProperty;
+		int i = 0;
+		i++;
+		labObj.showName = Lab3D.propertySets[i++].strProperty;
+		labObj.colorDates[0] = Lab3D.propertySets[i++].colProperty;
+		i += 6;
+		labObj.x0 = Lab3D.propertySets[i++].dProperty;
+		labObj.y0 = Lab3D.propertySets[i++].dProperty;
+		labObj.z0 = Lab3D.propertySets[i++].dProperty;
+		i++;
+		labObj.rx0 = Lab3D.propertySets[i++].dProperty;
+		labObj.ry0 = Lab3D.propertySets[i++].dProperty;
+		labObj.rz0 = Lab3D.propertySets[i++].dProperty;
 		PreparObjDatasForRun();
 	}
 }

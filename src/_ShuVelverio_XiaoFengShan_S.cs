@@ -171,8 +171,8 @@ public class _ShuVelverio_XiaoFengShan_S : ElectricsDevice  //------------------
 
         Quaternion direction;
         direction = ShanYe.transform.localRotation;
-        Vector3 vector3;
-        vector3 = direction.eulerAngles;
+        Vector3 euler;
+        euler = direction.eulerAngles;
 
         // Once burnt out, the current check is skipped until XiuFu clears the flag, because the
         // cell is no longer in the circuit.
@@ -214,7 +214,7 @@ public class _ShuVelverio_XiaoFengShan_S : ElectricsDevice  //------------------
                 else if (deltaAngle > 30)
                     deltaAngle = 30;
                 // Only z changes; x and y are carried over from the current local rotation.
-                ShanYe.transform.localRotation = Quaternion.Euler(vector3.x, vector3.y, vector3.z + deltaAngle);
+                ShanYe.transform.localRotation = Quaternion.Euler(euler.x, euler.y, euler.z + deltaAngle);
             }
         }
 

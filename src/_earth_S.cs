@@ -38,8 +38,8 @@ public class _earth_S : MonoBehaviour
   [MethodImpl(MethodImplOptions.NoInlining)]
   private void Update()
   {
-    float num1 = Vector3.Distance(this.gameObject.transform.position, this.Moon.transform.position);
-    this.Max_Distance = num1;
+    float moonDistance = Vector3.Distance(this.gameObject.transform.position, this.Moon.transform.position);
+    this.Max_Distance = moonDistance;
     // Min_Distance holds last frame's Moon distance, since both branches overwrite it. When the
     // distance grew or held, the pivot steps +3E-05 along local x, otherwise -3E-05.
     if ((double) this.Max_Distance >= (double) this.Min_Distance)
@@ -49,12 +49,12 @@ public class _earth_S : MonoBehaviour
     }
     else
     {
-      this.Min_Distance = num1;
+      this.Min_Distance = moonDistance;
       this.RotZero_Moon.transform.Translate(-3E-05f, 0.0f, 0.0f);
     }
     this.Moon.transform.RotateAround(this.RotZero_Moon.transform.position, this.transform.up, this.MoonSpeed * Time.deltaTime);
-    float num2 = Vector3.Distance(this.gameObject.transform.position, this.Sun.transform.position);
-    this.MaDistance_sun = num2;
+    float sunDistance = Vector3.Distance(this.gameObject.transform.position, this.Sun.transform.position);
+    this.MaDistance_sun = sunDistance;
     // MiDistance_sun likewise holds last frame's Sun distance and steers RotZero_Earth the same
     // way.
     if ((double) this.MaDistance_sun >= (double) this.MiDistance_sun)
@@ -64,11 +64,11 @@ public class _earth_S : MonoBehaviour
     }
     else
     {
-      this.MiDistance_sun = num2;
+      this.MiDistance_sun = sunDistance;
       this.RotZero_Earth.Translate(-3E-05f, 0.0f, 0.0f);
     }
     // The Sun distance is added to the angular speed, so farther means faster. With RotSpeed 0 and
     // distance 10 this is -10 degrees per second, the negative sign opposing the Moon's direction.
-    this.Earth_Moon.transform.RotateAround(this.RotZero_Earth.position, this.transform.up, -(this.RotSpeed + num2) * Time.deltaTime);
+    this.Earth_Moon.transform.RotateAround(this.RotZero_Earth.position, this.transform.up, -(this.RotSpeed + sunDistance) * Time.deltaTime);
   }
 }
