@@ -309,8 +309,7 @@ public class _DianYuan_SanXiangSanJiao_S: ElectricsDevice//场所中的器件实
 		{
 			time = Lab3D.fTimeUpdate;
 
-			Quaternion localRotation = gmeObjCiTieTF.localRotation;
-			Vector3 angle = localRotation.eulerAngles;
+			Vector3 angle = gmeObjCiTieTF.localRotation.eulerAngles;
 
 			float gml =  fHZ * 2*Mathf.PI*Lab3D.fdeltaTime*1f;
 			float step = 0;

@@ -275,8 +275,7 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice {
         if (isOn) {
             time = Lab3D.fTimeUpdate;
             // The x and z Euler angles are kept. Only y spins the magnet.
-            Quaternion q = gmeObjCiTieTF.localRotation;
-            Vector3 e = q.eulerAngles;
+            Vector3 e = gmeObjCiTieTF.localRotation.eulerAngles;
 
             //每帧转过的弧度
             float fStep = fHZ * 2 * Mathf.PI * Lab3D.fdeltaTime * 1;
