@@ -43,7 +43,7 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 						// just past the hit point.
 						PlaceHuanJingPoint();
 						Vector3 toStart = StarPos - hit.point;
-						// Degrees times 0.0174532924 gives radians. An incidence of 30 degrees
+						// Degrees times Mathf.Deg2Rad gives radians. An incidence of 30 degrees
 						// gives a sine of 0.5.
 						float incidentSin = Mathf.Sin(Vector3.Angle(toStart, hit.normal) * Mathf.Deg2Rad);
 						// Snell's law. With N_Pie 1 and N 1.5, a sine of 0.5 gives asin(0.333),

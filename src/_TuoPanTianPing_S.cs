@@ -422,7 +422,7 @@ public class _TuoPanTianPing_S : MonoBehaviour
         hengLiang.transform.Rotate(0, 0, angleS);
 
         // Pans hang 0.0943 from the pivot along the beam; localEulerAngles.z comes back in 0..360,
-        // which cos and sin handle the same as a negative angle. 0.017453292 converts degrees to
+        // which cos and sin handle the same as a negative angle. Mathf.Deg2Rad converts degrees to
         // radians.
         tuoPanLeft.transform.localPosition = hengLiang.transform.localPosition + new Vector3(-0.0943f * Mathf.Cos(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), -0.0943f * Mathf.Sin(Mathf.Deg2Rad * hengLiang.transform.localEulerAngles.z), 0);
         tuoPanLeft.transform.localRotation = Quaternion.identity;
