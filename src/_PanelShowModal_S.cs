@@ -138,23 +138,23 @@ public partial class _PanelShowModal_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PanelSizeControlLeftDrag()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
+		RectTransform rectTransform = base.gameObject.GetComponent<RectTransform>();
 		// Dragging the left edge right shrinks the width: half the mouse offset, scaled by the
 		// parent's x scale, is subtracted.
-		component.sizeDelta = new Vector2(fOldWidth - (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, component.rect.height);
-		Rect rect = component.rect;
+		rectTransform.sizeDelta = new Vector2(fOldWidth - (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, rectTransform.rect.height);
+		Rect rect = rectTransform.rect;
 		float width = rect.width;
 		float height = rect.height;
 		// Clamping resets width after the resize, and width is updated so the position shift
 		// matches the clamped size.
 		if (width < fMinWidth)
 		{
-			component.sizeDelta = new Vector2(fMinWidth, component.rect.height);
+			rectTransform.sizeDelta = new Vector2(fMinWidth, rectTransform.rect.height);
 			width = fMinWidth;
 		}
 		if (height < fMinHeight)
 		{
-			component.sizeDelta = new Vector2(component.rect.width, fMinHeight);
+			rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fMinHeight);
 		}
 		// The panel moves by half the width change in the opposite direction, keeping the right
 		// edge still; e.g. widening by 40 at parent scale 1 moves it 20 left.
@@ -164,19 +164,19 @@ public partial class _PanelShowModal_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PanelSizeControlRightDrag()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(fOldWidth + (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, component.rect.height);
-		Rect rect = component.rect;
+		RectTransform rectTransform = base.gameObject.GetComponent<RectTransform>();
+		rectTransform.sizeDelta = new Vector2(fOldWidth + (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, rectTransform.rect.height);
+		Rect rect = rectTransform.rect;
 		float width = rect.width;
 		float height = rect.height;
 		if (width < fMinWidth)
 		{
-			component.sizeDelta = new Vector2(fMinWidth, component.rect.height);
+			rectTransform.sizeDelta = new Vector2(fMinWidth, rectTransform.rect.height);
 			width = fMinWidth;
 		}
 		if (height < fMinHeight)
 		{
-			component.sizeDelta = new Vector2(component.rect.width, fMinHeight);
+			rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fMinHeight);
 		}
 		// Moving right by half the width change keeps the left edge still.
 		base.gameObject.transform.position = v3OldPosition + new Vector3((width - fOldWidth) * base.transform.parent.localScale.x / 2f, 0f, 0f);
@@ -185,19 +185,19 @@ public partial class _PanelShowModal_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PanelSizeControlTopDrag()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
+		RectTransform rectTransform = base.gameObject.GetComponent<RectTransform>();
 		// Upward mouse movement grows the height for the top edge.
-		component.sizeDelta = new Vector2(component.rect.width, fOldHeight + (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
-		Rect rect = component.rect;
+		rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fOldHeight + (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
+		Rect rect = rectTransform.rect;
 		float width = rect.width;
 		float height = rect.height;
 		if (width < fMinWidth)
 		{
-			component.sizeDelta = new Vector2(fMinWidth, component.rect.height);
+			rectTransform.sizeDelta = new Vector2(fMinWidth, rectTransform.rect.height);
 		}
 		if (height < fMinHeight)
 		{
-			component.sizeDelta = new Vector2(component.rect.width, fMinHeight);
+			rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fMinHeight);
 			height = fMinHeight;
 		}
 		// Shifting up by half the height change keeps the bottom edge still.
@@ -207,18 +207,18 @@ public partial class _PanelShowModal_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PanelSizeControlBottomDrag()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(component.rect.width, fOldHeight - (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
-		Rect rect = component.rect;
+		RectTransform rectTransform = base.gameObject.GetComponent<RectTransform>();
+		rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fOldHeight - (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
+		Rect rect = rectTransform.rect;
 		float width = rect.width;
 		float height = rect.height;
 		if (width < fMinWidth)
 		{
-			component.sizeDelta = new Vector2(fMinWidth, component.rect.height);
+			rectTransform.sizeDelta = new Vector2(fMinWidth, rectTransform.rect.height);
 		}
 		if (height < fMinHeight)
 		{
-			component.sizeDelta = new Vector2(component.rect.width, fMinHeight);
+			rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fMinHeight);
 			height = fMinHeight;
 		}
 		// Shifting down by half the height change keeps the top edge still.
@@ -228,19 +228,19 @@ public partial class _PanelShowModal_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PanelSizeControlLT()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(fOldWidth - (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, fOldHeight + (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
-		Rect rect = component.rect;
+		RectTransform rectTransform = base.gameObject.GetComponent<RectTransform>();
+		rectTransform.sizeDelta = new Vector2(fOldWidth - (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, fOldHeight + (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
+		Rect rect = rectTransform.rect;
 		float width = rect.width;
 		float height = rect.height;
 		if (width < fMinWidth)
 		{
-			component.sizeDelta = new Vector2(fMinWidth, component.rect.height);
+			rectTransform.sizeDelta = new Vector2(fMinWidth, rectTransform.rect.height);
 			width = fMinWidth;
 		}
 		if (height < fMinHeight)
 		{
-			component.sizeDelta = new Vector2(component.rect.width, fMinHeight);
+			rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fMinHeight);
 			height = fMinHeight;
 		}
 		// Left-top corner: x moves opposite to the width change and y follows the height change,
@@ -251,19 +251,19 @@ public partial class _PanelShowModal_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PanelSizeControlLB()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(fOldWidth - (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, fOldHeight - (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
-		Rect rect = component.rect;
+		RectTransform rectTransform = base.gameObject.GetComponent<RectTransform>();
+		rectTransform.sizeDelta = new Vector2(fOldWidth - (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, fOldHeight - (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
+		Rect rect = rectTransform.rect;
 		float width = rect.width;
 		float height = rect.height;
 		if (width < fMinWidth)
 		{
-			component.sizeDelta = new Vector2(fMinWidth, component.rect.height);
+			rectTransform.sizeDelta = new Vector2(fMinWidth, rectTransform.rect.height);
 			width = fMinWidth;
 		}
 		if (height < fMinHeight)
 		{
-			component.sizeDelta = new Vector2(component.rect.width, fMinHeight);
+			rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fMinHeight);
 			height = fMinHeight;
 		}
 		// Left-bottom corner: both shifts oppose the size change, keeping the right and top edges
@@ -274,19 +274,19 @@ public partial class _PanelShowModal_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PanelSizeControlRT()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(fOldWidth + (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, fOldHeight + (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
-		Rect rect = component.rect;
+		RectTransform rectTransform = base.gameObject.GetComponent<RectTransform>();
+		rectTransform.sizeDelta = new Vector2(fOldWidth + (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, fOldHeight + (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
+		Rect rect = rectTransform.rect;
 		float width = rect.width;
 		float height = rect.height;
 		if (width < fMinWidth)
 		{
-			component.sizeDelta = new Vector2(fMinWidth, component.rect.height);
+			rectTransform.sizeDelta = new Vector2(fMinWidth, rectTransform.rect.height);
 			width = fMinWidth;
 		}
 		if (height < fMinHeight)
 		{
-			component.sizeDelta = new Vector2(component.rect.width, fMinHeight);
+			rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fMinHeight);
 			height = fMinHeight;
 		}
 		// Right-top corner: both shifts follow the size change, keeping the left and bottom edges
@@ -297,19 +297,19 @@ public partial class _PanelShowModal_S : MonoBehaviour
 	[MethodImpl(MethodImplOptions.NoInlining)]
 	public void PanelSizeControlRB()
 	{
-		RectTransform component = base.gameObject.GetComponent<RectTransform>();
-		component.sizeDelta = new Vector2(fOldWidth + (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, fOldHeight - (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
-		Rect rect = component.rect;
+		RectTransform rectTransform = base.gameObject.GetComponent<RectTransform>();
+		rectTransform.sizeDelta = new Vector2(fOldWidth + (Input.mousePosition.x - v3MouseWhenDown.x) * base.transform.parent.localScale.x / 2f, fOldHeight - (Input.mousePosition.y - v3MouseWhenDown.y) * base.transform.parent.localScale.y / 2f);
+		Rect rect = rectTransform.rect;
 		float width = rect.width;
 		float height = rect.height;
 		if (width < fMinWidth)
 		{
-			component.sizeDelta = new Vector2(fMinWidth, component.rect.height);
+			rectTransform.sizeDelta = new Vector2(fMinWidth, rectTransform.rect.height);
 			width = fMinWidth;
 		}
 		if (height < fMinHeight)
 		{
-			component.sizeDelta = new Vector2(component.rect.width, fMinHeight);
+			rectTransform.sizeDelta = new Vector2(rectTransform.rect.width, fMinHeight);
 			height = fMinHeight;
 		}
 		// Right-bottom corner: x follows the width change and y opposes the height change, keeping
