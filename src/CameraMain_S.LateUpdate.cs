@@ -21,7 +21,7 @@ public partial class CameraMain_S : MonoBehaviour
 			{
 				if (this.Cl_CavMainCamer.activeSelf)
 				{
-					this.Cl_CavMainCamer.gameObject.SetActive(value: false);
+					this.Cl_CavMainCamer.gameObject.SetActive(false);
 				}
 				// The panel lookup is cached and retried each frame while it is still missing.
 				if (!(bool)this.panelCommonButtons)
@@ -30,14 +30,14 @@ public partial class CameraMain_S : MonoBehaviour
 				}
 				if ((bool)this.panelCommonButtons && this.panelCommonButtons.gameObject.activeSelf)
 				{
-					this.panelCommonButtons.gameObject.SetActive(value: false);
+					this.panelCommonButtons.gameObject.SetActive(false);
 				}
 			}
 			else
 			{
 				if ((bool)this.Cl_CavMainCamer && !this.Cl_CavMainCamer.activeSelf)
 				{
-					this.Cl_CavMainCamer.gameObject.SetActive(value: true);
+					this.Cl_CavMainCamer.gameObject.SetActive(true);
 				}
 				if ((bool)this.gmeCanvas && !this.gmeCanvas.GetComponent<Canvas>().enabled)
 				{
@@ -49,7 +49,7 @@ public partial class CameraMain_S : MonoBehaviour
 				}
 				if ((bool)this.panelCommonButtons && !this.panelCommonButtons.gameObject.activeSelf)
 				{
-					this.panelCommonButtons.gameObject.SetActive(value: true);
+					this.panelCommonButtons.gameObject.SetActive(true);
 				}
 			}
 		}

@@ -58,7 +58,7 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
         {
             if (transform2.gameObject.name == "HC_VR_Keyboard")
             {
-                transform2.gameObject.SetActive(value: false);
+                transform2.gameObject.SetActive(false);
             }
         }
         // The previous field's hint overlay comes back only when the user left it empty, so a
@@ -69,7 +69,7 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
             {
                 if (transform2.gameObject.name == "HC_VR_Keyboard")
                 {
-                    transform2.gameObject.SetActive(value: true);
+                    transform2.gameObject.SetActive(true);
                 }
             }
         }
@@ -111,7 +111,7 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
         }
         else
         {
-            ShowLine.VRKeyBoard.SetActive(value: true);
+            ShowLine.VRKeyBoard.SetActive(true);
             if (isFollow)
             {
                 ShowLine.VRKeyBoard.transform.position = ShowLine.VRcontroller_pos + (transform.position - ShowLine.VRcontroller_pos) * 0.5f - new Vector3(0f, 0.4f, 0f);
@@ -134,13 +134,13 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
         Transform keyBoards = ShowLine.VRKeyBoard.transform.GetChild(0);
         if (keyType == KeyBoardType.NumberKeyBoard)
         {
-            keyBoards.GetChild(0).gameObject.SetActive(value: false);
-            keyBoards.GetChild(1).gameObject.SetActive(value: true);
+            keyBoards.GetChild(0).gameObject.SetActive(false);
+            keyBoards.GetChild(1).gameObject.SetActive(true);
         }
         else if (keyType == KeyBoardType.TotalKeyBoard)
         {
-            keyBoards.GetChild(0).gameObject.SetActive(value: true);
-            keyBoards.GetChild(1).gameObject.SetActive(value: false);
+            keyBoards.GetChild(0).gameObject.SetActive(true);
+            keyBoards.GetChild(1).gameObject.SetActive(false);
         }
 
         ShowLine.InstanceInputField.ActivateInputField();
@@ -152,7 +152,7 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
         {
             if (childText.gameObject.name == "HC_VR_Keyboard")
             {
-                childText.gameObject.SetActive(value: false);
+                childText.gameObject.SetActive(false);
             }
         }
     }

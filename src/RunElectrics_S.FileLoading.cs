@@ -27,7 +27,7 @@ public partial class RunElectrics_S : MonoBehaviour
 						0 => component.vPanelFormPositionWeiBot, 
 						_ => component.vPanelFormPositionWeiBot, 
 					};
-					component.panelForm_FileSelect_Scene_S.SetActive(value: true);
+					component.panelForm_FileSelect_Scene_S.SetActive(true);
 				});
 			}
 			return false;

@@ -106,8 +106,8 @@ public class _AoMianJing_S : MonoBehaviour
 			labObj.limitPYType = 0;
 			labObj.limitPZType = 0;
 			Is3D = true;
-			Side.SetActive(value: false);
-			Side_2D.SetActive(value: true);
+			Side.SetActive(false);
+			Side_2D.SetActive(true);
 			// In the orthographic view the back is made partly transparent, so the front curve
 			// shows through.
 			Bei.GetComponent<MeshRenderer>().material.color = new Color(0.39215687f, 0.39215687f, 0.39215687f, 0.39215687f);
@@ -118,8 +118,8 @@ public class _AoMianJing_S : MonoBehaviour
 			labObj.limitPYType = 2;
 			labObj.limitPZType = 2;
 			Is2D = true;
-			Side.SetActive(value: true);
-			Side_2D.SetActive(value: false);
+			Side.SetActive(true);
+			Side_2D.SetActive(false);
 			Bei.GetComponent<MeshRenderer>().material.color = new Color(0.39215687f, 0.39215687f, 0.39215687f, 1f);
 		}
 		// Keeps the object inside the desktop bounds, inset by fixed margins on each side.
@@ -132,9 +132,9 @@ public class _AoMianJing_S : MonoBehaviour
 		// SetPropertyPanel and ApplyPropertyPanel rely on the same order.
 		labObj.optVector3Dates.Add(QLZX.transform.localPosition);
 		labObj.floatDates.Add(20f);
-		labObj.optBoolDates.Add(item: true);
-		labObj.optBoolDates.Add(item: true);
-		labObj.optBoolDates.Add(item: true);
+		labObj.optBoolDates.Add(true);
+		labObj.optBoolDates.Add(true);
+		labObj.optBoolDates.Add(true);
 		labObj.x0 = base.gameObject.transform.position.x;
 		labObj.y0 = base.gameObject.transform.position.y;
 		labObj.z0 = base.gameObject.transform.position.z;
@@ -233,8 +233,8 @@ public class _AoMianJing_S : MonoBehaviour
 			labObj.limitPZType = 2;
 			Is3D = false;
 			Is2D = true;
-			Side.SetActive(value: true);
-			Side_2D.SetActive(value: false);
+			Side.SetActive(true);
+			Side_2D.SetActive(false);
 			Bei.GetComponent<MeshRenderer>().material.color = new Color(0.39215687f, 0.39215687f, 0.39215687f, 1f);
 		}
 		else if (UnityEngine.Camera.main.orthographic && Is2D)
@@ -244,8 +244,8 @@ public class _AoMianJing_S : MonoBehaviour
 			labObj.limitPZType = 0;
 			Is3D = true;
 			Is2D = false;
-			Side.SetActive(value: false);
-			Side_2D.SetActive(value: true);
+			Side.SetActive(false);
+			Side_2D.SetActive(true);
 			Bei.GetComponent<MeshRenderer>().material.color = new Color(0.39215687f, 0.39215687f, 0.39215687f, 0.39215687f);
 		}
 		Lab3D.FixPosition(labObj);

@@ -36,8 +36,8 @@ public class longliusuandexishi : MonoBehaviour
 		// second before the stop at 7 s.
 		if (Time.realtimeSinceStartup - tmpt > 6f)
 		{
-			shuizhu.SetActive(value: false);
-			jiqiping.SetActive(value: false);
+			shuizhu.SetActive(false);
+			jiqiping.SetActive(false);
 			shuidan.tag = Str.t30964;
 		}
 		if (Time.realtimeSinceStartup - tmpt > 7f)
@@ -53,8 +53,8 @@ public class longliusuandexishi : MonoBehaviour
 	{
 		b = true;
 		iTween.MoveTo(bolibang, iTween.Hash(Str.t29816, iTweenPath.GetPath(Str.t32160), Str.t29666, 5f, Str.t29928, Str.t32172, Str.t32184, 0.5f));
-		shuizhu.SetActive(value: true);
-		jiqiping.SetActive(value: true);
+		shuizhu.SetActive(true);
+		jiqiping.SetActive(true);
 		// Taken after the tween starts; Update measures both thresholds from this moment.
 		tmpt = Time.realtimeSinceStartup;
 	}

@@ -46,10 +46,10 @@ public class xueshengdianyuan048 : MonoBehaviour
 		// tweening the needles.
 		if (base.transform.rotation.eulerAngles.z > 20f)
 		{
-			zhishideng.SetActive(value: false);
+			zhishideng.SetActive(false);
 			return;
 		}
-		zhishideng.SetActive(value: true);
+		zhishideng.SetActive(true);
 	}
 
 	private void Update()
@@ -72,7 +72,7 @@ public class xueshengdianyuan048 : MonoBehaviour
 				{
 					guikg.value = 1f;
 				}
-				zhishideng.SetActive(value: true);
+				zhishideng.SetActive(true);
 			}
 			else
 			{
@@ -83,7 +83,7 @@ public class xueshengdianyuan048 : MonoBehaviour
 				{
 					guikg.value = 0f;
 				}
-				zhishideng.SetActive(value: false);
+				zhishideng.SetActive(false);
 			}
 			Isch = true;
 		}
@@ -100,7 +100,7 @@ public class xueshengdianyuan048 : MonoBehaviour
 				{
 					guikg.value = 1f;
 				}
-				zhishideng.SetActive(value: true);
+				zhishideng.SetActive(true);
 			}
 			else
 			{
@@ -111,7 +111,7 @@ public class xueshengdianyuan048 : MonoBehaviour
 				{
 					guikg.value = 0f;
 				}
-				zhishideng.SetActive(value: false);
+				zhishideng.SetActive(false);
 			}
 		}
 	}
@@ -129,7 +129,7 @@ public class xueshengdianyuan048 : MonoBehaviour
 			{
 				guikg.value = 1f;
 			}
-			zhishideng.SetActive(value: true);
+			zhishideng.SetActive(true);
 		}
 		else
 		{
@@ -138,7 +138,7 @@ public class xueshengdianyuan048 : MonoBehaviour
 			{
 				guikg.value = 0f;
 			}
-			zhishideng.SetActive(value: false);
+			zhishideng.SetActive(false);
 		}
 	}
 
@@ -158,7 +158,7 @@ public class xueshengdianyuan048 : MonoBehaviour
 			TurnOffCiZhen();
 			print(LanguagePack.GetString(43054));
 			base.transform.rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x, base.transform.rotation.eulerAngles.y, 24f);
-			zhishideng.SetActive(value: false);
+			zhishideng.SetActive(false);
 			// The cylinders and field-display objects follow power: when off, all are hidden; when
 			// on, each returns only if its IsShowD or IsShowLine flag is set.
 			for (int i = 0; i < script.ListCylinderLeft.Count; i++)
@@ -169,13 +169,13 @@ public class xueshengdianyuan048 : MonoBehaviour
 			// assumed to be hidden already.
 			if (isZheng)
 			{
-				script.gmeLineR.SetActive(value: false);
-				script.gmeExamTheory.SetActive(value: false);
+				script.gmeLineR.SetActive(false);
+				script.gmeExamTheory.SetActive(false);
 			}
 			else
 			{
-				script.gmeExamTheory1.SetActive(value: false);
-				script.gmeLineL.SetActive(value: false);
+				script.gmeExamTheory1.SetActive(false);
+				script.gmeLineL.SetActive(false);
 			}
 			Lab3D.UpdatePlayerAndPlayerControl();
 		}
@@ -184,7 +184,7 @@ public class xueshengdianyuan048 : MonoBehaviour
 			TurnOnCiZhen();
 			print(LanguagePack.GetString(43046));
 			base.transform.rotation = Quaternion.Euler(base.transform.rotation.eulerAngles.x, base.transform.rotation.eulerAngles.y, 0f);
-			zhishideng.SetActive(value: true);
+			zhishideng.SetActive(true);
 			for (int j = 0; j < script.ListCylinderLeft.Count; j++)
 			{
 				script.ListCylinderLeft[j].enabled = script.IsShowD;
