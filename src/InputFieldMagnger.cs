@@ -54,22 +54,22 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
         {
             return;
         }
-        foreach (Transform transform2 in ShowLine.InstanceInputField.transform)
+        foreach (Transform child in ShowLine.InstanceInputField.transform)
         {
-            if (transform2.gameObject.name == "HC_VR_Keyboard")
+            if (child.gameObject.name == "HC_VR_Keyboard")
             {
-                transform2.gameObject.SetActive(false);
+                child.gameObject.SetActive(false);
             }
         }
         // The previous field's hint overlay comes back only when the user left it empty, so a
         // typed value stays uncovered.
         if (lastInputField != null && lastInputField.text == "")
         {
-            foreach (Transform transform2 in lastInputField.transform)
+            foreach (Transform child in lastInputField.transform)
             {
-                if (transform2.gameObject.name == "HC_VR_Keyboard")
+                if (child.gameObject.name == "HC_VR_Keyboard")
                 {
-                    transform2.gameObject.SetActive(true);
+                    child.gameObject.SetActive(true);
                 }
             }
         }

@@ -110,20 +110,20 @@ public partial class phy_velverio_003_jiantou : MonoBehaviour
 		ChangeLanguage();
 		foreach (Transform item in gmeTotalJianTou1.transform)
 		{
-			foreach (Transform item2 in item)
+			foreach (Transform jianTou in item)
 			{
 				// Each arrow under the two roots is assumed to have at least two children with a
 				// MeshRenderer; fewer throws here.
-				listRenderAllJianTou.Add(item2.GetChild(0).GetComponent<MeshRenderer>());
-				listRenderAllJianTou.Add(item2.GetChild(1).GetComponent<MeshRenderer>());
+				listRenderAllJianTou.Add(jianTou.GetChild(0).GetComponent<MeshRenderer>());
+				listRenderAllJianTou.Add(jianTou.GetChild(1).GetComponent<MeshRenderer>());
 			}
 		}
-		foreach (Transform item3 in gmeTotalJianTou2.transform)
+		foreach (Transform item in gmeTotalJianTou2.transform)
 		{
-			foreach (Transform item4 in item3)
+			foreach (Transform jianTou in item)
 			{
-				listRenderAllJianTou.Add(item4.GetChild(0).GetComponent<MeshRenderer>());
-				listRenderAllJianTou.Add(item4.GetChild(1).GetComponent<MeshRenderer>());
+				listRenderAllJianTou.Add(jianTou.GetChild(0).GetComponent<MeshRenderer>());
+				listRenderAllJianTou.Add(jianTou.GetChild(1).GetComponent<MeshRenderer>());
 			}
 		}
 		for (int i = 0; i < listRenderAllJianTou.Count; i++)

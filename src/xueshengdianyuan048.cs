@@ -293,9 +293,9 @@ public class xueshengdianyuan048 : MonoBehaviour
 			GameObject.Find(LanguagePack.GetString(43168)).GetComponent<TextSplineWalkerDistanceMain>().Forward = true;
 			print(LanguagePack.GetString(43256));
 			GameObject.Find(LanguagePack.GetString(43168)).transform.localScale = new Vector3(1f, 1f, 1f);
-			foreach (Transform item2 in GameObject.Find(LanguagePack.GetString(43196)).transform)
+			foreach (Transform child in GameObject.Find(LanguagePack.GetString(43196)).transform)
 			{
-				item2.localScale = new Vector3(1f, 1f, 1f);
+				child.localScale = new Vector3(1f, 1f, 1f);
 			}
 			LvXian1.transform.Find(LanguagePack.GetString(34268)).localPosition = new Vector3(0.315f, 0.053f, -0.0167f);
 			LvXian1.transform.Find(LanguagePack.GetString(34282)).localPosition = new Vector3(0.3109f, 0.001f, -0.0907f);

@@ -91,11 +91,10 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
         rotation = base.transform.rotation;
         if (rotation.eulerAngles.z > 20f)
         {
-            Transform transform2 = base.transform;
             rotation = base.transform.rotation;
             float x2 = rotation.eulerAngles.x;
             rotation = base.transform.rotation;
-            transform2.rotation = Quaternion.Euler(new Vector3(x2, rotation.eulerAngles.y, 0f));
+            base.transform.rotation = Quaternion.Euler(new Vector3(x2, rotation.eulerAngles.y, 0f));
             if (SwitchScrollbar != null)
             {
                 SwitchScrollbar.value = 1f;
@@ -104,11 +103,10 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
         }
         else
         {
-            Transform transform2 = base.transform;
             rotation = base.transform.rotation;
             float x2 = rotation.eulerAngles.x;
             rotation = base.transform.rotation;
-            transform2.rotation = Quaternion.Euler(new Vector3(x2, rotation.eulerAngles.y, 24f));
+            base.transform.rotation = Quaternion.Euler(new Vector3(x2, rotation.eulerAngles.y, 24f));
             if (SwitchScrollbar != null)
             {
                 SwitchScrollbar.value = 0f;
