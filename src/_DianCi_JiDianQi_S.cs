@@ -310,7 +310,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
 		propertySet.isdminInclude = true;
 		// The upper bound is float.MaxValue, so any non-negative value that fits the float fields
 		// is accepted.
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 
@@ -324,7 +324,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 
@@ -338,7 +338,7 @@ public class _DianCi_JiDianQi_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 

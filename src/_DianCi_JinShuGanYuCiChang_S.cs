@@ -467,7 +467,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
 		// The upper bound is float.MaxValue, so any finite non-negative value is accepted.
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
@@ -480,7 +480,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
@@ -493,13 +493,13 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
 		propertySet.strCenter = KX0HrYNeb(33938);
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
@@ -512,7 +512,7 @@ public class _DianCi_JinShuGanYuCiChang_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = false;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();

@@ -13,7 +13,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
     private float quan_shu = 25;    //匝数比
     private float fTPower = 1f;     //功率比
     private float posmix = 0; //位置传感器最小值
-    private float posmax = 3.4028235E+38f; //位置传感器临界值
+    private float posmax = float.MaxValue; //位置传感器临界值
     private float pos = 0.5f;       //位置传感器初始值
     private int iSignFlag = 1;      //标识
     private int iReverseFlag = 0;   //大小方向切换标识

@@ -348,7 +348,7 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
         sp.dmin = 0.0d;
         sp.isdminInclude = true;
         // The upper limit is float.MaxValue, so any non-negative float is accepted.
-        sp.dmax = 3.4028234663852886E+38;
+        sp.dmax = float.MaxValue;
         sp.isdmaxInclude = true;
         Lab3D.propertySets.Add(sp);
 
@@ -395,7 +395,7 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
         sp.isdMinMax = true;
         sp.dmin = 0.0d;
         sp.isdminInclude = true;
-        sp.dmax = 3.4028234663852886E+38;
+        sp.dmax = float.MaxValue;
         sp.isdmaxInclude = true;
         Lab3D.propertySets.Add(sp);
 
@@ -410,7 +410,7 @@ public class _DianCi_ZhiLiuDianDongJi_S : ElectricsDevice
         sp.isdMinMax = true;
         sp.dmin = 0.0d;
         sp.isdminInclude = true;
-        sp.dmax = 3.4028234663852886E+38;
+        sp.dmax = float.MaxValue;
         sp.isdmaxInclude = true;
         Lab3D.propertySets.Add(sp);
 

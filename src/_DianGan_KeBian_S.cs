@@ -192,7 +192,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
 		// The upper bound is the largest float value, so any non-negative float is accepted.
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();
@@ -205,7 +205,7 @@ public class _DianGan_KeBian_S : ElectricsDevice
 		propertySet.isdMinMax = true;
 		propertySet.dmin = 0.0;
 		propertySet.isdminInclude = true;
-		propertySet.dmax = 3.4028234663852886E+38;
+		propertySet.dmax = float.MaxValue;
 		propertySet.isdmaxInclude = true;
 		Lab3D.propertySets.Add(propertySet);
 		propertySet = new PropertySet();

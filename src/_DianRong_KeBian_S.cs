@@ -247,7 +247,7 @@ public class _DianRong_KeBian_S : ElectricsDevice
         ps.dmin = 0;
         ps.isdminInclude = true;
         // This bound is float.MaxValue, because the value is stored in a float field.
-        ps.dmax = 3.4028234663852886E+38;
+        ps.dmax = float.MaxValue;
         ps.isdmaxInclude = true;
         Lab3D.propertySets.Add(ps);
 
@@ -261,7 +261,7 @@ public class _DianRong_KeBian_S : ElectricsDevice
         ps.isdMinMax = true;
         ps.dmin = 0;
         ps.isdminInclude = true;
-        ps.dmax = 3.4028234663852886E+38;
+        ps.dmax = float.MaxValue;
         ps.isdmaxInclude = true;
         Lab3D.propertySets.Add(ps);
 

@@ -303,7 +303,7 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
         set.isdminInclude = true;
         // This is float.MaxValue widened to double, so any non-negative float passes the panel
         // check.
-        set.dmax = 3.4028234663852886E+38d;
+        set.dmax = float.MaxValue;
         set.isdmaxInclude = true;
         Lab3D.propertySets.Add(set);
 
@@ -317,7 +317,7 @@ public class _DianYuan_LiXiang_S : ElectricsDevice
         set.isdMinMax = true;
         set.dmin = 0d;
         set.isdminInclude = true;
-        set.dmax = 3.4028234663852886E+38d;
+        set.dmax = float.MaxValue;
         set.isdmaxInclude = true;
         Lab3D.propertySets.Add(set);
 

@@ -395,7 +395,7 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
         propertySet.dmin = 0f;
         propertySet.isdminInclude = true;
         // The upper bound is float.MaxValue, so in effect only the lower bound of 0 applies.
-        propertySet.dmax = 3.402823466E+38f;
+        propertySet.dmax = float.MaxValue;
         propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
@@ -409,7 +409,7 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
         propertySet.isdMinMax = true;
         propertySet.dmin = 0f;
         propertySet.isdminInclude = true;
-        propertySet.dmax = 3.402823466E+38f;
+        propertySet.dmax = float.MaxValue;
         propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 
@@ -423,7 +423,7 @@ public class _DianYuan_SanXiangJiaoLiu_S : ElectricsDevice
         propertySet.isdMinMax = true;
         propertySet.dmin = 0f;
         propertySet.isdminInclude = true;
-        propertySet.dmax = 3.402823466E+38f;
+        propertySet.dmax = float.MaxValue;
         propertySet.isdmaxInclude = true;
         Lab3D.propertySets.Add(propertySet);
 

@@ -400,7 +400,7 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice {
         PS.dmin = 0;
         PS.isdminInclude = true;
         // This is the largest float, so entered values fit back into the float fields.
-        PS.dmax = 3.4028234663852886E+38d;
+        PS.dmax = float.MaxValue;
         PS.isdmaxInclude= true;
         Lab3D.propertySets.Add(PS);
 
@@ -415,7 +415,7 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice {
         PS.isdMinMax = true;
         PS.dmin = 0;
         PS.isdminInclude = true;
-        PS.dmax = 3.4028234663852886E+38d;
+        PS.dmax = float.MaxValue;
         PS.isdmaxInclude = true;
         Lab3D.propertySets.Add(PS);
 
@@ -430,7 +430,7 @@ public class _DianYuan_SanXiangXing_S : ElectricsDevice {
         PS.isdMinMax = true;
         PS.dmin = 0;
         PS.isdminInclude = true;
-        PS.dmax = 3.4028234663852886E+38d;
+        PS.dmax = float.MaxValue;
         PS.isdmaxInclude = true;
         Lab3D.propertySets.Add(PS);
 
