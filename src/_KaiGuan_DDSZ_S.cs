@@ -76,7 +76,7 @@ public class _KaiGuan_DDSZ_S : ElectricsDevice {
         // picks the side, so a blade exactly at x = 0 counts as state 0.
         if ((double) angle >= 0.737000000476837)
             this.state = 1;
-        else if ((double) this.gameObject.transform.InverseTransformPoint(this.gmeDao.transform.position).x > 0.0)
+        else if (this.gameObject.transform.InverseTransformPoint(this.gmeDao.transform.position).x > 0.0)
             this.state = 3;
         else
             this.state = 0;

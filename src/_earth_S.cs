@@ -42,7 +42,7 @@ public class _earth_S : MonoBehaviour
     this.Max_Distance = moonDistance;
     // Min_Distance holds last frame's Moon distance, since both branches overwrite it. When the
     // distance grew or held, the pivot steps +3E-05 along local x, otherwise -3E-05.
-    if ((double) this.Max_Distance >= (double) this.Min_Distance)
+    if (this.Max_Distance >= this.Min_Distance)
     {
       this.Min_Distance = this.Max_Distance;
       this.RotZero_Moon.transform.Translate(3E-05f, 0.0f, 0.0f);
@@ -57,7 +57,7 @@ public class _earth_S : MonoBehaviour
     this.MaDistance_sun = sunDistance;
     // MiDistance_sun likewise holds last frame's Sun distance and steers RotZero_Earth the same
     // way.
-    if ((double) this.MaDistance_sun >= (double) this.MiDistance_sun)
+    if (this.MaDistance_sun >= this.MiDistance_sun)
     {
       this.MiDistance_sun = this.MaDistance_sun;
       this.RotZero_Earth.Translate(3E-05f, 0.0f, 0.0f);
