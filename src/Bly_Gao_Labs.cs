@@ -34,21 +34,21 @@ public static class Bly_Gao_Labs{
     /// </summary>
     public static void init()
     {
-		TextAsset textAsset = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11592));
-		TextAsset textAsset2 = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11610));
-		TextAsset textAsset3 = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11626));
-		TextAsset textAsset4 = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11648));
-		TextAsset textAsset5 = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11670));
-		TextAsset textAsset6 = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11690));
+		TextAsset textAssetAll = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11592));
+		TextAsset textAssetLi = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11610));
+		TextAsset textAssetGuang = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11626));
+		TextAsset textAssetSheng = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11648));
+		TextAsset textAssetDian = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11670));
+		TextAsset textAssetNeng = (TextAsset)Resources.Load(DyyVDbaRvM1YfIq9il.KX0HrYNeb(11690));
 		string[] separator = new string[] { DyyVDbaRvM1YfIq9il.KX0HrYNeb(5022) };
 		// Split with StringSplitOptions.None keeps empty entries, so a trailing separator in a
 		// list adds one empty lab name and raises the count by one.
-		string[] arrayAll = textAsset.text.Split(separator, StringSplitOptions.None);
-		string[] arrayLi = textAsset2.text.Split(separator, StringSplitOptions.None);
-		string[] arrayGuang = textAsset3.text.Split(separator, StringSplitOptions.None);
-		string[] arraySheng = textAsset4.text.Split(separator, StringSplitOptions.None);
-		string[] arrayDian = textAsset5.text.Split(separator, StringSplitOptions.None);
-		string[] arrayNeng = textAsset6.text.Split(separator, StringSplitOptions.None);
+		string[] arrayAll = textAssetAll.text.Split(separator, StringSplitOptions.None);
+		string[] arrayLi = textAssetLi.text.Split(separator, StringSplitOptions.None);
+		string[] arrayGuang = textAssetGuang.text.Split(separator, StringSplitOptions.None);
+		string[] arraySheng = textAssetSheng.text.Split(separator, StringSplitOptions.None);
+		string[] arrayDian = textAssetDian.text.Split(separator, StringSplitOptions.None);
+		string[] arrayNeng = textAssetNeng.text.Split(separator, StringSplitOptions.None);
 
 		conutAllX = arrayAll.Length;
 		// Arrays are sized from the full list, which every per-college branch assumes is at least
