@@ -14,10 +14,10 @@ public class AddVRInput : MonoBehaviour
     {
         t = this.gameObject;
         // Without the includeInactive argument, inactive fields are skipped.
-        InputField[] ObjArray = t.GetComponentsInChildren<InputField>();
-        for (int j = 0; j < ObjArray.Length; j++)
+        InputField[] inputFields = t.GetComponentsInChildren<InputField>();
+        for (int j = 0; j < inputFields.Length; j++)
         {
-            ObjArray[j].gameObject.AddComponent<InputFieldMagnger>();
+            inputFields[j].gameObject.AddComponent<InputFieldMagnger>();
         }
         print(this.gameObject.name + "添加了AddVRInput");
     }

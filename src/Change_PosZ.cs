@@ -13,11 +13,11 @@ public class Change_PosZ : MonoBehaviour
     {
         t = this.gameObject;
         // The array includes this object's own transform, so its Z is zeroed too.
-        Transform[] Array = t.GetComponentsInChildren<Transform>();
-        for (int i = 0; i < Array.Length; i++)
+        Transform[] transforms = t.GetComponentsInChildren<Transform>();
+        for (int i = 0; i < transforms.Length; i++)
         {
-            Transform Obj = Array[i];
-            Obj.transform.localPosition = new Vector3(Obj.transform.localPosition.x, Obj.transform.localPosition.y, 0);
+            Transform tr = transforms[i];
+            tr.transform.localPosition = new Vector3(tr.transform.localPosition.x, tr.transform.localPosition.y, 0);
         }
 
 

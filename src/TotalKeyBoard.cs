@@ -47,28 +47,28 @@ public class TotalKeyBoard : MonoBehaviour
         {
             // Copies the loop index so each listener keeps its own button; capturing index
             // directly would leave every lambda with the final value, past the array end.
-            int aaa = index;
+            int keyIndex = index;
             // The field is read from ShowLine at click time, not bound here, so keys follow
             // whichever field is current.
-            numerKeyBoardBtns[index].onClick.AddListener(() => NormalBtn(numerKeyBoardBtns[aaa], ShowLine.InstanceInputField));
+            numerKeyBoardBtns[index].onClick.AddListener(() => NormalBtn(numerKeyBoardBtns[keyIndex], ShowLine.InstanceInputField));
         }
 
         for (int index = 0; index < fukeyBoardBtns.Length; index++)
         {
-            int aaa = index;
-            fukeyBoardBtns[index].onClick.AddListener(() => NormalBtn(fukeyBoardBtns[aaa], ShowLine.InstanceInputField));
+            int keyIndex = index;
+            fukeyBoardBtns[index].onClick.AddListener(() => NormalBtn(fukeyBoardBtns[keyIndex], ShowLine.InstanceInputField));
         }
 
         for (int index = 0; index < centerKeyUpperBoards.Length; index++)
         {
-            int aaa = index;
-            centerKeyUpperBoards[index].onClick.AddListener(() => NormalBtn(centerKeyUpperBoards[aaa], ShowLine.InstanceInputField));
+            int keyIndex = index;
+            centerKeyUpperBoards[index].onClick.AddListener(() => NormalBtn(centerKeyUpperBoards[keyIndex], ShowLine.InstanceInputField));
         }
 
         for (int index = 0; index < centerKeyTowwerBoards.Length; index++)
         {
-            int aaa = index;
-            centerKeyTowwerBoards[index].onClick.AddListener(() => NormalBtn(centerKeyTowwerBoards[aaa], ShowLine.InstanceInputField));
+            int keyIndex = index;
+            centerKeyTowwerBoards[index].onClick.AddListener(() => NormalBtn(centerKeyTowwerBoards[keyIndex], ShowLine.InstanceInputField));
         }
 
 
