@@ -860,7 +860,7 @@ public partial class CameraMain_S : MonoBehaviour
                 fAngle = -fAngle;
             }
             fAngle += speed_FY;
-            // Pitch limits fMinFY1 and fMaxFY1 are in degrees; 0.017453292 converts them to
+            // Pitch limits fMinFY1 and fMaxFY1 are in degrees; Mathf.Deg2Rad converts them to
             // radians before comparing.
             if (fAngle < Lab3D.labScene.fMinFY1 * Mathf.Deg2Rad)
             {
