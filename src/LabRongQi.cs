@@ -89,7 +89,7 @@ public class LabRongQi
 			alpha=Mathf.Acos(Mathf.Abs(qingDaoPoint.y-dis)/Vector2.Distance(qingDaoPoint,new Vector2(offset,dis)));
 			// Converted to degrees and measured from horizontal, so zero alpha gives a 90 degree
 			// cut.
-			angle=90-alpha*180/3.1415927f;
+			angle=90-alpha*180/Mathf.PI;
 		}
 		else
 		{
