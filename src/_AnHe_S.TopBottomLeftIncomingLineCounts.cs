@@ -17,13 +17,13 @@ public partial class _AnHe_S : MonoBehaviour
 			// Zero does not touch the TopLine_R array; it turns off every direct child of
 			// Top_EMP_R except one named exactly "EMP", so a line held outside that holder stays
 			// as it was.
-			foreach (Transform transform in this.Top_EMP_R.transform)
+			foreach (Transform child in this.Top_EMP_R.transform)
 			{
 				// The name match is exact and case sensitive, so a renamed placeholder is hidden
 				// along with the rest; children already off are set off again.
-				if (!(transform.name == "EMP"))
+				if (!(child.name == "EMP"))
 				{
-					transform.gameObject.SetActive(false);
+					child.gameObject.SetActive(false);
 				}
 			}
 			break;
@@ -154,11 +154,11 @@ public partial class _AnHe_S : MonoBehaviour
 		{
 		case 0:
 			// Only Down_EMP_R's direct children are hidden, not deeper descendants.
-			foreach (Transform transform in this.Down_EMP_R.transform)
+			foreach (Transform child in this.Down_EMP_R.transform)
 			{
-				if (!(transform.name == "EMP"))
+				if (!(child.name == "EMP"))
 				{
-					transform.gameObject.SetActive(false);
+					child.gameObject.SetActive(false);
 				}
 			}
 			break;
@@ -287,11 +287,11 @@ public partial class _AnHe_S : MonoBehaviour
 		case 0:
 			// Only Lift_EMP_R's direct children are hidden, and the child named "EMP" keeps its
 			// current state.
-			foreach (Transform transform in this.Lift_EMP_R.transform)
+			foreach (Transform child in this.Lift_EMP_R.transform)
 			{
-				if (!(transform.name == "EMP"))
+				if (!(child.name == "EMP"))
 				{
-					transform.gameObject.SetActive(false);
+					child.gameObject.SetActive(false);
 				}
 			}
 			break;

@@ -110,18 +110,18 @@ public class _DianGan_DingZhi_S : ElectricsDevice // 文件名和类名一致
 	{
 		for (int v = 0; v < LabProgram.BLs.Count; v++)
 		{
-			string name = LabProgram.BLs[v].name;
-			if (!name.Contains(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234)))
+			string blName = LabProgram.BLs[v].name;
+			if (!blName.Contains(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234)))
 			{
 				continue;
 			}
 			// A value belongs to this device only when the text before the first separator equals
 			// showName exactly, so a name that merely begins with this showName is not matched.
-			if (name.Substring(0, name.IndexOf(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234))) != labObj.showName)
+			if (blName.Substring(0, blName.IndexOf(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234))) != labObj.showName)
 			{
 				continue;
 			}
-			if (!name.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33738)))
+			if (!blName.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33738)))
 			{
 				continue;
 			}
@@ -150,26 +150,26 @@ public class _DianGan_DingZhi_S : ElectricsDevice // 文件名和类名一致
 		SetShowParam(isShowParam);
 		for (int v = 0; v < LabProgram.BLs.Count; v++)
 		{
-			string name = LabProgram.BLs[v].name;
-			if (!name.Contains(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234)))
+			string blName = LabProgram.BLs[v].name;
+			if (!blName.Contains(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234)))
 			{
 				continue;
 			}
-			if (name.Substring(0, name.IndexOf(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234))) != labObj.showName)
+			if (blName.Substring(0, blName.IndexOf(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(9234))) != labObj.showName)
 			{
 				continue;
 			}
 			// Suffixes are tested in this order; each published value is refreshed from the cell
 			// after every circuit update.
-			if (name.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33738)))
+			if (blName.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33738)))
 			{
 				LabProgram.BLs[v].strValue = henry.ToString();
 			}
-			else if (name.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33454)))
+			else if (blName.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33454)))
 			{
 				LabProgram.BLs[v].strValue = cells[0].i.ToString();
 			}
-			else if (name.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33470)))
+			else if (blName.EndsWith(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(33470)))
 			{
 				LabProgram.BLs[v].strValue = cells[0].u.ToString();
 			}

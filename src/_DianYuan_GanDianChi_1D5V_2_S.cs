@@ -414,9 +414,9 @@ public class _DianYuan_GanDianChi_1D5V_2_S : ElectricsDevice
         labObj.showName = Lab3D.propertySets[ii++].strProperty;
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            string name = LabProgram.BLs[i].name;
-            if (name.Contains("_") && name.Substring(0, name.IndexOf("_")) == oldName)
-                LabProgram.BLs[i].name = labObj.showName + name.Substring(oldName.Length);
+            string blName = LabProgram.BLs[i].name;
+            if (blName.Contains("_") && blName.Substring(0, blName.IndexOf("_")) == oldName)
+                LabProgram.BLs[i].name = labObj.showName + blName.Substring(oldName.Length);
         }
         voltage = Lab3D.propertySets[ii++].fProperty;
         resistance = Lab3D.propertySets[ii++].fProperty;

@@ -715,9 +715,9 @@ public partial class _GuangXian_S : MonoBehaviour
         //是否为折射体
         bool IsZheSheTi()
         {
-            string name = hit.collider.name;
-            return name == Str(16990) || name == Str(17006) || name == Str(17022) || name == Str(17038)
-                || name == Str(17054) || name == Str(17070) || name.Substring(0, 3) == Str(16844);
+            string hitName = hit.collider.name;
+            return hitName == Str(16990) || hitName == Str(17006) || hitName == Str(17022) || hitName == Str(17038)
+                || hitName == Str(17054) || hitName == Str(17070) || hitName.Substring(0, 3) == Str(16844);
         }
 
         void SetHitFather()
