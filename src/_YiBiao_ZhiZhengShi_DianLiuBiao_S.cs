@@ -359,8 +359,8 @@ public class _YiBiao_ZhiZhengShi_DianLiuBiao_S : ElectricsDevice
         //显示指针位置
         if (ZhiZhen)
         {
-            Quaternion quaternion = ZhiZhen.transform.localRotation;
-            ZhiZhen.transform.localRotation = Quaternion.Euler(quaternion.x, quaternion.y, angle_current);
+            Quaternion rotation = ZhiZhen.transform.localRotation;
+            ZhiZhen.transform.localRotation = Quaternion.Euler(rotation.x, rotation.y, angle_current);
         }
         SetParamText();
         SetShowParam(isShowParam);

@@ -251,8 +251,8 @@ public class _ZheSheFanSheYanShiQi_S : MonoBehaviour
 		else
 		{
 			Bi_ray = Camera.main.ScreenPointToRay(UnityEngine.Input.mousePosition);
-			int layerMask2 = 1 << LayerMask.NameToLayer("GameObject");
-			if (Physics.Raycast(Bi_ray, out Bi_hit, 1000f, layerMask2))
+			int layerMask = 1 << LayerMask.NameToLayer("GameObject");
+			if (Physics.Raycast(Bi_ray, out Bi_hit, 1000f, layerMask))
 			{
 				AngleControl = Vector3.Dot(JGB_Angle.transform.up, Bi_hit.point - JGB_Angle.transform.position);
 				if (AngleControl >= 0f)
