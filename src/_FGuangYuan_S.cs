@@ -312,7 +312,7 @@ public class _FGuangYuan_S : MonoBehaviour {
 
         Lab3D.PropertyContentHeight = 300;
 
-        Lab3D.rectPropertyRect = new Rect(0, 0, (float)(450f), (float)(356f));
+        Lab3D.rectPropertyRect = new Rect(0, 0, 450f, 356f);
     }
 
 
