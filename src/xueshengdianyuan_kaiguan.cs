@@ -43,13 +43,13 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
             rotation = base.transform.rotation;
             if (rotation.eulerAngles.z > 20f)
             {
-                Transform transform = base.transform;
+                Transform switchTransform = base.transform;
                 rotation = base.transform.rotation;
                 float x = rotation.eulerAngles.x;
                 rotation = base.transform.rotation;
                 // Keeps x and y and changes only the tilt. Scrollbar value 1 mirrors on and 0
                 // mirrors off.
-                transform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 0f));
+                switchTransform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 0f));
                 if (SwitchScrollbar != null)
                 {
                     SwitchScrollbar.value = 1f;
@@ -58,11 +58,11 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
             }
             else
             {
-                Transform transform = base.transform;
+                Transform switchTransform = base.transform;
                 rotation = base.transform.rotation;
                 float x = rotation.eulerAngles.x;
                 rotation = base.transform.rotation;
-                transform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 24f));
+                switchTransform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 24f));
                 if (SwitchScrollbar != null)
                 {
                     SwitchScrollbar.value = 0f;
@@ -92,9 +92,9 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
         if (rotation.eulerAngles.z > 20f)
         {
             rotation = base.transform.rotation;
-            float x2 = rotation.eulerAngles.x;
+            float x = rotation.eulerAngles.x;
             rotation = base.transform.rotation;
-            base.transform.rotation = Quaternion.Euler(new Vector3(x2, rotation.eulerAngles.y, 0f));
+            base.transform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 0f));
             if (SwitchScrollbar != null)
             {
                 SwitchScrollbar.value = 1f;
@@ -104,9 +104,9 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
         else
         {
             rotation = base.transform.rotation;
-            float x2 = rotation.eulerAngles.x;
+            float x = rotation.eulerAngles.x;
             rotation = base.transform.rotation;
-            base.transform.rotation = Quaternion.Euler(new Vector3(x2, rotation.eulerAngles.y, 24f));
+            base.transform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 24f));
             if (SwitchScrollbar != null)
             {
                 SwitchScrollbar.value = 0f;
@@ -121,11 +121,11 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
         Quaternion rotation = base.transform.rotation;
         if (rotation.eulerAngles.z > 20f)
         {
-            Transform transform = base.transform;
+            Transform switchTransform = base.transform;
             rotation = base.transform.rotation;
             float x = rotation.eulerAngles.x;
             rotation = base.transform.rotation;
-            transform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 0f));
+            switchTransform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 0f));
             if (SwitchScrollbar != null)
             {
                 SwitchScrollbar.value = 1f;
@@ -134,11 +134,11 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
         }
         else
         {
-            Transform transform = base.transform;
+            Transform switchTransform = base.transform;
             rotation = base.transform.rotation;
             float x = rotation.eulerAngles.x;
             rotation = base.transform.rotation;
-            transform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 24f));
+            switchTransform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 24f));
             if (SwitchScrollbar != null)
             {
                 SwitchScrollbar.value = 0f;
@@ -152,14 +152,14 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
     {
         // Reads the shared slider found by name, not SwitchScrollbar. If it is missing, the switch
         // is left unchanged.
-        GameObject gameObject = GameObject.Find("UIScrollBar");
-        if (gameObject == null)
+        GameObject scrollBar = GameObject.Find("UIScrollBar");
+        if (scrollBar == null)
         {
             return;
         }
         // A value of 0.5 or more means on. The slider is not written back because it is the
         // source.
-        if (!(gameObject.GetComponent<Scrollbar>().value < 0.5f))
+        if (!(scrollBar.GetComponent<Scrollbar>().value < 0.5f))
         {
             Quaternion rotation = base.transform.rotation;
             float x = rotation.eulerAngles.x;
@@ -169,10 +169,10 @@ public class xueshengdianyuan_kaiguan : MonoBehaviour
         }
         else
         {
-            Quaternion rotation2 = base.transform.rotation;
-            float x2 = rotation2.eulerAngles.x;
-            rotation2 = base.transform.rotation;
-            base.transform.rotation = Quaternion.Euler(new Vector3(x2, rotation2.eulerAngles.y, 24f));
+            Quaternion rotation = base.transform.rotation;
+            float x = rotation.eulerAngles.x;
+            rotation = base.transform.rotation;
+            base.transform.rotation = Quaternion.Euler(new Vector3(x, rotation.eulerAngles.y, 24f));
             zhishideng.SetActive(false);
         }
     }
