@@ -144,19 +144,19 @@ public partial class tanjiubingderonghuatedian : MonoBehaviour
                 shui.GetComponent<Renderer>().material.SetFloat("_Height", ss);
                 for (int i = 0; i < ices.Length; i++)
                 {
-                    Transform transform = ices[i];
-                    if (transform.localScale.x > f1)
+                    Transform ice = ices[i];
+                    if (ice.localScale.x > f1)
                     {
                         iceChangeSpeed += Time.deltaTime * 0.000004f;
                         // All three axes take x minus the step, keeping the cube uniform.
-                        transform.localScale = new Vector3(transform.localScale.x - iceChangeSpeed * Time.deltaTime, transform.localScale.x - iceChangeSpeed * Time.deltaTime, transform.localScale.x - iceChangeSpeed * Time.deltaTime);
+                        ice.localScale = new Vector3(ice.localScale.x - iceChangeSpeed * Time.deltaTime, ice.localScale.x - iceChangeSpeed * Time.deltaTime, ice.localScale.x - iceChangeSpeed * Time.deltaTime);
                         ssHigh -= Time.deltaTime;
                         ssHigh = Mathf.Clamp(ssHigh, 0f, 0.5f);
                         ShuiWei.localPosition = new Vector3(0.29f, 0f, Mathf.Lerp(waterHeight, ss + ssHigh, 0.3f));
                     }
                     else
                     {
-                        transform.gameObject.SetActive(false);
+                        ice.gameObject.SetActive(false);
                         IsShowIce = false;
                     }
                 }

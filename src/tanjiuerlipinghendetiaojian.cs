@@ -185,19 +185,19 @@ public partial class tanjiuerlipinghendetiaojian : MonoBehaviour
 	{
 		// Counts the weights chained below each hanger by following linkobj until it is null; an
 		// empty hanger gives 0.
-		Transform transform = this.gzL.linkobj;
+		Transform weight = this.gzL.linkobj;
 		int countL = 0;
 		int countR = 0;
-		while (transform)
+		while (weight)
 		{
 			countL++;
-			transform = transform.GetComponent<tanjiuerlipinghendetiaojian_gm>().linkobj;
+			weight = weight.GetComponent<tanjiuerlipinghendetiaojian_gm>().linkobj;
 		}
-		transform = this.gzR.linkobj;
-		while (transform)
+		weight = this.gzR.linkobj;
+		while (weight)
 		{
 			countR++;
-			transform = transform.GetComponent<tanjiuerlipinghendetiaojian_gm>().linkobj;
+			weight = weight.GetComponent<tanjiuerlipinghendetiaojian_gm>().linkobj;
 		}
 		this.mL = countL;
 		this.mR = countR;

@@ -148,12 +148,12 @@ public class xueshengdianyuan048 : MonoBehaviour
 	/// </summary>
 	public void chang()
 	{
-		GameObject gameObject = GameObject.Find(LanguagePack.GetString(43086));
-		if (gameObject == null)
+		GameObject scrollBar = GameObject.Find(LanguagePack.GetString(43086));
+		if (scrollBar == null)
 		{
 			return;
 		}
-		if (gameObject.GetComponent<Scrollbar>().value < 0.5f)
+		if (scrollBar.GetComponent<Scrollbar>().value < 0.5f)
 		{
 			TurnOffCiZhen();
 			print(LanguagePack.GetString(43054));
