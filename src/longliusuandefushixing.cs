@@ -27,10 +27,10 @@ public class longliusuandefushixing : MonoBehaviour
     void Start()
     {
         {
-            Transform[] array = s;
-            for (int i = 0; i < array.Length; i++)
+            Transform[] strokes = s;
+            for (int i = 0; i < strokes.Length; i++)
             {
-                array[i].gameObject.SetActive(false);
+                strokes[i].gameObject.SetActive(false);
             }
             mutiaohei.GetComponent<Renderer>().material.SetFloat(DyyVDbaRvM1YfIq9il.KX0HrYNeb(30002), 0.015f);
             yeti.GetComponent<Renderer>().material.SetFloat(DyyVDbaRvM1YfIq9il.KX0HrYNeb(30002), 0.05f);
