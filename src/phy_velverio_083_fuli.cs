@@ -32,8 +32,8 @@ public class phy_velverio_083_fuli : MonoBehaviour
             // negative once a body sinks below it.
             float waterLevel = GetWaterPostion().y + 0.001f;
             float depth = labObj.gmeObj.transform.position.y - waterLevel;
-            Rigidbody component = labObj.gmeObj.GetComponent<Rigidbody>();
-            if (component == null)
+            Rigidbody body = labObj.gmeObj.GetComponent<Rigidbody>();
+            if (body == null)
             {
                 continue;
             }
@@ -44,8 +44,8 @@ public class phy_velverio_083_fuli : MonoBehaviour
             {
                 if (mass / 1000f > depth)
                 {
-                    component.drag = 10f;
-                    component.AddForceAtPosition(new Vector3(0.0f, -depth + labObj.mass / 50f, 0.0f), labObj.gmeObj.transform.position, ForceMode.Impulse);
+                    body.drag = 10f;
+                    body.AddForceAtPosition(new Vector3(0.0f, -depth + labObj.mass / 50f, 0.0f), labObj.gmeObj.transform.position, ForceMode.Impulse);
                 }
             }
             else if (1f == mass)
@@ -54,18 +54,18 @@ public class phy_velverio_083_fuli : MonoBehaviour
                 // collider height, otherwise heavy drag holds it in place.
                 if (-labObj.gmeObj.GetComponent<Collider>().bounds.size.y > depth)
                 {
-                    component.drag = 10f;
-                    component.AddForceAtPosition(new Vector3(0f, 0.1f, 0f), labObj.gmeObj.transform.position, ForceMode.Impulse);
+                    body.drag = 10f;
+                    body.AddForceAtPosition(new Vector3(0f, 0.1f, 0f), labObj.gmeObj.transform.position, ForceMode.Impulse);
                 }
                 else
                 {
-                    component.drag = 30f;
+                    body.drag = 30f;
                 }
             }
             else
             {
                 // Heavier bodies get only drag and sink slowly.
-                component.drag = 30f;
+                body.drag = 30f;
             }
         }
         isUnderWater();
@@ -74,9 +74,9 @@ public class phy_velverio_083_fuli : MonoBehaviour
         if (base.transform.localPosition.z >= 1.6f && isFirstChange)
         {
             isFirstChange = false;
-            foreach (LabObject labObj3 in Lab3D.labObjs)
+            foreach (LabObject labObj in Lab3D.labObjs)
             {
-                labObj3.gmeObj.GetComponent<Rigidbody>().freezeRotation = true;
+                labObj.gmeObj.GetComponent<Rigidbody>().freezeRotation = true;
             }
         }
     }

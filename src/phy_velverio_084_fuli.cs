@@ -9,12 +9,12 @@ public class phy_velverio_084_fuli : MonoBehaviour
 
 	private void FixedUpdate()
 	{
-		foreach (LabObject current in Lab3D.labObjs)
+		foreach (LabObject labObj in Lab3D.labObjs)
 		{
-			float objectMass = current.mass;
+			float objectMass = labObj.mass;
 			float waterHeight = GetWaterPostion().y;
-			float depth = current.gmeObj.transform.position.y - waterHeight;
-			Rigidbody body = current.gmeObj.GetComponent<Rigidbody>();
+			float depth = labObj.gmeObj.transform.position.y - waterHeight;
+			Rigidbody body = labObj.gmeObj.GetComponent<Rigidbody>();
 			if (body != null)
 			{
 				if (1f > objectMass)
@@ -28,7 +28,7 @@ public class phy_velverio_084_fuli : MonoBehaviour
 						// The upward impulse grows as the object goes deeper (-depth) and shrinks
 						// as its mass grows. It is applied at the object's own position, so it
 						// adds no torque.
-						body.AddForceAtPosition(new Vector3(0f, -depth + current.mass / 50f, 0f), current.gmeObj.transform.position, ForceMode.Impulse);
+						body.AddForceAtPosition(new Vector3(0f, -depth + labObj.mass / 50f, 0f), labObj.gmeObj.transform.position, ForceMode.Impulse);
 					}
 				}
 				else if (1f != objectMass)
@@ -37,13 +37,13 @@ public class phy_velverio_084_fuli : MonoBehaviour
 				}
 				else
 				{
-					Bounds bounds = current.gmeObj.GetComponent<Collider>().bounds;
+					Bounds bounds = labObj.gmeObj.GetComponent<Collider>().bounds;
 					// Mass of exactly 1 is pushed up only once the object is more than its own
 					// collider height below the water surface.
 					if (-bounds.size.y > depth)
 					{
 						body.drag = 10f;
-						body.AddForceAtPosition(new Vector3(0f, 0.1f, 0f), current.gmeObj.transform.position, ForceMode.Impulse);
+						body.AddForceAtPosition(new Vector3(0f, 0.1f, 0f), labObj.gmeObj.transform.position, ForceMode.Impulse);
 					}
 					else
 					{
@@ -53,11 +53,11 @@ public class phy_velverio_084_fuli : MonoBehaviour
 			}
 			// Renaming the object to "Water_Plane" marks it as sunk, so this branch runs only once
 			// per object.
-			if (current.gmeObj.name != "Water_Plane" && waterHeight > current.gmeObj.transform.position.y + current.gmeObj.transform.localScale.x)
+			if (labObj.gmeObj.name != "Water_Plane" && waterHeight > labObj.gmeObj.transform.position.y + labObj.gmeObj.transform.localScale.x)
 			{
-				current.gmeObj.GetComponent<Rigidbody>().useGravity = false;
-				current.gmeObj.GetComponent<Rigidbody>().freezeRotation = true;
-				current.gmeObj.name = "Water_Plane";
+				labObj.gmeObj.GetComponent<Rigidbody>().useGravity = false;
+				labObj.gmeObj.GetComponent<Rigidbody>().freezeRotation = true;
+				labObj.gmeObj.name = "Water_Plane";
 			}
 		}
 		isUnderWater();

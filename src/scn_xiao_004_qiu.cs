@@ -128,9 +128,9 @@ public class scn_xiao_004_qiu : MonoBehaviour
 				Lab3D.labObjs.Remove(labObject);
 			}
 		}
-		foreach (LabObject labObj2 in Lab3D.labObjs)
+		foreach (LabObject item in Lab3D.labObjs)
 		{
-			Lab3D.UpdateLinkTos(labObj2);
+			Lab3D.UpdateLinkTos(item);
 		}
 		// Restores the pose captured in Awake; rotation is reset to identity first because Rotate
 		// adds to the current rotation.
