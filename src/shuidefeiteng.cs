@@ -252,11 +252,10 @@ public partial class shuidefeiteng : MonoBehaviour
         }
 
         kedu.localScale = new Vector3(kedu.localScale.x, (float)(scaley), kedu.localScale.z);
-        UnityEngine.Transform obj = biao;
         float x = shuizhu.position.x;
         float y = shuizhu.position.y;
         Bounds bounds = (shuizhu.GetComponent<UnityEngine.Renderer>().bounds);
-        obj.position = new Vector3(x, y + bounds.size.y * 0.5f, shuizhu.position.z);
+        biao.position = new Vector3(x, y + bounds.size.y * 0.5f, shuizhu.position.z);
         // A scale of 4.1 reads 20 degrees and 7.9 reads 100 degrees, so each 0.0475 of scale is 1
         // degree.
         fWenDu = 20 + ((kedu.localScale.y - 4.1f) / 3.8000002f) * 80;
