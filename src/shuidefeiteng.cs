@@ -251,7 +251,7 @@ public partial class shuidefeiteng : MonoBehaviour
             scaley = (kedu.localScale.y - 1f * speed * UnityEngine.Time.deltaTime);
         }
 
-        kedu.localScale = new Vector3(kedu.localScale.x, (float)(scaley), kedu.localScale.z);
+        kedu.localScale = new Vector3(kedu.localScale.x, scaley, kedu.localScale.z);
         float x = shuizhu.position.x;
         float y = shuizhu.position.y;
         Bounds bounds = (shuizhu.GetComponent<UnityEngine.Renderer>().bounds);
@@ -293,7 +293,7 @@ public partial class shuidefeiteng : MonoBehaviour
 
                 if (fWenDu <= wendu - 2f)
                 {
-                    lr.SetPosition((icount - 1), new Vector3((0.002f * icount), (float)((fWenDu - 90f) * 0.02491f), 0));
+                    lr.SetPosition((icount - 1), new Vector3((0.002f * icount), (fWenDu - 90f) * 0.02491f, 0));
                 }
                 else
                 {
