@@ -149,7 +149,7 @@ public class guangfanshedeguilv : MonoBehaviour
             jiutou.LookAt(yuandian.position);
         }
         Debug.Log("buttonclick2");
-        // 57.29578 converts radians to degrees. Near 90° LookAt alone leaves the arrow rolled, so
+        // Mathf.Rad2Deg converts radians to degrees. Near 90° LookAt alone leaves the arrow rolled, so
         // it is turned a quarter about z.
         if (radRSJ * Mathf.Rad2Deg > 89.9)
         {

@@ -131,7 +131,7 @@ public class phy_velverio_048_cizhen : MonoBehaviour
 		{
 			if (y3 > dot1.position.z)
 			{
-				// Atan2(x, z) gives the yaw from +z toward +x in radians, and 57.29578 converts it
+				// Atan2(x, z) gives the yaw from +z toward +x in radians, and Mathf.Rad2Deg converts it
 				// to degrees.
 				anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y) + 180f;
 			}

@@ -102,7 +102,7 @@ public class tixingcitidecichangfenbu : MonoBehaviour
 			f = x3 * x3 + y3 * y3 - x2 * x2 - y2 * y2;
 			x = (b * f - e * c) / (b * d - e * a);
 			y = (d * c - a * f) / (b * d - e * a);
-			// The needle lies along the radius from the centre to this point; 57.29578 converts
+			// The needle lies along the radius from the centre to this point; Mathf.Rad2Deg converts
 			// radians to degrees. On the side at or beyond dot1 in X it is flipped 180 degrees so
 			// it keeps pointing the same way around the circle.
 			v = new Vector2(x3, y3) - new Vector2(x, y);

@@ -131,8 +131,8 @@ public class xiaocizhen104 : MonoBehaviour
 		{
 			if (y3 > dot1.position.z)
 			{
-				// Atan2(dir.x, dir.y) measures from +z toward +x, matching Unity's yaw; 57.29578
-				// converts radians to degrees.
+				// Atan2(dir.x, dir.y) measures from +z toward +x, matching Unity's yaw;
+				// Mathf.Rad2Deg converts radians to degrees.
 				anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y);
 			}
 			else

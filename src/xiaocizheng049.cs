@@ -133,7 +133,7 @@ public class xiaocizheng049 : MonoBehaviour
         {
             if (y3 > dot1.position.z)
             {
-                // 57.29578 converts radians to degrees; Atan2(x, z) measures yaw from +Z toward
+                // Mathf.Rad2Deg converts radians to degrees; Atan2(x, z) measures yaw from +Z toward
                 // +X, matching Unity's Y rotation.
                 anglePH = Mathf.Rad2Deg * Mathf.Atan2(dir.x, dir.y);
             }
