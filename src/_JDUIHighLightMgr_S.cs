@@ -114,26 +114,26 @@ public class _JDUIHighLightMgr_S : MonoBehaviour
 		// and name, compared by position.
 		if (obj is object[] && highLightObj is object[])
 		{
-			var obj1 = (object[])obj;
-			var obj2 = (object[])highLightObj;
+			var objs = (object[])obj;
+			var highLightObjs = (object[])highLightObj;
 
-			if (obj1.Length != obj2.Length)
+			if (objs.Length != highLightObjs.Length)
 			{
 				return false;
 			}
 
-			for (int i = 0; i < obj1.Length; i++)
+			for (int i = 0; i < objs.Length; i++)
 			{
-				if (obj1[i] is Selectable && obj2[i] is Selectable)
+				if (objs[i] is Selectable && highLightObjs[i] is Selectable)
 				{
-					if (((Selectable)obj1[i]).name != ((Selectable)obj2[i]).name)
+					if (((Selectable)objs[i]).name != ((Selectable)highLightObjs[i]).name)
 					{
 						return false;
 					}
 				}
-				else if (obj1[i] is MaskableGraphic && obj2[i] is MaskableGraphic)
+				else if (objs[i] is MaskableGraphic && highLightObjs[i] is MaskableGraphic)
 				{
-					if (((MaskableGraphic)obj1[i]).name != ((MaskableGraphic)obj2[i]).name)
+					if (((MaskableGraphic)objs[i]).name != ((MaskableGraphic)highLightObjs[i]).name)
 					{
 						return false;
 					}
@@ -248,9 +248,9 @@ public class _JDUIHighLightMgr_S : MonoBehaviour
 	{
 		if (obj is Selectable)
 		{
-			var self0 = (Selectable)obj;
+			var selectable = (Selectable)obj;
 
-			tmpCb = self0.colors;
+			tmpCb = selectable.colors;
 
 			// The saved normal colours are indexed by array position, so the restore must see
 			// elements in the same order and count as when they were saved.
@@ -276,20 +276,20 @@ public class _JDUIHighLightMgr_S : MonoBehaviour
 				tmpCb.normalColor = highLightColor;
 			}
 
-			if (self0)
+			if (selectable)
 			{
-				self0.colors = tmpCb;
+				selectable.colors = tmpCb;
 			}
 		}
 		else if (obj is MaskableGraphic)
 		{
-			var self0 = (MaskableGraphic)obj;
+			var graphic = (MaskableGraphic)obj;
 
-			tmpNormalColorList.Add(self0.color);
+			tmpNormalColorList.Add(graphic.color);
 
-			if (self0)
+			if (graphic)
 			{
-				self0.color = highLightColor;
+				graphic.color = highLightColor;
 			}
 		}
 		else
@@ -327,9 +327,9 @@ public class _JDUIHighLightMgr_S : MonoBehaviour
 	{
 		if (obj is Selectable)
 		{
-			var self0 = (Selectable)obj;
+			var selectable = (Selectable)obj;
 
-			tmpCb = self0.colors;
+			tmpCb = selectable.colors;
 
 			if (i == -1)
 			{
@@ -340,22 +340,22 @@ public class _JDUIHighLightMgr_S : MonoBehaviour
 				tmpCb.normalColor = tmpNormalColorList[i];
 			}
 
-			if (self0)
+			if (selectable)
 			{
-				self0.colors = tmpCb;
+				selectable.colors = tmpCb;
 			}
 		}
 		else if (obj is MaskableGraphic)
 		{
-			var self0 = (MaskableGraphic)obj;
+			var graphic = (MaskableGraphic)obj;
 
 			if (i == -1)
 			{
-				self0.color = tmpNormalColorList[0];
+				graphic.color = tmpNormalColorList[0];
 			}
 			else
 			{
-				self0.color = tmpNormalColorList[i];
+				graphic.color = tmpNormalColorList[i];
 			}
 		}
 	}
