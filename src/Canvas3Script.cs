@@ -36,11 +36,11 @@ public class Canvas3Script : MonoBehaviour
 				}
 				if (show)
 				{
-					GameObject val = (GameObject)Object.Instantiate(Resources.Load(labObj.labMenu.strMenu[j]), Vector3.zero, Quaternion.identity);
-					val.transform.SetParent(base.transform);
-					val.transform.localScale = new Vector3(1f, 1f, 1f);
-					val.GetComponent<RectTransform>().localRotation = Quaternion.identity;
-					val.transform.localPosition = new Vector3(val.transform.localPosition.x, val.transform.localPosition.y, 0f);
+					GameObject menuItem = (GameObject)Object.Instantiate(Resources.Load(labObj.labMenu.strMenu[j]), Vector3.zero, Quaternion.identity);
+					menuItem.transform.SetParent(base.transform);
+					menuItem.transform.localScale = new Vector3(1f, 1f, 1f);
+					menuItem.GetComponent<RectTransform>().localRotation = Quaternion.identity;
+					menuItem.transform.localPosition = new Vector3(menuItem.transform.localPosition.x, menuItem.transform.localPosition.y, 0f);
 					shownCount++;
 				}
 			}

@@ -123,11 +123,11 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
         }
         ShowLine.VRKeyBoard.transform.localRotation = Quaternion.identity;
 
-        WorldCanvasRaycast componentInParent = GetComponentInParent<WorldCanvasRaycast>();
+        WorldCanvasRaycast raycaster = GetComponentInParent<WorldCanvasRaycast>();
         // Disabling and re-enabling the raycaster makes it run its enable logic again after the
         // keyboard appears.
-        componentInParent.enabled = false;
-        componentInParent.enabled = true;
+        raycaster.enabled = false;
+        raycaster.enabled = true;
 
         // The keyboard prefab's first child must hold the full layout at index 0 and the number
         // pad at index 1. An Other type left unresolved changes neither.
@@ -147,8 +147,8 @@ public class InputFieldMagnger : MonoBehaviour, IPointerClickHandler
         // Activating first lets the caret move to the end of existing text, ready for more input.
         ShowLine.InstanceInputField.MoveTextEnd(shift: true);
 
-        Text[] componentsInChildren = ShowLine.InstanceInputField.GetComponentsInChildren<Text>();
-        foreach (Text childText in componentsInChildren)
+        Text[] childTexts = ShowLine.InstanceInputField.GetComponentsInChildren<Text>();
+        foreach (Text childText in childTexts)
         {
             if (childText.gameObject.name == "HC_VR_Keyboard")
             {

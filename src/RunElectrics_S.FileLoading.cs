@@ -19,15 +19,15 @@ public partial class RunElectrics_S : MonoBehaviour
 			{
 				gameObject7.transform.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(20966)).GetComponent<Button>().onClick.AddListener(delegate
 				{
-					Canvas_S component = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(14562)).GetComponent<Canvas_S>();
-					component.panelForm_FileSelect_Scene_S.GetComponent<FileSelect_Scene_S>().sDefaultResourceType = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(47788);
-					component.panelForm_FileSelect_Scene_S.transform.localPosition = Lab3D.iPlayStation switch
+					Canvas_S canvas = GameObject.Find(vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(14562)).GetComponent<Canvas_S>();
+					canvas.panelForm_FileSelect_Scene_S.GetComponent<FileSelect_Scene_S>().sDefaultResourceType = vJiGl01UUJfXfNWas3.DyyVDbaRvM1YfIq9il.KX0HrYNeb(47788);
+					canvas.panelForm_FileSelect_Scene_S.transform.localPosition = Lab3D.iPlayStation switch
 					{
-						1 => component.vPanelFormPosition, 
-						0 => component.vPanelFormPositionWeiBot, 
-						_ => component.vPanelFormPositionWeiBot, 
+						1 => canvas.vPanelFormPosition, 
+						0 => canvas.vPanelFormPositionWeiBot, 
+						_ => canvas.vPanelFormPositionWeiBot, 
 					};
-					component.panelForm_FileSelect_Scene_S.SetActive(true);
+					canvas.panelForm_FileSelect_Scene_S.SetActive(true);
 				});
 			}
 			return false;

@@ -34,8 +34,8 @@ public class _PanelSliderBar_S : MonoBehaviour
 		if (gmeRelative != null)
 		{
 			// Places the panel at the tracked object's screen point plus the offset, every frame.
-			Vector3 val = Camera.main.WorldToScreenPoint(gmeRelative.transform.position);
-			base.transform.position = new Vector3(val.x + relativePosition.x, val.y + relativePosition.y, 0f);
+			Vector3 screenPos = Camera.main.WorldToScreenPoint(gmeRelative.transform.position);
+			base.transform.position = new Vector3(screenPos.x + relativePosition.x, screenPos.y + relativePosition.y, 0f);
 		}
 	}
 
