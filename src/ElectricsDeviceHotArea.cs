@@ -32,10 +32,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseOverHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseOverHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseOverHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -47,12 +47,12 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseOverHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
+				EventHandler expected = eventHandler;
 				// Remove only drops the last matching instance of a handler added more than once;
 				// removing one never added leaves the list unchanged.
-				EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseOverHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseOverHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -79,10 +79,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseEnterHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseEnterHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseEnterHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -94,10 +94,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseEnterHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseEnterHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseEnterHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -122,10 +122,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseExitHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseExitHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseExitHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -137,10 +137,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseExitHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseExitHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseExitHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -165,10 +165,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseDownHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseDownHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseDownHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -180,10 +180,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseDownHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseDownHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseDownHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -227,10 +227,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseUpHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseUpHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseUpHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -242,10 +242,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseUpHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseUpHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseUpHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -270,10 +270,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseDragHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Combine(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseDragHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Combine(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseDragHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
@@ -285,10 +285,10 @@ public class ElectricsDeviceHotArea : MonoBehaviour
 			EventHandler eventHandler = mouseDragHandler;
 			while (true)
 			{
-				EventHandler eventHandler2 = eventHandler;
-				EventHandler value2 = (EventHandler)System.Delegate.Remove(eventHandler2, value);
-				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseDragHandler, value2, eventHandler2);
-				if ((object)eventHandler == eventHandler2)
+				EventHandler expected = eventHandler;
+				EventHandler updated = (EventHandler)System.Delegate.Remove(expected, value);
+				eventHandler = System.Threading.Interlocked.CompareExchange(ref mouseDragHandler, updated, expected);
+				if ((object)eventHandler == expected)
 				{
 					break;
 				}
