@@ -77,9 +77,9 @@ public class _OpenFileDialog_Android_S : MonoBehaviour {
 	#endregion
 	
 	public void  SetFileName(string strFileName) {
-		foreach(Transform transform in gmeTableContent.transform)
+		foreach(Transform row in gmeTableContent.transform)
 		{
-			transform.gameObject.GetComponent<Image>().color = new Color(0.5f,1f,1f,0f);
+			row.gameObject.GetComponent<Image>().color = new Color(0.5f,1f,1f,0f);
 		}
 		inputFieldFileName.text = strFileName;
 	}
