@@ -211,19 +211,19 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
 			bool isDotFound = false;
 			gmeImageWireRect.SetActive(false);
 			gmeImageWireRect.transform.localPosition = new Vector3(-10000, -10000, 0);
-			for(int cc = 0; cc<labObjDianLuTu.elecObjs.Count; cc++) {
+			for(int part = 0; part<labObjDianLuTu.elecObjs.Count; part++) {
 				// Only enabled terminals of each part can start a wire. A terminal's grid cell is
 				// the part's cell plus the terminal's offset.
-				for(int ch = 0; ch<labObjDianLuTu.elecObjs[cc].iJXZCount; ch++) {
-					if(!labObjDianLuTu.elecObjs[cc].vctJXZ_Enable[ch]) {
+				for(int terminal = 0; terminal<labObjDianLuTu.elecObjs[part].iJXZCount; terminal++) {
+					if(!labObjDianLuTu.elecObjs[part].vctJXZ_Enable[terminal]) {
 						continue;
 					}
-					if(Mathf.Abs(vctMouse.x-(labObjDianLuTu.elecObjs[cc].position.x+labObjDianLuTu.elecObjs[cc].vctJXZ_Position[ch].x)*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel
-						&& Mathf.Abs(vctMouse.y-(labObjDianLuTu.elecObjs[cc].position.y+labObjDianLuTu.elecObjs[cc].vctJXZ_Position[ch].y)*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
-						fDotX = (labObjDianLuTu.elecObjs[cc].position.x+labObjDianLuTu.elecObjs[cc].vctJXZ_Position[ch].x)*labObjDianLuTu.fScalePixel;
-						fDotY = (labObjDianLuTu.elecObjs[cc].position.y+labObjDianLuTu.elecObjs[cc].vctJXZ_Position[ch].y)*labObjDianLuTu.fScalePixel;
-						iGridX_ForWireCreat = (int)(labObjDianLuTu.elecObjs[cc].position.x+labObjDianLuTu.elecObjs[cc].vctJXZ_Position[ch].x);
-						iGridY_ForWireCreat = (int)(labObjDianLuTu.elecObjs[cc].position.y+labObjDianLuTu.elecObjs[cc].vctJXZ_Position[ch].y);
+					if(Mathf.Abs(vctMouse.x-(labObjDianLuTu.elecObjs[part].position.x+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].x)*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel
+						&& Mathf.Abs(vctMouse.y-(labObjDianLuTu.elecObjs[part].position.y+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].y)*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
+						fDotX = (labObjDianLuTu.elecObjs[part].position.x+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].x)*labObjDianLuTu.fScalePixel;
+						fDotY = (labObjDianLuTu.elecObjs[part].position.y+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].y)*labObjDianLuTu.fScalePixel;
+						iGridX_ForWireCreat = (int)(labObjDianLuTu.elecObjs[part].position.x+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].x);
+						iGridY_ForWireCreat = (int)(labObjDianLuTu.elecObjs[part].position.y+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].y);
 						gmeImageWireRect.SetActive(true);
 						gmeImageWireRect.GetComponent<ImageWireRect_S>().isFirstDown = true;
 						gmeImageWireRect.GetComponent<ImageWireRect_S>().isDotting = false;
@@ -249,35 +249,35 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
 			}
 		}
 		else if(isWireCreating && Lab3D.mouseState==0) {
-			Vector3 co = gmePanelGrid.transform.InverseTransformPoint(new Vector3(Lab3D.mouseX, Lab3D.mouseY, 0));
-			float cs = 0;
-			float cx = 0;
+			Vector3 vctMouse = gmePanelGrid.transform.InverseTransformPoint(new Vector3(Lab3D.mouseX, Lab3D.mouseY, 0));
+			float fDotX = 0;
+			float fDotY = 0;
 			bool isDotFound = false;
 			gmeImageWireRect.SetActive(false);
 			gmeImageWireRect.transform.localPosition = new Vector3(-10000, -10000, 0);
-			for(int @do = 0; @do<labObjDianLuTu.elecObjs.Count; @do++) {
-				for(int go = 0; go<labObjDianLuTu.elecObjs[@do].iJXZCount; go++) {
-					if(!labObjDianLuTu.elecObjs[@do].vctJXZ_Enable[go]) {
+			for(int part = 0; part<labObjDianLuTu.elecObjs.Count; part++) {
+				for(int terminal = 0; terminal<labObjDianLuTu.elecObjs[part].iJXZCount; terminal++) {
+					if(!labObjDianLuTu.elecObjs[part].vctJXZ_Enable[terminal]) {
 						continue;
 					}
-					if(Mathf.Abs(co.x-(labObjDianLuTu.elecObjs[@do].position.x+labObjDianLuTu.elecObjs[@do].vctJXZ_Position[go].x)*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel
-						&& Mathf.Abs(co.y-(labObjDianLuTu.elecObjs[@do].position.y+labObjDianLuTu.elecObjs[@do].vctJXZ_Position[go].y)*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
-						cs = (labObjDianLuTu.elecObjs[@do].position.x+labObjDianLuTu.elecObjs[@do].vctJXZ_Position[go].x)*labObjDianLuTu.fScalePixel;
-						cx = (labObjDianLuTu.elecObjs[@do].position.y+labObjDianLuTu.elecObjs[@do].vctJXZ_Position[go].y)*labObjDianLuTu.fScalePixel;
-						iGridX_ForWireCreat = (int)(labObjDianLuTu.elecObjs[@do].position.x+labObjDianLuTu.elecObjs[@do].vctJXZ_Position[go].x);
-						iGridY_ForWireCreat = (int)(labObjDianLuTu.elecObjs[@do].position.y+labObjDianLuTu.elecObjs[@do].vctJXZ_Position[go].y);
+					if(Mathf.Abs(vctMouse.x-(labObjDianLuTu.elecObjs[part].position.x+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].x)*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel
+						&& Mathf.Abs(vctMouse.y-(labObjDianLuTu.elecObjs[part].position.y+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].y)*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
+						fDotX = (labObjDianLuTu.elecObjs[part].position.x+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].x)*labObjDianLuTu.fScalePixel;
+						fDotY = (labObjDianLuTu.elecObjs[part].position.y+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].y)*labObjDianLuTu.fScalePixel;
+						iGridX_ForWireCreat = (int)(labObjDianLuTu.elecObjs[part].position.x+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].x);
+						iGridY_ForWireCreat = (int)(labObjDianLuTu.elecObjs[part].position.y+labObjDianLuTu.elecObjs[part].vctJXZ_Position[terminal].y);
 						isDotFound = true;
 						gmeImageWireRect.SetActive(true);
 						gmeImageWireRect.GetComponent<ImageWireRect_S>().isFirstDown = true;
 						gmeImageWireRect.GetComponent<ImageWireRect_S>().isDotting = false;
 						gmeImageWireRect.GetComponent<ImageWireRect_S>().iXGrid_End = iGridX_ForWireCreat;
 						gmeImageWireRect.GetComponent<ImageWireRect_S>().iYGrid_End = iGridY_ForWireCreat;
-						co = new Vector3(cs, cx, 0);
-						gmeImageWireRect.transform.position = gmePanelGrid.transform.TransformPoint(co);
+						vctMouse = new Vector3(fDotX, fDotY, 0);
+						gmeImageWireRect.transform.position = gmePanelGrid.transform.TransformPoint(vctMouse);
 						gmeImageWireRect.GetComponent<UnityEngine.RectTransform>().sizeDelta = new Vector2(labObjDianLuTu.fScalePixel, labObjDianLuTu.fScalePixel);
 						isPreDotEnabled = true;
-						fGirdX_PreDot = cs;
-						fGirdY_PreDot = cx;
+						fGirdX_PreDot = fDotX;
+						fGirdY_PreDot = fDotY;
 						// Redraws only when the preview dot moves to another cell, which avoids a
 						// rebuild every frame.
 						if(fGirdX_PreDot_old!=fGirdX_PreDot || fGirdY_PreDot_old!=fGirdY_PreDot) {
@@ -298,28 +298,28 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
 			// For a free cell, isDotting marks the end as a bend point, not a terminal.
 			if(!isDotFound) {
 				isCanCreat = false;
-				int gr = 0;
-				int hi = 0;
+				int iGridX = 0;
+				int iGridY = 0;
 				bool isXFound = false;
 				bool isYFound = false;
 				for(int x = -28; x<=28; x++) {
-					if(Mathf.Abs(co.x-x*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
-						cs = x*labObjDianLuTu.fScalePixel;
-						gr = x;
+					if(Mathf.Abs(vctMouse.x-x*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
+						fDotX = x*labObjDianLuTu.fScalePixel;
+						iGridX = x;
 						isXFound = true;
 						break;
 					}
 				}
 				for(int y = -14; y<=14; y++) {
-					if(Mathf.Abs(co.y-y*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
-						cx = y*labObjDianLuTu.fScalePixel;
-						hi = y;
+					if(Mathf.Abs(vctMouse.y-y*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
+						fDotY = y*labObjDianLuTu.fScalePixel;
+						iGridY = y;
 						isYFound = true;
 						break;
 					}
 				}
-				co = new Vector3(cs, cx, 0);
-				gmeImageWireRect.transform.position = gmePanelGrid.transform.TransformPoint(co);
+				vctMouse = new Vector3(fDotX, fDotY, 0);
+				gmeImageWireRect.transform.position = gmePanelGrid.transform.TransformPoint(vctMouse);
 				if(gmeImageWireRect.transform.position.x<gmePanelRightBottom.transform.position.x
 					&& gmeImageWireRect.transform.position.x>gmePanelLeftTop.transform.position.x
 					&& gmeImageWireRect.transform.position.y<gmePanelLeftTop.transform.position.y
@@ -327,14 +327,14 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
 					&& isXFound && isYFound) {
 					isCanCreat = true;
 					isOverlay = false;
-					for(int @is = 0; @is<labObjDianLuTu.elecObjs.Count; @is++) {
+					for(int part = 0; part<labObjDianLuTu.elecObjs.Count; part++) {
 						// This test is inclusive (±1), unlike the exclusive ±2 test for parts, but
 						// it covers the same 3×3 block, so a bend point can never sit inside a
 						// part.
-						if(gr>=labObjDianLuTu.elecObjs[@is].position.x-1
-							&& gr<=labObjDianLuTu.elecObjs[@is].position.x+1
-							&& hi>=labObjDianLuTu.elecObjs[@is].position.y-1
-							&& hi<=labObjDianLuTu.elecObjs[@is].position.y+1) {
+						if(iGridX>=labObjDianLuTu.elecObjs[part].position.x-1
+							&& iGridX<=labObjDianLuTu.elecObjs[part].position.x+1
+							&& iGridY>=labObjDianLuTu.elecObjs[part].position.y-1
+							&& iGridY<=labObjDianLuTu.elecObjs[part].position.y+1) {
 							isOverlay = true;
 							break;
 						}
@@ -346,14 +346,14 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
 						gmeImageWireRect.SetActive(true);
 						gmeImageWireRect.GetComponent<ImageWireRect_S>().isFirstDown = true;
 						gmeImageWireRect.GetComponent<ImageWireRect_S>().isDotting = true;
-						gmeImageWireRect.GetComponent<ImageWireRect_S>().iXGrid_End = gr;
-						gmeImageWireRect.GetComponent<ImageWireRect_S>().iYGrid_End = hi;
-						co = new Vector3(cs, cx, 0);
-						gmeImageWireRect.transform.position = gmePanelGrid.transform.TransformPoint(co);
+						gmeImageWireRect.GetComponent<ImageWireRect_S>().iXGrid_End = iGridX;
+						gmeImageWireRect.GetComponent<ImageWireRect_S>().iYGrid_End = iGridY;
+						vctMouse = new Vector3(fDotX, fDotY, 0);
+						gmeImageWireRect.transform.position = gmePanelGrid.transform.TransformPoint(vctMouse);
 						gmeImageWireRect.GetComponent<UnityEngine.RectTransform>().sizeDelta = new Vector2(labObjDianLuTu.fScalePixel, labObjDianLuTu.fScalePixel);
 						isPreDotEnabled = true;
-						fGirdX_PreDot = cs;
-						fGirdY_PreDot = cx;
+						fGirdX_PreDot = fDotX;
+						fGirdY_PreDot = fDotY;
 						if(fGirdX_PreDot_old!=fGirdX_PreDot || fGirdY_PreDot_old!=fGirdY_PreDot) {
 							ReFreshDianLuTu(0);
 							fGirdX_PreDot_old = fGirdX_PreDot;
@@ -369,28 +369,28 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
 		else if(isMoveWireDot && Lab3D.mouseState==1) {
 			vctLocalPosition_ForMove = gmePanelGrid.transform.InverseTransformPoint(new Vector3(Lab3D.mouseX, Lab3D.mouseY, 0));
 			vctLocalPosition_ForMove -= vctOffset;
-			float iv = 0;
-			float ld = 0;
+			float fSnapX = 0;
+			float fSnapY = 0;
 			isCanMove = false;
 			bool isXFound = false;
 			bool isYFound = false;
-			for(int lh = -28; lh<=28; lh++) {
-				if(Mathf.Abs(vctLocalPosition_ForMove.x-lh*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
-					iv = lh*labObjDianLuTu.fScalePixel;
-					iGridX_ForCreat = lh;
+			for(int x = -28; x<=28; x++) {
+				if(Mathf.Abs(vctLocalPosition_ForMove.x-x*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
+					fSnapX = x*labObjDianLuTu.fScalePixel;
+					iGridX_ForCreat = x;
 					isXFound = true;
 					break;
 				}
 			}
-			for(int li = -14; li<=14; li++) {
-				if(Mathf.Abs(vctLocalPosition_ForMove.y-li*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
-					ld = li*labObjDianLuTu.fScalePixel;
-					iGridY_ForCreat = li;
+			for(int y = -14; y<=14; y++) {
+				if(Mathf.Abs(vctLocalPosition_ForMove.y-y*labObjDianLuTu.fScalePixel)*2<=labObjDianLuTu.fScalePixel) {
+					fSnapY = y*labObjDianLuTu.fScalePixel;
+					iGridY_ForCreat = y;
 					isYFound = true;
 					break;
 				}
 			}
-			vctLocalPosition_ForMove = new Vector3(iv, ld, 0);
+			vctLocalPosition_ForMove = new Vector3(fSnapX, fSnapY, 0);
 			Vector3 vctWorld = gmePanelGrid.transform.TransformPoint(vctLocalPosition_ForMove);
 			if(vctWorld.x<gmePanelRightBottom.transform.position.x
 				&& vctWorld.x>gmePanelLeftTop.transform.position.x
@@ -400,10 +400,10 @@ public partial class _PanelDianLuTuGrid_S : MonoBehaviour {
 				isCanMove = true;
 				// isWireDotMoved is set only on a real cell change, so a simple click on a bend
 				// point is not counted as an edit.
-				if(gmeImageWireDotSelected.transform.localPosition.x!=iv || gmeImageWireDotSelected.transform.localPosition.y!=ld) {
+				if(gmeImageWireDotSelected.transform.localPosition.x!=fSnapX || gmeImageWireDotSelected.transform.localPosition.y!=fSnapY) {
 					isWireDotMoved = true;
 				}
-				gmeImageWireDotSelected.transform.localPosition = new Vector3(iv, ld, 0);
+				gmeImageWireDotSelected.transform.localPosition = new Vector3(fSnapX, fSnapY, 0);
 				// Stores the bend point in grid units, not pixels, so it survives zoom; the redraw
 				// is deferred through a flag.
 				gmeImageWireDotSelected.GetComponent<PanelWireDot_S>().wireObj.JieControlDots[gmeImageWireDotSelected.GetComponent<PanelWireDot_S>().iWireDotIndex] = new Vector2(iGridX_ForCreat, iGridY_ForCreat);
