@@ -754,9 +754,9 @@ public class RunOptics_S : MonoBehaviour
                     readmate.ReadString(); //file head
                     // The value read here decides whether the canvas and optics block follows, and
                     // it is also stored as strNowFileVersion.
-                    float aa = readmate.ReadSingle();
-                    Lab3D.strNowFileVersion = aa.ToString();
-                    if (aa > 1.0f)
+                    float fileVersion = readmate.ReadSingle();
+                    Lab3D.strNowFileVersion = fileVersion.ToString();
+                    if (fileVersion > 1.0f)
                     {
                         float _WScale = readmate.ReadSingle();
                         float _HScale = readmate.ReadSingle();

@@ -560,57 +560,57 @@ public class _Wire_S : MonoBehaviour
             // The parent clone's index is read from the first four characters of its name, so
             // every clone under CurvyClonePath must have a name starting with four digits or
             // int.Parse throws.
-            int iv = int.Parse(gmeArrows[i].transform.parent.name.Substring(0, 4));
+            int iClone = int.Parse(gmeArrows[i].transform.parent.name.Substring(0, 4));
             if (isNextSegment)
             {
                 if (cell.i > 0)
                 {
-                    iv++;
+                    iClone++;
                 }
                 else
                 {
-                    iv--;
+                    iClone--;
                 }
             }
 
             // Indices wrap at both ends, so arrows leaving the last clone restart at the first and
             // the reverse, keeping the flow looping.
-            if (iv >= CurvyClonePath.transform.childCount)
+            if (iClone >= CurvyClonePath.transform.childCount)
             {
-                iv = 0;
+                iClone = 0;
             }
-            else if (iv == -1)
+            else if (iClone == -1)
             {
-                iv = CurvyClonePath.transform.childCount - 1;
+                iClone = CurvyClonePath.transform.childCount - 1;
             }
 
-            gmeArrows[i].transform.SetParent(CurvyClonePath.transform.GetChild(iv));
+            gmeArrows[i].transform.SetParent(CurvyClonePath.transform.GetChild(iClone));
 
             // The offset points toward the next clone in the current's direction; at the last (or
             // first) clone there is no next one, so the previous segment's direction is
             // extrapolated instead. The 0.01 lift keeps the arrow above the wire mesh.
-            if (iv < CurvyClonePath.transform.childCount - 1 && cell.i > 0)
+            if (iClone < CurvyClonePath.transform.childCount - 1 && cell.i > 0)
             {
-                gmeArrows[i].transform.position = CurvyClonePath.transform.GetChild(iv).position + iArrowStep * 0.2f *
-                        (CurvyClonePath.transform.GetChild(iv + 1).position - CurvyClonePath.transform.GetChild(iv).position) + new Vector3(0, 0.01f, 0);
+                gmeArrows[i].transform.position = CurvyClonePath.transform.GetChild(iClone).position + iArrowStep * 0.2f *
+                        (CurvyClonePath.transform.GetChild(iClone + 1).position - CurvyClonePath.transform.GetChild(iClone).position) + new Vector3(0, 0.01f, 0);
             }
-            else if (iv == CurvyClonePath.transform.childCount - 1 && cell.i > 0)
+            else if (iClone == CurvyClonePath.transform.childCount - 1 && cell.i > 0)
             {
-                gmeArrows[i].transform.position = CurvyClonePath.transform.GetChild(iv).position + iArrowStep * 0.2f *
-                        (CurvyClonePath.transform.GetChild(iv).position - CurvyClonePath.transform.GetChild(iv - 1).position) + new Vector3(0, 0.01f, 0);
+                gmeArrows[i].transform.position = CurvyClonePath.transform.GetChild(iClone).position + iArrowStep * 0.2f *
+                        (CurvyClonePath.transform.GetChild(iClone).position - CurvyClonePath.transform.GetChild(iClone - 1).position) + new Vector3(0, 0.01f, 0);
             }
-            else if (iv >= 1 && cell.i < 0)
+            else if (iClone >= 1 && cell.i < 0)
             {
-                gmeArrows[i].transform.position = CurvyClonePath.transform.GetChild(iv).position + iArrowStep * 0.2f *
-                        (CurvyClonePath.transform.GetChild(iv - 1).position - CurvyClonePath.transform.GetChild(iv).position) + new Vector3(0, 0.01f, 0);
+                gmeArrows[i].transform.position = CurvyClonePath.transform.GetChild(iClone).position + iArrowStep * 0.2f *
+                        (CurvyClonePath.transform.GetChild(iClone - 1).position - CurvyClonePath.transform.GetChild(iClone).position) + new Vector3(0, 0.01f, 0);
             }
-            else if (iv == 0 && cell.i < 0)
+            else if (iClone == 0 && cell.i < 0)
             {
-                gmeArrows[i].transform.position = CurvyClonePath.transform.GetChild(iv).position + iArrowStep * 0.2f *
-                        (CurvyClonePath.transform.GetChild(iv).position - CurvyClonePath.transform.GetChild(iv + 1).position) + new Vector3(0, 0.01f, 0);
+                gmeArrows[i].transform.position = CurvyClonePath.transform.GetChild(iClone).position + iArrowStep * 0.2f *
+                        (CurvyClonePath.transform.GetChild(iClone).position - CurvyClonePath.transform.GetChild(iClone + 1).position) + new Vector3(0, 0.01f, 0);
             }
 
-            gmeArrows[i].transform.eulerAngles = CurvyClonePath.transform.GetChild(iv).eulerAngles;
+            gmeArrows[i].transform.eulerAngles = CurvyClonePath.transform.GetChild(iClone).eulerAngles;
             gmeArrows[i].SendMessage("OnArrowMoved");
         }
         #endregion
