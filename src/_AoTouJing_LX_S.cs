@@ -313,7 +313,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
 			}
 			else if (ShowLine.TriggerReleasedThisFrame)
 			{
-				((TCControler)JiaoDianSphere_1.GetComponent("TCControler")).enabled = false;
+				((TCControler)JiaoDianSphere_2_0.GetComponent("TCControler")).enabled = false;
 				HitSphere_0_2 = false;
 			}
 			return;
@@ -334,7 +334,7 @@ public class _AoTouJing_LX_S : MonoBehaviour
 			}
 			else if (ShowLine.TriggerReleasedThisFrame)
 			{
-				((TCControler)JiaoDianSphere_2_0.GetComponent("TCControler")).enabled = false;
+				((TCControler)JiaoDianSphere_1.GetComponent("TCControler")).enabled = false;
 				HitSphere_1 = false;
 			}
 			return;

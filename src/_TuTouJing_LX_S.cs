@@ -368,7 +368,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 			}
 			else if(ShowLine.TriggerReleasedThisFrame)
 			{
-				JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
+				JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
 				HitSphere_0_2 = false;
 			}
 		}
@@ -386,7 +386,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 			}
 			else if(ShowLine.TriggerReleasedThisFrame)
 			{
-				JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
+				JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
 				HitSphere_1 = false;
 			}
 		}

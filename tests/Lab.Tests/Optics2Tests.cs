@@ -38,6 +38,78 @@ public class Optics2Tests
 		Assert.True(Vector3.Distance(new Vector3(0.2f, 0, 0), front[4] - front[2]) < 1e-5f);
 	}
 
+	[Theory]
+	[InlineData(typeof(_AoTouJing_LX_S), "ZhuZhou", "GuangXin", "LiXiangAoTouJing")]
+	[InlineData(typeof(_TuTouJing_LX_S), "ZhuZhou_T", "GuangXin_0", "LiXiangTuTouJing")]
+	public void Lens_ReleasingTheTriggerOnAMarker_StopsThatMarkersDrag(System.Type script, string axis, string centre, string body)
+	{
+		PlayerLoop.Reset();
+		OpticsDesk();
+		CameraMain_S.IsChange = true; // the UI control is already switched to VR
+		try
+		{
+			// A lens as its prefab holds it: axis, centre, lens body and four focal markers, each a
+			// SelfObj with a collider and a drag controller; the focal one sits 0.1 from the centre.
+			GameObject lens = new GameObject("TouJing_LX");
+			lens.SetActive(false);
+			lens.transform.position = new Vector3(0, 1, 0);
+			foreach (string part in new[] { axis, centre, body }) new GameObject(part).transform.SetParent(lens.transform, false);
+			foreach (string marker in new[] { "JiaoDianSphere_0", "JiaoDianSphere_1", "JiaoDianSphere_2_0", "JiaoDianSphere_2_1" })
+			{
+				GameObject sphere = new GameObject(marker);
+				sphere.tag = "SelfObj";
+				sphere.AddComponent<SphereCollider>().radius = 0.02f;
+				sphere.AddComponent<TCControler>().enabled = false;
+				sphere.transform.SetParent(lens.transform, false);
+			}
+			Lab3D.GetChildGameObjectStartsWith(lens, "JiaoDianSphere_0").transform.localPosition = new Vector3(0.1f, 0, 0);
+			lens.AddComponent(script);
+			lens.SetActive(true);
+			PlayerLoop.Step();
+			TCControler outer = Lab3D.GetChildGameObjectStartsWith(lens, "JiaoDianSphere_2_0").GetComponent<TCControler>();
+
+			// The VR controller, a metre behind the outer positive-side marker, points at it.
+			GameObject rig = new GameObject("VRRig");
+			rig.SetActive(false);
+			JD_VR_Ctr ctr = rig.AddComponent<JD_VR_Ctr>();
+			ctr.HandModel = new GameObject("Controller");
+			ctr.HandModel.transform.position = outer.transform.position - new Vector3(0, 0, 1);
+			ctr.Tips = new GameObject("Tips");
+			new GameObject("TipView").transform.SetParent(ctr.Tips.transform);
+			new GameObject("TipText").AddComponent<TextMesh>().transform.SetParent(ctr.Tips.transform);
+			ctr.uiInteractAction = new Valve.VR.SteamVR_Action_Boolean();
+			ctr.hapticAction = new Valve.VR.SteamVR_Action_Boolean();
+			ctr.touch = new Valve.VR.SteamVR_Action_Boolean();
+			ctr.menu = new Valve.VR.SteamVR_Action_Boolean();
+			ctr.touchPos = new Valve.VR.SteamVR_Action_Vector2();
+			rig.SetActive(true);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+
+			ctr.uiInteractAction.SetState(true);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			Assert.True(outer.enabled);
+			ctr.uiInteractAction.SetState(false);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			Assert.False(outer.enabled);
+
+			// The same for the focal marker on the negative side.
+			TCControler inner = Lab3D.GetChildGameObjectStartsWith(lens, "JiaoDianSphere_1").GetComponent<TCControler>();
+			ctr.HandModel.transform.position = inner.transform.position - new Vector3(0, 0, 1);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			ctr.uiInteractAction.SetState(true);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			Assert.True(inner.enabled);
+			ctr.uiInteractAction.SetState(false);
+			for (int i = 0; i < 3; i++) PlayerLoop.Step();
+			Assert.False(inner.enabled);
+		}
+		finally
+		{
+			CameraMain_S.IsChange = false;
+			ShowLine.isTriggerPressed = false;
+		}
+	}
+
 	[Fact]
 	public void Beam_WhenCreated_TakesItsColourFromItsMaterialTint()
 	{
