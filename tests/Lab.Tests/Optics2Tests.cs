@@ -38,6 +38,42 @@ public class Optics2Tests
 		Assert.True(Vector3.Distance(new Vector3(0.2f, 0, 0), front[4] - front[2]) < 1e-5f);
 	}
 
+	[Fact]
+	public void EquilateralPrism_BuildsItsGlassFromTheCornerHandles()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Frames.MainCamera();
+		new GameObject("EmptyGam");
+		// The prism as its prefab holds it: five glass faces and a selection hull with meshes, six corner
+		// handles.
+		GameObject prism = new GameObject("DenBianSanLengJin");
+		prism.SetActive(false);
+		prism.transform.position = new Vector3(0, 1, 0);
+		prism.AddComponent<ZheSheLv_S>().N = 1.5f;
+		foreach (string part in new[] { "BoLi_1", "BoLi_2", "BoLi_3", "BoLi_4", "BoLi_5", "ForSelect" })
+		{
+			GameObject face = new GameObject(part);
+			face.AddComponent<MeshFilter>().mesh = new Mesh();
+			face.AddComponent<MeshCollider>();
+			face.transform.SetParent(prism.transform);
+		}
+		Lab3D.GetChildGameObjectStartsWith(prism, "ForSelect").AddComponent<ForSelected_S>();
+		for (int i = 0; i < 6; i++) new GameObject("CubLine_" + i).transform.SetParent(prism.transform);
+		prism.AddComponent<_DenBianSanLengJin_S>();
+		prism.SetActive(true);
+
+		PlayerLoop.Step();
+
+		// The first side face runs along the top edge (corners 0, 1) and the left base edge (corners 2, 3),
+		// in the prism's own space: side 0.2, apex 0.1·√3 above the base.
+		Vector3[] side = Lab3D.GetChildGameObjectStartsWith(prism, "BoLi_1").GetComponent<MeshFilter>().mesh.vertices;
+		Vector3 apex = prism.transform.InverseTransformPoint(Lab3D.GetChildGameObjectStartsWith(prism, prism.name + "CubLine_0").transform.position);
+		Assert.True(Vector3.Distance(apex, side[0]) < 1e-5f);
+		Assert.True(Vector3.Distance(new Vector3(-0.1f, -0.1f * Mathf.Sqrt(3f), 0.2f), side[3] - side[0]) < 1e-5f);
+		Assert.True(Vector3.Distance(apex, Lab3D.GetChildGameObjectStartsWith(prism, "ForSelect").GetComponent<MeshFilter>().mesh.vertices[0]) < 1e-5f);
+	}
+
 	[Theory]
 	[InlineData(typeof(_AoTouJing_LX_S), "ZhuZhou", "GuangXin", "LiXiangAoTouJing")]
 	[InlineData(typeof(_TuTouJing_LX_S), "ZhuZhou_T", "GuangXin_0", "LiXiangTuTouJing")]
