@@ -74,6 +74,43 @@ public class Optics2Tests
 		Assert.True(Vector3.Distance(apex, Lab3D.GetChildGameObjectStartsWith(prism, "ForSelect").GetComponent<MeshFilter>().mesh.vertices[0]) < 1e-5f);
 	}
 
+	[Fact]
+	public void GlassBox_BuildsItsFacesAndCollidersFromTheCornerHandles()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Frames.MainCamera();
+		new GameObject("EmptyGam");
+		// The box as its prefab holds it: six glass faces and a selection hull, each with a mesh and a box
+		// collider, eight corner handles.
+		GameObject box = new GameObject("BoLiZhuang");
+		box.SetActive(false);
+		box.transform.position = new Vector3(0, 1, 0);
+		box.AddComponent<ZheSheLv_S>().N = 1.5f;
+		foreach (string part in new[] { "BoLi_1", "BoLi_2", "BoLi_3", "BoLi_4", "BoLi_5", "BoLi_6", "ForSelect" })
+		{
+			GameObject face = new GameObject(part);
+			face.AddComponent<MeshFilter>().mesh = new Mesh();
+			face.AddComponent<BoxCollider>();
+			face.transform.SetParent(box.transform);
+		}
+		Lab3D.GetChildGameObjectStartsWith(box, "ForSelect").AddComponent<ForSelected_S>();
+		for (int i = 0; i < 8; i++) new GameObject("CubLine_" + i).transform.SetParent(box.transform);
+		box.AddComponent<_BoLiZhuang_S>();
+		box.SetActive(true);
+
+		PlayerLoop.Step();
+
+		// The box is 0.04 × 0.15 × 0.15: the left face (corners 0 to 3) and the hull start at corner 0, and
+		// the hull's collider wraps the whole box.
+		Vector3 corner0 = box.transform.InverseTransformPoint(Lab3D.GetChildGameObjectStartsWith(box, box.name + "CubLine_0").transform.position);
+		Vector3[] left = Lab3D.GetChildGameObjectStartsWith(box, "BoLi_1").GetComponent<MeshFilter>().mesh.vertices;
+		Assert.True(Vector3.Distance(corner0, left[0]) < 1e-5f);
+		Assert.True(Vector3.Distance(new Vector3(0, -0.15f, 0.15f), left[3] - left[0]) < 1e-5f);
+		Assert.True(Vector3.Distance(corner0, Lab3D.GetChildGameObjectStartsWith(box, "ForSelect").GetComponent<MeshFilter>().mesh.vertices[0]) < 1e-5f);
+		Assert.True(Vector3.Distance(new Vector3(0.041f, 0.151f, 0.151f), Lab3D.GetChildGameObjectStartsWith(box, "ForSelect").GetComponent<BoxCollider>().size) < 1e-5f);
+	}
+
 	[Theory]
 	[InlineData(typeof(_AoTouJing_LX_S), "ZhuZhou", "GuangXin", "LiXiangAoTouJing")]
 	[InlineData(typeof(_TuTouJing_LX_S), "ZhuZhou_T", "GuangXin_0", "LiXiangTuTouJing")]
