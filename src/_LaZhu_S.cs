@@ -237,8 +237,7 @@ public class _LaZhu_S : MonoBehaviour {
 		}
 
 		// Counts from 1, so after the loop XunHuangNum is one more than the number of beams drawn.
-		// Only index 0 is tried, because the loop stops once i reaches the count it grows by one
-		// each pass.
+		// The count grows by one each pass, so the loop runs until an anchor is missing.
 		XunHuangNum = 1;
 		for (int i = 0; i < XunHuangNum; i++) {
 		  // A missing anchor on either tube ends drawing, and the surplus segments are removed

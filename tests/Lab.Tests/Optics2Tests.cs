@@ -184,6 +184,45 @@ public class Optics2Tests
 	}
 
 	[Fact]
+	public void LaserTube_DrawsABeamFromItsSenderToItsReceiverEachFrame()
+	{
+		PlayerLoop.Reset();
+		OpticsDesk();
+		// The beam segment prefab.
+		GameObject segment = new GameObject("XuLaZhu");
+		segment.SetActive(false);
+		segment.AddComponent<MeshRenderer>();
+		Resources.Put("PrefabObjects/XuLaZhu", segment);
+		// The tube as its prefab holds it: the receiving tube S_1 and the sending tube S_2, each with its
+		// two anchor boxes and one beam anchor, the anchor list ending with an empty entry.
+		GameObject tube = new GameObject("LaZhu");
+		tube.SetActive(false);
+		tube.transform.position = new Vector3(0, 1, 0);
+		foreach (string end in new[] { "S_1", "S_2" })
+		{
+			GameObject side = new GameObject(end);
+			side.transform.SetParent(tube.transform, false);
+			new GameObject("S1_Cub_0").transform.SetParent(side.transform, false);
+			new GameObject("S1_Cub_1").transform.SetParent(side.transform, false);
+			GameObject anchor = new GameObject("S1_0");
+			anchor.transform.SetParent(side.transform, false);
+			side.AddComponent<S_1>().S1_ = new GameObject[] { anchor, null };
+		}
+		Lab3D.GetChildGameObjectStartsWith(tube, "S_1").transform.localPosition = new Vector3(0, 0, 0.5f);
+		tube.AddComponent<_LaZhu_S>();
+		tube.SetActive(true);
+
+		PlayerLoop.Step();
+
+		// One segment, from the sender's anchor towards the receiver's, scaled 18 per unit of their distance.
+		GameObject beam = GameObject.Find(tube.name + "XuLaZhu0");
+		Assert.NotNull(beam);
+		Assert.Equal(new Vector3(0, 1, 0), beam.transform.position);
+		Assert.True(Vector3.Distance(new Vector3(9, 9, 9), beam.transform.localScale) < 1e-4f);
+		Assert.Null(GameObject.Find(tube.name + "XuLaZhu1"));
+	}
+
+	[Fact]
 	public void Beam_WhenCreated_TakesItsColourFromItsMaterialTint()
 	{
 		PlayerLoop.Reset();
