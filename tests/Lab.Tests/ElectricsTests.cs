@@ -398,6 +398,31 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void CoilAndMagnet_PushingTheMagnetDrivesACurrentThroughTheResistor()
+	{
+		RunElectrics_S run = MakeLab();
+		GameObject prefab = PutDevice<_DianCi_XianQuanYuCiTie_S>(2).gameObject;
+		Child(prefab, "原副线圈");
+		Child(prefab, "条形磁铁");
+		prefab.GetComponent<_DianCi_XianQuanYuCiTie_S>().gmeCiTie = Child(prefab, "CiTie");
+		prefab.GetComponent<_DianCi_XianQuanYuCiTie_S>().gmeFangXiang = Child(prefab, "FangXiang");
+		_DianCi_XianQuanYuCiTie_S coil = Device<_DianCi_XianQuanYuCiTie_S>();
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "10", "100");
+		Wire(run, coil, 0, resistor, 0);
+		Wire(run, resistor, 1, coil, 1);
+		PlayerLoop.Run(3);
+		Assert.Equal(0, resistor.cells[0].i, 6);
+
+		// The magnet is pushed 0.01 within one frame of 1/60 s: 0.6 per second, 100 * 25 turns * 0.6 = 1500 V
+		// aimed at, a tenth of it reached at once, 150 V across the coil's 50 ohm and the resistor's 10.
+		Transform magnet = coil.transform.Find("条形磁铁");
+		magnet.localPosition = magnet.localPosition + new Vector3(0, 0.01f, 0);
+		PlayerLoop.Step();
+		Assert.Equal(2.5f, Mathf.Abs(resistor.cells[0].i), 2);
+	}
+
+	[Fact]
 	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
 	{
 		RunElectrics_S run = MakeLab();
