@@ -126,7 +126,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
 
         // The variable names are showName plus a suffix. Renaming the device later leaves these
         // entries under the old name, since the lookups below match on the prefix.
-        LabProgram.BLs.Add(new LabProgram.BL { strType = "Digit", name = labObj.showName + "_Rt", strNote = StrRes.txt_CiTieDianZuZhi, strInitValue = resistance.ToString(), strValue = resistance.ToString() });
+        LabProgram.BLs.Add(new LabProgram.BL { strType = "", name = labObj.showName + "_Rt", strNote = StrRes.txt_CiTieDianZuZhi, strInitValue = resistance.ToString(), strValue = resistance.ToString() });
         //电流
         LabProgram.BLs.Add(new LabProgram.BL { strType = "Digit", name = labObj.showName + "_i", strNote = StrRes.txt_XiaChaRuDianLiuZhi, strInitValue = (cells[0].i).ToString(), strValue = cells[0].i.ToString() });
         LabProgram.BLs.Add(new LabProgram.BL { strType = "Digit", name = labObj.showName + "_u", strNote = StrRes.txt_XiaChaRuDianYaZhi, strInitValue = (cells[0].u).ToString(), strValue = cells[0].u.ToString() });

@@ -420,6 +420,11 @@ public class ElectricsTests
 		magnet.localPosition = magnet.localPosition + new Vector3(0, 0.01f, 0);
 		PlayerLoop.Step();
 		Assert.Equal(2.5f, Mathf.Abs(resistor.cells[0].i), 2);
+
+		// A lab program's value for the coil's resistance, handed over to it.
+		LabProgram.BLs.Find(bl => bl.name == coil.labObj.showName + "_Rt").strValue = "20";
+		coil.WriteBLToObj("");
+		Assert.Equal(20, coil.cells[0].r);
 	}
 
 	[Fact]
