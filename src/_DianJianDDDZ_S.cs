@@ -73,7 +73,7 @@ public class _DianJianDDDZ_S : MonoBehaviour {
     void Update() {
         // Each frame, the drag test uses the layer and mouseState 1, and the Rigidbody checks
         // guard the velocity writes.
-        if (gmeObjMain.layer == LayerMask.NameToLayer("LayerName") && Lab3D.mouseState == 1) {
+        if (gmeObjMain.layer == LayerMask.NameToLayer("OutlineHighlight") && Lab3D.mouseState == 1) {
             if (labObj.gmeObj.GetComponent<Rigidbody>() != null) {
                 labObj.gmeObj.GetComponent<Rigidbody>().useGravity = false;
                 labObj.gmeObj.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);

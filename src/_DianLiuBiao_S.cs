@@ -70,7 +70,7 @@ public class _DianLiuBiao_S : MonoBehaviour {
     void Update() {
         // While dragged, gravity and all velocity are cleared so the meter follows the cursor
         // without drifting.
-        if (gmeObjMain.layer == LayerMask.NameToLayer("LayerName") && Lab3D.mouseState == 1) {
+        if (gmeObjMain.layer == LayerMask.NameToLayer("OutlineHighlight") && Lab3D.mouseState == 1) {
             if (labObj.gmeObj.GetComponent<Rigidbody>() != null) {
                 labObj.gmeObj.GetComponent<Rigidbody>().useGravity = false;
                 labObj.gmeObj.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);

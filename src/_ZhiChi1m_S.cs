@@ -69,7 +69,7 @@ public class _ZhiChi1m_S : MonoBehaviour {
     void Update() {
         // While dragged on this layer with mouseState 1, gravity is off and velocity zeroed so the
         // body stays where it is held.
-        if (gmeObjMain.layer == LayerMask.NameToLayer("LayerName") && Lab3D.mouseState == 1) {
+        if (gmeObjMain.layer == LayerMask.NameToLayer("OutlineHighlight") && Lab3D.mouseState == 1) {
             if (labObj.gmeObj.GetComponent<Rigidbody>() != null) {
                 labObj.gmeObj.GetComponent<Rigidbody>().useGravity = false;
                 labObj.gmeObj.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 0);

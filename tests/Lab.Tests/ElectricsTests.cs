@@ -428,6 +428,29 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void AmmeterSwitchAndRulerHeldOnTheHighlightLayer_HangStillWithoutGravity()
+	{
+		foreach (System.Type type in new[] { typeof(_DianLiuBiao_S), typeof(_DianJianDDDZ_S), typeof(_ZhiChi1m_S) })
+		{
+			PlayerLoop.Reset();
+			Lab3D.Init();
+			GameObject gme = new GameObject(type.Name);
+			Rigidbody body = gme.AddComponent<Rigidbody>();
+			gme.AddComponent(type);
+			PlayerLoop.Step();
+			body.velocity = new Vector3(0.2f, -1f, 0.1f);
+
+			// The mouse holds the part, which the highlighter has put on its layer.
+			gme.layer = LayerMask.NameToLayer("OutlineHighlight");
+			Lab3D.mouseState = 1;
+			PlayerLoop.Step();
+			Assert.False(body.useGravity, type.Name);
+			Assert.Equal(Vector3.zero, body.velocity);
+		}
+		Lab3D.mouseState = 0;
+	}
+
+	[Fact]
 	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
 	{
 		RunElectrics_S run = MakeLab();
