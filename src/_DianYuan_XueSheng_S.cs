@@ -17,7 +17,7 @@ public class _DianYuan_XueSheng_S : ElectricsDevice
     public GameObject gmePointLightRed;
     float overloadT = 0;
     float time = 0;
-    float w;
+    float w = 2 * Mathf.PI * 50;   //角频率，50 Hz 交流
     float dcu, dci = float.MaxValue, resistance_dcr, dcOverA;
     float acu, aci = float.MaxValue, resistance_acr, acOverA;
     float userValue;

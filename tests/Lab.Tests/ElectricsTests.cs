@@ -398,6 +398,38 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void StudentSupplySwitchedOn_DrivesAnAlternatingCurrentFromItsAcTerminals()
+	{
+		RunElectrics_S run = MakeLab();
+		_DianYuan_XueSheng_S prefab = PutDevice<_DianYuan_XueSheng_S>(4);
+		Child(prefab.gameObject, "指示灯Dark").AddComponent<MeshRenderer>();
+		Child(prefab.gameObject, "指示灯过载").AddComponent<MeshRenderer>();
+		Child(prefab.gameObject, "按钮000");
+		Child(prefab.gameObject, "旋钮000").AddComponent<ElectricsDeviceXuanNiu_S>();
+		prefab.gmePointLightGreen = Child(prefab.gameObject, "PointLightGreen");
+		prefab.gmePointLightGreen.AddComponent<Light>();
+		prefab.gmePointLightRed = Child(prefab.gameObject, "PointLightRed");
+		prefab.gmePointLightRed.AddComponent<Light>();
+		_DianYuan_XueSheng_S supply = Device<_DianYuan_XueSheng_S>();
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "10", "100");
+		Wire(run, supply, 3, resistor, 0);
+		Wire(run, resistor, 1, supply, 2);
+
+		// Switched on in its panel at the lowest gear: 2 V rms at 50 Hz, seen each 1/60 s frame at a phase of
+		// 5/3 pi times the frame count, so the peak 2 * sqrt(2) V shows at sin(pi/3) across the 10 ohm.
+		ElecPropertyItemToggle on = (ElecPropertyItemToggle)supply.PropertyPanelViewModel.PropertyItems.Find(item => item.Name == "开关");
+		on.Value = true;
+		float iMax = 0;
+		for (int n = 0; n < 12; n++)
+		{
+			PlayerLoop.Step();
+			iMax = Mathf.Max(iMax, Mathf.Abs(resistor.cells[0].i));
+		}
+		Assert.Equal(2 * Mathf.Sqrt(2) * Mathf.Sin(Mathf.PI / 3) / 10, iMax, 3);
+	}
+
+	[Fact]
 	public void CoilAndMagnet_PushingTheMagnetDrivesACurrentThroughTheResistor()
 	{
 		RunElectrics_S run = MakeLab();
