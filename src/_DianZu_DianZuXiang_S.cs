@@ -100,7 +100,7 @@ public class _DianZu_DianZuXiang_S:ElectricsDevice
         bl.name = labObj.showName + ".R";
         bl.strInitValue = r.ToString();
         bl.strValue = bl.strInitValue;
-        bl.strType = "电路量";
+        bl.strType = "";
         bl.strNote = "设置电阻(Ω)";
         LabProgram.BLs.Add(bl);
 
@@ -148,8 +148,8 @@ public class _DianZu_DianZuXiang_S:ElectricsDevice
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            // Variables typed "电路量" are the ones this device publishes itself. Only a matching
-            // ".R" variable of another type is read back into r.
+            // The readings this device publishes are typed "电路量" and skipped. Its ".R" variable
+            // is published untyped, so a program's value for it is read back into r.
             if (LabProgram.BLs[i].strType == "电路量") continue;
             if (!LabProgram.BLs[i].name.Contains(".")) continue;
             if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf('.')) != labObj.showName) continue;
@@ -159,6 +159,7 @@ public class _DianZu_DianZuXiang_S:ElectricsDevice
             r = float.Parse(LabProgram.BLs[i].strValue);
             cells[0].r = r;
             cells[0].value = r;
+            RunElectrics.Circuit.hasChanged = true;
             return;
         }
     }

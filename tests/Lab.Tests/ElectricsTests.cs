@@ -459,6 +459,46 @@ public class ElectricsTests
 		Assert.Equal(20, coil.cells[0].r);
 	}
 
+	// A lab program loaded as its file holds it: the variables the lab has now, then one script of these lines.
+	static void LoadProgram(params string[] lines)
+	{
+		MemoryStream ms = new MemoryStream();
+		BinaryWriter bw = new BinaryWriter(ms);
+		bw.Write(LabProgram.BLs.Count);
+		foreach (LabProgram.BL bl in LabProgram.BLs)
+		{
+			bw.Write(bl.name); bw.Write(bl.strType); bw.Write(bl.strNote); bw.Write(bl.strValue); bw.Write(bl.strInitValue);
+		}
+		bw.Write(1);
+		bw.Write(0); bw.Write(0); bw.Write(0);
+		bw.Write(lines.Length);
+		foreach (string line in lines) bw.Write(line);
+		ms.Position = 0;
+		LabProgram.Load(new BinaryReader(ms));
+	}
+
+	[Fact]
+	public void ResistanceBox_ALabProgramSettingItsResistanceDrivesTheCurrent()
+	{
+		RunElectrics_S run = MakeLab();
+		GameObject prefab = PutDevice<_DianZu_DianZuXiang_S>(2).gameObject;
+		foreach (string knob in new[] { "RXuanNiu_geWei", "RXuanNiu_shiWei", "RXuanNiu_baiWei", "RXuanNiu_qianWei", "RXuanNiu_wanWei" })
+			Child(prefab, knob).AddComponent<ElectricsDevice_DianZuXian_XuanNiu_S>();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_DianZu_DianZuXiang_S box = Device<_DianZu_DianZuXiang_S>();
+		Wire(run, source, 0, box, 0);
+		Wire(run, box, 1, source, 1);
+		PlayerLoop.Run(3);
+		Assert.Equal(3f, Mathf.Abs(box.cells[0].i), 4);
+
+		// The program sets the box to 10 ohm: 6 V across 2 + 10 ohm.
+		LoadProgram(box.labObj.showName + ".R=10");
+		PlayerLoop.Run(5);
+		Assert.Equal(0.5f, Mathf.Abs(box.cells[0].i), 4);
+		Assert.Equal("10", LabProgram.BLs.Find(bl => bl.name == box.labObj.showName + ".R").strValue);
+	}
+
 	[Fact]
 	public void AmmeterSwitchAndRulerHeldOnTheHighlightLayer_HangStillWithoutGravity()
 	{
