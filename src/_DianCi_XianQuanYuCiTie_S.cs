@@ -13,7 +13,7 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
     private float quan_shu = 25;    //匝数比
     private float fTPower = 1f;     //功率比
     private float posmix = 0; //位置传感器最小值
-    private float posmax = float.MaxValue; //位置传感器临界值
+    public float posmax = float.MaxValue; //位置传感器临界值
     private float pos = 0.5f;       //位置传感器初始值
     private int iSignFlag = 1;      //标识
     private int iReverseFlag = 0;   //大小方向切换标识
@@ -228,14 +228,13 @@ public class _DianCi_XianQuanYuCiTie_S : ElectricsDevice
         float yp = pos0 - pos; //条形磁铁上的移动距离
         pos = pos0;
 
-        // Induced voltage is proportional to the magnet's speed (travel since the last update over
-        // the time step), not to its position. A stationary magnet gives zero target, and e
-        // decays back toward zero.
+        // Induced voltage is proportional to magnet travel since the last update, not to its
+        // position. A stationary magnet gives zero target, and e decays back toward zero.
         float eTarget =
             100 *
             fTPower *    //被耦合线圈接入电路功率的百分比
             quan_shu *   //原副线圈匝数比
-            (yp / Lab3D.fdeltaTime) * //条形磁铁移动的速度
+            (yp / (posmax - posmix)) * //条形磁铁移动的距离比例
             (ci_tie == 0 ? -1 : 1) * //两个磁极
             (Xq_xa == 0 ? 1 : -1); //副线圈两端电压的方向
         // Exponential smoothing that keeps 9/10 of the previous value and adds 1/10 of the target.

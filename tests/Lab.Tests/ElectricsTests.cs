@@ -438,6 +438,7 @@ public class ElectricsTests
 		Child(prefab, "条形磁铁");
 		prefab.GetComponent<_DianCi_XianQuanYuCiTie_S>().gmeCiTie = Child(prefab, "CiTie");
 		prefab.GetComponent<_DianCi_XianQuanYuCiTie_S>().gmeFangXiang = Child(prefab, "FangXiang");
+		prefab.GetComponent<_DianCi_XianQuanYuCiTie_S>().posmax = 1;
 		_DianCi_XianQuanYuCiTie_S coil = Device<_DianCi_XianQuanYuCiTie_S>();
 		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
 		SetResistor(resistor, "10", "100");
@@ -446,12 +447,12 @@ public class ElectricsTests
 		PlayerLoop.Run(3);
 		Assert.Equal(0, resistor.cells[0].i, 6);
 
-		// The magnet is pushed 0.01 within one frame of 1/60 s: 0.6 per second, 100 * 25 turns * 0.6 = 1500 V
-		// aimed at, a tenth of it reached at once, 150 V across the coil's 50 ohm and the resistor's 10.
+		// The magnet is pushed 0.01 of its sensor's range 0..1: 100 * 25 turns * 0.01 = 25 V aimed at, a tenth
+		// of it reached at once, 2.5 V across the coil's 50 ohm and the resistor's 10.
 		Transform magnet = coil.transform.Find("条形磁铁");
 		magnet.localPosition = magnet.localPosition + new Vector3(0, 0.01f, 0);
 		PlayerLoop.Step();
-		Assert.Equal(2.5f, Mathf.Abs(resistor.cells[0].i), 2);
+		Assert.Equal(2.5f / 60, Mathf.Abs(resistor.cells[0].i), 4);
 
 		// A lab program's value for the coil's resistance, handed over to it.
 		LabProgram.BLs.Find(bl => bl.name == coil.labObj.showName + "_Rt").strValue = "20";
