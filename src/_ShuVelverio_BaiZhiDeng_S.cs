@@ -10,9 +10,9 @@ public class _ShuVelverio_BaiZhiDeng_S : ElectricsDevice
 {
 	private bool burnout = false;
 	//额定电压 V
-	private float rated_voltage;
+	private float rated_voltage = 220f;
 	//额定功率 W
-	private float rated_power;
+	private float rated_power = 100f;
 	//额定电流 A
 	private float rated_current;
 	//电阻 R = U^2/P Ohm

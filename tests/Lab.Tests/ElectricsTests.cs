@@ -524,6 +524,23 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void FreshIncandescentLamp_Takes220VoltsAt100WattsAndGlowsByItsCurrent()
+	{
+		RunElectrics_S run = MakeLab();
+		Child(Child(PutDevice<_ShuVelverio_BaiZhiDeng_S>(2).gameObject, "BaiDeng"), "Light").AddComponent<Light>();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 220, 2);
+		_ShuVelverio_BaiZhiDeng_S lamp = Device<_ShuVelverio_BaiZhiDeng_S>();
+		Wire(run, source, 0, lamp, 0);
+		Wire(run, lamp, 1, source, 1);
+		PlayerLoop.Run(3);
+
+		// 220 V over 2 + 484 ohm, against the 100 / 220 A rating.
+		Assert.Equal(220f / 486f, Mathf.Abs(lamp.cells[0].i), 4);
+		Assert.Equal(220f / 486f / (100f / 220f), lamp.transform.Find("BaiDeng/Light").GetComponent<Light>().intensity, 3);
+	}
+
+	[Fact]
 	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
 	{
 		RunElectrics_S run = MakeLab();
