@@ -9,8 +9,8 @@ public class _ShuVelverio_XiaoDengPao_2_S : ElectricsDevice
 {
     private bool burnout = false;
 
-    private float rated_voltage;
-    private float rated_power;
+    private float rated_voltage = 6f;
+    private float rated_power = 3f;
     private float rated_current;
     private float resistance;
 

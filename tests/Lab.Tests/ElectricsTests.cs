@@ -540,6 +540,31 @@ public class ElectricsTests
 		Assert.Equal(220f / 486f / (100f / 220f), lamp.transform.Find("BaiDeng/Light").GetComponent<Light>().intensity, 3);
 	}
 
+	// A small bulb's prefab: its light and its filament.
+	static void PutBulb<T>() where T : ElectricsDevice
+	{
+		GameObject gme = PutDevice<T>(2).gameObject;
+		Child(gme, "Light").AddComponent<Light>();
+		Child(Child(gme, "13_xiaodengpao"), "g").AddComponent<MeshRenderer>();
+	}
+
+	[Fact]
+	public void FreshSmallBulb_Takes6VoltsAt3WattsAndGlowsByItsCurrent()
+	{
+		RunElectrics_S run = MakeLab();
+		PutBulb<_ShuVelverio_XiaoDengPao_2_S>();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 6, 2);
+		_ShuVelverio_XiaoDengPao_2_S bulb = Device<_ShuVelverio_XiaoDengPao_2_S>();
+		Wire(run, source, 0, bulb, 0);
+		Wire(run, bulb, 1, source, 1);
+		PlayerLoop.Run(3);
+
+		// 6 V over 2 + 12 ohm against the 0.5 A rating, where the intensity is 3.
+		Assert.Equal(6f / 14f, Mathf.Abs(bulb.cells[0].i), 4);
+		Assert.Equal(3f * 6f / 14f / 0.5f, bulb.transform.Find("Light").GetComponent<Light>().intensity, 3);
+	}
+
 	[Fact]
 	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
 	{
