@@ -8,8 +8,8 @@ public class _ShuVelverio_XiaoDengPao_3_S : ElectricsDevice
 {
     private bool burnout = false;
 
-    private float rated_voltage;
-    private float rated_power;
+    private float rated_voltage = 3f;
+    private float rated_power = 0.9f;
     private float rated_current;
     private float resistance;
 

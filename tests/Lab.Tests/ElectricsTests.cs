@@ -566,6 +566,23 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void FreshSmallBulb_Takes3VoltsAt09WattsAndGlowsByItsCurrent()
+	{
+		RunElectrics_S run = MakeLab();
+		PutBulb<_ShuVelverio_XiaoDengPao_3_S>();
+		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
+		SetSource(source, 3, 2);
+		_ShuVelverio_XiaoDengPao_3_S bulb = Device<_ShuVelverio_XiaoDengPao_3_S>();
+		Wire(run, source, 0, bulb, 0);
+		Wire(run, bulb, 1, source, 1);
+		PlayerLoop.Run(3);
+
+		// 3 V over 2 + 10 ohm: 0.25 A against the 0.3 A rating, where the intensity is 3.
+		Assert.Equal(0.25f, Mathf.Abs(bulb.cells[0].i), 4);
+		Assert.Equal(2.5f, bulb.transform.Find("Light").GetComponent<Light>().intensity, 3);
+	}
+
+	[Fact]
 	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
 	{
 		RunElectrics_S run = MakeLab();
