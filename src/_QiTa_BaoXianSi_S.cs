@@ -125,12 +125,12 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
 
 
-        // Calculator variables are named "<showName>/<quantity>"; WriteBLToObj and
-        // AfterCircuitUpdate find them by that prefix, so renaming the object stops matching old
-        // entries.
+        // Calculator variables are named "<showName>.<quantity>" (LabProgram.BLSplit); WriteBLToObj
+        // and AfterCircuitUpdate find them by that prefix, which Change_Name_In_BLs carries over
+        // when the object is renamed.
         LabProgram.BL bl = new LabProgram.BL();
 
-        bl.name = labObj.showName + "/电阻";
+        bl.name = labObj.showName + ".电阻";
         // An empty type marks the resistance as writable; "R" entries are read-only readings
         // skipped by WriteBLToObj.
         bl.strType = "";
@@ -140,7 +140,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "/电流";
+        bl.name = labObj.showName + ".电流";
         bl.strType = "R";
         bl.strInitValue = cells[0].i.ToString();
         bl.strValue = bl.strInitValue;
@@ -148,7 +148,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
         LabProgram.BLs.Add(bl);
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "/端电压";
+        bl.name = labObj.showName + ".端电压";
         bl.strType = "R";
         bl.strInitValue = cells[0].u.ToString();
         bl.strValue = bl.strInitValue;
@@ -157,7 +157,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
 
         bl = new LabProgram.BL();
-        bl.name = labObj.showName + "/功率";
+        bl.name = labObj.showName + ".功率";
         bl.strType = "R";
         // Power is computed as i²·R, so it is never negative regardless of current direction.
         bl.strInitValue = (cells[0].i * cells[0].i * resistance).ToString();
@@ -173,15 +173,15 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
             // Only writable entries belonging to this object are applied; the prefix before the
-            // first '/' must equal showName exactly.
+            // first '.' must equal showName exactly.
             if (LabProgram.BLs[i].strType == "R") continue;
 
-            if (!LabProgram.BLs[i].name.Contains("/")) continue;
+            if (!LabProgram.BLs[i].name.Contains(".")) continue;
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("/")) != labObj.showName) continue;
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".")) != labObj.showName) continue;
 
 
-            if (LabProgram.BLs[i].name.EndsWith("/电阻"))
+            if (LabProgram.BLs[i].name.EndsWith(".电阻"))
             {
                 // float.Parse throws on text that is not a number; negative results are clamped to
                 // 0.
@@ -253,17 +253,17 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            if (!LabProgram.BLs[i].name.Contains("/")) continue;
+            if (!LabProgram.BLs[i].name.Contains(".")) continue;
 
-            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("/")) != labObj.showName) continue;
+            if (LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".")) != labObj.showName) continue;
 
-            if (LabProgram.BLs[i].name.EndsWith("/电阻"))
+            if (LabProgram.BLs[i].name.EndsWith(".电阻"))
             {
 
                 LabProgram.BLs[i].strValue = resistance.ToString();
                 continue;
             }
-            if (LabProgram.BLs[i].name.EndsWith("/电流"))
+            if (LabProgram.BLs[i].name.EndsWith(".电流"))
             {
 
                 // Published current and voltage are magnitudes here, although the current note
@@ -271,14 +271,14 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
                 LabProgram.BLs[i].strValue = Mathf.Abs(cells[0].i).ToString();
                 continue;
             }
-            if (LabProgram.BLs[i].name.EndsWith("/端电压"))
+            if (LabProgram.BLs[i].name.EndsWith(".端电压"))
             {
 
 
                 LabProgram.BLs[i].strValue = Mathf.Abs(cells[0].u).ToString();
                 continue;
             }
-            if (LabProgram.BLs[i].name.EndsWith("/功率"))
+            if (LabProgram.BLs[i].name.EndsWith(".功率"))
             {
                 LabProgram.BLs[i].strValue = (cells[0].i * cells[0].i * resistance).ToString();
                 continue;

@@ -583,6 +583,39 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void Fuse_ItsVariablesDialogListsItsFourVariables()
+	{
+		MakeLab();
+		_QiTa_BaoXianSi_S prefab = PutDevice<_QiTa_BaoXianSi_S>(2);
+		prefab.trfSi1 = Child(prefab.gameObject, "Si1").transform;
+		prefab.trfSi2 = Child(prefab.gameObject, "Si2").transform;
+		prefab.gmeGlass = Child(prefab.gameObject, "Glass");
+		prefab.gmeGlass.AddComponent<MeshRenderer>();
+		_QiTa_BaoXianSi_S fuse = Device<_QiTa_BaoXianSi_S>();
+		// The variables dialog as its prefab holds it, and the row it makes for each variable.
+		GameObject line = new GameObject("ObjBLSettingLine");
+		line.SetActive(false);
+		Child(line, "Name").AddComponent<Text>();
+		Child(line, "Note").AddComponent<Text>();
+		Child(line, "MaskSameList").AddComponent<Image>();
+		Resources.Put("Prefabs/MyUI/ObjBLSettingLine", line);
+		GameObject dialog = new GameObject("ObjBLSetting");
+		dialog.SetActive(false);
+		_ProgramObjBLSetting_S setting = dialog.AddComponent<_ProgramObjBLSetting_S>();
+		setting.textTitle = Child(dialog, "Title").AddComponent<Text>();
+		setting.gmeTableContent = Child(dialog, "Content");
+		setting.gmeTableContent.AddComponent<RectTransform>();
+
+		Lab3D.lastSelectedGmeObjName = fuse.name;
+		setting = ((GameObject)Object.Instantiate(dialog)).GetComponent<_ProgramObjBLSetting_S>();
+		setting.gameObject.SetActive(true);
+		PlayerLoop.Step();
+
+		Assert.Equal(4, setting.gmeTableContent.transform.childCount);
+		Assert.Equal(fuse.labObj.showName + ".电阻", setting.gmeTableContent.transform.GetChild(0).Find("Name").GetComponent<Text>().text);
+	}
+
+	[Fact]
 	public void AFileCutShort_FailsToLoadAndLeavesTheLabOutOfItsLoadingState()
 	{
 		RunElectrics_S run = MakeLab();
