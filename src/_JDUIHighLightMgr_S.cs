@@ -17,7 +17,7 @@ public class _JDUIHighLightMgr_S : MonoBehaviour
 
 	float tmpTime;
 
-	float frequency;
+	public float frequency;
 
 	static bool isHighLightColor;
 
@@ -170,8 +170,8 @@ public class _JDUIHighLightMgr_S : MonoBehaviour
 	{
 		tmpTime += Time.unscaledDeltaTime;
 
-		// One colour toggle per 1/frequency seconds of unscaled time. frequency is never assigned,
-		// so it stays 0 and the threshold is infinite.
+		// One colour toggle per 1/frequency seconds of unscaled time; frequency is set in the
+		// Inspector, as highLightCount is.
 		if (tmpTime > 1 / frequency)
 		{
 			if (isHighLightColor)

@@ -61,6 +61,31 @@ public class MiscUiTests
 	}
 
 	[Fact]
+	public void UiHighLight_BlinksTheButtonAtTheSetFrequencyAndEndsAfterItsCount()
+	{
+		PlayerLoop.Reset();
+		// The head camera's highlight manager as the Inspector sets it: 3 blinks, 2 colour toggles a second.
+		GameObject camera = new GameObject("HeadCamera");
+		camera.SetActive(false);
+		_JDUIHighLightMgr_S mgr = camera.AddComponent<_JDUIHighLightMgr_S>();
+		mgr.highLightCount = 3;
+		mgr.frequency = 2;
+		camera.SetActive(true);
+		Button button = Ui<Button>("Button", null).GetComponent<Button>();
+		ColorBlock cb = button.colors;
+		Color normal = cb.normalColor;
+		Color highlighted = cb.highlightedColor = Color.yellow;
+		button.colors = cb;
+		// Requests in the first 3 seconds are dropped.
+		for (int i = 0; i < 200; i++) PlayerLoop.Step();
+
+		_JDUIHighLightMgr_S.SetUIHighLight(button);
+		Assert.True(Frames.RunUntil(() => button.colors.normalColor.Equals(highlighted), 60));
+		Assert.True(Frames.RunUntil(() => !_JDUIHighLightMgr_S.isUIHighLighting, 300));
+		Assert.Equal(normal, button.colors.normalColor);
+	}
+
+	[Fact]
 	public void PanelShow_APressOnThePanelInAFrameWithoutAFixedStepIsTakenByThePanel()
 	{
 		PlayerLoop.Reset();
