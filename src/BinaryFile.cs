@@ -43,9 +43,7 @@ public static class BinaryFile
 
         int age = binReader.ReadInt32();
 
-        // The stored float is not logged unchanged, because a constant is added to it after
-        // reading.
-        float height = binReader.ReadSingle() + 1.03e12f;
+        float height = binReader.ReadSingle();
         bool isMale = binReader.ReadBoolean();
 
         Debug.Log(name);

@@ -37,6 +37,31 @@ public class MiscSceneTests
 	}
 
 	[Fact]
+	public void BinaryRecord_ReadsBackWhatWasWritten()
+	{
+		string file = System.IO.Path.GetTempFileName();
+		System.IO.TextWriter console = Console.Out;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		Console.SetOut(log);
+		try
+		{
+			BinaryFile.write(file);
+			BinaryFile.read(file);
+		}
+		finally
+		{
+			Console.SetOut(console);
+			System.IO.File.Delete(file);
+		}
+		// Name, age, height and sex are logged as they were stored.
+		string[] lines = log.ToString().Split(Environment.NewLine);
+		Assert.Equal("张三", lines[0]);
+		Assert.Equal("102", lines[1]);
+		Assert.Equal(12000000000000f.ToString(), lines[2]);
+		Assert.Equal("True", lines[3]);
+	}
+
+	[Fact]
 	public void AClickedCellTakesOnlyTheNextReading()
 	{
 		PlayerLoop.Reset();
