@@ -10,8 +10,8 @@ public class _earth_S : MonoBehaviour
   public Transform RotZero_Earth;
   public GameObject SolarSystem;
   public GameObject RotZero_Moon;
-  private float RotSpeed;
-  private float MoonSpeed;
+  public float RotSpeed;
+  public float MoonSpeed;
   private float Max_Distance;
   private float Min_Distance;
   private float MaDistance_sun;
