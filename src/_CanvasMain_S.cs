@@ -78,7 +78,7 @@ public class _CanvasMain_S : MonoBehaviour {
 
     public bool isReset = false;                             //是否重置
 
-    string[] hitText = new string[13];                       //提示文字
+    public string[] hitText = new string[13];                //提示文字
 
     [DllImport("user32.dll")]
     static extern IntPtr GetForegroundWindow();

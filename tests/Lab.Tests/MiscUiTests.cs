@@ -86,6 +86,23 @@ public class MiscUiTests
 	}
 
 	[Fact]
+	public void Toolbar_StartPutsTheScenesHintTextsOnItsThirteenHints()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		_CanvasMain_S toolbar = ShellTests.Toolbar();
+		// The hint texts as the scene sets them, in the order Start hands them out.
+		toolbar.hitText = new[] { "返回首页", "初始化镜头", "显示黑板", "锁定镜头", "3D_VR展示模式", "屏幕截图", "屏幕录制",
+			"关于", "退出", "主模块", "3D展示", "VR展示", "绘板" };
+		PlayerLoop.Step();
+
+		Assert.Equal("返回首页", toolbar.gmeHintHome.transform.GetChild(0).GetComponent<Text>().text);
+		Assert.Equal("屏幕截图", toolbar.gmeHintScreenCapture.transform.GetChild(0).GetComponent<Text>().text);
+		Assert.Equal("绘板", toolbar.gmeHintDrawingBoard.transform.GetChild(0).GetComponent<Text>().text);
+		Assert.False(toolbar.gmeHintHome.activeSelf);
+	}
+
+	[Fact]
 	public void PanelShow_APressOnThePanelInAFrameWithoutAFixedStepIsTakenByThePanel()
 	{
 		PlayerLoop.Reset();
