@@ -32,7 +32,8 @@ public class _TuTouJing_Guangjuzuo_S : MonoBehaviour
     Text Xiang;
     Text XiangZhengDao;
     GameObject BiaoChi;
-    float F;
+    // Focal length on the P * 100 scale; 2F = 24 is the 0.24 sharp-image point that JuLi uses below.
+    float F = 12f;
     float P;
     float P_;
     bool Texture = false;

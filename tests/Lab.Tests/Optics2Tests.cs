@@ -382,6 +382,56 @@ public class Optics2Tests
 	}
 
 	[Fact]
+	public void LensBench_ShowsTheVirtualImageInsideF_AndNoImageAtF()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		Frames.MainCamera();
+		// The bench's panel: the distance and image texts under UIView/UI, and the scale marker.
+		GameObject panel = new GameObject("_TuTouJin_Guangjuzuo_S");
+		GameObject ui = Frames.Ui<RectTransform>("UI", Frames.Ui<RectTransform>("UIView", panel.transform)).gameObject;
+		foreach (string name in new[] { "WuJu", "XiangJu", "Xiang", "XiangZhengDao" }) Frames.Ui<UnityEngine.UI.Text>(name, ui.transform);
+		new GameObject("BiaoChi").transform.SetParent(panel.transform);
+		// The bench with the parts its Inspector sets: candle stand at 0, screen at 0.5 along x.
+		GameObject bench = new GameObject("TuTouJing_Guangjuzuo");
+		bench.SetActive(false);
+		_TuTouJing_Guangjuzuo_S script = bench.AddComponent<_TuTouJing_Guangjuzuo_S>();
+		script.ZhuTai = new GameObject("ZhuTai");
+		script.LaZhu = new GameObject("LaZhu");
+		script.Xin = new GameObject("Xin");
+		script.TuTouJin = new GameObject("TuTouJin");
+		script.FanDaJing = new GameObject("FanDaJing");
+		script.GuangPing = new GameObject("GuangPing");
+		script.GuangPing.transform.position = new Vector3(0.5f, 0, 0);
+		script.Ping = new GameObject("Ping");
+		script.HuoMiao = new GameObject("HuoMiao");
+		script.XuHuoMiao = new GameObject("XuHuoMiao");
+		script.TuTouJin_Cam = new GameObject("TuTouJin_Cam");
+		script.ZhuTai_Cam = new GameObject("ZhuTai_Cam");
+		script.GuangPing_Cam = new GameObject("GuangPing_Cam");
+		script.HuoMiaoShade = Resources.Load<Material>("HuoMiaoShade");
+		script.HuoMiaoMat = Resources.Load<Material>("HuoMiaoMat");
+		script.HuoMiaoTexture = Resources.Load<RenderTexture>("HuoMiaoTexture");
+		script.XuHuoMiaoTxt = Resources.Load<RenderTexture>("XuHuoMiaoTxt");
+		script.TextureCam = new GameObject("TextureCam").AddComponent<Camera>();
+
+		// The lens 0.1 from the candle, inside its focal length: a virtual image, no real one.
+		script.TuTouJin.transform.position = new Vector3(0.1f, 0, 0);
+		bench.SetActive(true);
+		PlayerLoop.Step();
+		Assert.True(script.XuHuoMiao.activeSelf);
+		Assert.False(script.HuoMiao.activeSelf);
+		Assert.Same(script.XuHuoMiaoTxt, script.TextureCam.targetTexture);
+
+		// The lens at its focal length from the candle: no image at all.
+		script.TuTouJin.transform.position = new Vector3(0.1195f, 0, 0);
+		PlayerLoop.Step();
+		Assert.False(script.XuHuoMiao.activeSelf);
+		Assert.False(script.HuoMiao.activeSelf);
+		Assert.Equal("", GameObject.Find("_TuTouJin_Guangjuzuo_S/UIView/UI/Xiang").GetComponent<UnityEngine.UI.Text>().text);
+	}
+
+	[Fact]
 	public void GreenTorch_BetweenFacingPrismsStopsAtItsSpotCount_AndClearsTheSpotsWhenTheBeamHitsNothing()
 	{
 		PlayerLoop.Reset();
