@@ -267,8 +267,8 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 							ShowEndArrow();
 						}
 						// The prism branch bends the beam toward the crossing of its line with the
-						// plane at the incident marker. Which side it enters from is given by the
-						// sign along the face's up axis.
+						// plane at the focus marker of the side it enters from, which is given by
+						// the sign along the face's up axis.
 						Vector3 toPlane = hit.point - JiGuangClone[JiGuangNumber].transform.position;
 						float side = Vector3.Dot(hit.collider.gameObject.transform.up, toPlane);
 						GameObject prism = hit.collider.gameObject.transform.parent.gameObject;
@@ -283,7 +283,7 @@ public partial class _FanSheGuangXian_S : _GuangXian_S
 						}
 						else if (side > 0f)
 						{
-							JiaoDianSphere = Lab3D.GetChildGameObjectByName(prism, "TheIncidentBallCube");
+							JiaoDianSphere = Lab3D.GetChildGameObjectByName(prism, "unreadable_16076");
 						}
 						FaXian = JiaoDianSphere.transform.position - prism.transform.position;
 						Vector3 crossPoint = Math3D.CrossPointOfLineAndPlane(prism.transform.position, toPlane, JiaoDianSphere.transform.position, FaXian);
