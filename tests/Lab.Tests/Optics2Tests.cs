@@ -361,6 +361,26 @@ public class Optics2Tests
 	}
 
 	[Fact]
+	public void IdealConvexLens_KeepsItsYAndZScaleWhenItStarts()
+	{
+		PlayerLoop.Reset();
+		OpticsDesk();
+		// The lens prefab: its body, axis, centre and the four focus markers.
+		GameObject lens = new GameObject("_TuTouJing_S");
+		lens.SetActive(false);
+		lens.transform.position = new Vector3(0, 1, 0);
+		lens.transform.localScale = new Vector3(1, 2, 3);
+		foreach (string part in new[] { "ZhuZhou_T", "LiXiangTuTouJing", "JiaoDianSphere_0", "JiaoDianSphere_1", "JiaoDianSphere_2_0", "JiaoDianSphere_2_1", "GuangXin_0" })
+			new GameObject(part).transform.SetParent(lens.transform, false);
+		lens.AddComponent<_TuTouJing_LX_S>();
+
+		lens.SetActive(true);
+		PlayerLoop.Step();
+
+		Assert.Equal(new Vector3(1, 2, 3), lens.transform.localScale);
+	}
+
+	[Fact]
 	public void OpticsObject_LimitTypesFollowTheCameraWhenItSwitchesMode()
 	{
 		PlayerLoop.Reset();
@@ -429,6 +449,26 @@ public class Optics2Tests
 		Assert.False(script.XuHuoMiao.activeSelf);
 		Assert.False(script.HuoMiao.activeSelf);
 		Assert.Equal("", GameObject.Find("_TuTouJin_Guangjuzuo_S/UIView/UI/Xiang").GetComponent<UnityEngine.UI.Text>().text);
+	}
+
+	[Fact]
+	public void ColourGlass_LimitTypesFollowTheCameraWhenItSwitchesMode()
+	{
+		PlayerLoop.Reset();
+		Camera camera = OpticsDesk();
+		GameObject glass = new GameObject("ChaSeBoLi");
+		glass.transform.position = new Vector3(0, 1, 0);
+		glass.AddComponent<_ChaSeBoLi_S>();
+		LabObject labObj = Lab3D.labObjs.Find(o => o.gmeObj == glass);
+		PlayerLoop.Step();
+		Assert.Equal(LabObject.DLimitType.FixedMinToMax, labObj.limitPXType);
+
+		camera.orthographic = true;
+		PlayerLoop.Step();
+		Assert.Equal(LabObject.DLimitType.NoLimit, labObj.limitPXType);
+		camera.orthographic = false;
+		PlayerLoop.Step();
+		Assert.Equal(LabObject.DLimitType.FixedMinToMax, labObj.limitPXType);
 	}
 
 	[Fact]
