@@ -38,7 +38,7 @@ public class _ChengXiangGuangJuZuo_S : MonoBehaviour {
 	float S1_S2_Distance;
 	float S1_S2_Z;
 	float Ping_JD_Dis;
-	float F;
+	public float F;
 	int XungHuanNum;
 	bool FindTuTouJing;
 	Ray LaZhu_ray;
