@@ -540,44 +540,32 @@ public class ElectricsTests
 		Assert.Equal(220f / 486f / (100f / 220f), lamp.transform.Find("BaiDeng/Light").GetComponent<Light>().intensity, 3);
 	}
 
-	// A small bulb's prefab: its light and its filament.
-	static void PutBulb<T>() where T : ElectricsDevice
+	// A small bulb's prefab (its light and its filament), wired to a source of the given volts and 2 ohm.
+	static T LitBulb<T>(float volts) where T : ElectricsDevice
 	{
+		RunElectrics_S run = MakeLab();
 		GameObject gme = PutDevice<T>(2).gameObject;
 		Child(gme, "Light").AddComponent<Light>();
 		Child(Child(gme, "13_xiaodengpao"), "g").AddComponent<MeshRenderer>();
-	}
-
-	[Fact]
-	public void FreshSmallBulb_Takes6VoltsAt3WattsAndGlowsByItsCurrent()
-	{
-		RunElectrics_S run = MakeLab();
-		PutBulb<_ShuVelverio_XiaoDengPao_2_S>();
 		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
-		SetSource(source, 6, 2);
-		_ShuVelverio_XiaoDengPao_2_S bulb = Device<_ShuVelverio_XiaoDengPao_2_S>();
+		SetSource(source, volts, 2);
+		T bulb = Device<T>();
 		Wire(run, source, 0, bulb, 0);
 		Wire(run, bulb, 1, source, 1);
 		PlayerLoop.Run(3);
+		return bulb;
+	}
 
-		// 6 V over 2 + 12 ohm against the 0.5 A rating, where the intensity is 3.
+	[Fact]
+	public void FreshSmallBulbs_TakeTheirRatedVoltsAndWattsAndGlowByTheirCurrent()
+	{
+		// The 6 V / 3 W bulb: 6 V over 2 + 12 ohm against the 0.5 A rating, where the intensity is 3.
+		ElectricsDevice bulb = LitBulb<_ShuVelverio_XiaoDengPao_2_S>(6);
 		Assert.Equal(6f / 14f, Mathf.Abs(bulb.cells[0].i), 4);
 		Assert.Equal(3f * 6f / 14f / 0.5f, bulb.transform.Find("Light").GetComponent<Light>().intensity, 3);
-	}
 
-	[Fact]
-	public void FreshSmallBulb_Takes3VoltsAt09WattsAndGlowsByItsCurrent()
-	{
-		RunElectrics_S run = MakeLab();
-		PutBulb<_ShuVelverio_XiaoDengPao_3_S>();
-		_DianYuan_LiXiang_S source = Device<_DianYuan_LiXiang_S>();
-		SetSource(source, 3, 2);
-		_ShuVelverio_XiaoDengPao_3_S bulb = Device<_ShuVelverio_XiaoDengPao_3_S>();
-		Wire(run, source, 0, bulb, 0);
-		Wire(run, bulb, 1, source, 1);
-		PlayerLoop.Run(3);
-
-		// 3 V over 2 + 10 ohm: 0.25 A against the 0.3 A rating, where the intensity is 3.
+		// The 3 V / 0.9 W bulb: 3 V over 2 + 10 ohm, 0.25 A against the 0.3 A rating.
+		bulb = LitBulb<_ShuVelverio_XiaoDengPao_3_S>(3);
 		Assert.Equal(0.25f, Mathf.Abs(bulb.cells[0].i), 4);
 		Assert.Equal(2.5f, bulb.transform.Find("Light").GetComponent<Light>().intensity, 3);
 	}

@@ -3,32 +3,39 @@ using Xunit;
 
 public class Optics2Tests
 {
-	[Fact]
-	public void Prism_BuildsItsGlassFromTheCornerHandles()
+	// Glass as its prefab holds it: its glass faces and a selection hull, each with a mesh and a TCollider,
+	// and its corner handles; started for one frame.
+	static GameObject Glass<T, TCollider>(string name, int faces, int corners) where T : Component where TCollider : Collider
 	{
 		PlayerLoop.Reset();
 		Lab3D.Init();
 		Frames.MainCamera();
 		new GameObject("EmptyGam");
-		// The prism as its prefab holds it: five glass faces and a selection hull with meshes, six corner
-		// handles.
-		GameObject prism = new GameObject("DenYaoSanLengJin");
-		prism.SetActive(false);
-		prism.transform.position = new Vector3(0, 1, 0);
-		prism.AddComponent<ZheSheLv_S>().N = 1.5f;
-		foreach (string part in new[] { "BoLi_1", "BoLi_2", "BoLi_3", "BoLi_4", "BoLi_5", "ForSelect" })
+		GameObject glass = new GameObject(name);
+		glass.SetActive(false);
+		glass.transform.position = new Vector3(0, 1, 0);
+		glass.AddComponent<ZheSheLv_S>().N = 1.5f;
+		for (int i = 1; i <= faces + 1; i++)
 		{
-			GameObject face = new GameObject(part);
+			GameObject face = new GameObject(i <= faces ? "BoLi_" + i : "ForSelect");
 			face.AddComponent<MeshFilter>().mesh = new Mesh();
-			face.AddComponent<MeshCollider>();
-			face.transform.SetParent(prism.transform);
+			face.AddComponent<TCollider>();
+			face.transform.SetParent(glass.transform);
 		}
-		Lab3D.GetChildGameObjectStartsWith(prism, "ForSelect").AddComponent<ForSelected_S>();
-		for (int i = 0; i < 6; i++) new GameObject("CubLine_" + i).transform.SetParent(prism.transform);
-		prism.AddComponent<_DenYaoSanLengJin_S>();
-		prism.SetActive(true);
+		Lab3D.GetChildGameObjectStartsWith(glass, "ForSelect").AddComponent<ForSelected_S>();
+		for (int i = 0; i < corners; i++) new GameObject("CubLine_" + i).transform.SetParent(glass.transform);
+		glass.AddComponent<T>();
+		glass.SetActive(true);
 
 		PlayerLoop.Step();
+		return glass;
+	}
+
+	[Fact]
+	public void Prism_BuildsItsGlassFromTheCornerHandles()
+	{
+		// The prism: five glass faces, six corner handles.
+		GameObject prism = Glass<_DenYaoSanLengJin_S, MeshCollider>("DenYaoSanLengJin", 5, 6);
 
 		// The front face is the triangle of corners 0, 2 and 4, in the prism's own space.
 		Vector3[] front = Lab3D.GetChildGameObjectStartsWith(prism, "BoLi_5").GetComponent<MeshFilter>().mesh.vertices;
@@ -41,29 +48,8 @@ public class Optics2Tests
 	[Fact]
 	public void EquilateralPrism_BuildsItsGlassFromTheCornerHandles()
 	{
-		PlayerLoop.Reset();
-		Lab3D.Init();
-		Frames.MainCamera();
-		new GameObject("EmptyGam");
-		// The prism as its prefab holds it: five glass faces and a selection hull with meshes, six corner
-		// handles.
-		GameObject prism = new GameObject("DenBianSanLengJin");
-		prism.SetActive(false);
-		prism.transform.position = new Vector3(0, 1, 0);
-		prism.AddComponent<ZheSheLv_S>().N = 1.5f;
-		foreach (string part in new[] { "BoLi_1", "BoLi_2", "BoLi_3", "BoLi_4", "BoLi_5", "ForSelect" })
-		{
-			GameObject face = new GameObject(part);
-			face.AddComponent<MeshFilter>().mesh = new Mesh();
-			face.AddComponent<MeshCollider>();
-			face.transform.SetParent(prism.transform);
-		}
-		Lab3D.GetChildGameObjectStartsWith(prism, "ForSelect").AddComponent<ForSelected_S>();
-		for (int i = 0; i < 6; i++) new GameObject("CubLine_" + i).transform.SetParent(prism.transform);
-		prism.AddComponent<_DenBianSanLengJin_S>();
-		prism.SetActive(true);
-
-		PlayerLoop.Step();
+		// The equilateral prism: five glass faces, six corner handles.
+		GameObject prism = Glass<_DenBianSanLengJin_S, MeshCollider>("DenBianSanLengJin", 5, 6);
 
 		// The first side face runs along the top edge (corners 0, 1) and the left base edge (corners 2, 3),
 		// in the prism's own space: side 0.2, apex 0.1·√3 above the base.
@@ -77,29 +63,8 @@ public class Optics2Tests
 	[Fact]
 	public void GlassBox_BuildsItsFacesAndCollidersFromTheCornerHandles()
 	{
-		PlayerLoop.Reset();
-		Lab3D.Init();
-		Frames.MainCamera();
-		new GameObject("EmptyGam");
-		// The box as its prefab holds it: six glass faces and a selection hull, each with a mesh and a box
-		// collider, eight corner handles.
-		GameObject box = new GameObject("BoLiZhuang");
-		box.SetActive(false);
-		box.transform.position = new Vector3(0, 1, 0);
-		box.AddComponent<ZheSheLv_S>().N = 1.5f;
-		foreach (string part in new[] { "BoLi_1", "BoLi_2", "BoLi_3", "BoLi_4", "BoLi_5", "BoLi_6", "ForSelect" })
-		{
-			GameObject face = new GameObject(part);
-			face.AddComponent<MeshFilter>().mesh = new Mesh();
-			face.AddComponent<BoxCollider>();
-			face.transform.SetParent(box.transform);
-		}
-		Lab3D.GetChildGameObjectStartsWith(box, "ForSelect").AddComponent<ForSelected_S>();
-		for (int i = 0; i < 8; i++) new GameObject("CubLine_" + i).transform.SetParent(box.transform);
-		box.AddComponent<_BoLiZhuang_S>();
-		box.SetActive(true);
-
-		PlayerLoop.Step();
+		// The box: six glass faces and a selection hull with box colliders, eight corner handles.
+		GameObject box = Glass<_BoLiZhuang_S, BoxCollider>("BoLiZhuang", 6, 8);
 
 		// The box is 0.04 × 0.15 × 0.15: the left face (corners 0 to 3) and the hull start at corner 0, and
 		// the hull's collider wraps the whole box.
