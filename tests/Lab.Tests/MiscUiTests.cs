@@ -92,13 +92,12 @@ public class MiscUiTests
 		Lab3D.Init();
 		_CanvasMain_S toolbar = ShellTests.Toolbar();
 		// The hint texts as the scene sets them, in the order Start hands them out.
-		toolbar.hitText = new[] { "返回首页", "初始化镜头", "显示黑板", "锁定镜头", "3D_VR展示模式", "屏幕截图", "屏幕录制",
-			"关于", "退出", "主模块", "3D展示", "VR展示", "绘板" };
+		for (int i = 0; i < 13; i++) toolbar.hitText[i] = "hint " + i;
 		PlayerLoop.Step();
 
-		Assert.Equal("返回首页", toolbar.gmeHintHome.transform.GetChild(0).GetComponent<Text>().text);
-		Assert.Equal("屏幕截图", toolbar.gmeHintScreenCapture.transform.GetChild(0).GetComponent<Text>().text);
-		Assert.Equal("绘板", toolbar.gmeHintDrawingBoard.transform.GetChild(0).GetComponent<Text>().text);
+		Assert.Equal("hint 0", toolbar.gmeHintHome.transform.GetChild(0).GetComponent<Text>().text);
+		Assert.Equal("hint 5", toolbar.gmeHintScreenCapture.transform.GetChild(0).GetComponent<Text>().text);
+		Assert.Equal("hint 12", toolbar.gmeHintDrawingBoard.transform.GetChild(0).GetComponent<Text>().text);
 		Assert.False(toolbar.gmeHintHome.activeSelf);
 	}
 

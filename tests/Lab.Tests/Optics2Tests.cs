@@ -123,23 +123,23 @@ public class Optics2Tests
 			rig.SetActive(true);
 			for (int i = 0; i < 3; i++) PlayerLoop.Step();
 
-			ctr.uiInteractAction.SetState(true);
-			for (int i = 0; i < 3; i++) PlayerLoop.Step();
-			Assert.True(outer.enabled);
-			ctr.uiInteractAction.SetState(false);
-			for (int i = 0; i < 3; i++) PlayerLoop.Step();
-			Assert.False(outer.enabled);
+			// The trigger is pressed on the marker, which drags, then released, which stops its drag.
+			void GrabAndRelease(TCControler marker)
+			{
+				ctr.uiInteractAction.SetState(true);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+				Assert.True(marker.enabled);
+				ctr.uiInteractAction.SetState(false);
+				for (int i = 0; i < 3; i++) PlayerLoop.Step();
+				Assert.False(marker.enabled);
+			}
+			GrabAndRelease(outer);
 
 			// The same for the focal marker on the negative side.
 			TCControler inner = Lab3D.GetChildGameObjectStartsWith(lens, "JiaoDianSphere_1").GetComponent<TCControler>();
 			ctr.HandModel.transform.position = inner.transform.position - new Vector3(0, 0, 1);
 			for (int i = 0; i < 3; i++) PlayerLoop.Step();
-			ctr.uiInteractAction.SetState(true);
-			for (int i = 0; i < 3; i++) PlayerLoop.Step();
-			Assert.True(inner.enabled);
-			ctr.uiInteractAction.SetState(false);
-			for (int i = 0; i < 3; i++) PlayerLoop.Step();
-			Assert.False(inner.enabled);
+			GrabAndRelease(inner);
 		}
 		finally
 		{
