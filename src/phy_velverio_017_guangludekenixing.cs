@@ -34,9 +34,9 @@ public class phy_velverio_017_guangludekenixing : MonoBehaviour
 
     void Start()
     {
-        ChangeLanguage();
-
         Lab3D.currentSceneName = "phy_velverio_017_guangludekenixing";
+
+        ChangeLanguage();
 
         Lab3D.currentSceneNotesName = "notes_phy_velverio_017_guangludekenixing";
 

@@ -188,4 +188,52 @@ public class MiscSceneTests
 		foreach (MeshRenderer line in lines)
 			Assert.Equal((demo.linedot.position.y + 0.8f) / 2f - 0.0015f, line.transform.position.y, 4);
 	}
+
+	[Fact]
+	public void LawOfReversibility_LabelsComeFromItsOwnFileAndBothDrawnRaysAreCentredBetweenTheirMarkersAndTheRaisedOrigin()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MainCamera();
+		// The scene before it was another one; this scene's language file names its own labels.
+		Lab3D.currentSceneName = "guangfanshedeguilv";
+		string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", "Languages", "phy_velverio_017_guangludekenixing.txt");
+		System.IO.File.WriteAllText(file, "btnOpenLight=开灯\ntextRuSheJiao=入射角\ntextHuiZhiGuangXian=绘制光线\n");
+		try
+		{
+			phy_velverio_017_guangludekenixing demo = new GameObject("guangyuan").AddComponent<phy_velverio_017_guangludekenixing>();
+			demo.D = Ui<Text>("D");
+			demo.JiGuangBi = Ui<Slider>("JiGuangBi");
+			demo.JiGuangBi.maxValue = 180f;
+			demo.yuandian = new GameObject("yuandian").transform;
+			demo.yuandian.position = new Vector3(0f, 0.8f, 0f);
+			demo.linedot = new GameObject("linedot").transform;
+			demo.linedot2 = new GameObject("linedot2").transform;
+			demo.zhi = new GameObject("zhi").transform;
+			demo.fansheguangxian = new GameObject("fansheguangxian").transform;
+			demo.jiantou = new GameObject("jiantou").transform;
+			new GameObject("head").AddComponent<MeshRenderer>().transform.SetParent(demo.jiantou);
+			demo.line = new GameObject("line").AddComponent<MeshRenderer>().transform;
+			demo.textLight = Ui<Text>("textLight");
+			demo.textRuSheJiao = Ui<Text>("textRuSheJiao");
+			demo.textHuiZhiGuangXian = Ui<Text>("textHuiZhiGuangXian");
+			demo.textChangePos = Ui<Text>("textChangePos");
+			demo.textBtnReset = Ui<Text>("textBtnReset");
+			PlayerLoop.Step();
+			Assert.Equal("开灯", demo.textLight.text);
+			Assert.Equal("入射角", demo.textRuSheJiao.text);
+			Assert.Equal("绘制光线", demo.textHuiZhiGuangXian.text);
+
+			// The 30 degree rays end at the markers 0.3 to either side; each line sits halfway to the origin, less 0.0015.
+			demo.buttonclick2();
+			MeshRenderer[] lines = Array.FindAll(UnityEngine.Object.FindObjectsOfType<MeshRenderer>(), r => r.name == "line(Clone)");
+			Assert.Equal(2, lines.Length);
+			foreach (MeshRenderer line in lines)
+				Assert.Equal((demo.linedot.position.y + 0.8f) / 2f - 0.0015f, line.transform.position.y, 4);
+		}
+		finally
+		{
+			System.IO.File.Delete(file);
+		}
+	}
 }
