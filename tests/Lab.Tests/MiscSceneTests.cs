@@ -198,7 +198,7 @@ public class MiscSceneTests
 		// The scene before it was another one; this scene's language file names its own labels.
 		Lab3D.currentSceneName = "guangfanshedeguilv";
 		string file = System.IO.Path.Combine(AppContext.BaseDirectory, "Resources", "Languages", "phy_velverio_017_guangludekenixing.txt");
-		System.IO.File.WriteAllText(file, "btnOpenLight=开灯\ntextRuSheJiao=入射角\ntextHuiZhiGuangXian=绘制光线\n");
+		System.IO.File.WriteAllText(file, "btnOpenLight=label 1\ntextRuSheJiao=label 2\ntextHuiZhiGuangXian=label 3\n");
 		try
 		{
 			phy_velverio_017_guangludekenixing demo = new GameObject("guangyuan").AddComponent<phy_velverio_017_guangludekenixing>();
@@ -220,9 +220,9 @@ public class MiscSceneTests
 			demo.textChangePos = Ui<Text>("textChangePos");
 			demo.textBtnReset = Ui<Text>("textBtnReset");
 			PlayerLoop.Step();
-			Assert.Equal("开灯", demo.textLight.text);
-			Assert.Equal("入射角", demo.textRuSheJiao.text);
-			Assert.Equal("绘制光线", demo.textHuiZhiGuangXian.text);
+			Assert.Equal("label 1", demo.textLight.text);
+			Assert.Equal("label 2", demo.textRuSheJiao.text);
+			Assert.Equal("label 3", demo.textHuiZhiGuangXian.text);
 
 			// The 30 degree rays end at the markers 0.3 to either side; each line sits halfway to the origin, less 0.0015.
 			demo.buttonclick2();
