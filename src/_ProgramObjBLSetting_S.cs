@@ -27,7 +27,7 @@ public class _ProgramObjBLSetting_S : MonoBehaviour
 	void Start ()
     {
         // Rows belong to whichever instrument was selected last. If none is found the title stays
-        // unchanged, but the filter below still reads labObj.showName.
+        // unchanged and no rows are listed.
         labObj = Lab3D.FindLabObjectByName(Lab3D.lastSelectedGmeObjName);
 		if (labObj != null) { textTitle.text = labObj.showName + "------节点属性"; }
 
@@ -39,7 +39,7 @@ public class _ProgramObjBLSetting_S : MonoBehaviour
             // Only entries named "prefix.rest" whose prefix before the first dot equals the
             // object's show name are listed, e.g. "Lens1.focus" for "Lens1". Names without a dot
             // are skipped.
-            if (LabProgram.BLs[i].name.Contains(".") && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".")) == labObj.showName)
+            if (labObj != null && LabProgram.BLs[i].name.Contains(".") && LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".")) == labObj.showName)
             {
                 gmeLine = Instantiate(Resources.Load("Prefabs/MyUI/ObjBLSettingLine"), new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
 

@@ -601,6 +601,15 @@ public class ElectricsTests
 
 		Assert.Equal(4, setting.gmeTableContent.transform.childCount);
 		Assert.Equal(fuse.labObj.showName + ".电阻", setting.gmeTableContent.transform.GetChild(0).Find("Name").GetComponent<Text>().text);
+
+		// With nothing selected the dialog lists no rows, and Start runs on to collapse the table.
+		Lab3D.lastSelectedGmeObjName = "";
+		setting = ((GameObject)Object.Instantiate(dialog)).GetComponent<_ProgramObjBLSetting_S>();
+		setting.gameObject.SetActive(true);
+		PlayerLoop.Step();
+
+		Assert.Equal(0, setting.gmeTableContent.transform.childCount);
+		Assert.Equal(0f, setting.gmeTableContent.GetComponent<RectTransform>().sizeDelta.y);
 	}
 
 	[Fact]
