@@ -11,7 +11,7 @@ public class _JDUIBlackboardSelfAdaption : MonoBehaviour
 	private Text tx;
 
 	
-	private int lineMaxCount;
+	public int lineMaxCount;
 
 	
 	private GameObject textNoteClone;
