@@ -13,7 +13,7 @@ public class SphereMoveCtrl075 : MonoBehaviour
 
     public GameObject CreateSpherePos;
 
-    private float time;
+    public float time;
 
     private void Start ()
 	{

@@ -239,4 +239,52 @@ public class DemoATests
 		Assert.Null(demo.ding1.GetComponent<iTween>());
 		Assert.Equal(0.7f, demo.shui1.GetComponent<Renderer>().material.color.g, 4);
 	}
+
+	[Fact]
+	public void DiffusionDots_TheSpawnPointSinksWhileTheSceneGivenTimeLastsThenStays()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		MainCamera("SceneCamera");
+		// The scene's controller: its Awake sets the instance the spawned spheres report to.
+		yingxiangkuosankuaimandeyingsu scene = new GameObject("yingxiangkuosankuaimandeyingsu").AddComponent<yingxiangkuosankuaimandeyingsu>();
+		scene.dg1 = new GameObject("dg1").transform;
+		scene.dg2 = new GameObject("dg2").transform;
+		scene.gmeNeiDan1 = new GameObject("NeiDan1").AddComponent<MeshRenderer>().transform;
+		scene.gmeNeiDan2 = new GameObject("NeiDan2").AddComponent<MeshRenderer>().transform;
+		scene.mat = new Material(Shader.Find("Standard"));
+		scene.MiniBtnText = Ui<Text>("MiniBtn");
+		scene.textDiJiaMoShui = Ui<Text>("DiJiaMoShui");
+		scene.textBtnReset = Ui<Text>("Reset");
+		scene.listTag = new System.Collections.Generic.List<Text>();
+
+		// The dot prefab and the dots controller with the time its Inspector gives.
+		GameObject sphere = new GameObject("Sphere");
+		sphere.AddComponent<MeshRenderer>();
+		sphere.AddComponent<Rigidbody>();
+		sphere.AddComponent<SphereDotMove075>();
+		SphereMoveCtrl075 dots = new GameObject("DotCtrl1").AddComponent<SphereMoveCtrl075>();
+		dots.perfabSphere = sphere;
+		dots.Spherecount = 3;
+		dots.SphereMoveSpeed = 0.01f;
+		dots.SphereSpeedScale = 1f;
+		dots.CreateSpherePos = new GameObject("CreateSpherePos");
+		dots.CreateSpherePos.transform.position = new Vector3(0f, 0.2f, 0f);
+		dots.time = 0.5f;
+
+		// 0.03 a second for the half second: 0.015 down, a frame at a time, then no further.
+		Transform pos = dots.CreateSpherePos.transform;
+		for (int i = 0; i < 25; i++)
+		{
+			float y = pos.position.y;
+			PlayerLoop.Step();
+			Assert.True(pos.position.y < y);
+		}
+		RunUntil(() => false, 10);
+		float end = pos.position.y;
+		RunUntil(() => false, 30);
+		Assert.Equal(end, pos.position.y);
+		Assert.InRange(0.2f - end, 0.0145f, 0.016f);
+		Assert.Equal(3, scene.listDotMesh.Count);
+	}
 }
