@@ -5,7 +5,7 @@ public class BlueMatCtrl : MonoBehaviour
     public MeshRenderer render;
     private MeshRenderer renderSelf;
     private float a;
-    private float b;
+    private float b = 225;
     // Use this for initialization
     void Start()
     {
@@ -13,8 +13,7 @@ public class BlueMatCtrl : MonoBehaviour
     }
     /// <summary>
     /// Each arriving particle adds 8 to a and subtracts 8 from b, with alpha taken over 225; after
-    /// 5 particles this one is at 40/225 ≈ 0.18 and the other at -40/225, which Color does not
-    /// clamp.
+    /// 5 particles this one is at 40/225 ≈ 0.18 and the other at 185/225 ≈ 0.82.
     /// </summary>
     public void OnTriggerEnter(Collider other)
     {

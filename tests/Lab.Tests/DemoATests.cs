@@ -287,4 +287,39 @@ public class DemoATests
 		Assert.InRange(0.2f - end, 0.0145f, 0.016f);
 		Assert.Equal(3, scene.listDotMesh.Count);
 	}
+
+	[Fact]
+	public void ChargedSpheres_EachArrivingParticleFadesTheOtherMaterialOutAStepAndThisOneIn()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		// The scene's controller as its Start needs it: its camera point, its charge parent and its texts; the charges are shown.
+		Transform points = new GameObject("CameraPoints_Intro").transform;
+		new GameObject("CP-000").AddComponent<Camera>().transform.SetParent(points);
+		Phy_velverio_039_liu scene = new GameObject("Phy_velverio_039_liu").AddComponent<Phy_velverio_039_liu>();
+		scene.gmeDianHeParent = new GameObject("DianHe");
+		scene.textShow = Ui<Text>("Show");
+		scene.textReset = Ui<Text>("Reset");
+		scene.isShow = true;
+
+		// The trigger's material fades in, the other's out; its child is the charge marker the shown mode turns on.
+		MeshRenderer self = new GameObject("BlueMat").AddComponent<MeshRenderer>();
+		GameObject marker = new GameObject("marker");
+		marker.transform.SetParent(self.transform);
+		marker.SetActive(false);
+		BlueMatCtrl blue = self.gameObject.AddComponent<BlueMatCtrl>();
+		blue.render = new GameObject("other").AddComponent<MeshRenderer>();
+		PlayerLoop.Step();
+		Assert.Same(scene, Phy_velverio_039_liu.instance);
+
+		for (int n = 1; n <= 2; n++)
+		{
+			Collider particle = new GameObject("ysbPfb").AddComponent<SphereCollider>();
+			blue.OnTriggerEnter(particle);
+			Assert.False(particle.gameObject.activeSelf);
+			Assert.Equal((225f - 8 * n) / 225, blue.render.material.color.a, 5);
+			Assert.Equal(8f * n / 225, self.material.color.a, 5);
+		}
+		Assert.True(marker.activeSelf);
+	}
 }
