@@ -322,4 +322,66 @@ public class DemoATests
 		}
 		Assert.True(marker.activeSelf);
 	}
+
+	[Fact]
+	public void AirPushesTheCork_TheTenthPumpStrokePopsTheCorkAndStopsThePump()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		new GameObject("ADFanShe").AddComponent<Camera>();
+		GameObject go = new GameObject("kongqituidongsaizishileinengjianshao");
+		go.SetActive(false);
+		kongqituidongsaizishileinengjianshao pump = go.AddComponent<kongqituidongsaizishileinengjianshao>();
+		Transform T(string name) => new GameObject(name).transform;
+		pump.dot = T("dot"); pump.dot1 = T("dot1"); pump.dot2 = T("dot2"); pump.dot3 = T("dot3");
+		pump.dot15 = T("dot15"); pump.dot17 = T("dot17"); pump.dotA = T("dotA"); pump.dotB = T("dotB");
+		pump.pingsai = new GameObject("pingsai").AddComponent<AudioSource>().transform;
+		pump.suiqi = new GameObject("suiqi");
+		pump.water = new GameObject("water");
+		pump.qiu = new GameObject("qiu");
+		for (int i = 0; i < 6; i++) new GameObject("qiu" + i).AddComponent<MeshRenderer>().transform.SetParent(pump.qiu.transform);
+		// The tube's two particle groups; each stroke scatters the next ten of the second.
+		pump.weiguan = new GameObject("weiguan");
+		T("group0").SetParent(pump.weiguan.transform);
+		Transform group1 = T("group1");
+		group1.SetParent(pump.weiguan.transform);
+		for (int i = 0; i < 110; i++) T("p" + i).SetParent(group1);
+		pump.shaobei = new GameObject("shaobei").AddComponent<MeshRenderer>().gameObject;
+		pump.txtBtnDaQi = Ui<Text>("DaQi");
+		pump.txtBtnReset = Ui<Text>("Reset");
+		pump.showBtnText = Ui<Text>("Show");
+		go.SetActive(true);
+		PlayerLoop.Step();
+
+		// The pump strokes back and forth; the tenth stroke pops the cork and stops it where it is.
+		pump.buttonclick();
+		Assert.True(RunUntil(() => pump.suiqi.activeSelf, 300));
+		float x = go.transform.position.x;
+		RunUntil(() => false, 20);
+		Assert.Equal(x, go.transform.position.x);
+	}
+
+	[Fact]
+	public void RotateHandles_DraggingTheZHandleTurnsTheObjectByItsRiseAndNoMoreWhileItIsStill()
+	{
+		PlayerLoop.Reset();
+		Lab3D.Init();
+		rototo rot = new GameObject("rototo").AddComponent<rototo>();
+		rot.gmeRot = new GameObject("model");
+		rot.gmeRotX = new GameObject("RotX");
+		rot.gmeRotY = new GameObject("RotY");
+		rot.gmeRotZ = new GameObject("RotZ");
+		PlayerLoop.Step();
+
+		// The Z handle held (layer 8) and dragged 5 up and 2 across: the object turns 5 degrees about z.
+		Lab3D.mouseState = 1;
+		rot.gmeRotZ.layer = 8;
+		PlayerLoop.Step();
+		rot.gmeRotZ.transform.localPosition = new Vector3(2f, 5f, 0f);
+		PlayerLoop.Step();
+		Assert.Equal(5f, rot.gmeRot.transform.localEulerAngles.z, 3);
+		PlayerLoop.Step();
+		Assert.Equal(5f, rot.gmeRot.transform.localEulerAngles.z, 3);
+		Lab3D.mouseState = 0;
+	}
 }
