@@ -1,19 +1,46 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class Optics2Tests
 {
-	// Glass as its prefab holds it: its glass faces and a selection hull, each with a mesh and a TCollider,
-	// and its corner handles; started for one frame.
-	static GameObject Glass<T, TCollider>(string name, int faces, int corners) where T : Component where TCollider : Collider
+	// An optics object as its prefab holds it, at (0, 1, 0) at the given scale on the desk, the main
+	// camera orthographic or not, started for one frame: glass with its faces, selection hull and corner
+	// handles; a lens with its axis, centre, body and focus markers; the laser tube with its two ends,
+	// their anchor boxes and no beam anchor.
+	static GameObject Optic(System.Type script, Vector3 scale, bool orthographic = false)
 	{
 		PlayerLoop.Reset();
-		Lab3D.Init();
-		Frames.MainCamera();
+		OpticsDesk().orthographic = orthographic;
 		new GameObject("EmptyGam");
-		GameObject glass = new GameObject(name);
-		glass.SetActive(false);
-		glass.transform.position = new Vector3(0, 1, 0);
+		GameObject o = new GameObject(script.Name);
+		o.SetActive(false);
+		o.transform.position = new Vector3(0, 1, 0);
+		o.transform.localScale = scale;
+		if (script == typeof(_BoLiZhuang_S)) Glass<BoxCollider>(o, 6, 8);
+		if (script.Name.EndsWith("SanLengJin_S")) Glass<MeshCollider>(o, 5, 6);
+		string[] lens = script == typeof(_TuTouJing_LX_S) ? new[] { "ZhuZhou_T", "GuangXin_0", "LiXiangTuTouJing" }
+			: script == typeof(_AoTouJing_LX_S) ? new[] { "ZhuZhou", "GuangXin", "LiXiangAoTouJing" } : null;
+		if (lens != null) foreach (string part in lens.Concat(LensMarkers)) new GameObject(part).transform.SetParent(o.transform, false);
+		if (script == typeof(_LaZhu_S)) foreach (string end in new[] { "S_1", "S_2" })
+		{
+			GameObject side = new GameObject(end);
+			side.transform.SetParent(o.transform, false);
+			new GameObject("S1_Cub_0").transform.SetParent(side.transform, false);
+			new GameObject("S1_Cub_1").transform.SetParent(side.transform, false);
+			side.AddComponent<S_1>().S1_ = new GameObject[1];
+		}
+		o.AddComponent(script);
+		o.SetActive(true);
+		PlayerLoop.Step();
+		return o;
+	}
+
+	static readonly string[] LensMarkers = { "JiaoDianSphere_0", "JiaoDianSphere_1", "JiaoDianSphere_2_0", "JiaoDianSphere_2_1" };
+
+	// Glass faces and a selection hull, each with a mesh and a TCollider, and the corner handles.
+	static void Glass<TCollider>(GameObject glass, int faces, int corners) where TCollider : Collider
+	{
 		glass.AddComponent<ZheSheLv_S>().N = 1.5f;
 		for (int i = 1; i <= faces + 1; i++)
 		{
@@ -24,18 +51,13 @@ public class Optics2Tests
 		}
 		Lab3D.GetChildGameObjectStartsWith(glass, "ForSelect").AddComponent<ForSelected_S>();
 		for (int i = 0; i < corners; i++) new GameObject("CubLine_" + i).transform.SetParent(glass.transform);
-		glass.AddComponent<T>();
-		glass.SetActive(true);
-
-		PlayerLoop.Step();
-		return glass;
 	}
 
 	[Fact]
 	public void Prism_BuildsItsGlassFromTheCornerHandles()
 	{
 		// The prism: five glass faces, six corner handles.
-		GameObject prism = Glass<_DenYaoSanLengJin_S, MeshCollider>("DenYaoSanLengJin", 5, 6);
+		GameObject prism = Optic(typeof(_DenYaoSanLengJin_S), Vector3.one);
 
 		// The front face is the triangle of corners 0, 2 and 4, in the prism's own space.
 		Vector3[] front = Lab3D.GetChildGameObjectStartsWith(prism, "BoLi_5").GetComponent<MeshFilter>().mesh.vertices;
@@ -49,7 +71,7 @@ public class Optics2Tests
 	public void EquilateralPrism_BuildsItsGlassFromTheCornerHandles()
 	{
 		// The equilateral prism: five glass faces, six corner handles.
-		GameObject prism = Glass<_DenBianSanLengJin_S, MeshCollider>("DenBianSanLengJin", 5, 6);
+		GameObject prism = Optic(typeof(_DenBianSanLengJin_S), Vector3.one);
 
 		// The first side face runs along the top edge (corners 0, 1) and the left base edge (corners 2, 3),
 		// in the prism's own space: side 0.2, apex 0.1·√3 above the base.
@@ -64,7 +86,7 @@ public class Optics2Tests
 	public void GlassBox_BuildsItsFacesAndCollidersFromTheCornerHandles()
 	{
 		// The box: six glass faces and a selection hull with box colliders, eight corner handles.
-		GameObject box = Glass<_BoLiZhuang_S, BoxCollider>("BoLiZhuang", 6, 8);
+		GameObject box = Optic(typeof(_BoLiZhuang_S), Vector3.one);
 
 		// The box is 0.04 × 0.15 × 0.15: the left face (corners 0 to 3) and the hull start at corner 0, and
 		// the hull's collider wraps the whole box.
@@ -92,7 +114,7 @@ public class Optics2Tests
 			lens.SetActive(false);
 			lens.transform.position = new Vector3(0, 1, 0);
 			foreach (string part in new[] { axis, centre, body }) new GameObject(part).transform.SetParent(lens.transform, false);
-			foreach (string marker in new[] { "JiaoDianSphere_0", "JiaoDianSphere_1", "JiaoDianSphere_2_0", "JiaoDianSphere_2_1" })
+			foreach (string marker in LensMarkers)
 			{
 				GameObject sphere = new GameObject(marker);
 				sphere.tag = "SelfObj";
@@ -308,62 +330,46 @@ public class Optics2Tests
 		return Frames.MainCamera();
 	}
 
-	[Fact]
-	public void OpticsObject_KeepsItsYAndZScaleWhenItStarts()
+	[Theory]
+	[InlineData(typeof(_YingWu_S), 0)]
+	[InlineData(typeof(_TuTouJing_LX_S), 0)]
+	[InlineData(typeof(_AoTouJing_LX_S), 0)]
+	[InlineData(typeof(_BoLiZhuang_S), 0)]
+	[InlineData(typeof(_DenBianSanLengJin_S), 0)]
+	[InlineData(typeof(_DenYaoSanLengJin_S), 0)]
+	[InlineData(typeof(_LaZhu_S), 0)]
+	[InlineData(typeof(_ChaSeBoLi_S), LabObject.DLimitType.NoLimit)]
+	[InlineData(typeof(_LiangJiaoQi_S), LabObject.DLimitType.NoLimit)]
+	public void OpticsObject_LimitTypesFollowTheCameraWhenItSwitchesMode(System.Type script, int orthographicLimit)
 	{
-		PlayerLoop.Reset();
-		OpticsDesk();
-		GameObject image = new GameObject("YingWu");
-		image.SetActive(false);
-		image.transform.position = new Vector3(0, 1, 0);
-		image.transform.localScale = new Vector3(1, 2, 3);
-		image.AddComponent<_YingWu_S>();
-
-		image.SetActive(true);
-		PlayerLoop.Step();
-
-		Assert.Equal(new Vector3(1, 2, 3), image.transform.localScale);
+		// Placed under either camera mode, then the camera switches mode and back: a perspective camera
+		// holds the object within the desk, an orthographic one gives it the script's own limit type.
+		foreach (bool orthographic in new[] { false, true })
+		{
+			GameObject optic = Optic(script, Vector3.one, orthographic);
+			LabObject labObj = Lab3D.labObjs.Find(o => o.gmeObj == optic);
+			for (int i = 0; i < 3; i++)
+			{
+				Assert.Equal(Camera.main.orthographic ? orthographicLimit : LabObject.DLimitType.FixedMinToMax, labObj.limitPXType);
+				Camera.main.orthographic = !Camera.main.orthographic;
+				PlayerLoop.Step();
+			}
+		}
 	}
 
-	[Fact]
-	public void IdealConvexLens_KeepsItsYAndZScaleWhenItStarts()
+	[Theory]
+	[InlineData(typeof(_YingWu_S))]
+	[InlineData(typeof(_TuTouJing_LX_S))]
+	[InlineData(typeof(_AoTouJing_LX_S))]
+	[InlineData(typeof(_BoLiZhuang_S))]
+	[InlineData(typeof(_DenBianSanLengJin_S))]
+	[InlineData(typeof(_DenYaoSanLengJin_S))]
+	[InlineData(typeof(_LaZhu_S))]
+	[InlineData(typeof(_ChaSeBoLi_S))]
+	[InlineData(typeof(_LiangJiaoQi_S))]
+	public void OpticsObject_KeepsItsYAndZScaleWhenItStarts(System.Type script)
 	{
-		PlayerLoop.Reset();
-		OpticsDesk();
-		// The lens prefab: its body, axis, centre and the four focus markers.
-		GameObject lens = new GameObject("_TuTouJing_S");
-		lens.SetActive(false);
-		lens.transform.position = new Vector3(0, 1, 0);
-		lens.transform.localScale = new Vector3(1, 2, 3);
-		foreach (string part in new[] { "ZhuZhou_T", "LiXiangTuTouJing", "JiaoDianSphere_0", "JiaoDianSphere_1", "JiaoDianSphere_2_0", "JiaoDianSphere_2_1", "GuangXin_0" })
-			new GameObject(part).transform.SetParent(lens.transform, false);
-		lens.AddComponent<_TuTouJing_LX_S>();
-
-		lens.SetActive(true);
-		PlayerLoop.Step();
-
-		Assert.Equal(new Vector3(1, 2, 3), lens.transform.localScale);
-	}
-
-	[Fact]
-	public void OpticsObject_LimitTypesFollowTheCameraWhenItSwitchesMode()
-	{
-		PlayerLoop.Reset();
-		Camera camera = OpticsDesk();
-		camera.orthographic = true;
-		GameObject image = new GameObject("YingWu");
-		image.transform.position = new Vector3(0, 1, 0);
-		image.AddComponent<_YingWu_S>();
-		LabObject labObj = Lab3D.labObjs.Find(o => o.gmeObj == image);
-		PlayerLoop.Step();
-		Assert.Equal(0, labObj.limitPXType);
-
-		camera.orthographic = false;
-		PlayerLoop.Step();
-		Assert.Equal(2, labObj.limitPXType);
-		camera.orthographic = true;
-		PlayerLoop.Step();
-		Assert.Equal(0, labObj.limitPXType);
+		Assert.Equal(new Vector3(1, 2, 3), Optic(script, new Vector3(1, 2, 3)).transform.localScale);
 	}
 
 	[Fact]
@@ -414,26 +420,6 @@ public class Optics2Tests
 		Assert.False(script.XuHuoMiao.activeSelf);
 		Assert.False(script.HuoMiao.activeSelf);
 		Assert.Equal("", GameObject.Find("_TuTouJin_Guangjuzuo_S/UIView/UI/Xiang").GetComponent<UnityEngine.UI.Text>().text);
-	}
-
-	[Fact]
-	public void ColourGlass_LimitTypesFollowTheCameraWhenItSwitchesMode()
-	{
-		PlayerLoop.Reset();
-		Camera camera = OpticsDesk();
-		GameObject glass = new GameObject("ChaSeBoLi");
-		glass.transform.position = new Vector3(0, 1, 0);
-		glass.AddComponent<_ChaSeBoLi_S>();
-		LabObject labObj = Lab3D.labObjs.Find(o => o.gmeObj == glass);
-		PlayerLoop.Step();
-		Assert.Equal(LabObject.DLimitType.FixedMinToMax, labObj.limitPXType);
-
-		camera.orthographic = true;
-		PlayerLoop.Step();
-		Assert.Equal(LabObject.DLimitType.NoLimit, labObj.limitPXType);
-		camera.orthographic = false;
-		PlayerLoop.Step();
-		Assert.Equal(LabObject.DLimitType.FixedMinToMax, labObj.limitPXType);
 	}
 
 	[Fact]
