@@ -183,10 +183,16 @@ public class MiscSceneTests
 
 		// The 30 degree rays end at the markers 0.3 to either side; each line sits halfway to the origin, less 0.0015.
 		demo.buttonclick2();
+		AssertBothRayLinesCentred(demo.linedot);
+	}
+
+	// The two drawn ray lines, each halfway between its marker and the origin at 0.8, less 0.0015.
+	static void AssertBothRayLinesCentred(Transform linedot)
+	{
 		MeshRenderer[] lines = Array.FindAll(UnityEngine.Object.FindObjectsOfType<MeshRenderer>(), r => r.name == "line(Clone)");
 		Assert.Equal(2, lines.Length);
 		foreach (MeshRenderer line in lines)
-			Assert.Equal((demo.linedot.position.y + 0.8f) / 2f - 0.0015f, line.transform.position.y, 4);
+			Assert.Equal((linedot.position.y + 0.8f) / 2f - 0.0015f, line.transform.position.y, 4);
 	}
 
 	[Fact]
@@ -226,10 +232,7 @@ public class MiscSceneTests
 
 			// The 30 degree rays end at the markers 0.3 to either side; each line sits halfway to the origin, less 0.0015.
 			demo.buttonclick2();
-			MeshRenderer[] lines = Array.FindAll(UnityEngine.Object.FindObjectsOfType<MeshRenderer>(), r => r.name == "line(Clone)");
-			Assert.Equal(2, lines.Length);
-			foreach (MeshRenderer line in lines)
-				Assert.Equal((demo.linedot.position.y + 0.8f) / 2f - 0.0015f, line.transform.position.y, 4);
+			AssertBothRayLinesCentred(demo.linedot);
 		}
 		finally
 		{
