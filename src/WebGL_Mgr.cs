@@ -51,7 +51,7 @@ public class WebGL_Mgr : MonoBehaviour
     public delegate void ChangeName(string name);
     public event ChangeName Evt_ChangeName;
 
-    Font font_Lab;
+    public Font font_Lab;
     GameObject go_Labroom;
     readonly List<GameObject> list_Objs_Load = new List<GameObject>();
 
