@@ -398,6 +398,24 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void Generator_PlacedAndTurning_DrivesACurrentWithoutBurningOut()
+	{
+		RunElectrics_S run = MakeLab();
+		GameObject prefab = PutDevice<_DianCi_ZhiLiuFaDianJi_S>(2).gameObject;
+		Child(prefab, "grpYiQiZhuanLun");
+		Child(prefab, "grpYiQiZhuanZi");
+		_DianCi_ZhiLiuFaDianJi_S generator = Device<_DianCi_ZhiLiuFaDianJi_S>();
+		// 1 ohm inside, torque 2, the speed slider at 60 (turning at 2); the maximum current stays as the new part has it.
+		ApplyPanel(generator, 1, 2, 60);
+		_DianZu_DingZhi_S resistor = Device<_DianZu_DingZhi_S>();
+		SetResistor(resistor, "10", "100");
+		Wire(run, generator, 0, resistor, 0);
+		Wire(run, resistor, 1, generator, 1);
+		PlayerLoop.Run(10);
+		Assert.NotEqual(0f, resistor.cells[0].i);
+	}
+
+	[Fact]
 	public void StudentSupplySwitchedOn_DrivesAnAlternatingCurrentFromItsAcTerminals()
 	{
 		RunElectrics_S run = MakeLab();
