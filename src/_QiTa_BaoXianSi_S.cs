@@ -325,7 +325,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
                 ps.strName = "保险丝名称";
                 ps.strEnd = "";
-                ps.strType = "STR";
+                ps.strType = "[S]";
                 ps.strPlaceholder = ""; ;
                 ps.strProperty = labObj.showName;
                 ps.isStrCannotEmpty = true;
@@ -338,7 +338,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
                 ps.strName = "电阻";
                 ps.strEnd = "Ω";
-                ps.strType = "D";
+                ps.strType = "[F]";
                 ps.strPlaceholder = "";
                 ps.fProperty = resistance;
                 ps.isStrCannotEmpty = true;
@@ -358,7 +358,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
 
                 ps.strName = "额定电流";
                 ps.strEnd = "A";
-                ps.strType = "D";
+                ps.strType = "[F]";
                 ps.strPlaceholder = "";
                 ps.fProperty = over_current;
                 ps.isStrCannotEmpty = true;
@@ -376,7 +376,7 @@ public class _QiTa_BaoXianSi_S : ElectricsDevice
                 PropertySet ps = new PropertySet();
 
                 ps.strName = "显示电流电压参数";
-                ps.strType = "B";
+                ps.strType = "[B]";
                 ps.bProperty = isShowParam;
 
                 Lab3D.propertySets.Add(ps);

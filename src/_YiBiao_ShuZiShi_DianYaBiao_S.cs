@@ -133,10 +133,11 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
         #region 物理量赋值
 
         BL = new LabProgram.BL();
-        // The name ends in "檔". Write-back and refresh find this variable by taking the text
-        // before the first "檔", comparing it with showName, and checking that the name ends in
-        // "檔". For example, YZBS3 gives "YZBS3檔".
-        BL.name = labObj.showName + "檔";
+        // The name is showName, '.' and "檔" (LabProgram.BLSplit), so a rename carries it over
+        // (LabProgram.Change_Name_In_BLs). Write-back finds this variable by taking the text
+        // before the first ".檔" and comparing it with showName. For example, YZBS3 gives
+        // "YZBS3.檔".
+        BL.name = labObj.showName + ".檔";
         BL.strNote = "_" + "YanZhengBiao_S" + "_档位";
         BL.strType = "I";
         BL.strInitValue = resistance.ToString();
@@ -145,7 +146,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
         LabProgram.BLs.Add(BL);
 
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "读数-电流 I";
+        BL.name = labObj.showName + ".读数-电流 I";
         BL.strNote = "_" + "YanZhengBiao_S" + "_电流";
         BL.strType = "U";
         BL.strInitValue = cells[0].i.ToString();
@@ -154,7 +155,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
         LabProgram.BLs.Add(BL);
 
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "读数-电压 U";
+        BL.name = labObj.showName + ".读数-电压 U";
         BL.strNote = "_" + "YanZhengBiao_S" + "_电压";
         BL.strType = "U";
         BL.strInitValue = cells[0].u.ToString();
@@ -163,7 +164,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
         LabProgram.BLs.Add(BL);
 
         BL = new LabProgram.BL();
-        BL.name = labObj.showName + "过载指示灯";
+        BL.name = labObj.showName + ".过载指示灯";
         BL.strNote = "_" + "YanZhengBiao_S" + "_过载指示灯";
         BL.strType = "U";
         BL.strInitValue = (cells[0].i * cells[0].i * resistance).ToString();
@@ -184,7 +185,7 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
             if (LabProgram.BLs[i].strType == "U")
                 continue;
 
-            if ((LabProgram.BLs[i].name.Contains("檔")) && ((LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf("檔"))) == labObj.showName) && LabProgram.BLs[i].name.EndsWith("檔"))
+            if ((LabProgram.BLs[i].name.Contains(".檔")) && ((LabProgram.BLs[i].name.Substring(0, LabProgram.BLs[i].name.IndexOf(".檔"))) == labObj.showName) && LabProgram.BLs[i].name.EndsWith("檔"))
             {
                 // float.Parse throws if the string is not a number.
                 resistance = float.Parse(LabProgram.BLs[i].strValue);
@@ -260,11 +261,11 @@ public class _YiBiao_ShuZiShi_DianYaBiao_S : ElectricsDevice
 
         for (int i = 0; i < LabProgram.BLs.Count; i++)
         {
-            // The name must start with showName. The suffix then selects which of the four
+            // The name must start with showName and '.'. The suffix then selects which of the four
             // variables created in Start gets updated.
-            if (LabProgram.BLs[i].name.StartsWith(labObj.showName, System.StringComparison.Ordinal))
+            if (LabProgram.BLs[i].name.StartsWith(labObj.showName + ".", System.StringComparison.Ordinal))
             {
-                string strSuffix = LabProgram.BLs[i].name.Substring(labObj.showName.Length);
+                string strSuffix = LabProgram.BLs[i].name.Substring(labObj.showName.Length + 1);
                 if (strSuffix == "檔")
                 {
                     BL = LabProgram.BLs[i];

@@ -588,16 +588,23 @@ public class ElectricsTests
 		Assert.Equal(2.5f, bulb.transform.Find("Light").GetComponent<Light>().intensity, 3);
 	}
 
-	[Fact]
-	public void Fuse_ItsVariablesDialogListsItsFourVariables()
+	// A fuse taken from the box: its prefab's two wires and glass, and its property form.
+	static _QiTa_BaoXianSi_S Fuse()
 	{
-		MakeLab();
 		_QiTa_BaoXianSi_S prefab = PutDevice<_QiTa_BaoXianSi_S>(2);
 		prefab.trfSi1 = Child(prefab.gameObject, "Si1").transform;
 		prefab.trfSi2 = Child(prefab.gameObject, "Si2").transform;
 		prefab.gmeGlass = Child(prefab.gameObject, "Glass");
 		prefab.gmeGlass.AddComponent<MeshRenderer>();
-		_QiTa_BaoXianSi_S fuse = Device<_QiTa_BaoXianSi_S>();
+		PutForm("BaoXianSi");
+		return Device<_QiTa_BaoXianSi_S>();
+	}
+
+	[Fact]
+	public void Fuse_ItsVariablesDialogListsItsFourVariables()
+	{
+		MakeLab();
+		_QiTa_BaoXianSi_S fuse = Fuse();
 		// The variables dialog as its prefab holds it, and the row it makes for each variable.
 		GameObject line = new GameObject("ObjBLSettingLine");
 		line.SetActive(false);
@@ -628,6 +635,42 @@ public class ElectricsTests
 
 		Assert.Equal(0, setting.gmeTableContent.transform.childCount);
 		Assert.Equal(0f, setting.gmeTableContent.GetComponent<RectTransform>().sizeDelta.y);
+	}
+
+	// The device's form opened, a new name and the first number typed, OK clicked; then a lab program's
+	// value for the variable under the new name handed over to the device.
+	static void RenameAndWriteBack(ElectricsDevice device, string newName, string number, string variable, System.Action writeBLToObj)
+	{
+		string oldName = device.labObj.showName;
+		_CommonPropertySetting_S form = OpenForm(device);
+		form.gmeContent.transform.GetChild(0).GetComponentInChildren<InputField>().text = newName;
+		form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>().text = number;
+		form.OnButtonOkClick();
+		PlayerLoop.Step();
+
+		Assert.DoesNotContain(LabProgram.BLs, bl => bl.name.StartsWith(oldName));
+		LabProgram.BL bl = LabProgram.BLs.Find(b => b.name == newName + variable);
+		Assert.Equal(number, bl.strValue);
+		bl.strValue = "7";
+		writeBLToObj();
+		Assert.Equal(7, device.cells[0].r);
+	}
+
+	[Fact]
+	public void FuseAndDigitalVoltmeter_RenamedInTheirForms_TheirVariablesFollowTheNewName()
+	{
+		MakeLab();
+		_QiTa_BaoXianSi_S fuse = Fuse();
+		RenameAndWriteBack(fuse, "F9", "5", ".电阻", () => fuse.WriteBLToObj(""));
+
+		_YiBiao_ShuZiShi_DianYaBiao_S prefab = PutDevice<_YiBiao_ShuZiShi_DianYaBiao_S>(2);
+		Child(Child(prefab.gameObject, "deng"), "GuoZai").AddComponent<MeshRenderer>();
+		Child(prefab.gameObject, "xianshi").AddComponent<Common_Digit_4_S>();
+		prefab.gmePointLight = Child(prefab.gameObject, "PointLight");
+		prefab.gmePointLight.AddComponent<Light>();
+		PutForm("YanZhengBiao-S");
+		_YiBiao_ShuZiShi_DianYaBiao_S meter = Device<_YiBiao_ShuZiShi_DianYaBiao_S>();
+		RenameAndWriteBack(meter, "V9", "1000", ".檔", () => meter.WriteBLToObj(""));
 	}
 
 	[Fact]
