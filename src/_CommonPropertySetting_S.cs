@@ -572,7 +572,7 @@ public class _CommonPropertySetting_S : MonoBehaviour
 					break;
 				case "[S]":
 					gmeCommon = Lab3D.GetChildGameObjectByName(gmeContent.transform.GetChild(i).gameObject, "SCPS_InputField");
-					gmeCommon.GetComponent<InputField>().text = ps.fInitProperty.ToString();
+					gmeCommon.GetComponent<InputField>().text = ps.strInitProperty;
 					break;
 				case "[S_D]":
 					gmeCommon = Lab3D.GetChildGameObjectByName(gmeContent.transform.GetChild(i).gameObject, "SCPS_Dropdown");

@@ -256,6 +256,21 @@ public class ElectricsTests
 	}
 
 	[Fact]
+	public void PointerVoltmeter_ItsFormsResetPutsEachRowsInitialValueBack()
+	{
+		MakeLab();
+		_CommonPropertySetting_S form = OpenForm(Device<_YiBiao_ZhiZhengShi_DianYaBiao_S>());
+		InputField name = form.gmeContent.transform.GetChild(0).GetComponentInChildren<InputField>();
+		InputField range = form.gmeContent.transform.GetChild(1).GetComponentInChildren<InputField>();
+		name.text = "V9";
+		range.text = "5";
+		form.OnButtonInitClick();
+		// The name row's initial string is empty, the range's initial number 1 mA.
+		Assert.Equal("", name.text);
+		Assert.Equal("1", range.text);
+	}
+
+	[Fact]
 	public void Ohmmeter_ItsFormChoosesTheRangeFromTheGearDropdown()
 	{
 		MakeLab();
