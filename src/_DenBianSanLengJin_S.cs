@@ -716,12 +716,12 @@ public class _DenBianSanLengJin_S : MonoBehaviour
 
 
 
-        MeshVertices_Select[0] = CubLine_0.transform.position - gameObject.transform.position;
-        MeshVertices_Select[1] = CubLine_1.transform.position - gameObject.transform.position;
-        MeshVertices_Select[2] = CubLine_2.transform.position - gameObject.transform.position;
-        MeshVertices_Select[3] = CubLine_3.transform.position - gameObject.transform.position;
-        MeshVertices_Select[4] = CubLine_4.transform.position - gameObject.transform.position;
-        MeshVertices_Select[5] = CubLine_5.transform.position - gameObject.transform.position;
+        MeshVertices_Select[0] = transform.InverseTransformPoint(CubLine_0.transform.position);
+        MeshVertices_Select[1] = transform.InverseTransformPoint(CubLine_1.transform.position);
+        MeshVertices_Select[2] = transform.InverseTransformPoint(CubLine_2.transform.position);
+        MeshVertices_Select[3] = transform.InverseTransformPoint(CubLine_3.transform.position);
+        MeshVertices_Select[4] = transform.InverseTransformPoint(CubLine_4.transform.position);
+        MeshVertices_Select[5] = transform.InverseTransformPoint(CubLine_5.transform.position);
         ForSelect.GetComponent<MeshFilter>().mesh.vertices = MeshVertices_Select;
         ForSelect.GetComponent<MeshFilter>().mesh.triangles = new int[24] {
             0, 3, 1, 0, 2, 3,

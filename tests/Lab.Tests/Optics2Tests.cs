@@ -80,6 +80,13 @@ public class Optics2Tests
 		Assert.True(Vector3.Distance(apex, side[0]) < 1e-5f);
 		Assert.True(Vector3.Distance(new Vector3(-0.1f, -0.1f * Mathf.Sqrt(3f), 0.2f), side[3] - side[0]) < 1e-5f);
 		Assert.True(Vector3.Distance(apex, Lab3D.GetChildGameObjectStartsWith(prism, "ForSelect").GetComponent<MeshFilter>().mesh.vertices[0]) < 1e-5f);
+
+		// Under a scaled root the selection hull still runs through the six corner handles, in the
+		// prism's own space.
+		prism = Optic(typeof(_DenBianSanLengJin_S), new Vector3(1, 2, 3));
+		Vector3[] hull = Lab3D.GetChildGameObjectStartsWith(prism, "ForSelect").GetComponent<MeshFilter>().mesh.vertices;
+		for (int i = 0; i < 6; i++)
+			Assert.True(Vector3.Distance(prism.transform.InverseTransformPoint(Lab3D.GetChildGameObjectStartsWith(prism, prism.name + "CubLine_" + i).transform.position), hull[i]) < 1e-5f);
 	}
 
 	[Fact]
