@@ -285,14 +285,15 @@ public class _AoTouJing_LX_S : MonoBehaviour
 			if (Input.GetMouseButtonUp(0))
 			{
 				((TCControler)ForRay.Obj_ForPlayercontroller.GetComponent("TCControler")).enabled = false;
-				// The focal offset is stored in floatDates[0] only here, when the mouse is
-				// released while dragging _0. It is stored as the local x of _0.
+				// Every drag end, by mouse or trigger on any marker, stores the focal offset in
+				// floatDates[0] as the local x of _0.
 				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0 = false;
 			}
 			else if (ShowLine.TriggerReleasedThisFrame)
 			{
 				((TCControler)JiaoDianSphere_0.GetComponent("TCControler")).enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0 = false;
 			}
 			return;
@@ -309,11 +310,13 @@ public class _AoTouJing_LX_S : MonoBehaviour
 			if (Input.GetMouseButtonUp(0))
 			{
 				((TCControler)ForRay.Obj_ForPlayercontroller.GetComponent("TCControler")).enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0_2 = false;
 			}
 			else if (ShowLine.TriggerReleasedThisFrame)
 			{
 				((TCControler)JiaoDianSphere_2_0.GetComponent("TCControler")).enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0_2 = false;
 			}
 			return;
@@ -330,11 +333,13 @@ public class _AoTouJing_LX_S : MonoBehaviour
 			if (Input.GetMouseButtonUp(0))
 			{
 				((TCControler)ForRay.Obj_ForPlayercontroller.GetComponent("TCControler")).enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1 = false;
 			}
 			else if (ShowLine.TriggerReleasedThisFrame)
 			{
 				((TCControler)JiaoDianSphere_1.GetComponent("TCControler")).enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1 = false;
 			}
 			return;
@@ -349,11 +354,13 @@ public class _AoTouJing_LX_S : MonoBehaviour
 			if (Input.GetMouseButtonUp(0))
 			{
 				((TCControler)ForRay.Obj_ForPlayercontroller.GetComponent("TCControler")).enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1_2 = false;
 			}
 			else if (ShowLine.TriggerReleasedThisFrame)
 			{
 				((TCControler)JiaoDianSphere_2_1.GetComponent("TCControler")).enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1_2 = false;
 			}
         }

@@ -341,14 +341,15 @@ public class _TuTouJing_LX_S : MonoBehaviour
 			if(Input.GetMouseButtonUp(0))
 			{
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
-				// Only the mouse release on this marker saves the focal length back. Other drags
-				// change the markers but not floatDates[0].
+				// Every drag end, by mouse or trigger on any marker, saves the focal length back
+				// to floatDates[0].
 				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0 = false;
 			}
 			else if(ShowLine.TriggerReleasedThisFrame)
 			{
 				JiaoDianSphere_0.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0 = false;
 			}
 		}
@@ -364,11 +365,13 @@ public class _TuTouJing_LX_S : MonoBehaviour
 			if(Input.GetMouseButtonUp(0))
 			{
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0_2 = false;
 			}
 			else if(ShowLine.TriggerReleasedThisFrame)
 			{
 				JiaoDianSphere_2_0.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_0_2 = false;
 			}
 		}
@@ -382,11 +385,13 @@ public class _TuTouJing_LX_S : MonoBehaviour
 			if(Input.GetMouseButtonUp(0))
 			{
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1 = false;
 			}
 			else if(ShowLine.TriggerReleasedThisFrame)
 			{
 				JiaoDianSphere_1.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1 = false;
 			}
 		}
@@ -400,11 +405,13 @@ public class _TuTouJing_LX_S : MonoBehaviour
 			if(Input.GetMouseButtonUp(0))
 			{
 				ForRay.Obj_ForPlayercontroller.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1_2 = false;
 			}
 			else if(ShowLine.TriggerReleasedThisFrame)
 			{
 				JiaoDianSphere_2_1.GetComponent<TCControler>().enabled = false;
+				labObj.floatDates[0] = JiaoDianSphere_0.transform.localPosition.x;
 				HitSphere_1_2 = false;
 			}
 		}

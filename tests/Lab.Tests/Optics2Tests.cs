@@ -6,8 +6,8 @@ public class Optics2Tests
 {
 	// An optics object as its prefab holds it, at (0, 1, 0) at the given scale on the desk, the main
 	// camera orthographic or not, started for one frame: glass with its faces, selection hull and corner
-	// handles; a lens with its axis, centre, body and focus markers; the laser tube with its two ends,
-	// their anchor boxes and no beam anchor.
+	// handles; a lens with its axis, centre, body and focus markers, each with an idle drag controller;
+	// the laser tube with its two ends, their anchor boxes and no beam anchor.
 	static GameObject Optic(System.Type script, Vector3 scale, bool orthographic = false)
 	{
 		PlayerLoop.Reset();
@@ -22,6 +22,7 @@ public class Optics2Tests
 		string[] lens = script == typeof(_TuTouJing_LX_S) ? new[] { "ZhuZhou_T", "GuangXin_0", "LiXiangTuTouJing" }
 			: script == typeof(_AoTouJing_LX_S) ? new[] { "ZhuZhou", "GuangXin", "LiXiangAoTouJing" } : null;
 		if (lens != null) foreach (string part in lens.Concat(LensMarkers)) new GameObject(part).transform.SetParent(o.transform, false);
+		if (lens != null) foreach (string marker in LensMarkers) o.transform.Find(marker).gameObject.AddComponent<TCControler>().enabled = false;
 		if (script == typeof(_LaZhu_S)) foreach (string end in new[] { "S_1", "S_2" })
 		{
 			GameObject side = new GameObject(end);
@@ -108,7 +109,7 @@ public class Optics2Tests
 	[Theory]
 	[InlineData(typeof(_AoTouJing_LX_S), "ZhuZhou", "GuangXin", "LiXiangAoTouJing")]
 	[InlineData(typeof(_TuTouJing_LX_S), "ZhuZhou_T", "GuangXin_0", "LiXiangTuTouJing")]
-	public void Lens_ReleasingTheTriggerOnAMarker_StopsThatMarkersDrag(System.Type script, string axis, string centre, string body)
+	public void Lens_ReleasingTheTriggerOnAMarker_StopsThatMarkersDragAndKeepsItsFocalLength(System.Type script, string axis, string centre, string body)
 	{
 		PlayerLoop.Reset();
 		OpticsDesk();
@@ -152,15 +153,26 @@ public class Optics2Tests
 			rig.SetActive(true);
 			for (int i = 0; i < 3; i++) PlayerLoop.Step();
 
-			// The trigger is pressed on the marker, which drags, then released, which stops its drag.
+			// The trigger is pressed on the marker, which drags, the hand takes it a fifth of the way
+			// to the centre, then the trigger is released, which stops its drag; the focal length it
+			// leaves stays when the panel is applied.
+			Transform focus = Lab3D.GetChildGameObjectStartsWith(lens, "JiaoDianSphere_0").transform;
 			void GrabAndRelease(TCControler marker)
 			{
 				ctr.uiInteractAction.SetState(true);
 				for (int i = 0; i < 3; i++) PlayerLoop.Step();
 				Assert.True(marker.enabled);
+				float before = focus.localPosition.x;
+				ctr.HandModel.transform.position -= 0.2f * marker.transform.localPosition;
+				PlayerLoop.Step();
 				ctr.uiInteractAction.SetState(false);
 				for (int i = 0; i < 3; i++) PlayerLoop.Step();
 				Assert.False(marker.enabled);
+				float dragged = focus.localPosition.x;
+				Assert.True(System.Math.Abs(0.8f * before - dragged) < 1e-4f);
+				lens.SendMessage("SetPropertyPanel");
+				lens.SendMessage("ApplyPropertyPanel");
+				Assert.True(System.Math.Abs(dragged - focus.localPosition.x) < 1e-3f);
 			}
 			GrabAndRelease(outer);
 
@@ -175,6 +187,35 @@ public class Optics2Tests
 			CameraMain_S.IsChange = false;
 			ShowLine.isTriggerPressed = false;
 		}
+	}
+
+	[Theory]
+	[InlineData(typeof(_AoTouJing_LX_S))]
+	[InlineData(typeof(_TuTouJing_LX_S))]
+	public void Lens_DraggingAnyMarkerWithTheMouse_KeepsTheFocalLengthWhenThePanelIsApplied(System.Type script)
+	{
+		GameObject lens = Optic(script, Vector3.one);
+		Transform focus = lens.transform.Find("JiaoDianSphere_0");
+		// Each other marker in turn is pressed, moved to where it sits for focal length f, and released;
+		// opening and applying the panel then keeps f.
+		float f = 0.06f;
+		foreach ((string name, float times) in new[] { ("JiaoDianSphere_2_0", 2f), ("JiaoDianSphere_1", -1f), ("JiaoDianSphere_2_1", -2f) })
+		{
+			GameObject marker = lens.transform.Find(name).gameObject;
+			ForRay.Obj_ForPlayercontroller = marker;
+			Input.SetMouseButton(0, true);
+			PlayerLoop.Step();
+			marker.transform.localPosition = new Vector3(times * f, 0, 0);
+			PlayerLoop.Step();
+			Input.SetMouseButton(0, false);
+			PlayerLoop.Step();
+			Assert.False(marker.GetComponent<TCControler>().enabled);
+			lens.SendMessage("SetPropertyPanel");
+			lens.SendMessage("ApplyPropertyPanel");
+			Assert.True(System.Math.Abs(f - focus.localPosition.x) < 1e-3f);
+			f += 0.04f;
+		}
+		ForRay.Obj_ForPlayercontroller = null;
 	}
 
 	[Fact]
