@@ -7,7 +7,7 @@ public class Optics2Tests
 	// An optics object as its prefab holds it, at (0, 1, 0) at the given scale on the desk, the main
 	// camera orthographic or not, started for one frame: glass with its faces, selection hull and corner
 	// handles; a lens with its axis, centre, body and focus markers, each with an idle drag controller;
-	// the laser tube with its two ends, their anchor boxes and no beam anchor.
+	// the laser tube with its two ends, their anchor boxes, no beam anchor and two idle beams each.
 	static GameObject Optic(System.Type script, Vector3 scale, bool orthographic = false)
 	{
 		PlayerLoop.Reset();
@@ -29,7 +29,16 @@ public class Optics2Tests
 			side.transform.SetParent(o.transform, false);
 			new GameObject("S1_Cub_0").transform.SetParent(side.transform, false);
 			new GameObject("S1_Cub_1").transform.SetParent(side.transform, false);
-			side.AddComponent<S_1>().S1_ = new GameObject[1];
+			S_1 tubeEnd = side.AddComponent<S_1>();
+			tubeEnd.S1_ = new GameObject[1];
+			tubeEnd.GuangXian = new GameObject[2];
+			for (int i = 0; i < 2; i++)
+			{
+				tubeEnd.GuangXian[i] = new GameObject("GuangXian");
+				tubeEnd.GuangXian[i].SetActive(false);
+				tubeEnd.GuangXian[i].AddComponent<_GuangXian_S>();
+				tubeEnd.GuangXian[i].transform.SetParent(side.transform, false);
+			}
 		}
 		o.AddComponent(script);
 		o.SetActive(true);
@@ -255,6 +264,29 @@ public class Optics2Tests
 		Assert.Equal(new Vector3(0, 1, 0), beam.transform.position);
 		Assert.True(Vector3.Distance(new Vector3(9, 9, 9), beam.transform.localScale) < 1e-4f);
 		Assert.Null(GameObject.Find(tube.name + "XuLaZhu1"));
+	}
+
+	[Fact]
+	public void LaserTube_AppliesTheBeamNumbersChosenInItsPanelToTheBeamsOfEachEnd()
+	{
+		GameObject tube = Optic(typeof(_LaZhu_S), Vector3.one);
+		// The receiving end gets beam number 0, the first the panel offers; the sending end keeps the
+		// blank entry, no number.
+		tube.SendMessage("SetPropertyPanel");
+		PropertySet[] choices = Lab3D.propertySets.Where(row => row.strName == "选择光线编号").ToArray();
+		choices[0].strProperty = choices[0].dropdownLists[0];
+		tube.SendMessage("ApplyPropertyPanel");
+
+		foreach (GameObject beam in tube.transform.Find("S_1").GetComponent<S_1>().GuangXian)
+		{
+			Assert.Equal(0f, beam.GetComponent<_GuangXian_S>().YCXInt);
+			Assert.False(beam.GetComponent<_GuangXian_S>().YCXSetBool);
+		}
+		foreach (GameObject beam in tube.transform.Find("S_2").GetComponent<S_1>().GuangXian)
+		{
+			Assert.Equal(-1f, beam.GetComponent<_GuangXian_S>().YCXInt);
+			Assert.True(beam.GetComponent<_GuangXian_S>().YCXSetBool);
+		}
 	}
 
 	[Fact]
