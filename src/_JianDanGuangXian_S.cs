@@ -394,7 +394,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "显示名";
             propertySet.strEnd = "";
-            propertySet.strType = "开关";
+            propertySet.strType = Lab3D.strTypeString;
             propertySet.strPlaceholder = "";
             propertySet.strProperty = labObj.showName;
             // isNameOrder and isStrCannotEmpty mark the show name as required. The uniqueness

@@ -290,6 +290,51 @@ public class Optics2Tests
 	}
 
 	[Fact]
+	public void Fibre_PropertyForm_ShowsItsNameInATextField()
+	{
+		PlayerLoop.Reset();
+		OpticsDesk();
+		// The fibre's beam prefab with its arrow prefab, and the fibre as its prefab holds it: its two
+		// ends 0.2 apart, the selection strip and the arrow.
+		Resources.Put("Shift", new GameObject("Shift").AddComponent<MeshRenderer>().gameObject);
+		GameObject beam = new GameObject("光纤_Prefab");
+		beam.SetActive(false);
+		beam.AddComponent<MeshRenderer>();
+		beam.AddComponent<_GuangXian_S>();
+		Resources.Put("Prefabs/光纤/光纤_Prefab", beam);
+		GameObject fibre = new GameObject("JianDanGuangXian");
+		fibre.SetActive(false);
+		foreach (string part in new[] { "CubLineStar", "CubLineEnd", "ForSelect", "光纤_JianTou" }) new GameObject(part).transform.SetParent(fibre.transform, false);
+		fibre.transform.Find("CubLineEnd").localPosition = new Vector3(0.2f, 0, 0);
+		fibre.AddComponent<_JianDanGuangXian_S>();
+		fibre.SetActive(true);
+		PlayerLoop.Step();
+		// Its form, Prop_Basic, and the text-field row the form builds for a text property.
+		GameObject dialog = new GameObject("Prop_Basic");
+		dialog.SetActive(false);
+		dialog.AddComponent<RectTransform>();
+		_CommonPropertySetting_S cps = dialog.AddComponent<_CommonPropertySetting_S>();
+		cps.gmeContent = new GameObject("Content");
+		cps.gmeContent.AddComponent<RectTransform>().SetParent(dialog.transform);
+		cps.gmeTextTitle = Frames.Ui<UnityEngine.UI.Text>("Title", dialog.transform).gameObject;
+		cps.gmeButtonInit = Frames.Ui<RectTransform>("ButtonInit", dialog.transform).gameObject;
+		cps.gmeButtonBL = Frames.Ui<RectTransform>("ButtonBL", dialog.transform).gameObject;
+		Resources.Put("Prop_Basic", dialog);
+		GameObject row = new GameObject("_CommonPropertySetting_InputField");
+		row.SetActive(false);
+		foreach (string text in new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }) Frames.Ui<UnityEngine.UI.Text>(text, row.transform);
+		Frames.Ui<UnityEngine.UI.InputField>("SCPS_InputField", row.transform);
+		Resources.Put("_CommonPropertySetting_InputField", row);
+
+		// The fibre is selected and its form opened: the name row is a text field holding its name.
+		Lab3D.lastSelectedGmeObjName = fibre.name;
+		fibre.SendMessage("SetPropertyPanel");
+		_CommonPropertySetting_S form = ((GameObject)Object.Instantiate(Resources.Load("Prop_Basic"))).GetComponent<_CommonPropertySetting_S>();
+		PlayerLoop.Step();
+		Assert.Equal(Lab3D.FindLabObjectByName(fibre.name).showName, form.gmeContent.transform.GetChild(0).GetComponentInChildren<UnityEngine.UI.InputField>().text);
+	}
+
+	[Fact]
 	public void Beam_WhenCreated_TakesItsColourFromItsMaterialTint()
 	{
 		PlayerLoop.Reset();
