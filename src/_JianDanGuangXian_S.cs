@@ -388,7 +388,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "";
             propertySet.strCenter = "基本";
-            propertySet.strType = "控件";
+            propertySet.strType = Lab3D.strTypeCenter;
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
@@ -406,7 +406,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "光线粗细(_JDGXQXCX)";
             propertySet.strEnd = "";
-            propertySet.strType = "浮点";
+            propertySet.strType = "[F]";
             propertySet.fProperty = labObj.floatDates[0];
             propertySet.dmin = 0;
             propertySet.dmax = 1;
@@ -415,7 +415,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "箭头大小(_JDGXJTDX)";
             propertySet.strEnd = "";
-            propertySet.strType = "浮点";
+            propertySet.strType = "[F]";
             propertySet.fProperty = labObj.floatDates[2];
             propertySet.dmin = 0;
             propertySet.dmax = 1;
@@ -424,42 +424,42 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "是否显示";
             propertySet.strEnd = "";
-            propertySet.strType = "开关";
+            propertySet.strType = Lab3D.strTypeBoolean;
             propertySet.bProperty = labObj.boolDates[0];
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
             propertySet.strName = "镜头折射-反射";
             propertySet.strEnd = "";
-            propertySet.strType = "开关";
+            propertySet.strType = Lab3D.strTypeBoolean;
             propertySet.bProperty = labObj.boolDates[1];
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
             propertySet.strName = "箭头显示否";
             propertySet.strEnd = "";
-            propertySet.strType = "开关";
+            propertySet.strType = Lab3D.strTypeBoolean;
             propertySet.bProperty = labObj.boolDates[2];
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
             propertySet.strName = "反射或折射(_JDGXFSHZS)";
             propertySet.strEnd = "";
-            propertySet.strType = "开关";
+            propertySet.strType = Lab3D.strTypeBoolean;
             propertySet.bProperty = labObj.optBoolDates[0];
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
             propertySet.strName = "是否光学镜拉伸(_JDGXSFGXJLS)";
             propertySet.strEnd = "";
-            propertySet.strType = "开关";
+            propertySet.strType = Lab3D.strTypeBoolean;
             propertySet.bProperty = labObj.optBoolDates[1];
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
             propertySet.strName = "条件数量(_JDGXTJSL)";
             propertySet.strEnd = "";
-            propertySet.strType = "下拉";
+            propertySet.strType = "[S_D]";
             propertySet.strPlaceholder = "";
             // Builds entries 0..YCXNum, then puts strNoSelect in the last slot. For example, with
             // YCXNum = 2 the list is "0", "1", "2", strNoSelect. YCXNum is a float, so the loop
@@ -488,7 +488,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "运行时绑定对象(_JDGXYXSBDDX)";
             propertySet.strEnd = "";
-            propertySet.strType = "下拉";
+            propertySet.strType = "[S_D]";
             propertySet.strPlaceholder = "";
             // strNoSelect always comes first, so an unbound ray has a valid selection even when
             // the scene has no LED objects.
@@ -511,13 +511,13 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "";
             propertySet.strCenter = "位置";
-            propertySet.strType = "控件";
+            propertySet.strType = Lab3D.strTypeCenter;
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
             propertySet.strName = "x(_JDGXx)";
             propertySet.strEnd = "";
-            propertySet.strType = "浮点";
+            propertySet.strType = Lab3D.strTypeDouble;
             propertySet.strPlaceholder = "";
             // Rounding goes through a string in strNumberRule format and back, so the panel shows
             // the value at that precision.
@@ -533,7 +533,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "y(_JDGXy)";
             propertySet.strEnd = "";
-            propertySet.strType = "浮点";
+            propertySet.strType = Lab3D.strTypeDouble;
             propertySet.strPlaceholder = "";
             propertySet.dProperty = double.Parse((labObj.y0).ToString(Lab3D.strNumberRule));
             propertySet.isStrCannotEmpty = true;
@@ -547,7 +547,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "z(_JDGXz)";
             propertySet.strEnd = "";
-            propertySet.strType = "浮点";
+            propertySet.strType = Lab3D.strTypeDouble;
             propertySet.strPlaceholder = "";
             propertySet.dProperty = double.Parse((labObj.z0).ToString(Lab3D.strNumberRule));
             propertySet.isStrCannotEmpty = true;
@@ -559,19 +559,19 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
-            propertySet.strType = "分隔";
+            propertySet.strType = Lab3D.strTypeLine;
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
             propertySet.strName = "";
             propertySet.strCenter = "角度";
-            propertySet.strType = "控件";
+            propertySet.strType = Lab3D.strTypeCenter;
             Lab3D.propertySets.Add(propertySet);
 
             propertySet = new PropertySet();
             propertySet.strName = "rx(_JDGXrx)";
             propertySet.strEnd = "";
-            propertySet.strType = "浮点";
+            propertySet.strType = Lab3D.strTypeDouble;
             propertySet.strPlaceholder = "";
             propertySet.dProperty = double.Parse((labObj.rx0).ToString(Lab3D.strNumberRule));
             propertySet.isStrCannotEmpty = true;
@@ -585,7 +585,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "ry(_JDGXry)";
             propertySet.strEnd = "";
-            propertySet.strType = "浮点";
+            propertySet.strType = Lab3D.strTypeDouble;
             propertySet.strPlaceholder = "";
             propertySet.dProperty = double.Parse((labObj.ry0).ToString(Lab3D.strNumberRule));
             propertySet.isStrCannotEmpty = true;
@@ -599,7 +599,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
             propertySet = new PropertySet();
             propertySet.strName = "rz(_JDGXrz)";
             propertySet.strEnd = "";
-            propertySet.strType = "浮点";
+            propertySet.strType = Lab3D.strTypeDouble;
             propertySet.strPlaceholder = "";
             propertySet.dProperty = double.Parse((labObj.rz0).ToString(Lab3D.strNumberRule));
             propertySet.isStrCannotEmpty = true;
@@ -654,7 +654,7 @@ public class _JianDanGuangXian_S : MonoBehaviour {
                 labObj.x0 = Lab3D.propertySets[i++].dProperty;
                 labObj.y0 = Lab3D.propertySets[i++].dProperty;
                 labObj.z0 = Lab3D.propertySets[i++].dProperty;
-                // Two skips: the "分隔" separator row and the "角度" header row.
+                // Two skips: the separator row and the "角度" header row.
                 i++;
                 i++;
                 labObj.rx0 = Lab3D.propertySets[i++].dProperty;

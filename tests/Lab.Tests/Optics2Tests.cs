@@ -7,7 +7,8 @@ public class Optics2Tests
 	// An optics object as its prefab holds it, at (0, 1, 0) at the given scale on the desk, the main
 	// camera orthographic or not, started for one frame: glass with its faces, selection hull and corner
 	// handles; a lens with its axis, centre, body and focus markers, each with an idle drag controller;
-	// the laser tube with its two ends, their anchor boxes, no beam anchor and two idle beams each.
+	// the laser tube with its two ends, their anchor boxes, no beam anchor and two idle beams each; the
+	// fibre with its two ends 0.2 apart, its selection strip and arrow, its beam and arrow prefabs.
 	static GameObject Optic(System.Type script, Vector3 scale, bool orthographic = false)
 	{
 		PlayerLoop.Reset();
@@ -39,6 +40,17 @@ public class Optics2Tests
 				tubeEnd.GuangXian[i].AddComponent<_GuangXian_S>();
 				tubeEnd.GuangXian[i].transform.SetParent(side.transform, false);
 			}
+		}
+		if (script == typeof(_JianDanGuangXian_S))
+		{
+			Resources.Put("Shift", new GameObject("Shift").AddComponent<MeshRenderer>().gameObject);
+			GameObject beam = new GameObject("光纤_Prefab");
+			beam.SetActive(false);
+			beam.AddComponent<MeshRenderer>();
+			beam.AddComponent<_GuangXian_S>();
+			Resources.Put("Prefabs/光纤/光纤_Prefab", beam);
+			foreach (string part in new[] { "CubLineStar", "CubLineEnd", "ForSelect", "光纤_JianTou" }) new GameObject(part).transform.SetParent(o.transform, false);
+			o.transform.Find("CubLineEnd").localPosition = new Vector3(0.2f, 0, 0);
 		}
 		o.AddComponent(script);
 		o.SetActive(true);
@@ -289,49 +301,55 @@ public class Optics2Tests
 		}
 	}
 
-	[Fact]
-	public void Fibre_PropertyForm_ShowsItsNameInATextField()
+	// The property form (_CommonPropertySetting_S) under the object's settingDialogName with the rows it
+	// builds, opened on the selected object: its sets filled, the form instantiated, a frame for its Start.
+	static _CommonPropertySetting_S OpenForm(GameObject optic)
 	{
-		PlayerLoop.Reset();
-		OpticsDesk();
-		// The fibre's beam prefab with its arrow prefab, and the fibre as its prefab holds it: its two
-		// ends 0.2 apart, the selection strip and the arrow.
-		Resources.Put("Shift", new GameObject("Shift").AddComponent<MeshRenderer>().gameObject);
-		GameObject beam = new GameObject("光纤_Prefab");
-		beam.SetActive(false);
-		beam.AddComponent<MeshRenderer>();
-		beam.AddComponent<_GuangXian_S>();
-		Resources.Put("Prefabs/光纤/光纤_Prefab", beam);
-		GameObject fibre = new GameObject("JianDanGuangXian");
-		fibre.SetActive(false);
-		foreach (string part in new[] { "CubLineStar", "CubLineEnd", "ForSelect", "光纤_JianTou" }) new GameObject(part).transform.SetParent(fibre.transform, false);
-		fibre.transform.Find("CubLineEnd").localPosition = new Vector3(0.2f, 0, 0);
-		fibre.AddComponent<_JianDanGuangXian_S>();
-		fibre.SetActive(true);
-		PlayerLoop.Step();
-		// Its form, Prop_Basic, and the text-field row the form builds for a text property.
-		GameObject dialog = new GameObject("Prop_Basic");
+		GameObject dialog = new GameObject("Dialog");
 		dialog.SetActive(false);
 		dialog.AddComponent<RectTransform>();
 		_CommonPropertySetting_S cps = dialog.AddComponent<_CommonPropertySetting_S>();
-		cps.gmeContent = new GameObject("Content");
-		cps.gmeContent.AddComponent<RectTransform>().SetParent(dialog.transform);
+		cps.gmeContent = Frames.Ui<RectTransform>("Content", dialog.transform).gameObject;
 		cps.gmeTextTitle = Frames.Ui<UnityEngine.UI.Text>("Title", dialog.transform).gameObject;
 		cps.gmeButtonInit = Frames.Ui<RectTransform>("ButtonInit", dialog.transform).gameObject;
 		cps.gmeButtonBL = Frames.Ui<RectTransform>("ButtonBL", dialog.transform).gameObject;
-		Resources.Put("Prop_Basic", dialog);
-		GameObject row = new GameObject("_CommonPropertySetting_InputField");
-		row.SetActive(false);
-		foreach (string text in new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }) Frames.Ui<UnityEngine.UI.Text>(text, row.transform);
-		Frames.Ui<UnityEngine.UI.InputField>("SCPS_InputField", row.transform);
-		Resources.Put("_CommonPropertySetting_InputField", row);
-
-		// The fibre is selected and its form opened: the name row is a text field holding its name.
-		Lab3D.lastSelectedGmeObjName = fibre.name;
-		fibre.SendMessage("SetPropertyPanel");
-		_CommonPropertySetting_S form = ((GameObject)Object.Instantiate(Resources.Load("Prop_Basic"))).GetComponent<_CommonPropertySetting_S>();
+		Resources.Put(Lab3D.FindLabObjectByName(optic.name).settingDialogName, dialog);
+		foreach ((string row, string[] texts, System.Type widget) in new[] {
+			("_CommonPropertySetting_InputField", new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }, typeof(UnityEngine.UI.InputField)),
+			("_CommonPropertySetting_Toggle", new[] { "SCPS_TextMiddle" }, typeof(UnityEngine.UI.Toggle)),
+			("_CommonPropertySetting_Dropdown", new[] { "SCPS_TextMiddle", "SCPS_TextEnd" }, typeof(UnityEngine.UI.Dropdown)),
+			("_CommonPropertySetting_Text", new[] { "SCPS_TextMiddle", "SCPS_TextCenter" }, null),
+			("_CommonPropertySetting_Line", new string[0], null) })
+		{
+			GameObject gme = new GameObject(row);
+			gme.SetActive(false);
+			foreach (string text in texts) Frames.Ui<UnityEngine.UI.Text>(text, gme.transform);
+			if (widget != null) Frames.Ui<RectTransform>("SCPS_" + widget.Name, gme.transform).gameObject.AddComponent(widget);
+			Resources.Put(row, gme);
+		}
+		Lab3D.lastSelectedGmeObjName = optic.name;
+		optic.SendMessage("SetPropertyPanel");
+		_CommonPropertySetting_S form = ((GameObject)Object.Instantiate(Resources.Load(Lab3D.FindLabObjectByName(optic.name).settingDialogName))).GetComponent<_CommonPropertySetting_S>();
 		PlayerLoop.Step();
-		Assert.Equal(Lab3D.FindLabObjectByName(fibre.name).showName, form.gmeContent.transform.GetChild(0).GetComponentInChildren<UnityEngine.UI.InputField>().text);
+		return form;
+	}
+
+	[Theory]
+	[InlineData(typeof(_JianDanGuangXian_S))]
+	public void OpticsObject_RenamedInItsPropertyForm_TakesTheNewNameOnOk(System.Type script)
+	{
+		GameObject optic = Optic(script, Vector3.one);
+		LabObject labObj = Lab3D.FindLabObjectByName(optic.name);
+		// Set down within the height the form accepts (0 to 1 m); the form shows the name in a text field,
+		// a new name is typed there and OK pressed.
+		optic.transform.position = new Vector3(0, 0.5f, 0);
+		PlayerLoop.Step();
+		_CommonPropertySetting_S form = OpenForm(optic);
+		form.gmeContent.GetComponentsInChildren<UnityEngine.UI.InputField>(true).Single(field => field.text == labObj.showName).text = "P9";
+		form.OnButtonOkClick();
+		PlayerLoop.Step();
+		Assert.False(form);
+		Assert.Equal("P9", labObj.showName);
 	}
 
 	[Fact]
