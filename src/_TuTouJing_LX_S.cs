@@ -491,7 +491,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "";
 		tempPS.strCenter = "PLACEHOLDER_CENTER_1";
-		tempPS.strType = "PLACEHOLDER_TYPE_1";
+		tempPS.strType = Lab3D.strTypeCenter;
 
 		Lab3D.propertySets.Add(tempPS);
 		//-----------------------------------
@@ -499,7 +499,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "名称";
 		tempPS.strEnd = "";
-		tempPS.strType = "String";
+		tempPS.strType = Lab3D.strTypeString;
 		tempPS.strPlaceholder = "";
 		tempPS.strProperty = labObj.showName;
 		tempPS.isStrCannotEmpty = true;
@@ -511,7 +511,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "套头直径";
 		tempPS.strEnd = "";
-		tempPS.strType = "Float";
+		tempPS.strType = Lab3D.strTypeDouble;
 		tempPS.strPlaceholder = "";
 		// Formatting with "f22" and parsing again turns the float into a double without a fixed
 		// rounding rule.
@@ -531,7 +531,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "光斑开";
 		tempPS.strEnd = "";
-		tempPS.strType = "Bool";
+		tempPS.strType = Lab3D.strTypeBoolean;
 		tempPS.bProperty = labObj.optBoolDates[0];
 
 		Lab3D.propertySets.Add(tempPS);
@@ -540,7 +540,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "助灶开";
 		tempPS.strEnd = "";
-		tempPS.strType = "Bool";
+		tempPS.strType = Lab3D.strTypeBoolean;
 		tempPS.bProperty = labObj.optBoolDates[1];
 
 		Lab3D.propertySets.Add(tempPS);
@@ -549,7 +549,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "套头镜焦点小球显示";
 		tempPS.strEnd = "";
-		tempPS.strType = "Bool";
+		tempPS.strType = Lab3D.strTypeBoolean;
 		tempPS.bProperty = labObj.optBoolDates[2];
 
 		Lab3D.propertySets.Add(tempPS);
@@ -558,14 +558,14 @@ public class _TuTouJing_LX_S : MonoBehaviour
 		
 		tempPS.strName = "套头镜虚像小球显示";
 		tempPS.strEnd = "";
-		tempPS.strType = "Bool";
+		tempPS.strType = Lab3D.strTypeBoolean;
 		tempPS.bProperty = labObj.optBoolDates[3];
 		
 		Lab3D.propertySets.Add(tempPS);
 		//-----------------------------------
 		tempPS = new PropertySet();
 
-		tempPS.strType = "PLACEHOLDER_TYPE_2";
+		tempPS.strType = Lab3D.strTypeLine;
 
 		Lab3D.propertySets.Add(tempPS);
 		//-----------------------------------
@@ -573,7 +573,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "";
 		tempPS.strCenter = "PLACEHOLDER_CENTER_2";
-		tempPS.strType = "PLACEHOLDER_TYPE_1";
+		tempPS.strType = Lab3D.strTypeCenter;
 
 		Lab3D.propertySets.Add(tempPS);
 		//-----------------------------------
@@ -581,7 +581,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "前后X";
 		tempPS.strEnd = "m";
-		tempPS.strType = "Float";
+		tempPS.strType = Lab3D.strTypeDouble;
 		tempPS.strPlaceholder = "";
 		// Position and rotation are shown from the x0..rz0 reset fields. Update keeps those fields
 		// equal to the live transform.
@@ -599,7 +599,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 		
 		tempPS.strName = "上下Y";
 		tempPS.strEnd = "m";
-		tempPS.strType = "Float";
+		tempPS.strType = Lab3D.strTypeDouble;
 		tempPS.strPlaceholder = "";
 		tempPS.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
 		tempPS.isStrCannotEmpty = true;
@@ -615,7 +615,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 		
 		tempPS.strName = "左右Z";
 		tempPS.strEnd = "m";
-		tempPS.strType = "Float";
+		tempPS.strType = Lab3D.strTypeDouble;
 		tempPS.strPlaceholder = "";
 		tempPS.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
 		tempPS.isStrCannotEmpty = true;
@@ -631,7 +631,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "";
 		tempPS.strCenter = "PLACEHOLDER_CENTER_3";
-		tempPS.strType = "PLACEHOLDER_TYPE_1";
+		tempPS.strType = Lab3D.strTypeCenter;
 
 		Lab3D.propertySets.Add(tempPS);
 		//-----------------------------------
@@ -639,7 +639,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 
 		tempPS.strName = "绕前后轴旋转rX";
 		tempPS.strEnd = "度";
-		tempPS.strType = "Float";
+		tempPS.strType = Lab3D.strTypeDouble;
 		tempPS.strPlaceholder = "";
 		tempPS.dProperty = double.Parse(labObj.rx0.ToString(Lab3D.strNumberRule));
 		tempPS.isStrCannotEmpty = true;
@@ -655,7 +655,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 		
 		tempPS.strName = "绕左右轴旋转rY";
 		tempPS.strEnd = "度";
-		tempPS.strType = "Float";
+		tempPS.strType = Lab3D.strTypeDouble;
 		tempPS.strPlaceholder = "";
 		tempPS.dProperty = double.Parse(labObj.ry0.ToString(Lab3D.strNumberRule));
 		tempPS.isStrCannotEmpty = true;
@@ -671,7 +671,7 @@ public class _TuTouJing_LX_S : MonoBehaviour
 		
 		tempPS.strName = "绕上下轴旋转rZ";
 		tempPS.strEnd = "度";
-		tempPS.strType = "Float";
+		tempPS.strType = Lab3D.strTypeDouble;
 		tempPS.strPlaceholder = "";
 		tempPS.dProperty = double.Parse(labObj.rz0.ToString(Lab3D.strNumberRule));
 		tempPS.isStrCannotEmpty = true;

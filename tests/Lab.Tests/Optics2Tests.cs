@@ -336,6 +336,7 @@ public class Optics2Tests
 
 	[Theory]
 	[InlineData(typeof(_JianDanGuangXian_S))]
+	[InlineData(typeof(_TuTouJing_LX_S))]
 	public void OpticsObject_RenamedInItsPropertyForm_TakesTheNewNameOnOk(System.Type script)
 	{
 		GameObject optic = Optic(script, Vector3.one);
