@@ -928,13 +928,13 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         PropertySet ps = new PropertySet();
         ps.strName = "";
         ps.strCenter = "属性";
-        ps.strType = "Title";
+        ps.strType = Lab3D.strTypeCenter;
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
         ps.strName = "Ãû³Æ";
         ps.strEnd = "";
-        ps.strType = "string";
+        ps.strType = Lab3D.strTypeString;
         ps.strPlaceholder = "";
         ps.strProperty = labObj.showName;
         ps.isStrCannotEmpty = true;
@@ -944,7 +944,7 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         ps = new PropertySet();
         ps.strName = "²´ËɵðÏÊÄÊ¸";
         ps.strEnd = "";
-        ps.strType = "double";
+        ps.strType = Lab3D.strTypeDouble;
         ps.strPlaceholder = "";
         // The index is rounded to one decimal for display (1.52 shows as 1.5) and limited to the
         // range 1.3–2.1 inclusive.
@@ -954,19 +954,19 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
-        ps.strType = "Split";
+        ps.strType = Lab3D.strTypeLine;
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
         ps.strName = "";
         ps.strCenter = "位置";
-        ps.strType = "Title";
+        ps.strType = Lab3D.strTypeCenter;
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
         ps.strName = "x×ø±ê";
         ps.strEnd = "m";
-        ps.strType = "double";
+        ps.strType = Lab3D.strTypeDouble;
         ps.strPlaceholder = "";
         // Position fields accept x in [-1, 1], y in [0, 1] and z in [-0.75, 0.75], in metres.
         ps.dProperty = double.Parse(labObj.x0.ToString(Lab3D.strNumberRule));
@@ -977,7 +977,7 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         ps = new PropertySet();
         ps.strName = "y×ø±ê";
         ps.strEnd = "m";
-        ps.strType = "double";
+        ps.strType = Lab3D.strTypeDouble;
         ps.strPlaceholder = "";
         ps.dProperty = double.Parse(labObj.y0.ToString(Lab3D.strNumberRule));
         ps.isStrCannotEmpty = true;
@@ -987,7 +987,7 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         ps = new PropertySet();
         ps.strName = "z×ø±ê";
         ps.strEnd = "m";
-        ps.strType = "double";
+        ps.strType = Lab3D.strTypeDouble;
         ps.strPlaceholder = "";
         ps.dProperty = double.Parse(labObj.z0.ToString(Lab3D.strNumberRule));
         ps.isStrCannotEmpty = true;
@@ -997,13 +997,13 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         ps = new PropertySet();
         ps.strName = "";
         ps.strCenter = "角度";
-        ps.strType = "Title";
+        ps.strType = Lab3D.strTypeCenter;
         Lab3D.propertySets.Add(ps);
 
         ps = new PropertySet();
         ps.strName = "楗堕노";
         ps.strEnd = "度";
-        ps.strType = "double";
+        ps.strType = Lab3D.strTypeDouble;
         ps.strPlaceholder = "";
         // Angles accept -360 to 360 degrees, inclusive.
         ps.dProperty = double.Parse(labObj.rx0.ToString(Lab3D.strNumberRule));
@@ -1014,7 +1014,7 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         ps = new PropertySet();
         ps.strName = "φ角";
         ps.strEnd = "度";
-        ps.strType = "double";
+        ps.strType = Lab3D.strTypeDouble;
         ps.strPlaceholder = "";
         ps.dProperty = double.Parse(labObj.ry0.ToString(Lab3D.strNumberRule));
         ps.isStrCannotEmpty = true;
@@ -1024,7 +1024,7 @@ public class _DenBianSanLengJin_S : MonoBehaviour
         ps = new PropertySet();
         ps.strName = "艸角";
         ps.strEnd = "度";
-        ps.strType = "double";
+        ps.strType = Lab3D.strTypeDouble;
         ps.strPlaceholder = "";
         ps.dProperty = double.Parse(labObj.rz0.ToString(Lab3D.strNumberRule));
         ps.isStrCannotEmpty = true;

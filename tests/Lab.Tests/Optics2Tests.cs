@@ -337,6 +337,7 @@ public class Optics2Tests
 	[Theory]
 	[InlineData(typeof(_JianDanGuangXian_S))]
 	[InlineData(typeof(_TuTouJing_LX_S))]
+	[InlineData(typeof(_DenBianSanLengJin_S))]
 	public void OpticsObject_RenamedInItsPropertyForm_TakesTheNewNameOnOk(System.Type script)
 	{
 		GameObject optic = Optic(script, Vector3.one);
