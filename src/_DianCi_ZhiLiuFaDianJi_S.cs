@@ -413,7 +413,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         PropertySet P = new PropertySet();
         P.strName = "名称";
         P.strEnd = "";
-        P.strType = "string";          //类型
+        P.strType = "[S]";          //类型
         P.strPlaceholder = "";
         P.strProperty = labObj.showName;        //默认
         P.isStrCannotEmpty = true;      //是否不能为空
@@ -425,7 +425,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         P = new PropertySet();
         P.strName = "内阻：";
         P.strEnd = "Ω";  //国际单位
-        P.strType = "double";          //类型
+        P.strType = "[F]";          //类型
         P.strPlaceholder = "";
         P.fProperty = resistance;        //默认
         P.isStrCannotEmpty = true;      //是否不能为空
@@ -441,7 +441,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         P = new PropertySet();
         P.strName = "转动力矩#";
         P.strEnd = "N*m";  //国际单位
-        P.strType = "double";          //类型
+        P.strType = "[F]";          //类型
         P.strPlaceholder = "";
         P.fProperty = fTPower;        //默认
         P.isStrCannotEmpty = true;      //是否不能为空
@@ -457,7 +457,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         P = new PropertySet();
         P.strName = "磁场改变速度";
         P.strEnd = "";
-        P.strType = "slider";          //类型
+        P.strType = "[F_S]";          //类型
         P.strPlaceholder = "";
         // The slider range 0–100 maps to a speed of -10 to 10, with 50 meaning stopped. For
         // example, ω=2 gives 60.
@@ -473,7 +473,7 @@ public class _DianCi_ZhiLiuFaDianJi_S : ElectricsDevice
         //是否显示参数
         P = new PropertySet();
         P.strName = "磁场";
-        P.strType = "bool";          //类型
+        P.strType = "[B]";          //类型
         P.bProperty = isShowParam;        //默认
 
         Lab3D.propertySets.Add(P);

@@ -90,6 +90,13 @@ public class ElectricsTests
 		Child(row, "SCPS_TextEnd").AddComponent<Text>();
 		Child(row, "SCPS_Dropdown").AddComponent<Dropdown>();
 		Resources.Put("_CommonPropertySetting_Dropdown", row);
+		row = new GameObject("_CommonPropertySetting_Slider");
+		row.SetActive(false);
+		row.AddComponent<_CommonPropertySetting_Slider>();
+		Child(row, "SCPS_TextMiddle").AddComponent<Text>();
+		Child(row, "SCPS_Slider").AddComponent<Slider>();
+		Child(row, "SCPS_TextRestProperty").AddComponent<Text>();
+		Resources.Put("_CommonPropertySetting_Slider", row);
 	}
 
 	static void PutForm(string dialog)
@@ -672,7 +679,7 @@ public class ElectricsTests
 	}
 
 	[Fact]
-	public void FuseAndDigitalVoltmeter_RenamedInTheirForms_TheirVariablesFollowTheNewName()
+	public void FuseDigitalVoltmeterAndGenerator_RenamedInTheirForms_TheirVariablesFollowTheNewName()
 	{
 		MakeLab();
 		_QiTa_BaoXianSi_S fuse = Fuse();
@@ -686,6 +693,13 @@ public class ElectricsTests
 		PutForm("YanZhengBiao-S");
 		_YiBiao_ShuZiShi_DianYaBiao_S meter = Device<_YiBiao_ShuZiShi_DianYaBiao_S>();
 		RenameAndWriteBack(meter, "V9", "1000", ".檔", () => meter.WriteBLToObj(""));
+
+		GameObject generator = PutDevice<_DianCi_ZhiLiuFaDianJi_S>(2).gameObject;
+		Child(generator, "grpYiQiZhuanLun");
+		Child(generator, "grpYiQiZhuanZi");
+		PutForm("PropertySetDialog");
+		_DianCi_ZhiLiuFaDianJi_S dynamo = Device<_DianCi_ZhiLiuFaDianJi_S>();
+		RenameAndWriteBack(dynamo, "G9", "5", ".R", () => dynamo.WriteBLToObj(""));
 	}
 
 	[Fact]
