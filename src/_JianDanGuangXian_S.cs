@@ -282,8 +282,8 @@ public class _JianDanGuangXian_S : MonoBehaviour {
         labObj.dHeight = labObj.dHeight0;
         labObj.dWidth = labObj.dWidth0;
 
-        // The scale takes dHeight for y and dWidth for z, while Awake stored y into dWidth0 and z
-        // into dHeight0; the pairing is kept as written.
+        // The scale takes dWidth for y and dHeight for z, as Awake stored y into dWidth0 and z
+        // into dHeight0.
         gameObject.transform.position = new Vector3(
             (float)labObj.x,
             (float)labObj.y,
