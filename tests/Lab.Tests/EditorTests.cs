@@ -156,18 +156,6 @@ public class EditorTests
 		Assert.Equal(Color.white, pixels[5 * 320 + 150]);
 	}
 
-	// A row prefab: its texts, and the input field where the row has one.
-	static GameObject Row(params string[] texts)
-	{
-		GameObject row = new GameObject("Row");
-		row.SetActive(false);
-		foreach (string name in texts)
-			Ui<Text>(name).transform.SetParent(row.transform);
-		if (texts.Length > 2)
-			Ui<InputField>("SCPS_InputField").transform.SetParent(row.transform);
-		return row;
-	}
-
 	[Fact]
 	public void SettingButton_FillsTheFormFromTheSelectedObject_AndOkHandsTheEditedRowsBack()
 	{
@@ -193,18 +181,8 @@ public class EditorTests
 		Assert.Equal(labObj.showName, Lab3D.propertySets[1].strProperty);
 
 		// The form as its dialog holds it, and the row prefabs its Start lays out, one child per row.
-		Resources.Put("_CommonPropertySetting_Line", Row());
-		Resources.Put("_CommonPropertySetting_Text", Row("SCPS_TextMiddle", "SCPS_TextCenter"));
-		Resources.Put("_CommonPropertySetting_InputField", Row("SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput"));
-		GameObject formGo = new GameObject("CommonPropertySetting");
-		formGo.SetActive(false);
-		formGo.AddComponent<RectTransform>();
-		_CommonPropertySetting_S form = formGo.AddComponent<_CommonPropertySetting_S>();
-		form.gmeContent = Ui<Image>("Content").gameObject;
-		form.gmeTextTitle = Ui<Text>("Title").gameObject;
-		form.gmeButtonInit = new GameObject("ButtonInit");
-		form.gmeButtonBL = new GameObject("ButtonBL");
-		formGo.SetActive(true);
+		Frames.PropertyForm("CommonPropertySetting");
+		_CommonPropertySetting_S form = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load("CommonPropertySetting"))).GetComponent<_CommonPropertySetting_S>();
 		PlayerLoop.Step();
 
 		Assert.Equal(labObj.showName, form.gmeTextTitle.GetComponent<Text>().text);

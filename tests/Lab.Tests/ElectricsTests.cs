@@ -35,7 +35,10 @@ public class ElectricsTests
 		GameObject ohmmeter = PutDevice<_YiBiao_ZhiZhengShi_OuMuBiao_S>(2).gameObject;
 		Child(Child(ohmmeter, "BiaoPan"), "zhi_zhen");
 		Child(ohmmeter, "xuan_niu");
-		PutForm();
+		// The property forms of the resistor and the pointer meters (their settingDialogName).
+		Frames.PropertyForm("电阻");
+		Frames.PropertyForm("YiBiao_ZhiZhengShi_ZhiZhengShi_DC_Setting");
+		Frames.PropertyForm("欧姆表设置");
 		RunElectrics_S run = new GameObject("Scene").AddComponent<RunElectrics_S>();
 		PlayerLoop.Step();
 		return run;
@@ -66,52 +69,6 @@ public class ElectricsTests
 		wire.CurvyClonePath.AddComponent<SplinePathCloneBuilder>();
 		wire.Spline = gme.AddComponent<CurvySpline>();
 		Resources.Put(Lab3D.ResPath_ElectricsObjects + EncodedStrings.Get(25160), gme);
-	}
-
-	// The property forms of the resistor and the pointer meters (their settingDialogName) and the rows they build.
-	static void PutForm()
-	{
-		PutForm("电阻");
-		PutForm("YiBiao_ZhiZhengShi_ZhiZhengShi_DC_Setting");
-		PutForm("欧姆表设置");
-		GameObject row = new GameObject("_CommonPropertySetting_InputField");
-		row.SetActive(false);
-		foreach (string name in new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }) Child(row, name).AddComponent<Text>();
-		Child(row, "SCPS_InputField").AddComponent<InputField>();
-		Resources.Put("_CommonPropertySetting_InputField", row);
-		row = new GameObject("_CommonPropertySetting_Toggle");
-		row.SetActive(false);
-		Child(row, "SCPS_TextMiddle").AddComponent<Text>();
-		Child(row, "SCPS_Toggle").AddComponent<Toggle>();
-		Resources.Put("_CommonPropertySetting_Toggle", row);
-		row = new GameObject("_CommonPropertySetting_Dropdown");
-		row.SetActive(false);
-		Child(row, "SCPS_TextMiddle").AddComponent<Text>();
-		Child(row, "SCPS_TextEnd").AddComponent<Text>();
-		Child(row, "SCPS_Dropdown").AddComponent<Dropdown>();
-		Resources.Put("_CommonPropertySetting_Dropdown", row);
-		row = new GameObject("_CommonPropertySetting_Slider");
-		row.SetActive(false);
-		row.AddComponent<_CommonPropertySetting_Slider>();
-		Child(row, "SCPS_TextMiddle").AddComponent<Text>();
-		Child(row, "SCPS_Slider").AddComponent<Slider>();
-		Child(row, "SCPS_TextRestProperty").AddComponent<Text>();
-		Resources.Put("_CommonPropertySetting_Slider", row);
-	}
-
-	static void PutForm(string dialog)
-	{
-		GameObject form = new GameObject(dialog);
-		form.SetActive(false);
-		form.AddComponent<RectTransform>();
-		_CommonPropertySetting_S cps = form.AddComponent<_CommonPropertySetting_S>();
-		cps.gmeContent = Child(form, "Content");
-		cps.gmeContent.AddComponent<RectTransform>();
-		cps.gmeTextTitle = Child(form, "Title");
-		cps.gmeTextTitle.AddComponent<Text>();
-		cps.gmeButtonInit = Child(form, "ButtonInit");
-		cps.gmeButtonBL = Child(form, "ButtonBL");
-		Resources.Put(dialog, form);
 	}
 
 	// A device taken from the equipment box: its prefab instantiated, then a frame for its Start.
@@ -618,7 +575,7 @@ public class ElectricsTests
 		prefab.trfSi2 = Child(prefab.gameObject, "Si2").transform;
 		prefab.gmeGlass = Child(prefab.gameObject, "Glass");
 		prefab.gmeGlass.AddComponent<MeshRenderer>();
-		PutForm("BaoXianSi");
+		Frames.PropertyForm("BaoXianSi");
 		return Device<_QiTa_BaoXianSi_S>();
 	}
 
@@ -690,14 +647,14 @@ public class ElectricsTests
 		Child(prefab.gameObject, "xianshi").AddComponent<Common_Digit_4_S>();
 		prefab.gmePointLight = Child(prefab.gameObject, "PointLight");
 		prefab.gmePointLight.AddComponent<Light>();
-		PutForm("YanZhengBiao-S");
+		Frames.PropertyForm("YanZhengBiao-S");
 		_YiBiao_ShuZiShi_DianYaBiao_S meter = Device<_YiBiao_ShuZiShi_DianYaBiao_S>();
 		RenameAndWriteBack(meter, "V9", "1000", ".檔", () => meter.WriteBLToObj(""));
 
 		GameObject generator = PutDevice<_DianCi_ZhiLiuFaDianJi_S>(2).gameObject;
 		Child(generator, "grpYiQiZhuanLun");
 		Child(generator, "grpYiQiZhuanZi");
-		PutForm("PropertySetDialog");
+		Frames.PropertyForm("PropertySetDialog");
 		_DianCi_ZhiLiuFaDianJi_S dynamo = Device<_DianCi_ZhiLiuFaDianJi_S>();
 		RenameAndWriteBack(dynamo, "G9", "5", ".R", () => dynamo.WriteBLToObj(""));
 	}

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.UI;
 
 // Steps the engine stand-in's frames for the tests.
 static class Frames
@@ -41,5 +42,35 @@ static class Frames
 		p.pathName = name;
 		p.nodes.AddRange(nodes);
 		go.SetActive(true);
+	}
+
+	// The common property form (_CommonPropertySetting_S) as its dialog prefab holds it, under the dialog's
+	// name, and the row prefabs its Start lays out, one per kind of row.
+	public static void PropertyForm(string dialog)
+	{
+		GameObject form = new GameObject(dialog);
+		form.SetActive(false);
+		form.AddComponent<RectTransform>();
+		_CommonPropertySetting_S cps = form.AddComponent<_CommonPropertySetting_S>();
+		cps.gmeContent = Ui<RectTransform>("Content", form.transform).gameObject;
+		cps.gmeTextTitle = Ui<Text>("Title", form.transform).gameObject;
+		cps.gmeButtonInit = Ui<RectTransform>("ButtonInit", form.transform).gameObject;
+		cps.gmeButtonBL = Ui<RectTransform>("ButtonBL", form.transform).gameObject;
+		Resources.Put(dialog, form);
+		foreach ((string row, string[] texts, Type widget) in new[] {
+			("_CommonPropertySetting_InputField", new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }, typeof(InputField)),
+			("_CommonPropertySetting_Toggle", new[] { "SCPS_TextMiddle" }, typeof(Toggle)),
+			("_CommonPropertySetting_Dropdown", new[] { "SCPS_TextMiddle", "SCPS_TextEnd" }, typeof(Dropdown)),
+			("_CommonPropertySetting_Slider", new[] { "SCPS_TextMiddle", "SCPS_TextRestProperty" }, typeof(Slider)),
+			("_CommonPropertySetting_Text", new[] { "SCPS_TextMiddle", "SCPS_TextCenter" }, null),
+			("_CommonPropertySetting_Line", new string[0], null) })
+		{
+			GameObject gme = new GameObject(row);
+			gme.SetActive(false);
+			foreach (string text in texts) Ui<Text>(text, gme.transform);
+			if (widget != null) Ui<RectTransform>("SCPS_" + widget.Name, gme.transform).gameObject.AddComponent(widget);
+			if (widget == typeof(Slider)) gme.AddComponent<_CommonPropertySetting_Slider>();
+			Resources.Put(row, gme);
+		}
 	}
 }

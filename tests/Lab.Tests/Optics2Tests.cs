@@ -301,32 +301,11 @@ public class Optics2Tests
 		}
 	}
 
-	// The property form (_CommonPropertySetting_S) under the object's settingDialogName with the rows it
-	// builds, opened on the selected object: its sets filled, the form instantiated, a frame for its Start.
+	// The property form (_CommonPropertySetting_S) under the object's settingDialogName, opened on the
+	// selected object: its sets filled, the form instantiated, a frame for its Start.
 	static _CommonPropertySetting_S OpenForm(GameObject optic)
 	{
-		GameObject dialog = new GameObject("Dialog");
-		dialog.SetActive(false);
-		dialog.AddComponent<RectTransform>();
-		_CommonPropertySetting_S cps = dialog.AddComponent<_CommonPropertySetting_S>();
-		cps.gmeContent = Frames.Ui<RectTransform>("Content", dialog.transform).gameObject;
-		cps.gmeTextTitle = Frames.Ui<UnityEngine.UI.Text>("Title", dialog.transform).gameObject;
-		cps.gmeButtonInit = Frames.Ui<RectTransform>("ButtonInit", dialog.transform).gameObject;
-		cps.gmeButtonBL = Frames.Ui<RectTransform>("ButtonBL", dialog.transform).gameObject;
-		Resources.Put(Lab3D.FindLabObjectByName(optic.name).settingDialogName, dialog);
-		foreach ((string row, string[] texts, System.Type widget) in new[] {
-			("_CommonPropertySetting_InputField", new[] { "SCPS_TextMiddle", "SCPS_TextEnd", "SCPS_TextPlaceholder", "SCPS_TextInput" }, typeof(UnityEngine.UI.InputField)),
-			("_CommonPropertySetting_Toggle", new[] { "SCPS_TextMiddle" }, typeof(UnityEngine.UI.Toggle)),
-			("_CommonPropertySetting_Dropdown", new[] { "SCPS_TextMiddle", "SCPS_TextEnd" }, typeof(UnityEngine.UI.Dropdown)),
-			("_CommonPropertySetting_Text", new[] { "SCPS_TextMiddle", "SCPS_TextCenter" }, null),
-			("_CommonPropertySetting_Line", new string[0], null) })
-		{
-			GameObject gme = new GameObject(row);
-			gme.SetActive(false);
-			foreach (string text in texts) Frames.Ui<UnityEngine.UI.Text>(text, gme.transform);
-			if (widget != null) Frames.Ui<RectTransform>("SCPS_" + widget.Name, gme.transform).gameObject.AddComponent(widget);
-			Resources.Put(row, gme);
-		}
+		Frames.PropertyForm(Lab3D.FindLabObjectByName(optic.name).settingDialogName);
 		Lab3D.lastSelectedGmeObjName = optic.name;
 		optic.SendMessage("SetPropertyPanel");
 		_CommonPropertySetting_S form = ((GameObject)Object.Instantiate(Resources.Load(Lab3D.FindLabObjectByName(optic.name).settingDialogName))).GetComponent<_CommonPropertySetting_S>();
