@@ -458,22 +458,7 @@ public class ElectricsTests
 	}
 
 	// A lab program loaded as its file holds it: the variables the lab has now, then one script of these lines.
-	static void LoadProgram(params string[] lines)
-	{
-		MemoryStream ms = new MemoryStream();
-		BinaryWriter bw = new BinaryWriter(ms);
-		bw.Write(LabProgram.BLs.Count);
-		foreach (LabProgram.BL bl in LabProgram.BLs)
-		{
-			bw.Write(bl.name); bw.Write(bl.strType); bw.Write(bl.strNote); bw.Write(bl.strValue); bw.Write(bl.strInitValue);
-		}
-		bw.Write(1);
-		bw.Write(0); bw.Write(0); bw.Write(0);
-		bw.Write(lines.Length);
-		foreach (string line in lines) bw.Write(line);
-		ms.Position = 0;
-		LabProgram.Load(new BinaryReader(ms));
-	}
+	static void LoadProgram(params string[] lines) => Frames.LoadLabProgram(LabProgram.BLs, lines);
 
 	[Fact]
 	public void ResistanceBox_ALabProgramSettingItsResistanceDrivesTheCurrent()

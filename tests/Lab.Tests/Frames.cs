@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -72,5 +74,25 @@ static class Frames
 			if (widget == typeof(Slider)) gme.AddComponent<_CommonPropertySetting_Slider>();
 			Resources.Put(row, gme);
 		}
+	}
+
+	// A lab program read back by LabProgram.Load as LabProgram.Save writes it: these variables, then one
+	// script of these lines.
+	public static void LoadLabProgram(IEnumerable<LabProgram.BL> variables, params string[] lines)
+	{
+		MemoryStream ms = new MemoryStream();
+		BinaryWriter bw = new BinaryWriter(ms);
+		List<LabProgram.BL> bls = new List<LabProgram.BL>(variables);
+		bw.Write(bls.Count);
+		foreach (LabProgram.BL bl in bls)
+		{
+			bw.Write(bl.name); bw.Write(bl.strType); bw.Write(bl.strNote); bw.Write(bl.strValue); bw.Write(bl.strInitValue);
+		}
+		bw.Write(1);
+		bw.Write(0); bw.Write(0); bw.Write(0);
+		bw.Write(lines.Length);
+		foreach (string line in lines) bw.Write(line);
+		ms.Position = 0;
+		LabProgram.Load(new BinaryReader(ms));
 	}
 }

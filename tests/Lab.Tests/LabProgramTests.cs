@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using Xunit;
 
 namespace Lab.Tests
@@ -8,20 +9,7 @@ namespace Lab.Tests
 		// Variables (name = value) and one script, in the order LabProgram.Save writes them, read back by Load.
 		static void Load(string[] vars, params string[] lines)
 		{
-			var ms = new MemoryStream();
-			var bw = new BinaryWriter(ms);
-			bw.Write(vars.Length);
-			foreach (var v in vars)
-			{
-				string[] nv = v.Split('=');
-				bw.Write(nv[0]); bw.Write(LabProgram.strType_Common); bw.Write(""); bw.Write(nv[1]); bw.Write(nv[1]);
-			}
-			bw.Write(1);
-			bw.Write(0); bw.Write(0); bw.Write(0);
-			bw.Write(lines.Length);
-			foreach (var l in lines) bw.Write(l);
-			ms.Position = 0;
-			LabProgram.Load(new BinaryReader(ms));
+			Frames.LoadLabProgram(vars.Select(v => v.Split('=')).Select(nv => new LabProgram.BL { name = nv[0], strType = LabProgram.strType_Common, strNote = "", strValue = nv[1], strInitValue = nv[1] }), lines);
 		}
 
 		static string Value(string name) => LabProgram.BLs[LabProgram.NameToIndex(name)].strValue;
